@@ -1,0 +1,1 @@
+public enum Device_Type { gw = 1, ed = 0 };

@@ -1,0 +1,719 @@
+using System;
+using System.Drawing;
+using System.IO.Ports;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using System.Runtime.InteropServices;
+using System.Diagnostics.Eventing.Reader;
+using Microsoft.Win32;
+using Microsoft.Win32.SafeHandles;
+using System.Runtime.ConstrainedExecution;
+
+namespace LoRa
+{
+    public partial class Form1 : Form
+    {
+        /// <summary>
+        /// Starts the result display only when a project, a DUT and a DUT list entry are present
+        /// and no DUT open, create or list update is in progress; otherwise nothing happens.
+        /// </summary>
+        private void disp_thread(int num)
+        {
+            int idx = 1;
+
+            if ((PrjData.PrjName.Equals(@".\")) ||
+                (PrjData.PrjName.Equals(@"NONE")) ||
+                (PrjData.DutName.Equals("NONE")) ||
+                (this.CB_DUT_LIST.Text.Length == 0))
+            {
+
+            }
+            else
+            {
+                if(Module1.gOpeningDutDataflag==1)
+                    return;
+
+                if (Module1.gCreating_Dut_flag == 1)
+                    return;
+
+                if (Module1.gUpdating_dut_list_flag == 1)
+                    return;
+
+                // A new thread is created on each call; the zoom reset below runs at once on the
+                // calling thread and does not wait for it.
+                disp_rslt_thr = new System.Threading.Thread(disp_test_result);
+                disp_rslt_thr.Start();
+
+                // NumericUpDown.Value throws ArgumentOutOfRangeException outside Minimum..Maximum,
+                // so 1 has to stay inside the control's range.
+                this.NUM_TEXT_ZOOM.Value = idx;
+
+                decimal zval= this.NUM_TEXT_ZOOM.Value;
+                set_text_zoom((float)zval);
+            }
+        }
+
+        /// <summary>
+        /// Pushes a parent's check state down the whole subtree. The region is chosen from the
+        /// parent node's name, not from the tree, and a node matching no region branch is recorded
+        /// nowhere.
+        /// </summary>
+        private void CheckAllChildNodes(TreeNode treeNode, bool nodeChecked)
+        {
+            bool true_data = true;
+
+            foreach (TreeNode node in treeNode.Nodes)
+            {
+                // Every child first takes the requested state; the region rules below may only
+                // turn it off, never on, and the result is then written to the matching Module1
+                // flag.
+                node.Checked = nodeChecked;
+
+                if (treeNode.Name.Contains("CERTI_EU"))
+                {
+                    // Items whose names contain 5_08 are usable only with ADR enabled; with it off
+                    // they are grayed and forced unchecked.
+                    if (node.Name.Contains("5_08"))
+                    {
+                        node.ForeColor = this.CK_CERT_ADR.Checked ? Color.Black : Color.Gray;
+                        node.Checked = this.CK_CERT_ADR.Checked ? node.Checked : false;
+                    }
+                    // The EU branch matches "Optional", while the other regions match the shorter
+                    // "Option".
+                    if (node.Text.Contains("Optional"))
+                    {
+                        node.ForeColor = this.CK_CERT_OPT_DR.Checked ? Color.Black : Color.Gray;
+                        node.Checked = this.CK_CERT_OPT_DR.Checked ? node.Checked : false;
+                    }
+                    Check_EuCerti_Test_Item(node.Name, node.Checked);
+
+                }
+                else if (treeNode.Name.Contains("CERTI_ALL"))
+                {
+                    bool bflg = false;
+
+                    // True means the item does not apply to the current region and OTAA/ABP mode;
+                    // such a node is grayed and unchecked.
+                    bflg = Module1.get_disable_item_in_all_certi(this.LB_CFG_REGION.Text, node, this.CB_OTAA_ABP.Text);
+
+                    // When the helper returns false the existing color is kept, so a node already
+                    // gray stays gray, and the next line keeps it unchecked.
+                    node.ForeColor = bflg ? Color.Gray : node.ForeColor;
+                    node.Checked = 
+                        ((bflg ==true_data) || (node.ForeColor == Color.Gray))?false:node.Checked;
+                    Check_AllCerti_Test_Item(node.Name, node.Checked);
+                
+                }
+                else if (treeNode.Name.Contains("CERTI_US"))
+                {
+                    if (node.Name.Contains("9_"))
+                    {
+                        node.ForeColor = this.CK_CERT_ADR.Checked ? Color.Black : Color.Gray;
+                        node.Checked = this.CK_CERT_ADR.Checked ? node.Checked : false;
+                    }
+                    if (node.Text.Contains("Option"))
+                    {
+                        node.ForeColor = this.CK_CERT_OPT_DR.Checked ? Color.Black : Color.Gray;
+                        node.Checked = this.CK_CERT_OPT_DR.Checked ? node.Checked : false;
+                    }
+                    Check_UsCerti_Test_Item(node.Name, node.Checked);
+
+                }
+                else if (treeNode.Name.Contains("CERTI_AS"))
+                {
+                    if (node.Name.Contains("15_"))
+                    {
+                        node.ForeColor = this.CK_CERT_ADR.Checked ? Color.Black : Color.Gray;
+                        node.Checked = this.CK_CERT_ADR.Checked ? node.Checked : false;
+                    }
+                    if (node.Text.Contains("Option"))
+                    {
+                        node.ForeColor = this.CK_CERT_OPT_DR.Checked ? Color.Black : Color.Gray;
+                        node.Checked = this.CK_CERT_OPT_DR.Checked ? node.Checked : false;
+                    }
+                    Check_AsCerti_Test_Item(node.Name, node.Checked);
+
+                }
+                else if (treeNode.Name.Contains("CERTI_KR"))
+                {
+                    if (node.Name.Contains("17_"))
+                    {
+                        node.ForeColor = this.CK_CERT_ADR.Checked ? Color.Black : Color.Gray;
+                        // Here node.Checked already equals nodeChecked from the assignment at the
+                        // top of the loop, so this behaves like the other regions.
+                        node.Checked = this.CK_CERT_ADR.Checked ? nodeChecked : false;
+                    }
+                    if (node.Text.Contains("Option"))
+                    {
+                        node.ForeColor = this.CK_CERT_OPT_DR.Checked ? Color.Black : Color.Gray;
+                        node.Checked = this.CK_CERT_OPT_DR.Checked ? node.Checked : false;
+                    }
+                    Check_KrCerti_Test_Item(node.Name, node.Checked);
+
+                }
+                else if(treeNode.Name.Contains("SKT_CERTI"))
+                {
+                    if (node.Name.Contains("10_"))
+                    {
+                        node.ForeColor = this.CK_CERT_ADR.Checked ? Color.Black : Color.Gray;
+                        node.Checked = this.CK_CERT_ADR.Checked ? node.Checked : false;
+                    }
+                    if (node.Text.Contains("Option"))
+                    {
+                        node.ForeColor = this.CK_CERT_OPT_DR.Checked ? Color.Black : Color.Gray;
+                        node.Checked = this.CK_CERT_OPT_DR.Checked ? node.Checked : false;
+                    }
+                    Check_SkCerti_Test_Item(node.Name, node.Checked);
+
+                }
+                else if (treeNode.Name.Contains("CERTI_IN"))
+                {
+                    if (node.Name.Contains("12_"))
+                    {
+                        node.ForeColor = this.CK_CERT_ADR.Checked ? Color.Black : Color.Gray;
+                        node.Checked = this.CK_CERT_ADR.Checked ? node.Checked : false;
+                    }
+                    if (node.Text.Contains("Option"))
+                    {
+                        node.ForeColor = this.CK_CERT_OPT_DR.Checked ? Color.Black : Color.Gray;
+                        node.Checked = this.CK_CERT_OPT_DR.Checked ? node.Checked : false;
+                    }
+                    Check_InCerti_Test_Item(node.Name, node.Checked);
+                }
+                else if(treeNode.Name.Contains("CERTI_FUOTA"))
+                {
+                    // FUOTA items have no ADR or option gating; the requested state is recorded as
+                    // is.
+                    Check_FuotaCerti_Test_Item(node.Name, node.Checked);
+
+                }
+
+                // The recursion passes the requested nodeChecked, not this child's gated state, so
+                // grandchildren of a child that was forced off can still end up checked.
+                if (node.Nodes.Count > 0)
+                {
+                    CheckAllChildNodes(node, nodeChecked);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Uses Contains, so the first listed name that occurs anywhere in item wins. A name
+        /// matching none of them, such as a title node, changes no flag.
+        /// </summary>
+        private void Check_FuotaCerti_Test_Item(string item, bool @checked)
+        {
+            if (item.Contains("CERTI_FUOTA_01_01")) { Module1.CERTI_FUOTA_01_01_CK = @checked; }
+            else if (item.Contains("CERTI_FUOTA_01_02")) { Module1.CERTI_FUOTA_01_02_CK = @checked; }
+            else if (item.Contains("CERTI_FUOTA_02_01")) { Module1.CERTI_FUOTA_02_01_CK = @checked; }
+            else if (item.Contains("CERTI_FUOTA_02_02")) { Module1.CERTI_FUOTA_02_02_CK = @checked; }
+            else if (item.Contains("CERTI_FUOTA_02_03")) { Module1.CERTI_FUOTA_02_03_CK = @checked; }
+            else if (item.Contains("CERTI_FUOTA_03_01")) { Module1.CERTI_FUOTA_03_01_CK = @checked; }
+            else if (item.Contains("CERTI_FUOTA_03_02")) { Module1.CERTI_FUOTA_03_02_CK = @checked; }
+            else if (item.Contains("CERTI_FUOTA_04_01")) { Module1.CERTI_FUOTA_04_01_CK = @checked; }
+            else if (item.Contains("CERTI_FUOTA_05_01")) { Module1.CERTI_FUOTA_05_01_CK = @checked; }
+        }
+
+        /// <summary>
+        /// With gDemoUnit at 0 the node's own state is returned. Otherwise only names containing
+        /// 01_TITLE, 02_TITLE or 03_TITLE report their state, and every other node reads as
+        /// unchecked.
+        /// </summary>
+        private bool get_demo_check(TreeNode Node)
+        {
+            bool flag = false;
+
+            if (Module1.gDemoUnit == 0)
+            {
+                flag = Node.Checked;
+            }
+            else if(Node.Name.Contains("01_TITLE") || Node.Name.Contains("02_TITLE") || Node.Name.Contains("03_TITLE") )
+            {
+                flag = Node.Checked;
+            }
+            else
+            {
+                flag = false;
+            }
+
+            return flag;
+        }
+
+        /// <summary>
+        /// Cascades, records the node's own flag, then refreshes the count label. Only the tree
+        /// that matches gets its flag written.
+        /// </summary>
+        private void TREE_TC_CheckChanged(System.Windows.Forms.TreeView myTree, TreeNode myNode)
+        {
+            if (myNode.Nodes.Count > 0)
+            {
+                // Children are recorded first, so the node's own flag is written last and reflects
+                // its final state.
+                CheckAllChildNodes(myNode, myNode.Checked);    
+            }
+            
+            if (myTree == this.TREE_CERTI_EU_TC)
+            {
+                Check_EuCerti_Test_Item(myNode.Name, myNode.Checked);
+            }
+            if (myTree == this.TREE_CERTI_US_TC)
+            {
+                Check_UsCerti_Test_Item(myNode.Name, myNode.Checked);
+            }
+            if (myTree == this.TREE_CERTI_AS_TC)
+            {
+                Check_AsCerti_Test_Item(myNode.Name, myNode.Checked);
+            }
+            if (myTree == this.TREE_CERTI_KR_TC)
+            {
+                Check_KrCerti_Test_Item(myNode.Name, myNode.Checked);
+            }
+            if (myTree == this.TREE_CERTI_IN_TC)
+            {
+                Check_InCerti_Test_Item(myNode.Name, myNode.Checked);
+            }
+            if (myTree == this.TREE_CERTI_ALL_TC)
+            {
+                Check_AllCerti_Test_Item(myNode.Name, myNode.Checked);
+            }
+            if(myTree == this.TREE_CERTI_FT_TC)
+            {
+                Check_FuotaCerti_Test_Item(myNode.Name, myNode.Checked);
+            }
+
+            try
+            {
+                // During a test run only the matching region's label is rebuilt here; otherwise
+                // Update_cert_selected_nums does the refresh.
+                if (Module1.gAtest_flag == 1)
+                {
+
+                    if (myTree == this.TREE_CERTI_EU_TC)
+                    {
+                        Module1.gEuCertiSelCnt = countup_eu_sel_num_certi_test();
+                        LB_EU_CERTI_SEL_NUM.Text = "Testing:" + Module1.gEuCertiTestingCnt.ToString() + "/" + Module1.gEuCertiSelCnt.ToString();
+                    }
+                    if (myTree == this.TREE_CERTI_US_TC)
+                    {
+                        Module1.gUsCertiSelCnt = countup_us_sel_num_certi_test();
+                        LB_US_CERTI_SEL_NUM.Text = "Testing:" + Module1.gUsCertiTestingCnt.ToString() + "/" + Module1.gUsCertiSelCnt.ToString();
+                    }
+                    if (myTree == this.TREE_CERTI_AS_TC)
+                    {
+                        Module1.gAsCertiSelCnt = countup_as_sel_num_certi_test();
+                        LB_AS_CERTI_SEL_NUM.Text = "Testing:" + Module1.gAsCertiTestingCnt.ToString() + "/" + Module1.gAsCertiSelCnt.ToString();
+                    }
+                    if (myTree == this.TREE_CERTI_KR_TC)
+                    {
+                        Module1.gKrCertiSelCnt = countup_kr_sel_num_certi_test();
+                        LB_KR_CERTI_SEL_NUM.Text = "Testing:" + Module1.gKrCertiTestingCnt.ToString() + "/" + Module1.gKrCertiSelCnt.ToString();
+                    }
+                    if (myTree == this.TREE_CERTI_IN_TC)
+                    {
+                        Module1.gInCertiSelCnt = countup_in_sel_num_certi_test();
+                        LB_IN_CERTI_SEL_NUM.Text = "Testing:" + Module1.gInCertiTestingCnt.ToString() + "/" + Module1.gInCertiSelCnt.ToString();
+                    }
+                    if(myTree == this.TREE_CERTI_ALL_TC)
+                    {
+                        Module1.gAllCertiSelCnt = countup_all_sel_num_certi_test();
+                        LB_ALL_CERTI_SEL_NUM.Text = "Testing:" + Module1.gAllCertiTestingCnt.ToString() + "/" + Module1.gAllCertiSelCnt.ToString();
+                    }
+                    if(myTree == this.TREE_CERTI_FT_TC)
+                    {
+                        Module1.gFuotaCertiSelCnt = countup_fuota_sel_num_certi_test();
+                        LB_FUOTA_CERTI_SEL_NUM.Text = "Testing:" + Module1.gFuotaCertiTestingCnt.ToString() + "/" + Module1.gFuotaCertiSelCnt.ToString();
+
+                    }
+                }
+                else
+                {    
+                    Update_cert_selected_nums();
+                }
+            }
+            catch (System.Exception)
+            {
+                // Any exception while counting or updating labels ends here with a generic
+                // message, and the item flags written above are kept.
+                System.Windows.Forms.MessageBox.Show("check err");
+
+            }
+        }
+
+        /// <summary>
+        /// Handles AfterCheck for one region tree. It recounts that region's selection and writes
+        /// it to LB as "Testing:n/m" during a test run or "Selected:m" otherwise.
+        /// </summary>
+        public void cert_chk_item_act(_Certi_t Cert_idx, TreeViewEventArgs e,System.Windows.Forms.TreeView TREE,System.Windows.Forms.Label LB)
+        {
+            int cnt;
+            int idx = 1;
+            int numb = 0;
+
+            if (Module1.gOpeningDutDataflag == 1)
+                return;
+
+            // The flag stays at 1 while this method runs, including the nested AfterCheck calls
+            // raised by its own Checked writes, and is cleared at the end.
+            Module1.gCertChkChanged = 1;
+
+            numb = 0;
+            cnt = 0;
+
+            switch (Cert_idx)
+            {
+                case _Certi_t.EU:
+                       
+                    // Setting TreeNode.Checked from code raises AfterCheck again with Action
+                    // Unknown, so the cascade and the forced unchecks below re-enter this method;
+                    // this guard lets those re-entries only recount, instead of cascading and
+                    // gating again.
+                    if (e.Action != TreeViewAction.Unknown)
+                    {
+                        if (e.Node.Nodes.Count > 0)
+                        {
+                            // Children are cascaded before this node is gated, so they receive the
+                            // operator's requested state even if the node itself is then forced
+                            // off by the ADR or option rule.
+                            CheckAllChildNodes(e.Node, e.Node.Checked);
+                        }
+                        if (e.Node.Name.Contains("5_08"))
+                        {
+                            e.Node.ForeColor = this.CK_CERT_ADR.Checked ? Color.Black : Color.Gray;
+                            e.Node.Checked = this.CK_CERT_ADR.Checked ? e.Node.Checked : false;
+                        }
+                        if (e.Node.Text.Contains("Option"))
+                        {
+                            e.Node.ForeColor = this.CK_CERT_OPT_DR.Checked ? Color.Black : Color.Gray;
+                            e.Node.Checked = this.CK_CERT_OPT_DR.Checked ? e.Node.Checked : false;
+                        }
+                        set_certi_tested_tree_color(TREE);
+
+                        Check_EuCerti_Test_Item(e.Node.Name, e.Node.Checked);
+                    }
+                    Module1.gEuCertiSelCnt = countup_eu_sel_num_certi_test();
+                    numb = Module1.gEuCertiTestingCnt;
+                    cnt = Module1.gEuCertiSelCnt;
+                  
+                    break;
+                case _Certi_t.US:
+                       
+                    if (e.Action != TreeViewAction.Unknown)
+                    {
+                        if (e.Node.Nodes.Count > 0)
+                        {
+                            CheckAllChildNodes(e.Node, e.Node.Checked);
+                        }
+                        if (e.Node.Name.Contains("9_"))
+                        {
+                            e.Node.ForeColor = this.CK_CERT_ADR.Checked ? Color.Black : Color.Gray;
+                            e.Node.Checked = this.CK_CERT_ADR.Checked ? e.Node.Checked : false;
+                        }
+                        if (e.Node.Text.Contains("Option"))
+                        {
+                            e.Node.ForeColor = this.CK_CERT_OPT_DR.Checked ? Color.Black : Color.Gray;
+                            e.Node.Checked = this.CK_CERT_OPT_DR.Checked ? e.Node.Checked : false;
+                        }
+                        set_certi_tested_tree_color(TREE);
+
+                        Check_UsCerti_Test_Item(e.Node.Name, e.Node.Checked);
+
+                    }
+                    Module1.gUsCertiSelCnt = countup_us_sel_num_certi_test();
+                    numb = Module1.gUsCertiTestingCnt;
+                    cnt = Module1.gUsCertiSelCnt;
+                    break;
+                case _Certi_t.AS:
+                    if (e.Action != TreeViewAction.Unknown)
+                    {
+                        if (e.Node.Nodes.Count > 0)
+                        {
+                            CheckAllChildNodes(e.Node, e.Node.Checked);
+                        }
+                        if (e.Node.Name.Contains("15_"))
+                        {
+                            e.Node.ForeColor = this.CK_CERT_ADR.Checked ? Color.Black : Color.Gray;
+                            e.Node.Checked = this.CK_CERT_ADR.Checked ? e.Node.Checked : false;
+                        }
+                        if (e.Node.Text.Contains("Option"))
+                        {
+                            e.Node.ForeColor = this.CK_CERT_OPT_DR.Checked ? Color.Black : Color.Gray;
+                            e.Node.Checked = this.CK_CERT_OPT_DR.Checked ? e.Node.Checked : false;
+                        }
+                        set_certi_tested_tree_color(TREE);
+
+                        Check_AsCerti_Test_Item(e.Node.Name, e.Node.Checked);
+                    }
+                    Module1.gAsCertiSelCnt = countup_as_sel_num_certi_test();
+                    numb = Module1.gAsCertiTestingCnt;
+                    cnt = Module1.gAsCertiSelCnt;
+                    break;
+                case _Certi_t.KR:
+                    if (e.Action != TreeViewAction.Unknown)
+                    {
+                        if (e.Node.Nodes.Count > 0)
+                        {
+                            CheckAllChildNodes(e.Node, e.Node.Checked);
+                        }
+
+                        if (e.Node.Name.Contains("17_"))
+                        {
+                            e.Node.ForeColor = this.CK_CERT_ADR.Checked ? Color.Black : Color.Gray;
+                            e.Node.Checked = this.CK_CERT_ADR.Checked ? e.Node.Checked : false;
+                        }
+                        if (e.Node.Text.Contains("Option"))
+                        {
+                            e.Node.ForeColor = this.CK_CERT_OPT_DR.Checked ? Color.Black : Color.Gray;
+                            e.Node.Checked = this.CK_CERT_OPT_DR.Checked ? e.Node.Checked : false;
+                        }
+                        set_certi_tested_tree_color(TREE);
+
+                        Check_KrCerti_Test_Item(e.Node.Name, e.Node.Checked);
+                    }
+                    Module1.gKrCertiSelCnt = countup_kr_sel_num_certi_test();
+                    numb = Module1.gKrCertiTestingCnt;
+                    cnt = Module1.gKrCertiSelCnt;
+                    break;
+                case _Certi_t.IN:
+                    if (e.Action != TreeViewAction.Unknown)
+                    {
+                        if (e.Node.Nodes.Count > 0)
+                        {
+                            CheckAllChildNodes(e.Node, e.Node.Checked);
+                        }
+
+                        if (e.Node.Name.Contains("12_"))
+                        {
+                            e.Node.ForeColor = this.CK_CERT_ADR.Checked ? Color.Black : Color.Gray;
+                            e.Node.Checked = this.CK_CERT_ADR.Checked ? e.Node.Checked : false;
+                        }
+                        if (e.Node.Text.Contains("Option"))
+                        {
+                            e.Node.ForeColor = this.CK_CERT_OPT_DR.Checked ? Color.Black : Color.Gray;
+                            e.Node.Checked = this.CK_CERT_OPT_DR.Checked ? e.Node.Checked : false;
+                        }
+                        set_certi_tested_tree_color(TREE);
+
+                        Check_InCerti_Test_Item(e.Node.Name, e.Node.Checked);
+                    }
+                    Module1.gInCertiSelCnt = countup_in_sel_num_certi_test();
+                    numb = Module1.gInCertiTestingCnt;
+                    cnt = Module1.gInCertiSelCnt;
+                    break;
+                case _Certi_t.SK:
+                    if (e.Action != TreeViewAction.Unknown)
+                    {
+                        if (e.Node.Nodes.Count > 0)
+                        {
+                            CheckAllChildNodes(e.Node, e.Node.Checked);
+                        }
+                        if (e.Node.Name.Contains("10_"))
+                        {
+                            e.Node.ForeColor = this.CK_CERT_ADR.Checked ? Color.Black : Color.Gray;
+                            e.Node.Checked = this.CK_CERT_ADR.Checked ? e.Node.Checked : false;
+                        }
+                        if (e.Node.Text.Contains("Option"))
+                        {
+                            e.Node.ForeColor = this.CK_CERT_OPT_DR.Checked ? Color.Black : Color.Gray;
+                            e.Node.Checked = this.CK_CERT_OPT_DR.Checked ? e.Node.Checked : false;
+                        }
+                        set_certi_tested_tree_color(TREE);
+
+                        Check_SkCerti_Test_Item(e.Node.Name, e.Node.Checked);
+                    }
+                    Module1.gSkCertiSelCnt = countup_sk_sel_num_certi_test();
+                    numb = Module1.gSkCertiTestingCnt;
+                    cnt = Module1.gSkCertiSelCnt;
+                    break;
+                case _Certi_t.ALL:
+                    if (e.Action != TreeViewAction.Unknown)
+                    {
+                        if (e.Node.Nodes.Count > 0)
+                        {
+                            CheckAllChildNodes(e.Node, e.Node.Checked);
+                        }
+
+                        bool bflg = false;
+
+                        // Tree coloring runs before the disable check here, unlike the other
+                        // regions, so the disable rule's gray is applied last.
+                        set_certi_tested_tree_color(TREE);
+                        bflg = Module1.get_disable_item_in_all_certi(this.LB_CFG_REGION.Text, e.Node, this.CB_OTAA_ABP.Text);
+
+                        e.Node.ForeColor = bflg ? Color.Gray : e.Node.ForeColor;
+                        e.Node.Checked = bflg ? false : e.Node.Checked;
+                        // Any node left gray by an earlier step is unchecked too, not only one the
+                        // helper disabled just now.
+                        e.Node.Checked = (e.Node.ForeColor == Color.Gray) ? false : e.Node.Checked;
+                        Check_AllCerti_Test_Item(e.Node.Name, e.Node.Checked);
+                    }
+                    Module1.gAllCertiSelCnt = countup_all_sel_num_certi_test();
+                    numb = Module1.gAllCertiTestingCnt;
+                    cnt = Module1.gAllCertiSelCnt;
+                    break;
+                // This case sets nothing, so cnt and numb stay 0 and the label reads "Selected:0"
+                // or "Testing:0/0".
+                case _Certi_t.FUOTA:
+                    break;
+                case _Certi_t.FUOTA_Ford:
+
+                    if (e.Action != TreeViewAction.Unknown)
+                    {
+                        if (e.Node.Nodes.Count > 0)
+                        {
+                            CheckAllChildNodes(e.Node, e.Node.Checked);
+                        }
+                        set_certi_tested_tree_color(TREE);
+
+                        Check_FuotaCerti_Test_Item(e.Node.Name, e.Node.Checked);
+                    }
+                    Module1.gFuotaCertiSelCnt = countup_fuota_sel_num_certi_test(); 
+                    numb = Module1.gFuotaCertiTestingCnt;
+                    cnt = Module1.gFuotaCertiSelCnt;
+                    break;
+            }
+
+            // Example: a testing count of 3 with 12 items selected gives "Testing:3/12"; with no
+            // test running the same selection gives "Selected:12".
+            if (Module1.gAtest_flag == 1)
+            {
+                LB.Text = "Testing:" + numb.ToString() + "/" + cnt.ToString();
+            }
+            else
+            {
+                LB.Text = "Selected:" + cnt.ToString();
+            }
+
+            // The zoom is reset to 1 after every check change, discarding any zoom the operator
+            // set.
+            decimal zval = idx;
+            NUM_TEXT_ZOOM.Value = zval;
+            set_text_zoom((float)NUM_TEXT_ZOOM.Value);
+
+            Module1.gCertChkChanged = 0;
+        }
+
+        private void TB_KEY_VALUE_FNWKS_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Enter)
+            {
+                // Padding happens only on Enter, so a value left without pressing Enter keeps the
+                // length the operator typed.
+                Module1.add_zero_in_TB(this.TB_KEY_VALUE_FNWKS);
+            }
+        }
+
+        private void TB_KEY_VALUE_SNWKS_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Enter)
+            {
+                Module1.add_zero_in_TB(this.TB_KEY_VALUE_SNWKS);
+            }
+        }
+
+        private void TB_KEY_VALUE_NWKSE_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Enter)
+            {
+                Module1.add_zero_in_TB(this.TB_KEY_VALUE_NWKSE);
+            }
+        }
+
+        private void TB_KEY_VALUE_APP_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Enter)
+            {
+                Module1.add_zero_in_TB(this.TB_KEY_VALUE_APP);
+
+            }
+            // This copy runs on every key, not only Enter. KeyDown fires before the key's
+            // character reaches the text, so the mirrored value lags one keystroke; after Enter it
+            // includes the padding.
+            if (CK_SAME_AS_APPKEY.Checked)
+            {
+                TB_GEN_APP_KEY.Text = this.TB_KEY_VALUE_APP.Text;
+            }
+        }
+
+        private void TB_KEY_VALUE_DEV_EUI_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Enter)
+            {
+                Module1.add_zero_in_TB(this.TB_KEY_VALUE_DEV_EUI);
+            }
+        }
+
+        private void TB_KEY_VALUE_APP_EUI_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Enter)
+            {
+                Module1.add_zero_in_TB(this.TB_KEY_VALUE_APP_EUI);
+            }
+        }
+
+        private void TB_KEY_VALUE_NWK_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Enter)
+            {
+                Module1.add_zero_in_TB(this.TB_KEY_VALUE_NWK);
+            }
+        }
+
+        private void TB_KEY_VALUE_JOIN_EUI_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Enter)
+            {
+                Module1.add_zero_in_TB(this.TB_KEY_VALUE_JOIN_EUI);
+            }
+        }
+
+        private void TB_KEY_VALUE_APPS_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Enter)
+            {
+                Module1.add_zero_in_TB(this.TB_KEY_VALUE_APPS);
+            }
+        }
+
+        private void TB_KEY_VALUE_NWKS_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Enter)
+            {
+                Module1.add_zero_in_TB(this.TB_KEY_VALUE_NWKS);
+            }
+        }
+
+        private void TB_KEY_VALUE_DEV_ADDR_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Enter)
+            {
+                Module1.add_zero_in_TB(this.TB_KEY_VALUE_DEV_ADDR);
+            }
+        }
+
+        private void TB_FUOTA_MKEY_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Enter)
+            {
+                Module1.add_zero_in_TB(this.TB_FUOTA_MKEY);
+            }
+
+        }
+
+        private void TB_FUOTA_MKEY_KeyPress(object sender, KeyPressEventArgs e)
+        {
+            // KeyPress is where setting e.Handled drops a character before it reaches the text
+            // box, which is why this check is hooked here and not in KeyDown.
+            Module1.check_only_hex(e);
+
+        }
+
+        private void TB_FUOTA_MKEY_KeyUp(object sender, KeyEventArgs e)
+        {
+
+            // KeyUp fires after the text has changed, so the size label counts the character just
+            // typed.
+            Module1.disp_pos_ato_TEXT(this.TB_FUOTA_MKEY, this.LB_KEY_SIZE_FT_MKEY);
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using System.Windows.Forms;
+
+namespace PritaVel
+{
+    public partial class Form1 : Form
+    {
+
+    }
+}
