@@ -74,7 +74,7 @@ namespace PritaVel
             rwc.Dlg_Visible(PN_PC_REMOTE_CMD_LIST, false);           
             // The control panel is set visible rather than hidden whenever either scan button's
             // caption contains "STOP", so closing pop-ups leaves it on screen in that state.
-            rwc.Dlg_Visible(PN_RWC5020A_CONTROL, (BT_SCAN_RWC_COMP.Text.Contains("STOP")
+            rwc.Dlg_Visible(PN_DORRIBEX5020A_CONTROL, (BT_SCAN_DORRIBEX_COMP.Text.Contains("STOP")
                                                || BT_SCAN_IP.Text.Contains("STOP")) == true ? true : false);
             rwc.Dlg_Visible(PN_GW_IP_CFG, false);
             rwc.Dlg_Visible(PN_PERF_PER_TARGET_CH_INFO, false);
@@ -446,7 +446,7 @@ namespace PritaVel
             rwc.Dlg_Visible(PN_REPORT_LIST_BOX, false);
             rwc.Dlg_Visible(PN_DUT_CMD, false);
             rwc.Dlg_Visible(PN_DUT_PORT_CFG, false);
-            rwc.Dlg_Visible(PN_RWC5020A_CONTROL, (BT_SCAN_RWC_COMP.Text.Contains("STOP")
+            rwc.Dlg_Visible(PN_DORRIBEX5020A_CONTROL, (BT_SCAN_DORRIBEX_COMP.Text.Contains("STOP")
                                                || BT_SCAN_IP.Text.Contains("STOP")) == true ? true : false);
 
             // "NONE" is the project name used when no project is open, and it stops the creation

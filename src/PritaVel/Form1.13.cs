@@ -582,7 +582,7 @@ namespace PritaVel
             {// FUOTA_7
                 // Item 4 drops the numbered suffix from the title when the RWC FUOTA tab is
                 // selected.
-                SetText(GRB_FUOTA_CONFIG, (TAB_UTIL_SUB.SelectedTab == TAB_UTIL_FUOTA_RWC) ? "TEST PARAMETER" : "TEST PARAMETER [5.1]");
+                SetText(GRB_FUOTA_CONFIG, (TAB_UTIL_SUB.SelectedTab == TAB_UTIL_FUOTA_DORRIBEX) ? "TEST PARAMETER" : "TEST PARAMETER [5.1]");
                 // Item 4 shows the binary-file picker and locks the fragment count.
                 rwc.Dlg_Visible(PN_FUOTA_BIN_OPEN, true);
                 rwc.Dlg_Enable(NUM_FUOTA_NB_FRAG, false);

@@ -10,10 +10,8 @@ using System;
 using System.Windows.Forms;
 using System.IO.Ports;
 using System.IO;
-using WindowsFormsApp1;
 using CefSharp;
 using CefSharp.WinForms;
-using CefSharp.DevTools;
 using System.Net.Sockets;
 
 namespace PritaVel

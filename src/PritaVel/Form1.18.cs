@@ -22,66 +22,6 @@ namespace PritaVel
 {
     public partial class Form1 : System.Windows.Forms.Form
     {
-        /// <summary>
-        /// Any occurrence of this string in formatted frequencies is replaced by a period before
-        /// the text goes into the channel grids.
-        /// </summary>
-        private string gSepChar;
-        private System.Windows.Forms.Label LB_RF_CH_INFO_RX2_DR;
-        private System.Windows.Forms.Label LB_RF_CH_INFO_RX2_FREQ;
-        private System.Windows.Forms.ComboBox CB_CFG_RX2_DR;
-        private System.Windows.Forms.RichTextBox RTB_DL_CH_LISTUP;
-        private System.Windows.Forms.RichTextBox RTB_UL_CH_LISTUP;
-        private System.Windows.Forms.DataGridView DGRID_GW_DL_CH_LIST;
-        private System.Windows.Forms.DataGridView DGRID_GW_UL_CH_LIST;
-        private NumericUpDown NUM_PERF_CH_MASK;
-        private System.Windows.Forms.ComboBox CB_OTAA_ABP;
-        private System.Windows.Forms.ComboBox CB_LORA_REGION;
-        private System.Windows.Forms.Label LB_CFG_REGION;
-        private System.Windows.Forms.Label LB_CFG_DUT_TYPE;
-        private System.Windows.Forms.NumericUpDown NUM_PERF_RX2_FREQ;
-        /// <summary>
-        /// Checkboxes P_0 to P_F map to bits 0 to 15 of NUM_PERF_CH_MASK: P_0 is bit 0x1 and P_F is
-        /// bit 0x8000.
-        /// </summary>
-        private System.Windows.Forms.CheckBox CK_UL_CH_MASK_P_0;
-        private System.Windows.Forms.CheckBox CK_UL_CH_MASK_P_1;
-        private System.Windows.Forms.CheckBox CK_UL_CH_MASK_P_2;
-        private System.Windows.Forms.CheckBox CK_UL_CH_MASK_P_3;
-        private System.Windows.Forms.CheckBox CK_UL_CH_MASK_P_4;
-        private System.Windows.Forms.CheckBox CK_UL_CH_MASK_P_5;
-        private System.Windows.Forms.CheckBox CK_UL_CH_MASK_P_6;
-        private System.Windows.Forms.CheckBox CK_UL_CH_MASK_P_7;
-        private System.Windows.Forms.CheckBox CK_UL_CH_MASK_P_8;
-        private System.Windows.Forms.CheckBox CK_UL_CH_MASK_P_9;
-        private System.Windows.Forms.CheckBox CK_UL_CH_MASK_P_A;
-        private System.Windows.Forms.CheckBox CK_UL_CH_MASK_P_B;
-        private System.Windows.Forms.CheckBox CK_UL_CH_MASK_P_C;
-        private System.Windows.Forms.CheckBox CK_UL_CH_MASK_P_D;
-        private System.Windows.Forms.CheckBox CK_UL_CH_MASK_P_E;
-        private System.Windows.Forms.CheckBox CK_UL_CH_MASK_P_F;
-        /// <summary>
-        /// Holds the flags read and set here: gOpeningDutDataflag blocks channel-list rebuilds,
-        /// gSaving_ch_mask_val guards the mask save, and gRead_gw_auto_data_flag is raised before
-        /// gateway results are read.
-        /// </summary>
-        appCtrl rwc = new appCtrl();
-        /// <summary>
-        /// Shared store for per-region minimum, maximum, OTAA and ABP channel masks, target masks
-        /// and the gateway channel frequency tables that the methods below overwrite.
-        /// </summary>
-        perfCtrl perf = new perfCtrl();
-        PrjInfo PrjData = new PrjInfo();
-        /// <summary>
-        /// Static, so every form instance shares these values; the TESTED_* values are what
-        /// TestResult entries are set to, and CERTI_ENUM_FUOTA is compared with certCtrl.IdNum to
-        /// choose the ini key style.
-        /// </summary>
-        public static int CERTI_ENUM_FUOTA;
-        public static int TESTED_NO;
-        public static int TESTED_PASS;
-        public static int TESTED_FAIL;
-
         private void read_gwt_nrt_all_data()
         {
             // The flag is raised before the five reads and is not cleared in this method.

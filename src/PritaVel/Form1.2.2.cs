@@ -19,7 +19,6 @@ using System.Text;
 using Newtonsoft.Json;
 using static PritaVel.Form1;
 using PritaVel;
-using static PritaVel.rwc;
 
 
 namespace PritaVel
@@ -89,7 +88,7 @@ namespace PritaVel
                         // checkbox is checked.
                         if ((TestCnt == 1) && (nrt_idx == 0))
                         {
-                            if ((gGenReport == 1) || (CK_SHOW_DW_RESULT_TEXT.Checked == true))
+                            if ((rwc.gGenReport == 1) || (CK_SHOW_DW_RESULT_TEXT.Checked == true))
                             {
                                 ts.Append("\n\t");
                                 ts.Append(@" " + sTested_freq[freq] + @"MHz   " + get_gw_sf_str(sf) + " \n");
@@ -132,7 +131,7 @@ namespace PritaVel
                             }
                             // read_all forces the value lines to be printed even when neither
                             // report flag is set, but the headings still need one of those flags.
-                            if (((gGenReport == 1) || (CK_SHOW_DW_RESULT_TEXT.Checked == true)) || (read_all == true))
+                            if (((rwc.gGenReport == 1) || (CK_SHOW_DW_RESULT_TEXT.Checked == true)) || (read_all == true))
                             {
                                 // FOFS is printed with one decimal in a width of 7 and PER with
                                 // four decimals in a width of 8. For example, FOFS -12 and PER

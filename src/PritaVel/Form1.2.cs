@@ -20,17 +20,8 @@ using System.Windows.Forms;
 using CefSharp;
 using CefSharp.WinForms;
 using Newtonsoft.Json;
-using nst;
-using nstCtrlGlobal;
-using rwcBasicGlobal;
-using rwcScriptGlobal;
-using rwcUtilsGlobal;
 using PritaVel.Properties;
-using uPlotGlobal;
-using myCertGlobal;
-using nrtMaskGlobal;
 using nrtMaskHandler;
-using static nrtDrawHandler.nrtDrawHandler;
 
 
 public partial class Form1 : Form
@@ -405,16 +396,16 @@ public partial class Form1 : Form
         listup_manual();
 
         //시리얼 통신용 클래스 rmt
-        rmt = new rwcRmt(RTB_SPY, serialPort_rwc);
+        rmt = new dorribexRmt(RTB_SPY, serialPort_dorribex);
 
-        //RWC502x용 scripter rwc_ctrl_cmdr
-        rwc_ctrl_cmdr = new scripter(rmt,
-            RTB_SEND_CMD, RTB_RWC_CMD_RSP, RTB_UTIL_RMT_CMD_LINES,
+        //RWC502x용 scripter dorribex_ctrl_cmdr
+        dorribex_ctrl_cmdr = new scripter(rmt,
+            RTB_SEND_CMD, RTB_DORRIBEX_CMD_RSP, RTB_UTIL_RMT_CMD_LINES,
             RTB_SPY,
             TB_UTIL_RMT_FNAME, TB_UTIL_RMT_CMD_LINE,
             DGRID_DUT_CMD,
             NUM_UTIL_RMT_GET_LINE,
-            serialPort_rwc, CB_RWC_COMP, CB_RWC_COMP_BAUD, BT_CON_REMOTE_RS232, 0);
+            serialPort_dorribex, CB_DORRIBEX_COMP, CB_DORRIBEX_COMP_BAUD, BT_CON_REMOTE_RS232, 0);
 
         //DUT control용 scripter     
         dut_ctrl_cmdr = new scripter(RTB_DUT_CMD_WIN,
@@ -571,7 +562,7 @@ public partial class Form1 : Form
     /// body. As a result, rwc, perf, PrjData and nst already exist when the constructor sets
     /// rwc.selected_main_menu and perf.gGwNrtRssiStopPow.
     /// </summary>
-    private sharedData SharedData = new sharedData();
+    private SharedData SharedData = new SharedData();
 
     //------------------------------------------------------------
     private appCtrl rwc = new appCtrl();
@@ -580,7 +571,7 @@ public partial class Form1 : Form
     private perfCtrl perf = new perfCtrl();
 
     //open_dut_report
-    private PrjInfo PrjData = new PrjInfo();
+    private PrjData PrjData = new PrjData();
 
     //nst
     private nstCtrl nst = new nstCtrl();

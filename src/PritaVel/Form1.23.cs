@@ -7,7 +7,6 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using RwcLib;
 using System.Timers;
 using System.IO;
 using System.IO.Ports;
@@ -16,58 +15,6 @@ namespace PritaVel
 {
     public partial class Form1 : Form
     {
-        /// <summary>
-        /// Every formatted frequency passes through Replace(gSepChar, "."), so the channel lists
-        /// always show a dot as the decimal mark, whatever separator ToString("F4") used.
-        /// </summary>
-        string gSepChar;
-
-        private ComboBox CB_PROT_BEACON_DR;
-        private ComboBox CB_PROT_BEACON_PING_DR;
-        private Label LB_BCON_INFO;
-        private ComboBox CB_CFG_RX2_DR;
-        private RichTextBox RTB_DL_CH_LISTUP;
-        private RichTextBox RTB_UL_CH_LISTUP;
-        private NumericUpDown NUM_RF_CH_MASK_5;
-        private NumericUpDown NUM_RF_CH_MASK_3;
-        private NumericUpDown NUM_RF_CH_MASK_4;
-        private NumericUpDown NUM_RF_CH_MASK_0;
-        private NumericUpDown NUM_RF_CH_MASK_2;
-        private NumericUpDown NUM_RF_CH_MASK_1;
-        private ComboBox CB_RF_CHGRP;
-        private Panel PN_REGION_OP;
-        private Panel PN_PERF_TXPOW_CHMASK;
-        private ComboBox CB_PROT_RX2_DR;
-        private Label LB_CFG_REGION;
-        private Label LB_CFG_LORA_VER;
-        private Label LB_CFG_DUT_TYPE;
-        private ComboBox CB_PERF_TXPOW_DR;
-        private ComboBox MAC_3_PING_DR_CB;
-        private ComboBox MAC_3_RXSET_CB_RX2_DR;
-        private ComboBox MAC_3_LINKADR_CB_DR;
-        private NumericUpDown MAC_3_LINKADR_NUM_CH_MASK;
-        private ComboBox MAC_3_FORCE_REJOIN_DR_CB;
-        private ComboBox MAC_1_FORCE_REJOIN_DR_CB;
-        private ComboBox MAC_1_RXSET_CB_RX2_DR;
-        private ComboBox MAC_1_LINKADR_CB_DR;
-        private NumericUpDown MAC_1_LINKADR_NUM_CH_MASK;
-        private ComboBox MAC_1_PING_DR_CB;
-        private ComboBox MAC_2_RXSET_CB_RX2_DR;
-        private ComboBox MAC_2_FORCE_REJOIN_DR_CB;
-        private ComboBox MAC_2_PING_DR_CB;
-        private ComboBox MAC_2_LINKADR_CB_DR;
-        private NumericUpDown MAC_2_LINKADR_NUM_CH_MASK;
-        private ComboBox CB_FUOTA_DL_DR;
-        private RadioButton CK_ED_64CH;
-        /// <summary>
-        /// Sets how many downlink channels are listed and how many uplink channels an end-device
-        /// group shows. It also indexes perf.gPER_TESTING_TARGET_DL_FREQ_LIST and
-        /// perf.AU_DEFAULT_FREQ, so it must not exceed either table's length.
-        /// </summary>
-        int gBASE_CH_NUM;
-        private appCtrl rwc;
-        private perfCtrl perf;
-
         /// <summary>
         /// Rebuilds one data-rate combo from the table that matches the region label, ghas_64ch_opt
         /// and, for AS and IN, the LoRa version. Region text is matched with Contains in this

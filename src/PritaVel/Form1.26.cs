@@ -143,7 +143,7 @@ namespace PritaVel {
                         sTmp += "  ";
                         // F4 always gives four decimals and gSepChar is replaced by a dot, so
                         // every line reads as "DL_CH_nn  ddd.dddd" whatever the culture.
-                        sTmp += perf.RU_DEFAULT_8_FREQ[i].ToString("F4").Replace(Form1.gSepChar, ".");
+                        sTmp += perf.RU_DEFAULT_8_FREQ[i].ToString("F4").Replace(gSepChar, ".");
                         sTmp += "\n";
 
                         RTB_DL_CH_LISTUP.AppendText(sTmp);
@@ -165,7 +165,7 @@ namespace PritaVel {
                         // arithmetic; for example, with ch_num 2 and NUM_CH_VERI_FREQ 868.7,
                         // channel 4 gets 868.7 + 0.2 × 2 = 869.1, shown as "869.1000".
                         sTmp += (NUM_CH_VERI_FREQ.Value +
-                                 0.2M * (i - ch_num)).ToString("F4").Replace(Form1.gSepChar, ".");
+                                 0.2M * (i - ch_num)).ToString("F4").Replace(gSepChar, ".");
                         sTmp += "\n";
 
                         RTB_DL_CH_LISTUP.AppendText(sTmp);
@@ -186,7 +186,7 @@ namespace PritaVel {
 
                         sTmp = "UL_CH_" + i.ToString("D2");
                         sTmp += "  ";
-                        sTmp += perf.RU_DEFAULT_8_FREQ[i].ToString("F4").Replace(Form1.gSepChar, ".");
+                        sTmp += perf.RU_DEFAULT_8_FREQ[i].ToString("F4").Replace(gSepChar, ".");
                         sTmp += "\n";
 
                         RTB_UL_CH_LISTUP.AppendText(sTmp);
@@ -207,7 +207,7 @@ namespace PritaVel {
                         sTmp = "UL_CH_" + i.ToString("D2");
                         sTmp += "  ";
                         sTmp += (NUM_CH_VERI_FREQ.Value +
-                                 0.2M * (i - ch_num)).ToString("F4").Replace(Form1.gSepChar, ".");
+                                 0.2M * (i - ch_num)).ToString("F4").Replace(gSepChar, ".");
                         sTmp += "\n";
 
                         RTB_UL_CH_LISTUP.AppendText(sTmp);
@@ -225,7 +225,7 @@ namespace PritaVel {
 
                         sTmp = "DL_CH_" + i.ToString("D2");
                         sTmp += "  ";
-                        sTmp += perf.RU_DEFAULT_FREQ[i].ToString("F4").Replace(Form1.gSepChar, ".");
+                        sTmp += perf.RU_DEFAULT_FREQ[i].ToString("F4").Replace(gSepChar, ".");
                         sTmp += "\n";
 
                         RTB_DL_CH_LISTUP.AppendText(sTmp);
@@ -241,7 +241,7 @@ namespace PritaVel {
 
                         sTmp = "UL_CH_" + i.ToString("D2");
                         sTmp += "  ";
-                        sTmp += perf.RU_DEFAULT_FREQ[i].ToString("F4").Replace(Form1.gSepChar, ".");
+                        sTmp += perf.RU_DEFAULT_FREQ[i].ToString("F4").Replace(gSepChar, ".");
                         sTmp += "\n";
 
                         RTB_UL_CH_LISTUP.AppendText(sTmp);
@@ -261,12 +261,12 @@ namespace PritaVel {
 
                     for (int iii = 0; iii < perf.gNUM_RU_GW_CH_MASK; iii++) {
                         RTB_UL_CH_LISTUP.AppendText("UL_CH_" + iii.ToString("D2") +
-                            "  " + (868.9 + 0.2 * iii).ToString("F4").Replace(Form1.gSepChar, ".") + "\n");
+                            "  " + (868.9 + 0.2 * iii).ToString("F4").Replace(gSepChar, ".") + "\n");
                     }
 
                     for (int iii = 0; iii < perf.gNUM_RU_GW_CH_MASK; iii++) {
                         RTB_DL_CH_LISTUP.AppendText("DL_CH_" + iii.ToString("D2") +
-                            "  " + (868.9 + 0.2 * iii).ToString("F4").Replace(Form1.gSepChar, ".") + "\n");
+                            "  " + (868.9 + 0.2 * iii).ToString("F4").Replace(gSepChar, ".") + "\n");
                         perf.gPER_TESTING_TARGET_DL_FREQ_LIST[iii] = (float)(868.9 + 0.2 * iii);
                     }
                 } else {
@@ -375,7 +375,7 @@ namespace PritaVel {
 
                             sTmp = "DL_CH_" + i.ToString("D2");
                             sTmp += "  ";
-                            sTmp += perf.IN_DEFAULT_8_FREQ[i].ToString("F4").Replace(Form1.gSepChar, ".");
+                            sTmp += perf.IN_DEFAULT_8_FREQ[i].ToString("F4").Replace(gSepChar, ".");
                             sTmp += "\n";
 
                             RTB_DL_CH_LISTUP.AppendText(sTmp);
@@ -391,7 +391,7 @@ namespace PritaVel {
 
                             sTmp = "UL_CH_" + i.ToString("D2");
                             sTmp += "  ";
-                            sTmp += perf.IN_DEFAULT_8_FREQ[i].ToString("F4").Replace(Form1.gSepChar, ".");
+                            sTmp += perf.IN_DEFAULT_8_FREQ[i].ToString("F4").Replace(gSepChar, ".");
                             sTmp += "\n";
 
                             RTB_UL_CH_LISTUP.AppendText(sTmp);
@@ -409,7 +409,7 @@ namespace PritaVel {
 
                             sTmp = "DL_CH_" + i.ToString("D2");
                             sTmp += "  ";
-                            sTmp += perf.IN_DEFAULT_16_FREQ[i].ToString("F4").Replace(Form1.gSepChar, ".");
+                            sTmp += perf.IN_DEFAULT_16_FREQ[i].ToString("F4").Replace(gSepChar, ".");
                             sTmp += "\n";
 
                             RTB_DL_CH_LISTUP.AppendText(sTmp);
@@ -425,7 +425,7 @@ namespace PritaVel {
 
                             sTmp = "UL_CH_" + i.ToString("D2");
                             sTmp += "  ";
-                            sTmp += perf.IN_DEFAULT_16_FREQ[i].ToString("F4").Replace(Form1.gSepChar, ".");
+                            sTmp += perf.IN_DEFAULT_16_FREQ[i].ToString("F4").Replace(gSepChar, ".");
                             sTmp += "\n";
 
                             RTB_UL_CH_LISTUP.AppendText(sTmp);
@@ -443,15 +443,15 @@ namespace PritaVel {
                         // values.
                         NUM_PERF_CH_MASK.Value = perf.gIN_CH_MASK_OTAA;
 
-                        RTB_UL_CH_LISTUP.AppendText("UL_CH_00  " + (865.0625).ToString("F4").Replace(Form1.gSepChar, ".") + "\n");
-                        RTB_UL_CH_LISTUP.AppendText("UL_CH_01  " + (865.4025).ToString("F4").Replace(Form1.gSepChar, ".") + "\n");
-                        RTB_UL_CH_LISTUP.AppendText("UL_CH_02  " + (865.9850).ToString("F4").Replace(Form1.gSepChar, ".") + "\n");
+                        RTB_UL_CH_LISTUP.AppendText("UL_CH_00  " + (865.0625).ToString("F4").Replace(gSepChar, ".") + "\n");
+                        RTB_UL_CH_LISTUP.AppendText("UL_CH_01  " + (865.4025).ToString("F4").Replace(gSepChar, ".") + "\n");
+                        RTB_UL_CH_LISTUP.AppendText("UL_CH_02  " + (865.9850).ToString("F4").Replace(gSepChar, ".") + "\n");
 
-                        RTB_DL_CH_LISTUP.AppendText("DL_CH_00  " + (865.0625).ToString("F4").Replace(Form1.gSepChar, ".") + "\n");
+                        RTB_DL_CH_LISTUP.AppendText("DL_CH_00  " + (865.0625).ToString("F4").Replace(gSepChar, ".") + "\n");
                         perf.gPER_TESTING_TARGET_DL_FREQ_LIST[0] = 865.0625;
-                        RTB_DL_CH_LISTUP.AppendText("DL_CH_01  " + (865.4025).ToString("F4").Replace(Form1.gSepChar, ".") + "\n");
+                        RTB_DL_CH_LISTUP.AppendText("DL_CH_01  " + (865.4025).ToString("F4").Replace(gSepChar, ".") + "\n");
                         perf.gPER_TESTING_TARGET_DL_FREQ_LIST[1] = 865.4025;
-                        RTB_DL_CH_LISTUP.AppendText("DL_CH_02  " + (865.9850).ToString("F4").Replace(Form1.gSepChar, ".") + "\n");
+                        RTB_DL_CH_LISTUP.AppendText("DL_CH_02  " + (865.9850).ToString("F4").Replace(gSepChar, ".") + "\n");
                         perf.gPER_TESTING_TARGET_DL_FREQ_LIST[2] = 865.9850;
                     } else {
                         // ABP gateways build both lists from the mask, exactly as in the RU864

@@ -603,7 +603,7 @@ namespace PritaVel
             rwc.Dlg_Enable(BT_RUN_UTIL_MFG, false);
             rwc.Dlg_Enable(BT_RUN_UTIL_NST, false);
             rwc.Dlg_Enable(BT_RUN_FUOTA_CERTI_TEST, false);
-            rwc.Dlg_Enable(BT_RUN_FUOTA_RWC_TEST, false);
+            rwc.Dlg_Enable(BT_RUN_FUOTA_DORRIBEX_TEST, false);
         }
 
         /// <summary>
@@ -626,7 +626,7 @@ namespace PritaVel
             rwc.Dlg_Enable(BT_UTIL_NST_SA, false);
             rwc.Dlg_Enable(BT_UTIL_MFG, false);
             rwc.Dlg_Enable(BT_UTIL_FUOTA_CERT, false);
-            rwc.Dlg_Enable(BT_UTIL_FUOTA_RWC, false);
+            rwc.Dlg_Enable(BT_UTIL_FUOTA_DORRIBEX, false);
             rwc.Dlg_Enable(PN_NST_PROT_PARAMS, false);
             rwc.Dlg_Enable(PN_NST_RF_PARAMS, false);
         }
@@ -672,7 +672,7 @@ namespace PritaVel
             rwc.Dlg_Enable(BT_RUN_UTIL_MFG, (!GetText(LB_SERIAL).Contains("RWC5021P") && ((GetText(LB_SERIAL).Contains("RWC5020B") || GetText(LB_SERIAL).Contains("RWC5020M") || GetText(LB_SERIAL).Contains("RWC5021B") || GetText(LB_SERIAL).Contains("RWC5021M") || (rwc.gRWC5020_IsConnected == 1)))));
             rwc.Dlg_Enable(BT_RUN_UTIL_NST, (!GetText(LB_SERIAL).Contains("RWC5021P") && ((GetText(LB_SERIAL).Contains("RWC5020B") || GetText(LB_SERIAL).Contains("RWC5020M") || GetText(LB_SERIAL).Contains("RWC5021B") || GetText(LB_SERIAL).Contains("RWC5021M") || (rwc.gRWC5020_IsConnected == 1)))));
             rwc.Dlg_Enable(BT_RUN_FUOTA_CERTI_TEST, (!GetText(LB_SERIAL).Contains("RWC5021P") && ((GetText(LB_SERIAL).Contains("RWC5020B") || GetText(LB_SERIAL).Contains("RWC5020M") || GetText(LB_SERIAL).Contains("RWC5021B") || GetText(LB_SERIAL).Contains("RWC5021M") || (rwc.gRWC5020_IsConnected == 1)))));
-            rwc.Dlg_Enable(BT_RUN_FUOTA_RWC_TEST, (!GetText(LB_SERIAL).Contains("RWC5021P") && ((GetText(LB_SERIAL).Contains("RWC5020B") || GetText(LB_SERIAL).Contains("RWC5020M") || GetText(LB_SERIAL).Contains("RWC5021B") || GetText(LB_SERIAL).Contains("RWC5021M") || (rwc.gRWC5020_IsConnected == 1)))));
+            rwc.Dlg_Enable(BT_RUN_FUOTA_DORRIBEX_TEST, (!GetText(LB_SERIAL).Contains("RWC5021P") && ((GetText(LB_SERIAL).Contains("RWC5020B") || GetText(LB_SERIAL).Contains("RWC5020M") || GetText(LB_SERIAL).Contains("RWC5021B") || GetText(LB_SERIAL).Contains("RWC5021M") || (rwc.gRWC5020_IsConnected == 1)))));
         }
 
         /// <summary>
@@ -724,8 +724,8 @@ namespace PritaVel
             rwc.Dlg_Enable(PN_MAC_COMMAND, (rwc.gRWC5020_IsConnected == 1));
 
             // The link button needs a connected instrument. When connected, it is blocked only
-            // when LB_RWC5020x holds the excluded model string and the DUT type contains GATE.
-            rwc.Dlg_Enable(BT_RUN_LINK, ((!GetText(LB_RWC5020x).Contains("5021P") || !GetText(LB_CFG_DUT_TYPE).Contains("GATE"))&& (rwc.gRWC5020_IsConnected == 1)));
+            // when LB_DORRIBEX5020x holds the excluded model string and the DUT type contains GATE.
+            rwc.Dlg_Enable(BT_RUN_LINK, ((!GetText(LB_DORRIBEX5020x).Contains("5021P") || !GetText(LB_CFG_DUT_TYPE).Contains("GATE"))&& (rwc.gRWC5020_IsConnected == 1)));
 
             // Test-without-equipment mode re-enables performance and util controls last,
             // overriding the licence and model checks. The certification and link decisions above

@@ -19,13 +19,7 @@ using System.IO;
 using System.Net.NetworkInformation;
 using System.Text;
 using System.Windows.Forms;
-using static TC_TST.Cert_TC_TST;
 using static PritaVel.Form1;
-using static PritaVel.rwc_range;
-using static PritaVel.AT_COMMAND;
-using static PritaVel.perf;
-using static PritaVel.FUOTA_CERT;
-using static PritaVel.RWC_OP_CMD;
 
 namespace PritaVel
 {
@@ -93,13 +87,13 @@ namespace PritaVel
 
 
                 }
-                else if (TAB_UTIL_SUB.SelectedTab == TAB_UTIL_FUOTA_RWC)
+                else if (TAB_UTIL_SUB.SelectedTab == TAB_UTIL_FUOTA_DORRIBEX)
                 {
                     // On the RWC tab the same group is anchored to the top at a fixed (14, 35). It
                     // always shows the FUOTA_CERTI_05_01 parameters, and its title is overwritten.
                     GRB_FUOTA_CONFIG.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
 
-                    TAB_UTIL_FUOTA_RWC.Controls.Add(GRB_FUOTA_CONFIG);
+                    TAB_UTIL_FUOTA_DORRIBEX.Controls.Add(GRB_FUOTA_CONFIG);
                     GRB_FUOTA_CONFIG.Location = new Point(14, 35);
 
                     if (myCertFt != null)
@@ -140,7 +134,7 @@ namespace PritaVel
                     catch { }
 
                 }
-                else if (TAB_UTIL_SUB.SelectedTab == TAB_UTIL_FUOTA_RWC) //FUOTA_REPORT_WIN
+                else if (TAB_UTIL_SUB.SelectedTab == TAB_UTIL_FUOTA_DORRIBEX) //FUOTA_REPORT_WIN
                 {
                     richTextBox1.Clear();
 
@@ -189,7 +183,7 @@ namespace PritaVel
         /// </summary>
         private void show_fuota_rwc_result_as_html()
         {
-            if ((TAB_MAIN_MENU.SelectedTab != TAB_UTIL) || (TAB_UTIL_SUB.SelectedTab != TAB_UTIL_FUOTA_RWC)) return;
+            if ((TAB_MAIN_MENU.SelectedTab != TAB_UTIL) || (TAB_UTIL_SUB.SelectedTab != TAB_UTIL_FUOTA_DORRIBEX)) return;
             popup_wait_win_report();
             myDebug_msg("show_fuota_rwc_result_as_html() start");
 
@@ -654,7 +648,7 @@ namespace PritaVel
 
         /// <summary>
         /// Sets the TX power labels from the device type and the instrument model text in
-        /// LB_RWC5020x. For an end device, 5020A gets plain TX power labels. Every other listed
+        /// LB_DORRIBEX5020x. For an end device, 5020A gets plain TX power labels. Every other listed
         /// model gets the power-and-frequency heading, and its title reads power and frequency only
         /// when the TX-power scenario text contains CW. An unlisted model or a non-signal device
         /// leaves the labels unchanged.
@@ -663,12 +657,12 @@ namespace PritaVel
         {
             if (GetText(LB_CFG_DUT_TYPE).Contains("END"))
             {
-                if (GetText(LB_RWC5020x).Contains("5020A"))
+                if (GetText(LB_DORRIBEX5020x).Contains("5020A"))
                 {
                     SetText(LB_PERF_TX_POWER, "TX POWER TEST");
                     SetText(LB_PERF_TXPOW_TITLE, "TX POWER INDEX");
                 }
-                else if (GetText(LB_RWC5020x).Contains("5020B"))
+                else if (GetText(LB_DORRIBEX5020x).Contains("5020B"))
                 {
                     // The doubled ampersand displays as a single & in a label that has mnemonics
                     // enabled, which is the WinForms default.
@@ -676,25 +670,25 @@ namespace PritaVel
                     SetText(LB_PERF_TXPOW_TITLE,
                         (CB_PERF_TXPOW_SCENARIO.Text.Contains("CW")) ? "TX POWER && FREQUENCY" : "TX POWER INDEX");
                 }
-                else if (GetText(LB_RWC5020x).Contains("5021B"))
+                else if (GetText(LB_DORRIBEX5020x).Contains("5021B"))
                 {
                     SetText(LB_PERF_TX_POWER, "TX POWER && FREQ TEST");
                     SetText(LB_PERF_TXPOW_TITLE,
                         (CB_PERF_TXPOW_SCENARIO.Text.Contains("CW")) ? "TX POWER && FREQUENCY" : "TX POWER INDEX");
                 }
-                else if (GetText(LB_RWC5020x).Contains("5020M"))
+                else if (GetText(LB_DORRIBEX5020x).Contains("5020M"))
                 {
                     SetText(LB_PERF_TX_POWER, "TX POWER && FREQ TEST");
                     SetText(LB_PERF_TXPOW_TITLE, 
                         CB_PERF_TXPOW_SCENARIO.Text.Contains("CW") ? "TX POWER && FREQUENCY" : "TX POWER INDEX");
                 }
-                else if (GetText(LB_RWC5020x).Contains("5021M"))
+                else if (GetText(LB_DORRIBEX5020x).Contains("5021M"))
                 {
                     SetText(LB_PERF_TX_POWER, "TX POWER && FREQ TEST");
                     SetText(LB_PERF_TXPOW_TITLE,
                         CB_PERF_TXPOW_SCENARIO.Text.Contains("CW") ? "TX POWER && FREQUENCY" : "TX POWER INDEX");
                 }
-                else if (GetText(LB_RWC5020x).Contains("5021P"))
+                else if (GetText(LB_DORRIBEX5020x).Contains("5021P"))
                 {
                     SetText(LB_PERF_TX_POWER, "TX POWER && FREQ TEST");
                     SetText(LB_PERF_TXPOW_TITLE,

@@ -162,7 +162,7 @@ namespace PritaVel
         /// </summary>
         private void system_setup_dorribex5020_stat_uncon()
         {
-            dorribex.gDORRIBEX5020_IsConnected = 0;
+            dorribex.gRWC5020_IsConnected = 0;
             clear_lic();
             SetText(BT_CON_STATUS_TXT, "CONNECT");
             BT_CON_STATUS_TXT.BackColor = Color.Honeydew;
@@ -176,7 +176,7 @@ namespace PritaVel
             dorribex.Dlg_Enable(BT_NEW_DUT, false);
             newProjectToolStripMenuItem1.Enabled = false;
             newDUTToolStripMenuItem1.Enabled = false;
-            set_ctrl_dorribex_comp_panel_enable();
+            set_ctrl_rwc_comp_panel_enable();
         }
 
         /// <summary>
@@ -185,7 +185,7 @@ namespace PritaVel
         /// </summary>
         private void system_setup_dorribex5020_stat_con()
         {
-            dorribex.gDORRIBEX5020_IsConnected = 1;
+            dorribex.gRWC5020_IsConnected = 1;
             SetText(BT_CON_STATUS_TXT, "CONNECTED");
             dorribex.gLanOpen = true;
             BT_CON_STATUS_TXT.ForeColor = Color.Black;
@@ -285,8 +285,8 @@ namespace PritaVel
             string cmdlst = "";
             for (int i = 0; i < 1000; i++)
             {
-                string str_cmd = dorribex.DORRIBEX5020_RMT_CMD_FOR_PC[i, 0];
-                string str_param = dorribex.DORRIBEX5020_RMT_CMD_FOR_PC[i, 1];
+                string str_cmd = dorribex.RWC5020_RMT_CMD_FOR_PC[i, 0];
+                string str_param = dorribex.RWC5020_RMT_CMD_FOR_PC[i, 1];
                 if (str_param.Length > 0)
                 {
                     str_cmd = str_cmd + " [PARAM]\t" + "PARAM=" + str_param;
@@ -530,7 +530,7 @@ namespace PritaVel
             }
             string tmpstr = "";
             int setdata = 0;
-            tmpstr = rmt.query_remote_cmd(rmt.dorribexSock1, "READ:RF:RX_GAIN?");
+            tmpstr = rmt.query_remote_cmd(rmt.rwcSock1, "READ:RF:RX_GAIN?");
             // CR and LF are stripped so the keyword tests see only the reply text.
             tmpstr = tmpstr.Replace("\r", "").Replace("\n", "");
             if (GetText(LB_DORRIBEX5020x).Contains("5020A"))
@@ -556,7 +556,7 @@ namespace PritaVel
 
             // Second query: any reply containing "ON" shows the warning panel; anything else moves
             // it off-screen.
-            tmpstr = rmt.query_remote_cmd(rmt.dorribexSock1, "READ:RF:RX_GAIN_WARNING?");
+            tmpstr = rmt.query_remote_cmd(rmt.rwcSock1, "READ:RF:RX_GAIN_WARNING?");
             if (tmpstr.Contains("ON"))
             {
                 set_rx_gain_warn_win_visible();
@@ -688,7 +688,7 @@ namespace PritaVel
                 close_my_popup();
                 if (BT_REMOTE_VIEW.Text.Contains("Stop")) { CK_RMON_EN.Checked = false; }
                 set_main_button_color(); set_log_viewer();
-                if (dorribex.gDORRIBEX5020_IsConnected == 1)
+                if (dorribex.gRWC5020_IsConnected == 1)
                 {
                     if (BT_CON_STATUS_TXT.Text.Contains("CONNECTED"))
                     {

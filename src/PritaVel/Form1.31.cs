@@ -617,7 +617,7 @@ namespace PritaVel
                 // Gateways always leave the certification tab for the performance tab.
                 TAB_MAIN_MENU.SelectedTab = TAB_PERF;
             }
-            else if (GetText(LB_CFG_DUT_TYPE).Contains("GATEWAY") && TAB_MAIN_MENU.SelectedTab == TAB_UTIL && TAB_UTIL_SUB.SelectedTab == TAB_UTIL_FUOTA_RWC)
+            else if (GetText(LB_CFG_DUT_TYPE).Contains("GATEWAY") && TAB_MAIN_MENU.SelectedTab == TAB_UTIL && TAB_UTIL_SUB.SelectedTab == TAB_UTIL_FUOTA_DORRIBEX)
             {
                 // Gateways are also moved off the FUOTA utility sub-tab to the performance tab.
                 TAB_MAIN_MENU.SelectedTab = TAB_PERF;

@@ -212,11 +212,11 @@ namespace PritaVel
                 // The stored type is used only when it is a valid index into the mode combo, and
                 // anything else selects 0. For example, a stored 5 with two items in the combo
                 // gives 0. A negative stored value still passes this test.
-                this.CB_RWC5020_MODE.SelectedIndex = (this.perf.gLORA_PERF_DUT_TYPE < this.CB_RWC5020_MODE.Items.Count) ? this.perf.gLORA_PERF_DUT_TYPE : 0;
-                this.CB_RWC5020_MODE.Text = this.CB_RWC5020_MODE.Items[this.CB_RWC5020_MODE.SelectedIndex].ToString();
+                this.CB_DORRIBEX5020_MODE.SelectedIndex = (this.perf.gLORA_PERF_DUT_TYPE < this.CB_DORRIBEX5020_MODE.Items.Count) ? this.perf.gLORA_PERF_DUT_TYPE : 0;
+                this.CB_DORRIBEX5020_MODE.Text = this.CB_DORRIBEX5020_MODE.Items[this.CB_DORRIBEX5020_MODE.SelectedIndex].ToString();
                 // The one selected type is copied to all four per-screen type indices, so every
                 // tab starts on the same DUT type.
-                this.rwc.gPrvDevTypeIdx = this.CB_RWC5020_MODE.SelectedIndex;
+                this.rwc.gPrvDevTypeIdx = this.CB_DORRIBEX5020_MODE.SelectedIndex;
                 this.rwc.gLinkDutTypeIdx = this.rwc.gPrvDevTypeIdx;
                 this.rwc.gPerfDutTypeIdx = this.rwc.gPrvDevTypeIdx;
                 this.rwc.gFuncDutTypeIdx = this.rwc.gPrvDevTypeIdx;
@@ -1480,7 +1480,7 @@ namespace PritaVel
             {
                 {
                     if (this.RTB_MY.Visible)
-                        this.myAddText(this.RTB_MY, this.DEBUG_TEXT, "READING GATEWAY TEST DATA\n");
+                        this.myAddText(this.RTB_MY, DEBUG_TEXT, "READING GATEWAY TEST DATA\n");
                     try
                     {
                         int ii;
@@ -1604,7 +1604,7 @@ namespace PritaVel
                                 this.myDebug_msg(String.Format("open_ini_dut() gwt_tested ch{0}={1}", jj, this.perf.LORA_PERF_GW_MEASURED_CH_AV[jj]));
                             }
                             if (this.RTB_MY.Visible)
-                                this.myAddText(this.RTB_MY, this.DEBUG_TEXT, this.perf.LORA_PERF_GW_MEASURED_CH_AV[jj].ToString() + "\n");
+                                this.myAddText(this.RTB_MY, DEBUG_TEXT, this.perf.LORA_PERF_GW_MEASURED_CH_AV[jj].ToString() + "\n");
                         }
                         this.perf.LORA_PERF_GW_MEASURED_POW_MX = ini.IniReadValue("PERF_GW_MEASURED_DATA", "PERF_TXPOW_MAX", -1000.0);
                         this.perf.LORA_PERF_GW_MEASURED_POW_MN = ini.IniReadValue("PERF_GW_MEASURED_DATA", "PERF_TXPOW_MIN", -1000.0);

@@ -621,7 +621,7 @@ namespace PritaVel
             {
                 // The FUOTA utility tab uses the same end-device rule; other utility tabs depend
                 // only on the option flag.
-                if (TAB_UTIL_SUB.SelectedTab == TAB_UTIL_FUOTA_RWC)
+                if (TAB_UTIL_SUB.SelectedTab == TAB_UTIL_FUOTA_DORRIBEX)
                 {
                     return (!(CK_ED_64CH.Checked | CK_ED_32CH_GR2.Checked)) | (rwc.ghas_64ch_opt); // RWC
                     // 5028ED 64ch optma, RWC 64ch option

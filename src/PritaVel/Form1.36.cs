@@ -390,7 +390,7 @@ namespace PritaVel
         /// </summary>
         private void set_dut_cfg_labels()
         {
-            LB_CFG_DUT_TYPE.Text = CB_RWC5020_MODE.Text;
+            LB_CFG_DUT_TYPE.Text = CB_DORRIBEX5020_MODE.Text;
             LB_CFG_REGION.Text = CB_LORA_REGION.Text;
             LB_CFG_LORA_VER.Text = CB_LORAWAN_VER.Text;
             LB_CFG_CLASS.Text = CB_CFG_CLASS.Text;

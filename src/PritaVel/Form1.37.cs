@@ -512,9 +512,9 @@ namespace PritaVel
         {
             popup_wait_win();
 
-            // Each frame is followed by a read of up to 5 bytes on serialPort_rwc with a 20 s
+            // Each frame is followed by a read of up to 5 bytes on serialPort_dorribex with a 20 s
             // timeout; the start write waits 4 s before that read.
-            serialPort_rwc.ReadTimeout = 20000; // fuota - sector write 시간이 필요함 
+            serialPort_dorribex.ReadTimeout = 20000; // fuota - sector write 시간이 필요함 
 
 
             // BinWrite(upgrade) Start
@@ -614,12 +614,12 @@ namespace PritaVel
 
                     // using serialport_rwc
 
-                    serialPort_rwc.ReadTimeout = 100;
-                    serialPort_rwc.ReadExisting();
+                    serialPort_dorribex.ReadTimeout = 100;
+                    serialPort_dorribex.ReadExisting();
 
                     try
                     {
-                        serialPort_rwc.Write(mucTxBuf, 0, DataLen);
+                        serialPort_dorribex.Write(mucTxBuf, 0, DataLen);
 
                         Thread.Sleep(4000);
 
@@ -632,8 +632,8 @@ namespace PritaVel
 
                     try
                     {
-                        serialPort_rwc.ReadTimeout = 20000;
-                        nRet = serialPort_rwc.Read(mucRxBuf, 0, 5);
+                        serialPort_dorribex.ReadTimeout = 20000;
+                        nRet = serialPort_dorribex.Read(mucRxBuf, 0, 5);
                     }
                     catch (Exception ex)
                     {
@@ -737,7 +737,7 @@ namespace PritaVel
 
                         try
                         {
-                            serialPort_rwc.Write(mucTxBuf, 0, DataLen);
+                            serialPort_dorribex.Write(mucTxBuf, 0, DataLen);
                         }
                         catch (Exception ex)
                         {
@@ -746,9 +746,9 @@ namespace PritaVel
 
                         try
                         {
-                            serialPort_rwc.ReadTimeout = 20000;
+                            serialPort_dorribex.ReadTimeout = 20000;
 
-                            nRet = serialPort_rwc.Read(mucRxBuf, 0, 5);
+                            nRet = serialPort_dorribex.Read(mucRxBuf, 0, 5);
                         }
                         catch (Exception ex)
                         {
@@ -810,7 +810,7 @@ namespace PritaVel
 
                     try
                     {
-                        serialPort_rwc.Write(mucTxBuf, 0, DataLen);
+                        serialPort_dorribex.Write(mucTxBuf, 0, DataLen);
 
                     }
                     catch (Exception ex)
@@ -821,9 +821,9 @@ namespace PritaVel
 
                     try
                     {
-                        serialPort_rwc.ReadTimeout = 20000;
+                        serialPort_dorribex.ReadTimeout = 20000;
 
-                        nRet = serialPort_rwc.Read(mucRxBuf, 0, 5);
+                        nRet = serialPort_dorribex.Read(mucRxBuf, 0, 5);
                     }
                     catch (Exception ex)
                     {

@@ -26,14 +26,14 @@ namespace PritaVel
     {
         /// <summary>
         /// Sets the sensitivity power-step spinner to whole steps for the RWC5020A and to half
-        /// steps for every other model. It reads the model from the LB_RWC5020x label, so it must
+        /// steps for every other model. It reads the model from the LB_DORRIBEX5020x label, so it must
         /// run after that label is filled (system_con_rwc_idn calls set_lb_equip first).
         /// </summary>
         private void update_perf_sens_resol()
         {
             string lb_equip;
 
-            lb_equip = GetText(LB_RWC5020x);
+            lb_equip = GetText(LB_DORRIBEX5020x);
             if (lb_equip.Contains("RWC5020A")) //indoor
             {
                 rwc.MIN_POW_STEP_VAL = 1;
@@ -214,25 +214,25 @@ namespace PritaVel
             string fw_ver;
             int ver_match = 0;
 
-            if (CK_CTRL_RWC_VIA_RS232.Checked)
+            if (CK_CTRL_DORRIBEX_VIA_RS232.Checked)
             {
                 // No port name is selected, so it returns without touching the connection state.
-                if (CB_RWC_COMP.Text.Length == 0)
+                if (CB_DORRIBEX_COMP.Text.Length == 0)
                 {
                     return;
                 }
 
-                open_rs232(rwc.RS232_RWC5020, serialPort_rwc, BT_OPENN_RWC_COMP, CB_RWC_COMP, CB_RWC_COMP_BAUD);
+                open_rs232(rwc.RS232_RWC5020, serialPort_dorribex, BT_OPENN_DORRIBEX_COMP, CB_DORRIBEX_COMP, CB_DORRIBEX_COMP_BAUD);
                 // The connected flag is 1 only while serial control is still selected and the port
                 // actually opened.
-                rwc.gRWC5020_IsConnected = CK_CTRL_RWC_VIA_RS232.Checked && serialPort_rwc.IsOpen ? 1 : 0;
-                myDebug_msg(rwc.gRWC5020_IsConnected + "\t" + serialPort_rwc.IsOpen + "\t" + rmt.serialPort.IsOpen);
+                rwc.gRWC5020_IsConnected = CK_CTRL_DORRIBEX_VIA_RS232.Checked && serialPort_dorribex.IsOpen ? 1 : 0;
+                myDebug_msg(rwc.gRWC5020_IsConnected + "\t" + serialPort_dorribex.IsOpen + "\t" + rmt.serialPort.IsOpen);
 
                 set_ctrl_rwc_comp_panel_enable();
 
-                if (serialPort_rwc.IsOpen == false)
+                if (serialPort_dorribex.IsOpen == false)
                 {
-                    system_setup_rwc5020_stat_uncon();
+                    system_setup_dorribex5020_stat_uncon();
                     return;
                 }
             }
@@ -258,7 +258,7 @@ namespace PritaVel
                 if (!readback.Contains("5020A") && !readback.Contains("5020B") && !readback.Contains("5020M") && !readback.Contains("5021P"))
                 {
                     MessageBox.Show(rwc.MSG_CANNOT_CONNECT_RWC502x + "\n" + readback);
-                    system_setup_rwc5020_stat_uncon();
+                    system_setup_dorribex5020_stat_uncon();
                     rwc.ghas_64ch_opt = false;
                     perf.SF56_enabled = false;
                     sel_perf_test_item_display_in_perftab(0);
@@ -291,14 +291,14 @@ namespace PritaVel
 
             if (!readback.Contains("RWC502"))
             {
-                system_setup_rwc5020_stat_uncon();
+                system_setup_dorribex5020_stat_uncon();
                 system_get_license_info_woEquip();
 
                 // The error box appears only once the form is flagged as running, so a failed
                 // connect attempt before that stays silent.
                 if (rwc.Form_running_flag == 1)
                 {
-                    if (CK_CTRL_RWC_VIA_LAN.Checked)
+                    if (CK_CTRL_DORRIBEX_VIA_LAN.Checked)
                     {
                         MessageBox.Show("\n\t" + rwc.MSG_CANNOT_CONNECT_RWC502x + "\n\n\t\t[Check Point!!]\n\t1) Disable WIFI\n\t2) Disable Virual Machine Network");
                     }
@@ -316,7 +316,7 @@ namespace PritaVel
                     {
                         string CONT_RX_GAIN;
 
-                        system_setup_rwc5020_stat_con();
+                        system_setup_dorribex5020_stat_con();
 
                         if (readback.Contains("RWC5020A"))
                         {
@@ -376,9 +376,9 @@ namespace PritaVel
 
                         // The label reads "<port or IP>-<model label>,VER:<fw>,SN:<serial>". Line
                         // feeds are stripped afterwards because the replies can carry them.
-                        LB_SERIAL.Text = (CK_CTRL_RWC_VIA_RS232.Checked) ? CB_RWC_COMP.Text + "-" + LB_RWC5020x.Text + ",VER:" + fw_ver + ",SN:" + sn : rwc.gIpAddr + "-" + LB_RWC5020x.Text + ",VER:" + fw_ver + ",SN:" + sn;
+                        LB_SERIAL.Text = (CK_CTRL_DORRIBEX_VIA_RS232.Checked) ? CB_DORRIBEX_COMP.Text + "-" + LB_DORRIBEX5020x.Text + ",VER:" + fw_ver + ",SN:" + sn : rwc.gIpAddr + "-" + LB_DORRIBEX5020x.Text + ",VER:" + fw_ver + ",SN:" + sn;
                         LB_SERIAL.Text = LB_SERIAL.Text.Replace("\n", "");
-                        myDebug_msg(rwc.gIpAddr + "-" + LB_RWC5020x.Text + ",VER:" + fw_ver + ",SN:" + sn);
+                        myDebug_msg(rwc.gIpAddr + "-" + LB_DORRIBEX5020x.Text + ",VER:" + fw_ver + ",SN:" + sn);
                         myDebug_msg(LB_SERIAL.Text);
 
                         // A non-numeric reply, or one outside the spinner's range, throws. In that
@@ -432,7 +432,7 @@ namespace PritaVel
                     }
                     else
                     {
-                        system_setup_rwc5020_stat_uncon();
+                        system_setup_dorribex5020_stat_uncon();
                         system_get_license_info_woEquip();
                     }
 
@@ -440,7 +440,7 @@ namespace PritaVel
                 }
                 else
                 {
-                    system_setup_rwc5020_stat_uncon();
+                    system_setup_dorribex5020_stat_uncon();
                     // On a firmware mismatch the instrument is marked unconnected and the message
                     // shows the expected family with an "x" appended.
                     MessageBox.Show("RWC502x's FW version is NOT matched to APP" + "\n\n\tApplication version is" + rwc.gSw_version.ToString() +
@@ -1081,7 +1081,7 @@ namespace PritaVel
 
         private void rWC5020xControlToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            show_panel(PN_UTIL_RWC_CTRL);
+            show_panel(PN_UTIL_DORRIBEX_CTRL);
         }
 
         private void panel87_MouseDown(object sender, MouseEventArgs e)

@@ -35,8 +35,8 @@ namespace PritaVel
 			// The button text records the state. "+" means the template list is hidden, so a click
 			// shows the list and changes the text to "-". The next click hides the list and
 			// changes the text back to "+".
-			CB_RWC5020A_USAGE_TEMPLATE.Visible = (BT_SHOW_RWC_RMT_TEMPLATE.Text.Equals("+")) ? true : false;
-			BT_SHOW_RWC_RMT_TEMPLATE.Text = (BT_SHOW_RWC_RMT_TEMPLATE.Text.Equals("+")) ? "-" : "+";
+			CB_DORRIBEX5020A_USAGE_TEMPLATE.Visible = (BT_SHOW_DORRIBEX_RMT_TEMPLATE.Text.Equals("+")) ? true : false;
+			BT_SHOW_DORRIBEX_RMT_TEMPLATE.Text = (BT_SHOW_DORRIBEX_RMT_TEMPLATE.Text.Equals("+")) ? "-" : "+";
 		}
 		/// <summary>
 		/// Toggles between running and stopping the remote script. A run needs a non-empty script,
@@ -59,7 +59,7 @@ namespace PritaVel
             if (rwc.gRWC5020_IsConnected == 0)
             {
                 MessageBox.Show(rwc.MSG_RWC502x_NOT_CONNECTED);
-                system_setup_rwc5020_stat_uncon();
+                system_setup_dorribex5020_stat_uncon();
                 return;
             }
 
@@ -153,7 +153,7 @@ namespace PritaVel
             BT_UTIL_RMT_OPEN_FILE.Enabled = false;
             BT_UTIL_RMT_VERIFY_CMD.Enabled = false;
             BT_UTIL_RMT_CLEAR_CMD.Enabled = false;
-            CB_RWC5020A_USAGE_TEMPLATE.Enabled = false;
+            CB_DORRIBEX5020A_USAGE_TEMPLATE.Enabled = false;
             BT_UTIL_RMT_STEP_SEND.Enabled = false;
             BT_UTIL_RMT_SEND_LINE.Enabled = false;
             RTB_SEND_CMD.Enabled = false;
@@ -181,9 +181,9 @@ namespace PritaVel
 				// Lines holding "D<" are checked against the DUT command table in DGRID_DUT_CMD,
 				// and all other lines as tester commands. Any non-zero result counts as an error.
 				if (lines[i].Contains("D<"))
-					result = rwc_ctrl_cmdr.verify_dut_cmd_2(lines[i], DGRID_DUT_CMD);
+					result = dorribex_ctrl_cmdr.verify_dut_cmd_2(lines[i], DGRID_DUT_CMD);
 				else
-					result = rwc_ctrl_cmdr.verify_rwc_cmd_2(lines[i]);
+					result = dorribex_ctrl_cmdr.verify_rwc_cmd_2(lines[i]);
 
 				if (result != 0)
 				{
@@ -236,7 +236,7 @@ namespace PritaVel
 						{
 						}
 						else
-							rwc_ctrl_cmdr.parse_and_send_line_command(lines[i], RTB_RSP_FROM_DUT);
+							dorribex_ctrl_cmdr.parse_and_send_line_command(lines[i], RTB_RSP_FROM_DUT);
 					}
 
 					// for looping
@@ -260,27 +260,27 @@ namespace PritaVel
         }
         void PN_CLOSE_RWC_CTRL_Click(object sender, EventArgs e)
         {
-            hide_panel(PN_UTIL_RWC_CTRL);
+            hide_panel(PN_UTIL_DORRIBEX_CTRL);
         }
         void BT_UTIL_RMT_SAVE_CMD_Click(object sender, EventArgs e)
         {
-            rwc_ctrl_cmdr.save_cmdr_file();
+            dorribex_ctrl_cmdr.save_cmdr_file();
         }
         void BT_UTIL_RMT_OPEN_FILE_Click(object sender, EventArgs e)
         {
-            rwc_ctrl_cmdr.open_cmdr_file();
+            dorribex_ctrl_cmdr.open_cmdr_file();
         }
         void BT_UTIL_RMT_CLEAR_CMD_Click(object sender, EventArgs e)
         {
-            rwc_ctrl_cmdr.Rtb_cmds.Clear();
+            dorribex_ctrl_cmdr.Rtb_cmds.Clear();
         }
         /// <summary>
         /// Checks the tester script, then redraws its lines in the script's text style.
         /// </summary>
         void BT_UTIL_RMT_VERIFY_CMD_Click(object sender, EventArgs e)
         {
-            rwc_ctrl_cmdr.verify_cmd_and_show_result(0);
-            set_scripter_line_color(rwc_ctrl_cmdr);
+            dorribex_ctrl_cmdr.verify_cmd_and_show_result(0);
+            set_scripter_line_color(dorribex_ctrl_cmdr);
 
         }
 
@@ -309,7 +309,7 @@ namespace PritaVel
                     {
                         // Adds the line ending chosen by gDutCmdEolType from the helper's EOL_CHAR
                         // table.
-                        cmd += rwc_ctrl_cmdr.EOL_CHAR[rwc_ctrl_cmdr.gDutCmdEolType];
+                        cmd += dorribex_ctrl_cmdr.EOL_CHAR[dorribex_ctrl_cmdr.gDutCmdEolType];
                         // The command is echoed in brown. The color is then set to orange so that
                         // the response appended next shows differently.
                         RTB.SelectionColor = Color.Brown;
@@ -354,7 +354,7 @@ namespace PritaVel
         }
         void BT_UTIL_RMT_SEND_LINE_Click(object sender, EventArgs e)
         {
-            rwc_ctrl_cmdr.send_rwc_rmt_cmd(TB_UTIL_RMT_CMD_LINE.Text);
+            dorribex_ctrl_cmdr.send_rwc_rmt_cmd(TB_UTIL_RMT_CMD_LINE.Text);
         }
         /// <summary>
         /// Sends the current tester line. It first moves the line counter on by one, which raises
@@ -368,7 +368,7 @@ namespace PritaVel
                 if (TB_UTIL_RMT_CMD_LINE.Text.Length > 0)
                 {
                     NUM_UTIL_RMT_GET_LINE.Value += 1;
-                    rwc_ctrl_cmdr.send_rwc_rmt_cmd(TB_UTIL_RMT_CMD_LINE.Text);
+                    dorribex_ctrl_cmdr.send_rwc_rmt_cmd(TB_UTIL_RMT_CMD_LINE.Text);
                 }
             }
             else
@@ -376,7 +376,7 @@ namespace PritaVel
         }
         void NUM_UTIL_RMT_GET_LINE_ValueChanged(object sender, EventArgs e)
         {
-            rwc_ctrl_cmdr.ctrl_cmd_indexing_showing();
+            dorribex_ctrl_cmdr.ctrl_cmd_indexing_showing();
         }
 
         /// <summary>
@@ -386,20 +386,20 @@ namespace PritaVel
         /// </summary>
         void CB_RWC5020A_USAGE_TEMPLATE_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (CB_RWC5020A_USAGE_TEMPLATE.SelectedIndex == 1)
+            if (CB_DORRIBEX5020A_USAGE_TEMPLATE.SelectedIndex == 1)
             {
-                for (int i = 0; i < rwc_ctrl_cmdr.RWC5020_USAGE_1_PERF_NUM; i++)
+                for (int i = 0; i < dorribex_ctrl_cmdr.RWC5020_USAGE_1_PERF_NUM; i++)
                 {
-                    try { RTB_SEND_CMD.AppendText(rwc_ctrl_cmdr.RWC5020_USAGE_1_PERF[i] + "\n"); }
+                    try { RTB_SEND_CMD.AppendText(dorribex_ctrl_cmdr.RWC5020_USAGE_1_PERF[i] + "\n"); }
                     catch (Exception) { }
                 }
                 dut_ctrl_cmdr.verify_cmd_and_show_result(0);
             }
-            else if (CB_RWC5020A_USAGE_TEMPLATE.SelectedIndex == 2)
+            else if (CB_DORRIBEX5020A_USAGE_TEMPLATE.SelectedIndex == 2)
             {
-                for (int i = 0; i < rwc_ctrl_cmdr.RWC5020_USAGE_2_NST_LORA_NUM; i++)
+                for (int i = 0; i < dorribex_ctrl_cmdr.RWC5020_USAGE_2_NST_LORA_NUM; i++)
                 {
-                    try { RTB_SEND_CMD.AppendText(rwc_ctrl_cmdr.RWC5020_USAGE_2_NST_LORA[i] + "\n"); }
+                    try { RTB_SEND_CMD.AppendText(dorribex_ctrl_cmdr.RWC5020_USAGE_2_NST_LORA[i] + "\n"); }
                     catch (Exception) { }
                 }
                 dut_ctrl_cmdr.verify_cmd_and_show_result(0);
@@ -437,13 +437,13 @@ namespace PritaVel
             myScr.Rtb_cmds.Clear();
             for (i = 0; i < cnt; i++)
             {
-				if (myScr == rwc_ctrl_cmdr)
+				if (myScr == dorribex_ctrl_cmdr)
 				{
 					if (i < cnt - 1)
 						myAddText(myScr.Rtb_cmds, RWC_CMD_TEXT, lines[i] + "\n");
 					else
 						myAddText(myScr.Rtb_cmds, RWC_CMD_TEXT, lines[i]);
-					myDebug_msg("set_scripter_line_color(rwc_ctrl_cmdr) added=" + lines[i]);
+					myDebug_msg("set_scripter_line_color(dorribex_ctrl_cmdr) added=" + lines[i]);
 				}
 				else if (myScr == dut_ctrl_cmdr)
 				{
@@ -499,7 +499,7 @@ namespace PritaVel
         /// </summary>
         void RTB_SEND_CMD_TextChanged(object sender, EventArgs e)
         {
-            rwc_ctrl_cmdr.calc_line_num_of_script();
+            dorribex_ctrl_cmdr.calc_line_num_of_script();
         }
         void RTB_DUT_CMD_WIN_TextChanged(object sender, EventArgs e)
         {
@@ -530,7 +530,7 @@ namespace PritaVel
             rwc.Dlg_Enable(PN_MAC_SCRIPT_EDIT, true);
             set_bt_run_mac_script_en();
             rwc.Dlg_Enable(BT_RUN_LINK,
-                 (!GetText(LB_RWC5020x).Contains("5021P") || !GetText(LB_CFG_DUT_TYPE).Contains("GATE")) && (rwc.gRWC5020_IsConnected == 1));
+                 (!GetText(LB_DORRIBEX5020x).Contains("5021P") || !GetText(LB_CFG_DUT_TYPE).Contains("GATE")) && (rwc.gRWC5020_IsConnected == 1));
             
             rwc.Dlg_Enable(BT_MAC_SEND, true);
         }
@@ -791,7 +791,7 @@ namespace PritaVel
             get_current_time_mystr(dt.ToString());
             gui_enable_all_buttons();
             rwc.gAtest_flag = 0;
-            system_change_bt_img_to(BT_RUN_FUOTA_RWC_TEST, img_btn_run);
+            system_change_bt_img_to(BT_RUN_FUOTA_DORRIBEX_TEST, img_btn_run);
             system_change_bt_img_to(BT_RUN_FUOTA_CERTI_TEST, img_btn_run);
             rwc.gRunStat = rwc.IDLE;
             SetText(BT_RUN_FUOTA_CERTI_TEST, "START TEST");
@@ -828,7 +828,7 @@ namespace PritaVel
                 set_send_mac_cmd_btn_idle();
                 perf.gSetMacCmd_Flag = 0;
             }
-            rwc.Dlg_Enable(BT_RUN_LINK, (!GetText(LB_RWC5020x).Contains("5021P") || !GetText(LB_CFG_DUT_TYPE).Contains("GATE")) && rwc.gRWC5020_IsConnected == 1);
+            rwc.Dlg_Enable(BT_RUN_LINK, (!GetText(LB_DORRIBEX5020x).Contains("5021P") || !GetText(LB_CFG_DUT_TYPE).Contains("GATE")) && rwc.gRWC5020_IsConnected == 1);
         }
 
         /// <summary>

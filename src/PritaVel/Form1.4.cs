@@ -5,7 +5,7 @@
  * receive, clock and transmit-power criteria controls, loads default gateway frequencies and binds
  * the gateway frequency grid. The remaining helpers gate the UI on project and device state, build
  * result file paths under PrjData.DutPath, and switch the instrument link between LAN and serial,
- * keeping the serial panel's controls in step with whether serialPort_rwc is open.
+ * keeping the serial panel's controls in step with whether serialPort_dorribex is open.
  */
 using System;
 using System.Drawing;
@@ -512,18 +512,18 @@ namespace PritaVel
         }
 
         /// <summary>
-        /// Mirrors serialPort_rwc.IsOpen in the UI: when open, the serial command panel is enabled
+        /// Mirrors serialPort_dorribex.IsOpen in the UI: when open, the serial command panel is enabled
         /// and ivory, the port list and scan button are locked so the open port cannot be changed
         /// under it, and the button offers CLOSE; when closed, the reverse. Call it after every
         /// open or close so the controls match the port.
         /// </summary>
         private void set_ctrl_rwc_comp_panel_enable()
         {
-            PN_CTRL_RWC_VIA_RS232.Enabled = serialPort_rwc.IsOpen ? true : false;
-            PN_CTRL_RWC_VIA_RS232.BackColor = serialPort_rwc.IsOpen ? Color.Ivory : Color.Gainsboro;
-            CB_RWC_COMP.Enabled = !serialPort_rwc.IsOpen;
-            BT_OPENN_RWC_COMP.Text = serialPort_rwc.IsOpen ? "CLOSE" : "OPEN";
-            BT_SCAN_RWC_COMP.Enabled = !serialPort_rwc.IsOpen;
+            PN_CTRL_DORRIBEX_VIA_RS232.Enabled = serialPort_dorribex.IsOpen ? true : false;
+            PN_CTRL_DORRIBEX_VIA_RS232.BackColor = serialPort_dorribex.IsOpen ? Color.Ivory : Color.Gainsboro;
+            CB_DORRIBEX_COMP.Enabled = !serialPort_dorribex.IsOpen;
+            BT_OPENN_DORRIBEX_COMP.Text = serialPort_dorribex.IsOpen ? "CLOSE" : "OPEN";
+            BT_SCAN_DORRIBEX_COMP.Enabled = !serialPort_dorribex.IsOpen;
         }
 
         /// <summary>
@@ -537,21 +537,21 @@ namespace PritaVel
             {
                 if(rmt!=null)
                     rmt.cmdPath = 0;
-                hide_panel(PN_RWC_CON_COM);
-                show_panel(PN_RWC_CON_LAN);
+                hide_panel(PN_DORRIBEX_CON_COM);
+                show_panel(PN_DORRIBEX_CON_LAN);
                 rwc.Dlg_Visible(GRB_SCAN_IP, true);
                 GRB_SCAN_IP.BringToFront();
                 // Choosing LAN closes an open serial port so it is released.
-                if (serialPort_rwc.IsOpen)
-                    serialPort_rwc.Close();
+                if (serialPort_dorribex.IsOpen)
+                    serialPort_dorribex.Close();
             }
             else
             {
                 if (rmt != null)
                     rmt.cmdPath = 1;
-                hide_panel(PN_RWC_CON_LAN);
+                hide_panel(PN_DORRIBEX_CON_LAN);
                 rwc.Dlg_Visible(GRB_SCAN_IP, false);
-                show_panel(PN_RWC_CON_COM);
+                show_panel(PN_DORRIBEX_CON_COM);
             }
             // Runs in both branches so the serial controls reflect the port after a possible close
             // above.

@@ -30,98 +30,6 @@ using Newtonsoft.Json.Linq;
 namespace PritaVel {
 	public partial class Form1 : Form {
 		/// <summary>
-		/// Worker thread shared by the IP scan and the COM port scan; each start creates a new
-		/// thread and overwrites this reference.
-		/// </summary>
-		Thread scan_ip_thr;
-
-		/// <summary>
-		/// Remote-command link to the instrument; it holds the scan socket and endpoints, plus the
-		/// gTrasmitting_cmd busy flag that query_remote_cmd_uart sets and polls.
-		/// </summary>
-		PritaVel.rwcRmt rmt;
-
-		/// <summary>
-		/// Helper for the instrument command window: it recomputes line numbers on scroll and
-		/// indexes the current command on Return.
-		/// </summary>
-		scripter rwc_ctrl_cmdr;
-		/// <summary>
-		/// Same helper for the DUT command window.
-		/// </summary>
-		scripter dut_ctrl_cmdr;
-
-        /// <summary>
-        /// Decimal separator text that check_new_version replaces with a dot when it formats the
-        /// software version.
-        /// </summary>
-        string gSepChar = "";
-
-        #region define Controls
-        // RWC
-        Panel PN_NEW_DUT_MAKE;
-		Panel PN_FACE_IMG;
-		RadioButton CK_CTRL_RWC_VIA_LAN;
-		RadioButton CK_CTRL_RWC_VIA_RS232;
-		Button BT_CON_STATUS_TXT;
-        Button BT_SCAN_RWC_COMP;
-        Button BT_OPENN_RWC_COMP;
-        ComboBox CB_RWC_COMP;
-        ProgressBar PRG_SCAN_IP;
-		NumericUpDown NUM_SCAN_IP_STOP;
-		NumericUpDown NUM_SCAN_IP_START;
-		Label LB_SCAN_IP_FRONT;
-        Button BT_SCAN_IP;
-        GroupBox PN_CTRL_RWC_VIA_RS232;
-        TextBox TB_RWC_IP_TO;
-        ComboBox CB_RWC_COMP_BAUD;
-		ComboBox CB_RWC_TYPE_TO;
-		Label LB_RWC_CUR_TYPE;
-		Label LB_RWC_CUR_IP;
-		Panel PN_DUT_PORT_CFG;
-		Panel PN_DUT_CTRL_PORT_INSIDE;
-		ComboBox CB_DUT_RS232_COMP;
-		Button BT_CON_DUT_RS232;
-		ComboBox CB_DUT_RS232_BAUD;
-		Panel PN_DUT_CMD;
-		Panel PN_VERSION_INFO;
-		RichTextBox RTB_VERSION_INFO;
-        // BACK GROUND
-        TabControl TAB_MAIN_MENU;
-        TabPage TAB_LORA_CERTI;
-        CheckBox CK_STOP_LINK_AFTER_CERT_TEST;
-        TabPage TAB_PERF;
-        Button BT_RUN_GW_AUTO_TEST;
-        CheckBox CK_STOP_LINK_AFTER_PERF_TEST;
-        TabPage TAB_LINK_LOG;
-        TabPage TAB_UTIL;
-        RichTextBox RTB_SPY;
-
-        System.IO.Ports.SerialPort serialPort_rwc;
-        System.IO.Ports.SerialPort serialPort_dut;
-
-        System.Windows.Forms.Timer timer_stop_mon;
-        #endregion
-
-        #region get string at specified position in splited string
-        /// <summary>
-        /// Last line read back by query_remote_cmd_uart. It is cleared before each read, so a
-        /// failed read leaves it empty.
-        /// </summary>
-        string gSpRspStr = "";
-
-        /// <summary>
-        /// Shared application state: connection, run-state and thread-alive flags, the RUNNING_*
-        /// state codes and the Dlg_* control helpers.
-        /// </summary>
-        appCtrl rwc ;
-
-
-
-        #endregion
-        public static int SPY_TEXT = 0;
-		
-		/// <summary>
 		/// for tests always stop at exit point
 		/// </summary>
 		private void timer_stop_mon_Tick(object sender, EventArgs e) {
@@ -231,7 +139,7 @@ namespace PritaVel {
 			}
 		}
 		private void RTB_SEND_CMD_VScroll(object sender, EventArgs e) {
-			rwc_ctrl_cmdr.calc_line_num_of_script();
+			dorribex_ctrl_cmdr.calc_line_num_of_script();
 		}
 		private void RTB_SEND_CMD_MouseClick(object sender, MouseEventArgs e) {
 			close_my_popup();
@@ -239,7 +147,7 @@ namespace PritaVel {
 		private void RTB_SEND_CMD_KeyDown(object sender, KeyEventArgs e) {
 			// Return makes the helper index and show the command on the current line.
 			if (e.KeyCode == Keys.Return) {
-				rwc_ctrl_cmdr.ctrl_cmd_indexing_showing();
+				dorribex_ctrl_cmdr.ctrl_cmd_indexing_showing();
 			}
 		}
 		private void RTB_DUT_CMD_WIN_VScroll(object sender, EventArgs e) {
@@ -259,11 +167,11 @@ namespace PritaVel {
 		/// </summary>
 		private void CK_CTRL_RWC_VIA_LAN_CheckedChanged(object sender, EventArgs e) {
 			set_vis_con_panel("LAN");
-			system_setup_rwc5020_stat_uncon();
+			system_setup_dorribex5020_stat_uncon();
 		}
 		private void CK_CTRL_RWC_VIA_RS232_CheckedChanged(object sender, EventArgs e) {
 			set_vis_con_panel("COM");
-			system_setup_rwc5020_stat_uncon();
+			system_setup_dorribex5020_stat_uncon();
 		}
 
 
@@ -484,8 +392,8 @@ namespace PritaVel {
 			rwc.Dlg_Visible(PRG_SCAN_IP, false);
 			SetText(BT_SCAN_IP, "SCAN");
 			rwc.Dlg_Enable(BT_CON_STATUS_TXT, true);
-			rwc.Dlg_Enable(CK_CTRL_RWC_VIA_LAN, true);
-			rwc.Dlg_Enable(CK_CTRL_RWC_VIA_RS232, true);
+			rwc.Dlg_Enable(CK_CTRL_DORRIBEX_VIA_LAN, true);
+			rwc.Dlg_Enable(CK_CTRL_DORRIBEX_VIA_RS232, true);
 			rwc.gScannig_ip_thread_alive = 0;
 		}
 
@@ -504,8 +412,8 @@ namespace PritaVel {
 			PRG_SCAN_IP.Visible = true;
 			BT_SCAN_IP.Text = "STOP";
 			BT_CON_STATUS_TXT.Enabled = false;
-			CK_CTRL_RWC_VIA_LAN.Enabled = false;
-			CK_CTRL_RWC_VIA_RS232.Enabled = false;
+			CK_CTRL_DORRIBEX_VIA_LAN.Enabled = false;
+			CK_CTRL_DORRIBEX_VIA_RS232.Enabled = false;
 
 			// The scan runs on its own thread so the form keeps handling clicks, including the
 			// STOP press.
@@ -552,25 +460,25 @@ namespace PritaVel {
 			// ended up open. An open port unlocks the settings panel, locks the port combo and
 			// turns the button into CLOSE; a closed port does the reverse and keeps SCAN COM
 			// available.
-			rwc.Dlg_FronBack(BT_OPENN_RWC_COMP, true);
-			init_rs232_port_list(rwc.RS232_RWC5020, serialPort_rwc, BT_SCAN_RWC_COMP, CB_RWC_COMP, CB_RWC_COMP_BAUD);
-			PN_CTRL_RWC_VIA_RS232.Enabled = serialPort_rwc.IsOpen ? true : false;
-			PN_CTRL_RWC_VIA_RS232.BackColor = serialPort_rwc.IsOpen ? Color.Ivory : Color.Gainsboro;
-			CB_RWC_COMP.Enabled = !serialPort_rwc.IsOpen;
-			SetText(BT_OPENN_RWC_COMP, serialPort_rwc.IsOpen ? "CLOSE" : "OPEN");
-			rwc.Dlg_Enable(BT_SCAN_RWC_COMP, !serialPort_rwc.IsOpen);
+			rwc.Dlg_FronBack(BT_OPENN_DORRIBEX_COMP, true);
+			init_rs232_port_list(rwc.RS232_RWC5020, serialPort_dorribex, BT_SCAN_DORRIBEX_COMP, CB_DORRIBEX_COMP, CB_DORRIBEX_COMP_BAUD);
+			PN_CTRL_DORRIBEX_VIA_RS232.Enabled = serialPort_dorribex.IsOpen ? true : false;
+			PN_CTRL_DORRIBEX_VIA_RS232.BackColor = serialPort_dorribex.IsOpen ? Color.Ivory : Color.Gainsboro;
+			CB_DORRIBEX_COMP.Enabled = !serialPort_dorribex.IsOpen;
+			SetText(BT_OPENN_DORRIBEX_COMP, serialPort_dorribex.IsOpen ? "CLOSE" : "OPEN");
+			rwc.Dlg_Enable(BT_SCAN_DORRIBEX_COMP, !serialPort_dorribex.IsOpen);
 			// Clears the alive flag when done, so the next click starts a new scan instead of
 			// cancelling one.
 			rwc.gScannig_comp_thread_alive = 0;
-			SetText(BT_SCAN_RWC_COMP, "SCAN COM");
+			SetText(BT_SCAN_DORRIBEX_COMP, "SCAN COM");
 			rwc.Dlg_Enable(BT_CON_STATUS_TXT, true);
-			rwc.Dlg_Enable(CK_CTRL_RWC_VIA_LAN, true);
-			rwc.Dlg_Enable(CK_CTRL_RWC_VIA_RS232, true);
+			rwc.Dlg_Enable(CK_CTRL_DORRIBEX_VIA_LAN, true);
+			rwc.Dlg_Enable(CK_CTRL_DORRIBEX_VIA_RS232, true);
 		}
 
 		private void BT_SCAN_RWC_COMP_Click(object sender, EventArgs e) {
 			// reset list
-			CB_RWC_COMP.Items.Clear();
+			CB_DORRIBEX_COMP.Items.Clear();
 
 			// A click while the COM scan runs only clears the flag. The port list is cleared on
 			// every click, before this check.
@@ -582,9 +490,9 @@ namespace PritaVel {
 
 			// ETC
 			BT_CON_STATUS_TXT.Enabled = false;
-			CK_CTRL_RWC_VIA_LAN.Enabled = false;
-			CK_CTRL_RWC_VIA_RS232.Enabled = false;
-			BT_SCAN_RWC_COMP.Text = "STOP";
+			CK_CTRL_DORRIBEX_VIA_LAN.Enabled = false;
+			CK_CTRL_DORRIBEX_VIA_RS232.Enabled = false;
+			BT_SCAN_DORRIBEX_COMP.Text = "STOP";
 
 			scan_ip_thr = new Thread(thread_scan_com);
 			scan_ip_thr.Start();
@@ -619,7 +527,7 @@ namespace PritaVel {
 		}
 
 		private string query_remote_cmd_uart(string cmd) {
-			if (serialPort_rwc.IsOpen) {
+			if (serialPort_dorribex.IsOpen) {
 				// If another transfer holds gTrasmitting_cmd, this waits in 100 ms steps until the
 				// flag clears. It gives up after 100 tries, about 10 s, and goes ahead anyway.
 				if (rmt.gTrasmitting_cmd == 1) {
@@ -644,7 +552,7 @@ namespace PritaVel {
 					// Drains input until ReadExisting returns nothing, so the ReadLine below gets
 					// the reply to this command and not a leftover line.
 					while (true) {
-						string re_str = serialPort_rwc.ReadExisting();
+						string re_str = serialPort_dorribex.ReadExisting();
 						if (re_str.Length == 0) {
 							break;
 						}
@@ -662,7 +570,7 @@ namespace PritaVel {
 				catch (Exception) { }
 				
 				try {
-					serialPort_rwc.Write(cmd + "\n");
+					serialPort_dorribex.Write(cmd + "\n");
 				}
 				catch (Exception) {
 					rmt.gTrasmitting_cmd = 0;
@@ -674,12 +582,12 @@ namespace PritaVel {
 				// The identity query gets 500 ms timeouts so a silent port fails fast; other
 				// commands may take up to 10 s to answer.
 				if (cmd.Contains("*IDN")) {
-					serialPort_rwc.WriteTimeout = 500; // 500 ms
-					serialPort_rwc.ReadTimeout = 500;
+					serialPort_dorribex.WriteTimeout = 500; // 500 ms
+					serialPort_dorribex.ReadTimeout = 500;
 				}
 				else {
-					serialPort_rwc.WriteTimeout = 1000;
-					serialPort_rwc.ReadTimeout = 10000;
+					serialPort_dorribex.WriteTimeout = 1000;
+					serialPort_dorribex.ReadTimeout = 10000;
 				}
 				rmt.gTrasmitting_cmd = 0;
 				Thread.Sleep(50);
@@ -688,7 +596,7 @@ namespace PritaVel {
 					// ReadLine returns one line. A non-empty line comes back with carriage returns
 					// removed and one newline added; on timeout it throws and the empty string is
 					// returned.
-					gSpRspStr = serialPort_rwc.ReadLine();
+					gSpRspStr = serialPort_dorribex.ReadLine();
 					if (gSpRspStr.Length > 0) {
 						gSpRspStr = gSpRspStr.Replace("\r", "").Replace("\n", "") + "\n";
 					}
@@ -711,10 +619,10 @@ namespace PritaVel {
 			// Does nothing unless the port is open. It sends the identity query first and discards
 			// the reply, then reads the address type and the address into the labels with line
 			// endings removed.
-			if (serialPort_rwc.IsOpen) {
+			if (serialPort_dorribex.IsOpen) {
 				query_remote_cmd_uart("*IDN?");
-				LB_RWC_CUR_TYPE.Text = query_remote_cmd_uart("READ:SYSTEM:IP_TYPE?\n").Replace("\n","").Replace("\r", "");
-				LB_RWC_CUR_IP.Text = query_remote_cmd_uart("READ:SYSTEM:IP_ADDR?\n").Replace("\n", "").Replace("\r", "");
+				LB_DORRIBEX_CUR_TYPE.Text = query_remote_cmd_uart("READ:SYSTEM:IP_TYPE?\n").Replace("\n","").Replace("\r", "");
+				LB_DORRIBEX_CUR_IP.Text = query_remote_cmd_uart("READ:SYSTEM:IP_ADDR?\n").Replace("\n", "").Replace("\r", "");
 			}
 		}
 
@@ -723,14 +631,14 @@ namespace PritaVel {
 		}
 
 		private void BT_SET_RWC_TO_Click(object sender, EventArgs e) {
-			if (!serialPort_rwc.IsOpen) {
+			if (!serialPort_dorribex.IsOpen) {
 				return;
 			}
 			// Sets the address type from the combo text; the address itself is sent only when the
 			// type contains STATIC.
-			query_remote_cmd_uart("CONF:SYSTEM:IP_TYPE " + CB_RWC_TYPE_TO.Text);
-			if (CB_RWC_TYPE_TO.Text.Contains("STATIC")) {
-				query_remote_cmd_uart("CONF:SYSTEM:IP_ADDR " + TB_RWC_IP_TO.Text);
+			query_remote_cmd_uart("CONF:SYSTEM:IP_TYPE " + CB_DORRIBEX_TYPE_TO.Text);
+			if (CB_DORRIBEX_TYPE_TO.Text.Contains("STATIC")) {
+				query_remote_cmd_uart("CONF:SYSTEM:IP_ADDR " + TB_DORRIBEX_IP_TO.Text);
 			}
 		}
 		private void checkUpgradeToolStripMenuItem_Click(object sender, EventArgs e) {

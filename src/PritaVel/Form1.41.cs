@@ -334,7 +334,7 @@ namespace PritaVel
         /// </summary>
         private void BT_SCR_CAPT_Click(object sender, EventArgs e)
         {
-            if (CK_CTRL_RWC_VIA_LAN.Checked == false)
+            if (CK_CTRL_DORRIBEX_VIA_LAN.Checked == false)
             {
                 MessageBox.Show("Not available in RS232 Connection");
 
@@ -413,10 +413,10 @@ namespace PritaVel
 
                     try
                     {
-                        // With CK_CAPT_RWC2020 checked, the capture comes from the RWC2020 screen:
+                        // With CK_CAPT_DORRIBEX2020 checked, the capture comes from the RWC2020 screen:
                         // the instrument is first told to capture, then polled until it reports
                         // ready.
-                        if (CK_CAPT_RWC2020.Checked == true)
+                        if (CK_CAPT_DORRIBEX2020.Checked == true)
                         {
                             rmt.query_remote_cmd("EXEC:RWC2020:SCREEN_CAPTURE", 5000);
                             // Polls up to 100 times, one second apart, and each query allows a
@@ -922,7 +922,7 @@ namespace PritaVel
                 nst.gFotc_McPeriod  = (int)NUM_FUOTA_MC_PERIOD.Value;
                 nst.gFotc_GenKey    = TB_GEN_APP_KEY.Text;
             }
-            else if(TAB_MAIN_MENU.SelectedTab == TAB_UTIL && TAB_UTIL_SUB.SelectedTab == TAB_UTIL_FUOTA_RWC)
+            else if(TAB_MAIN_MENU.SelectedTab == TAB_UTIL && TAB_UTIL_SUB.SelectedTab == TAB_UTIL_FUOTA_DORRIBEX)
             {
 
                 // The RWC set also keeps the multicast type selection; every other field mirrors

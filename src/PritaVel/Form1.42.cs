@@ -231,11 +231,11 @@ namespace PritaVel
                 copy_cb_items(CB_OPERATOR, CB_NEW_OPERATOR);
 
                 set_dut_cfg_labels();
-                // Copies by index, so CB_NEW_DUT_TYPE and CB_RWC5020_MODE must list the same items
+                // Copies by index, so CB_NEW_DUT_TYPE and CB_DORRIBEX5020_MODE must list the same items
                 // in the same order; the same holds for the two region lists. Both new-panel
                 // combos need a selection, because Items[-1] would throw.
-                CB_RWC5020_MODE.SelectedIndex = CB_NEW_DUT_TYPE.SelectedIndex;
-                CB_RWC5020_MODE.Text = CB_RWC5020_MODE.Items[CB_RWC5020_MODE.SelectedIndex].ToString();
+                CB_DORRIBEX5020_MODE.SelectedIndex = CB_NEW_DUT_TYPE.SelectedIndex;
+                CB_DORRIBEX5020_MODE.Text = CB_DORRIBEX5020_MODE.Items[CB_DORRIBEX5020_MODE.SelectedIndex].ToString();
                 CB_LORA_REGION.SelectedIndex = CB_NEW_DUT_REGION.SelectedIndex;
                 CB_LORA_REGION.Text = CB_LORA_REGION.Items[CB_LORA_REGION.SelectedIndex].ToString();
                 // Index 0 becomes "END DEVICE" and any other index "GATEWAY". Later branches read
@@ -246,7 +246,7 @@ namespace PritaVel
 
 				// These shared indices feed reset_ul_dr_default_ato_resion_in_mem and are copied
 				// further into the link, perf and func indices at 240.
-				rwc.gPrvDevTypeIdx = CB_RWC5020_MODE.SelectedIndex; 
+				rwc.gPrvDevTypeIdx = CB_DORRIBEX5020_MODE.SelectedIndex; 
 				perf.gLORA_PERF_ED_REGION = CB_NEW_DUT_REGION.SelectedIndex;
 				perf.gLORA_PERF_DUT_TYPE = CB_NEW_DUT_TYPE.SelectedIndex;
 				perf.gPerfTestedRegion = CB_LORA_REGION.SelectedIndex;

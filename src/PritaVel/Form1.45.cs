@@ -14,9 +14,7 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Linq;
 using CefSharp;
-using CefSharp.DevTools.Debugger;
 using static PritaVel.Form1;
-using static PritaVel.PritaVel_UTIL;
 using Newtonsoft.Json.Linq;
 using System.Security.Policy;
 
@@ -24,17 +22,6 @@ namespace PritaVel
 {
     public partial class Form1 : Form
     {
-        /// <summary>
-        /// Shared object the methods here read for connection state, selected menu, option flags
-        /// and numeric dialog values; it also owns the remote controller.
-        /// </summary>
-        Funtion_List dorribex;
-        /// <summary>
-        /// Read-through property: every access returns whatever controller dorribex holds at that
-        /// moment, so nothing here keeps its own copy.
-        /// </summary>
-        public RMT_SOCKET.remote_ctrl_class rmt { get { return dorribex.rmt; } }
-
         /// <summary>
         /// Sends the full configuration in a fixed order: tester mode, protocol basics, test mode,
         /// keys, channel plan, link options, class B beacon, RF levels and offsets, RX2 and
@@ -54,7 +41,7 @@ namespace PritaVel
                 rmt.query_remote_cmd("CONF:TESTER_MODE EDT");
             else if (GetText(LB_CFG_DUT_TYPE).Contains("GATEWAY"))
                 rmt.query_remote_cmd("CONF:TESTER_MODE GWT");
-            else if (GetText(LB_CFG_DUT_TYPE).Contains("NON") && dorribex.gDORRIBEX5020_IsConnected == 1)
+            else if (GetText(LB_CFG_DUT_TYPE).Contains("NON") && dorribex.gRWC5020_IsConnected == 1)
             {
                 // The NST sub-mode comes from the TRX combo: a value containing "SG" selects
                 // NST_TX, "SA" selects NST_RX, and "MFG" selects NST_MFG.
@@ -363,7 +350,7 @@ namespace PritaVel
             if (!PrjData.DutName.Equals("NONE")) save_ini_prot_params();
 
 
-            if (dorribex.gDORRIBEX5020_IsConnected == 1)
+            if (dorribex.gRWC5020_IsConnected == 1)
             {
                 if (dorribex.selected_main_menu == dorribex.MAIN_MENU_UTIL)
                 {

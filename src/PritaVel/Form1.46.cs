@@ -18,7 +18,6 @@ using System.IO.Ports;
 using System.Runtime.Remoting;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using System.Windows.Forms.DataVisualization.Charting;
 using static System.Net.Mime.MediaTypeNames;
 using System.Linq;
 using System.Xml.Linq;

@@ -321,7 +321,7 @@ namespace PritaVel
 
             // An RWC5021P tester with a DUT type containing "GATE" is refused before any command
             // is sent.
-            if (GetText(LB_RWC5020x).Contains("5021P") && GetText(LB_CFG_DUT_TYPE).Contains("GATE"))
+            if (GetText(LB_DORRIBEX5020x).Contains("5021P") && GetText(LB_CFG_DUT_TYPE).Contains("GATE"))
             {
                 MessageBox.Show("RWC5021P dose not support GWT" + "\n" + "Create a new DUT file in EDT mode");
                 return;
@@ -369,7 +369,7 @@ namespace PritaVel
                 // gRunStat was already set but before the button or any flag changes.
                 if (rmt.query_idn("*IDN?").Length == 0)
                 {
-                    system_setup_rwc5020_stat_uncon();
+                    system_setup_dorribex5020_stat_uncon();
                     return;
                 }
                 // The button shows STOP but stays disabled until thread_LA enables it, so STOP
@@ -387,7 +387,7 @@ namespace PritaVel
                     rmt.query_remote_cmd(rmt.lora_conf_remote_lock);
                 }
 
-                sync_param_btw_pc_2_rwc5020();
+                sync_param_btw_pc_2_dorribex5020();
 
                 // The old log is cleared only if it has text and the option is checked. The line
                 // label is set directly here because thread_LA is not yet running to refresh it.

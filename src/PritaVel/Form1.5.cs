@@ -37,7 +37,7 @@ namespace PritaVel
                 // needs a live instrument connection (gRWC5020_IsConnected == 1). It is always off
                 // when the instrument label contains "5021P" and the device type is a gateway.
                 rwc.Dlg_Enable(BT_LINK_ANA_CFG, true);
-                if (GetText(LB_RWC5020x).Contains("5021P") && GetText(LB_CFG_DUT_TYPE).Contains("GATE"))
+                if (GetText(LB_DORRIBEX5020x).Contains("5021P") && GetText(LB_CFG_DUT_TYPE).Contains("GATE"))
                     rwc.Dlg_Enable(BT_RUN_LINK, false);
                 else
                     rwc.Dlg_Enable(BT_RUN_LINK, rwc.gRWC5020_IsConnected==1);
@@ -50,7 +50,7 @@ namespace PritaVel
                 // util mfg menu
                 rwc.Dlg_Enable(BT_UTIL_MFG_CFG, true);
                 rwc.Dlg_Enable(BT_UTIL_FUOTA_CFG, true);
-                rwc.Dlg_Enable(BT_UTIL_FUOTA_RWC_CFG, true);
+                rwc.Dlg_Enable(BT_UTIL_FUOTA_DORRIBEX_CFG, true);
 
                 // These menu entries are enabled together with the panels above, so device control
                 // and remote access are only offered once a project and device are valid.
@@ -75,7 +75,7 @@ namespace PritaVel
                 // util mfg menu
                 rwc.Dlg_Enable(BT_UTIL_MFG_CFG, false);
                 rwc.Dlg_Enable(BT_UTIL_FUOTA_CFG, false);
-                rwc.Dlg_Enable(BT_UTIL_FUOTA_RWC_CFG, false);
+                rwc.Dlg_Enable(BT_UTIL_FUOTA_DORRIBEX_CFG, false);
 
                 rwc.Dlg_MenuEn(dUTControlToolStripMenuItem, false);
                 rwc.Dlg_MenuEn(delCurrentDUTToolStripMenuItem1, false);

@@ -17,7 +17,6 @@ using System.Net.Sockets;
 using System.Runtime.Remoting.Messaging;
 using System.Text;
 using System.Windows.Forms;
-using Microsoft.Win32;
 using System.Net.NetworkInformation;
 using System.Diagnostics.PerformanceData;
 
@@ -650,7 +649,7 @@ namespace PritaVel
                         MessageBox.Show("Bin file is not opened");
                         return -1;
                     }
-                    if (CK_CTRL_RWC_VIA_LAN.Checked == true)
+                    if (CK_CTRL_DORRIBEX_VIA_LAN.Checked == true)
                     {
                         ret = write_bin_to_dut_via_lan(LB_FUOTA_BIN_FNAME.Text, nst.fuota_buf);
                         try
@@ -662,7 +661,7 @@ namespace PritaVel
                         }
                         catch { }
                     }
-                    else if (CK_CTRL_RWC_VIA_RS232.Checked == true)
+                    else if (CK_CTRL_DORRIBEX_VIA_RS232.Checked == true)
                         ret = write_bin_to_dut_via_rs232(LB_FUOTA_BIN_FNAME.Text, nst.fuota_buf);
                     remov_wait_win();
                 }
@@ -694,7 +693,7 @@ namespace PritaVel
                         MessageBox.Show("Bin file is not opened");
                         return -1;
                     }
-                    if (CK_CTRL_RWC_VIA_LAN.Checked == true)
+                    if (CK_CTRL_DORRIBEX_VIA_LAN.Checked == true)
                     {
                         ret = write_bin_to_dut_via_lan(LB_FUOTA_BIN_FNAME.Text, nst.fuota_buf);
                         try
@@ -704,7 +703,7 @@ namespace PritaVel
                         }
                         catch { }
                     }
-                    else if (CK_CTRL_RWC_VIA_RS232.Checked == true)
+                    else if (CK_CTRL_DORRIBEX_VIA_RS232.Checked == true)
                         ret = write_bin_to_dut_via_rs232(LB_FUOTA_BIN_FNAME.Text, nst.fuota_buf);
                     myAddText(RTB_SPY, SPY_TEXT, "Stop prcess: done\n");
                     remov_wait_win();

@@ -22,54 +22,6 @@ namespace PritaVel
     public partial class Form1 : Form
     {
         /// <summary>
-        /// Fills the 24-pixel title strip across the top of most charts before the heading text is
-        /// drawn over it.
-        /// </summary>
-        Brush myBr;
-
-        /// <summary>
-        /// Supplies the mask names passed to DrawLimitLine for the SNR and frequency-error charts.
-        /// </summary>
-        nrtMaskHandler.ChartConfigManager _maskManager;
-        /// <summary>
-        /// Font for tick labels, axis captions and the caller's title string.
-        /// </summary>
-        Font myChartFontStyle;
-        /// <summary>
-        /// Font for the chart heading at the top left.
-        /// </summary>
-        Font myChartTitleStyle;
-
-        /// <summary>
-        /// One pen per spreading-factor (or device) index, so a series keeps its color across
-        /// charts; chart methods set Width on these shared pens, so the last width set carries over
-        /// to whatever draws next with them.
-        /// </summary>
-        Pen[] gMyPen;
-        /// <summary>
-        /// Left margin in pixels, which is also the x of the plot origin.
-        /// </summary>
-        public int XB_MARGIN_INIT;
-        /// <summary>
-        /// Top margin in pixels, which is also the y of the plot origin.
-        /// </summary>
-        public int YB_MARGIN_INIT;
-        /// <summary>
-        /// Right margin; the plot ends at panel width minus this.
-        /// </summary>
-        public int XF_MARGIN_INIT;
-        /// <summary>
-        /// Bottom margin, leaving room under the plot for tick labels and the axis caption.
-        /// </summary>
-        public int YF_MARGIN_INIT;
-
-        /// <summary>
-        /// Supplies the series counts, dot size, title offsets and clock-chart margins read by
-        /// every chart method.
-        /// </summary>
-        perfCtrl perf;
-        public static int TESTED;
-        /// <summary>
         /// Plots one value per step for each selected spreading factor, reading frequency row 0
         /// only (FF stays 0 throughout), so freq_check reaches only the legend.
         /// </summary>

@@ -21,13 +21,6 @@ using Newtonsoft.Json;
 namespace PritaVel {
     public partial class Form1 : Form {
         /// <summary>
-        /// Client for the tester's remote commands. query_remote_cmd sends one command line, either
-        /// on an explicit socket or without one, and its return value is read as the tester's reply
-        /// text.
-        /// </summary>
-        rwcRmt rmt;
-
-        /// <summary>
         /// Raises the shared flag rwc.gSetScriptCmd_Flag when a script run starts;
         /// set_script_cmd_flag_lo clears it in the run's cleanup. Each change is written to the
         /// debug log.
@@ -646,7 +639,7 @@ namespace PritaVel {
             rwc.Dlg_Enable(BT_CREATE_REPORT, false);
             rwc.Dlg_Enable(BT_OPEN_REPORT, false);
             rwc.Dlg_Enable(BT_CON_STATUS_TXT, false);
-            rwc.Dlg_Enable(GRB_RWC_CON, false);
+            rwc.Dlg_Enable(GRB_DORRIBEX_CON, false);
             rwc.Dlg_Enable(PN_MAC_SCRIPT_EDIT, false);
             rwc.Dlg_Enable(BT_RUN_MAC_SCRIPT, false);
             rwc.Dlg_Enable(PN_CONNECT_SETUP, false);

@@ -21,7 +21,7 @@ namespace PritaVel
 		/// Handles a click on button BT and treats its caption as the run state. "START TEST"
 		/// starts a run, a caption containing "STOP" asks for a stop and shows "Waiting...", and a
 		/// caption containing "Waiting" goes back to "START TEST". The method argument only decides
-		/// whether some refusals show a message box: with DUT_CTRL_METHOD_BY_DORRIBEX5020 the user
+		/// whether some refusals show a message box: with DUT_CTRL_METHOD_BY_RWC5020 the user
 		/// sees a message, otherwise the call returns silently.
 		/// </summary>
 		private void prepare_and_run_cert_test(int method, Button BT)
@@ -52,10 +52,10 @@ namespace PritaVel
 
 			// Starting with DUT command sending checked needs the DUT serial port to be open.
 			// Otherwise the start is refused, with a message only when method is
-			// DUT_CTRL_METHOD_BY_DORRIBEX5020.
+			// DUT_CTRL_METHOD_BY_RWC5020.
 			if(CK_SEND_CMD_2_DUT_CERTI.Checked == true && BT.Text.Equals("START TEST") == true && serialPort_dut.IsOpen == false)
 			{
-				if (method == dorribex.DUT_CTRL_METHOD_BY_DORRIBEX5020)
+				if (method == dorribex.DUT_CTRL_METHOD_BY_RWC5020)
 				{
 					MessageBox.Show("Eventhough you make DUT_CONTROL checked\nbut serial port for controlling DUT is not opened correctly\n Please open it before test");
 					return;
@@ -121,7 +121,7 @@ namespace PritaVel
 
 				// A disconnected instrument updates the setup status display and ends the start
 				// with no message.
-				if (dorribex.gDORRIBEX5020_IsConnected == 0)
+				if (dorribex.gRWC5020_IsConnected == 0)
 				{
 					system_setup_dorribex5020_stat_uncon();
 					return;
@@ -129,7 +129,7 @@ namespace PritaVel
 
 				if (items_selected == 0)
 				{
-					if (method == dorribex.DUT_CTRL_METHOD_BY_DORRIBEX5020)
+					if (method == dorribex.DUT_CTRL_METHOD_BY_RWC5020)
 					{
 						MessageBox.Show("NO items are selected");
 						return;
@@ -401,7 +401,7 @@ namespace PritaVel
 				else if (TEST_NAME.Contains("UTIL_FUOTA_DORRIBEX") == true)
 				{
 					perf.FotrFinishDate = GetText(LB_FINISH_TIME);
-					perf.FotrElapsedTimeStr = time_to_string(perf.gFuotaDORRIBEXTotElapsedTime);
+					perf.FotrElapsedTimeStr = time_to_string(perf.gFuotaRWCTotElapsedTime);
 				}
 			}
 		}

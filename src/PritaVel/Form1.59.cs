@@ -185,7 +185,7 @@ namespace PritaVel
 
             rmt.query_remote_cmd(rmt.lora_conf_move_scr_link);
 
-            sync_param_btw_pc_2_rwc5020();
+            sync_param_btw_pc_2_dorribex5020();
 
             // The test runs only from the certification menu or the utility FTC sub-page;
             // otherwise the flags are just reset.
@@ -222,7 +222,7 @@ namespace PritaVel
             rwc.Dlg_Enable(this.BT_CON_STATUS_TXT, false);
             rwc.Dlg_Enable(this.PN_CONNECT_SETUP, false);
             rwc.Dlg_Visible(PRG_CREATING_DOC, true);
-            rwc.Dlg_Enable(GRB_RWC_CON, false);
+            rwc.Dlg_Enable(GRB_DORRIBEX_CON, false);
 
             //end of disable;
         }

@@ -21,8 +21,6 @@ using System.Xml.Serialization;
 using System.Security.Cryptography;
 using System.Runtime.InteropServices;
 
-using HcbPower;
-using RtbObjLoader;
 
 namespace PritaVel
 {

@@ -14,7 +14,6 @@ using System.Drawing;
 using System.IO.Ports;
 using System.Linq;
 using System.Windows.Forms;
-using PritaVel.lora_analyser;
 using System.Text.RegularExpressions;
 using Microsoft.Win32;
 
@@ -22,65 +21,11 @@ namespace PritaVel
 {
 	public partial class Form1 : Form
 	{
-
-        #region CHANNEL POWER FUNCTION
-        private Brush myBr;
         /// <summary>
-        /// Re-entry guard for the Paint handler: it is set on entry and cleared on every exit path,
-        /// including after an exception.
+        /// The same object as rwc. Supplies EQUIP_MIN_POW, the lowest level that counts as a real
+        /// measurement, and gAtest_flag, which selects A-test or production drawing.
         /// </summary>
-        private Boolean gPaint_flag_PN_DRAW_TPOW_CHIDX = false;
-
-        /// <summary>
-        /// Channel colours, indexed by channel number modulo perf.IDX_END_OF_RX2, so that modulus
-        /// must not select past these eight entries.
-        /// </summary>
-        private Pen[] gMyPerPen = {
-                Pens.Red,
-                Pens.Orange,
-                Pens.Gold,  //special case for yellow
-                Pens.Green,
-
-                Pens.Blue,
-                Pens.Indigo,
-                Pens.Violet,
-                Pens.Black
-        };
-        /// <summary>
-        /// Same colour order as gMyPerPen, so a series' "P" label matches the pen of the channel it
-        /// sits on.
-        /// </summary>
-        private Brush[] gMyPerBrush = {
-                Brushes.Red,
-                Brushes.Orange,
-                Brushes.Gold,  //special case for yellow
-                Brushes.Green,
-                Brushes.Blue,
-                Brushes.Indigo,
-                Brushes.Violet,
-                Brushes.Black
-            };
-
-        #endregion
-
-
-
-
-        /// <summary>
-        /// Supplies EQUIP_MIN_POW, the lowest level that counts as a real measurement, and
-        /// gAtest_flag, which selects A-test or production drawing.
-        /// </summary>
-        private appCtrl dorribex;
-        /// <summary>
-        /// Holds the measured per-channel power arrays, the pass/fail results, the series count and
-        /// the graph margins the painter uses.
-        /// </summary>
-        private perfCtrl perf;
-
-        /// <summary>
-        /// A DutName of "NONE" makes the Paint handler draw nothing.
-        /// </summary>
-        private PrjInfo PrjData;
+        private appCtrl dorribex => rwc;
 
         private void Form1_SizeChanged(object sender, EventArgs e)
         {
@@ -671,57 +616,5 @@ namespace PritaVel
                 perf.gNum_Perf_TxPow_Test = perf.NUM_POW_TEST_RU_864;
             }
         }
-
-
-        //SUB WIDGETS
-        private ComboBox CB_RF_CHGRP;
-        /// <summary>
-        /// Its text is matched against "20M_" and "26M_" to size CN gateway plans.
-        /// </summary>
-        private Label LB_CN_AS_CH_PLAN;
-        private Label LB_CFG_REGION;
-        private Label LB_CFG_LORA_VER;
-        /// <summary>
-        /// Its text is matched by substring ("END", "GATEWAY", "GATE") to choose every
-        /// device-specific branch.
-        /// </summary>
-        private Label LB_CFG_DUT_TYPE;
-
-        /// <summary>
-        /// Visibility of this panel and of PN_TX_POW_6, _8 and _11 decides whether the checkboxes
-        /// inside them can enable series in A-test mode.
-        /// </summary>
-        private Panel PN_TX_POW_1;
-        private CheckBox CK_PERF_TPOW_05;
-        private CheckBox CK_PERF_TPOW_03;
-        private CheckBox CK_PERF_TPOW_01;
-        private CheckBox CK_PERF_TPOW_04;
-        private CheckBox CK_PERF_TPOW_02;
-        private Panel PN_TX_POW_6;
-        private CheckBox CK_PERF_TPOW_06;
-        private CheckBox CK_PERF_TPOW_07;
-        private Panel PN_TX_POW_11;
-        private CheckBox CK_PERF_TPOW_11;
-        private CheckBox CK_PERF_TPOW_14;
-        private CheckBox CK_PERF_TPOW_13;
-        private CheckBox CK_PERF_TPOW_12;
-        private CheckBox CK_PERF_TPOW_00;
-        private Panel PN_TX_POW_8;
-        private CheckBox CK_PERF_TPOW_09;
-        private CheckBox CK_PERF_TPOW_10;
-        private CheckBox CK_PERF_TPOW_08;
-        private Panel PN_DRAW_TPOW_CHIDX;
-        /// <summary>
-        /// Chooses between the data-driven 0.5 dB scale and the fixed ±30 dBm scale.
-        /// </summary>
-        private CheckBox CK_TPOW_AUTOSCALE;
-
-        /// <summary>
-        /// Its caption, not only its checked state, decides between the 96, 64 and 48 channel
-        /// counts.
-        /// </summary>
-        private RadioButton CK_ED_64CH;
-        private RadioButton CK_ED_32CH_GR2;
-
     }
 }

@@ -19,6 +19,7 @@ using System.Security.Cryptography;
 using System.Windows.Forms;
 using System.Threading;
 using System.IO;
+using myJsonCtrl;
 
 namespace PritaVel
 {
@@ -476,7 +477,7 @@ namespace PritaVel
                 res = rmt.query_idn("*IDN?");
                 if (res.Length == 0)
                 {
-                    system_setup_rwc5020_stat_uncon();
+                    system_setup_dorribex5020_stat_uncon();
                 }
                 else
                 {
@@ -497,7 +498,7 @@ namespace PritaVel
                     {
                         rmt.query_remote_cmd(rmt.lora_conf_remote_lock);
                     }
-                    sync_param_btw_pc_2_rwc5020();
+                    sync_param_btw_pc_2_dorribex5020();
 
                     // Stays disabled until the worker enables it after setup, so STOP cannot be
                     // pressed in the middle of configuration.
@@ -709,7 +710,7 @@ namespace PritaVel
             {
                 myAddText(RTB_GW_TESTING_LOG, rtb, "\t" + "TEST NAME" + "                    " + "\t:\t" + "TX OUT POWER MEASUREMENT" + "\n");
                 myAddText(RTB_GW_TESTING_LOG, rtb, "\t" + "DUT NAME" + "                     " + "\t:\t" + PrjData.DutName + "\n");
-                myAddText(RTB_GW_TESTING_LOG, rtb, "\t" + "TEST EQUIPMENT" + "               " + "\t:\t" + GetText(LB_RWC5020x) + "\n");
+                myAddText(RTB_GW_TESTING_LOG, rtb, "\t" + "TEST EQUIPMENT" + "               " + "\t:\t" + GetText(LB_DORRIBEX5020x) + "\n");
                 myAddText(RTB_GW_TESTING_LOG, rtb, "\t" + "PATHLOSS" + "                     " + "\t:\t" + GetText(NUM_GW_WANT_PLOSS) + "\tdB\n");
                 myAddText(RTB_GW_TESTING_LOG, rtb, "\t" + "START POWER" + "                  " + "\t:\t" + GetText(NUM_GW_AUTO_TX_POW_START) + "\tdBm\n");
                 myAddText(RTB_GW_TESTING_LOG, rtb, "\t" + "STEP POWER" + "                   " + "\t:\t" + GetText(NUM_GW_AUTO_TX_POW_STEP) + "\tdB\n");
@@ -720,7 +721,7 @@ namespace PritaVel
             {
                 myAddText(RTB_GW_TESTING_LOG, rtb, "\t" + "TEST NAME" + "                    " + "\t:\t" + "PER/RSSI/SNR" + "\n");
                 myAddText(RTB_GW_TESTING_LOG, rtb, "\t" + "DUT NAME" + "                     " + "\t:\t" + PrjData.DutName + "\n");
-                myAddText(RTB_GW_TESTING_LOG, rtb, "\t" + "TEST EQUIPMENT" + "               " + "\t:\t" + GetText(LB_RWC5020x) + "\n");
+                myAddText(RTB_GW_TESTING_LOG, rtb, "\t" + "TEST EQUIPMENT" + "               " + "\t:\t" + GetText(LB_DORRIBEX5020x) + "\n");
                 myAddText(RTB_GW_TESTING_LOG, rtb, "\t" + "PATHLOSS" + "                     " + "\t:\t" + GetText(NUM_GW_WANT_PLOSS) + "\tdB\n");
                 myAddText(RTB_GW_TESTING_LOG, rtb, "\t" + "POWER START" + "                  " + "\t:\t" + "-140" + "\tdBm\n");
                 myAddText(RTB_GW_TESTING_LOG, rtb, "\t" + "POWER STOP" + "                   " + "\t:\t" + "-10" + "\tdBm\n");
@@ -733,7 +734,7 @@ namespace PritaVel
             {
                 myAddText(RTB_GW_TESTING_LOG, rtb, "\t" + "TEST NAME" + "                    " + "\t:\t" + "SENSITIVITY" + "\n");
                 myAddText(RTB_GW_TESTING_LOG, rtb, "\t" + "DUT NAME" + "                     " + "\t:\t" + PrjData.DutName + "\n");
-                myAddText(RTB_GW_TESTING_LOG, rtb, "\t" + "TEST EQUIPMENT" + "               " + "\t:\t" + GetText(LB_RWC5020x) + "\n");
+                myAddText(RTB_GW_TESTING_LOG, rtb, "\t" + "TEST EQUIPMENT" + "               " + "\t:\t" + GetText(LB_DORRIBEX5020x) + "\n");
                 myAddText(RTB_GW_TESTING_LOG, rtb, "\t" + "PATHLOSS" + "                     " + "\t:\t" + GetText(NUM_GW_WANT_PLOSS) + "\tdB\n");
                 myAddText(RTB_GW_TESTING_LOG, rtb, "\t" + "POWER START" + "                  " + "\t:\t" + "-140" + "\tdBm\n");
                 myAddText(RTB_GW_TESTING_LOG, rtb, "\t" + "POWER STOP" + "                   " + "\t:\t" + "-100" + "\tdBm\n");
@@ -744,7 +745,7 @@ namespace PritaVel
             {
                 myAddText(RTB_GW_TESTING_LOG, rtb, "\t" + "TEST NAME" + "                    " + "\t:\t" + "FREQUENCY ERROR TOLERANCE" + "\n");
                 myAddText(RTB_GW_TESTING_LOG, rtb, "\t" + "DUT NAME" + "                     " + "\t:\t" + PrjData.DutName + "\n");
-                myAddText(RTB_GW_TESTING_LOG, rtb, "\t" + "TEST EQUIPMENT" + "               " + "\t:\t" + GetText(LB_RWC5020x) + "\n");
+                myAddText(RTB_GW_TESTING_LOG, rtb, "\t" + "TEST EQUIPMENT" + "               " + "\t:\t" + GetText(LB_DORRIBEX5020x) + "\n");
                 myAddText(RTB_GW_TESTING_LOG, rtb, "\t" + "PATHLOSS" + "                     " + "\t:\t" + GetText(NUM_GW_WANT_PLOSS) + "\tdB\n");
                 myAddText(RTB_GW_TESTING_LOG, rtb, "\t" + "FREQUENCY OFFSET START" + "       " + "\t:\t" + "-40" + "\tppm\n");
                 myAddText(RTB_GW_TESTING_LOG, rtb, "\t" + "FREQUENCY OFFSET STOP" + "        " + "\t:\t" + "+40" + "\tppm\n");
@@ -755,7 +756,7 @@ namespace PritaVel
             {
                 myAddText(RTB_GW_TESTING_LOG, rtb, "\t" + "TEST NAME" + "                    " + "\t:\t" + "CW INTERFERENCE IMMUNITY" + "\n");
                 myAddText(RTB_GW_TESTING_LOG, rtb, "\t" + "DUT NAME" + "                     " + "\t:\t" + PrjData.DutName + "\n");
-                myAddText(RTB_GW_TESTING_LOG, rtb, "\t" + "TEST EQUIPMENT" + "               " + "\t:\t" + GetText(LB_RWC5020x) + "\n");
+                myAddText(RTB_GW_TESTING_LOG, rtb, "\t" + "TEST EQUIPMENT" + "               " + "\t:\t" + GetText(LB_DORRIBEX5020x) + "\n");
                 myAddText(RTB_GW_TESTING_LOG, rtb, "\t" + "INTERFERER" + "                   " + "\t:\t" + "RWC2020A" + "\n");
                 myAddText(RTB_GW_TESTING_LOG, rtb, "\t" + "TARGET PER" + "                   " + "\t:\t" + GetText(NUM_CW_INF_TARGET_PER) + "\n");
                 myAddText(RTB_GW_TESTING_LOG, rtb, "\t" + "PATHLOSS(SIGNAL)" + "             " + "\t:\t" + GetText(NUM_GW_WANT_PLOSS) + "\tdB\n");

@@ -256,7 +256,7 @@ namespace PritaVel
             try
             {
                 myGwData.DnStrData.txpk.imme = true;
-                myGwData.DnStrData.txpk.freq = freq;
+                myGwData.DnStrData.txpk.freq = (float)freq;
                 myGwData.DnStrData.txpk.powe = pow;
                 myGwData.DnStrData.txpk.rfch = 0;
 

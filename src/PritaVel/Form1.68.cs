@@ -16,6 +16,7 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using System.Net.Sockets;
+using myJsonCtrl;
 using Newtonsoft.Json;
 
 
@@ -227,7 +228,7 @@ namespace PritaVel
 			{
 				if (CK_UTIL_GW_CW_INF_TEST.Checked)
 				{
-					if (check_is_dorribex2020_connedted() == false)
+					if (check_is_rwc2020_connedted() == false)
 					{
 						MessageBox.Show("In order to test interference\nDORRIBEX2020A must be connected\nCheck it again");
 						return;
@@ -343,8 +344,8 @@ namespace PritaVel
 					return;
 				}
 				
-				// JSON mode is switched on in the tester only when gDORRIBEX5020_IsConnected is 1.
-				if(dorribex.gDORRIBEX5020_IsConnected == 1)
+				// JSON mode is switched on in the tester only when gRWC5020_IsConnected is 1.
+				if(dorribex.gRWC5020_IsConnected == 1)
 				{
 					rmt.query_remote_cmd("CONF:PROTOCOL:JSON_MODE ON");
 				}

@@ -98,7 +98,7 @@ namespace PritaVel
             {
                 UI_this.Enabled = false;
                 rwc.gRunStat = rwc.RUNNING_UTIL_FUOTA;
-                system_change_bt_img_to(BT_RUN_FUOTA_RWC_TEST, img_btn_run);
+                system_change_bt_img_to(BT_RUN_FUOTA_DORRIBEX_TEST, img_btn_run);
                 UI_this.Text = "Waiting...";
                 rwc.gAtest_flag = 0;
 
@@ -458,7 +458,7 @@ namespace PritaVel
                         fdlg_for_report.FileName = get_report_fname("fuota_cert");
                     }
 
-                    else if (TAB_UTIL_SUB.SelectedTab == TAB_UTIL_FUOTA_RWC)
+                    else if (TAB_UTIL_SUB.SelectedTab == TAB_UTIL_FUOTA_DORRIBEX)
                     {
                         fdlg_for_report.FileName = get_report_fname("fuota_rwc");
                     }
@@ -600,7 +600,7 @@ namespace PritaVel
             rwc.Dlg_Enable(BT_OPEN_REPORT, false);
             rwc.Dlg_Enable(BT_CON_STATUS_TXT, false);
             rwc.Dlg_Enable(PN_CONNECT_SETUP, false);
-            rwc.Dlg_Enable(GRB_RWC_CON, false);
+            rwc.Dlg_Enable(GRB_DORRIBEX_CON, false);
             disabled_menu_bar();
         }
         private void cpy_clipbd_paste_to_rtb(RichTextBox RTB, string linefeed)

@@ -185,7 +185,7 @@ namespace PritaVel {
                 }
                 else if (TAB_UTIL_SUB.SelectedTab == TAB_UTIL_NST) {// NST
                     TAB_LOG_SEL.SelectedTab = TABP_LOG_MAC_CMD;
-                } else if (TAB_UTIL_SUB.SelectedTab == TAB_UTIL_FUOTA_RWC || TAB_UTIL_SUB.SelectedTab == TAB_UTIL_FUOTA_CERT) { // FUOTA
+                } else if (TAB_UTIL_SUB.SelectedTab == TAB_UTIL_FUOTA_DORRIBEX || TAB_UTIL_SUB.SelectedTab == TAB_UTIL_FUOTA_CERT) { // FUOTA
                     if (rwc.gAtest_flag == _ON)
                     {
                         show_rtb_reporter();
@@ -538,7 +538,7 @@ namespace PritaVel {
                         RTB_LOG.Size = new Size(RTB_LOG.Size.Width, PN_MAC_COMMAND.Size.Height - RTB_LOG.Location.Y - PN_NST_RX_POW_FREQ.Size.Height - 5);
                         // The SA frequency panel is shown only when the instrument label contains
                         // "5020M" or "5020B".
-                        rwc.Dlg_Visible(PN_NST_SA_FREQ, GetText(LB_RWC5020x).Contains("5020M") || GetText(LB_RWC5020x).Contains("5020B"));
+                        rwc.Dlg_Visible(PN_NST_SA_FREQ, GetText(LB_DORRIBEX5020x).Contains("5020M") || GetText(LB_DORRIBEX5020x).Contains("5020B"));
                     }
                     show_panel(PN_NST_MSG_BOX_TITLE);
                     rwc.Dlg_Visible(richTextBox1, false);
@@ -556,7 +556,7 @@ namespace PritaVel {
                 } else if (rwc.selected_util_sub == rwc.SUB_UTIL_FTC || rwc.selected_util_sub == rwc.SUB_UTIL_FTR) { // FUOTA _ CERT || TEST
                     set_create_report_bt_enable();
                     if (TAB_UTIL_SUB.SelectedTab == TAB_UTIL_FUOTA_CERT) SetText(TB_CURRENT_WORK, GetText(TB_CURRENT_WORK) + " - FUOTA CERTIFICATION");
-                    else if (TAB_UTIL_SUB.SelectedTab == TAB_UTIL_FUOTA_RWC) SetText(TB_CURRENT_WORK, GetText(TB_CURRENT_WORK) + " - FUOTA TEST");
+                    else if (TAB_UTIL_SUB.SelectedTab == TAB_UTIL_FUOTA_DORRIBEX) SetText(TB_CURRENT_WORK, GetText(TB_CURRENT_WORK) + " - FUOTA TEST");
                     rwc.Dlg_Visible(PN_MAC_COMMAND, false);
                     rwc.Dlg_Visible(richTextBox1, true);
                     rwc.Dlg_Visible(PN_TIME_WIN, true);

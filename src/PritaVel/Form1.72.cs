@@ -423,10 +423,10 @@ namespace PritaVel
                                     for (int ch = 0; ch < rs_pow.Length; ch++) strrtf = strrtf + rs_pow[ch].ToString() + "\\cell \\intbl\\fs17 ";
 
                                     strrtf = strrtf + result_val + "\\cell \\intbl\\fs17 " + "\\row ";
-                                    // The frequency error row is added only when the LB_RWC5020x
+                                    // The frequency error row is added only when the LB_DORRIBEX5020x
                                     // text contains one of the two model strings tested here, and
                                     // this position has a frequency result other than NOT_TESTED.
-                                    if (LB_RWC5020x.Text.Contains("5020B") || LB_RWC5020x.Text.Contains("5020M"))
+                                    if (LB_DORRIBEX5020x.Text.Contains("5020B") || LB_DORRIBEX5020x.Text.Contains("5020M"))
                                     {
                                         if (perf.PERF_ED_FREQ_PF[i_pow_ch] != NOT_TESTED)
                                         {
@@ -507,7 +507,7 @@ namespace PritaVel
                             for (int ch = 0; ch < rs_pow.Length; ch++) strrtf = strrtf + rs_pow[ch] + "\\cell \\intbl\\fs17 ";
                             strrtf = strrtf + result_val + "\\cell \\intbl\\fs17 " + "\\row ";
 
-                            if (LB_RWC5020x.Text.Contains("5020B") || LB_RWC5020x.Text.Contains("5020M"))
+                            if (LB_DORRIBEX5020x.Text.Contains("5020B") || LB_DORRIBEX5020x.Text.Contains("5020M"))
                             {
                                 // The gateway has one frequency result, PERF_GW_FREQ_PF, and one
                                 // average error value at index 0.

@@ -16,7 +16,6 @@ using System.Security.Cryptography;
 using System.Windows.Forms;
 using Newtonsoft.Json;
 using static PritaVel.Form1;
-using static PritaVel.rwc;
 
 
 namespace PritaVel
@@ -443,14 +442,14 @@ namespace PritaVel
             if (TAB_MAIN_MENU.SelectedTab != TAB_PERF) { myDebug_msg("create_perf_per_summary_table() not perf tab"); return; }
             if (TAB_PERF_SUB.SelectedTab != TAB_PERF_PER) { myDebug_msg("create_perf_per_summary_table() not per"); return; }
 
-            if (gOpeningPrjIniFlag == 1) { myDebug_msg("create_perf_per_summary_table() opening ini"); return; }
-            if (gDisp_thread_flag == 1) { myDebug_msg("create_perf_per_summary_table() displaying"); return; }
+            if (rwc.gOpeningPrjIniFlag == 1) { myDebug_msg("create_perf_per_summary_table() opening ini"); return; }
+            if (rwc.gDisp_thread_flag == 1) { myDebug_msg("create_perf_per_summary_table() displaying"); return; }
             // gDisp_thread_flag works as a re-entry guard: a call made while it is 1 returns
             // early. The flag is set back to 0 once the chosen report builder returns.
-            gDisp_thread_flag = 1;
+            rwc.gDisp_thread_flag = 1;
             // report_using_html chooses between the browser HTML report and the rich-text report
             // drawn into rtb.
-            if (report_using_html == true)
+            if (rwc.report_using_html == true)
             {
                 create_perf_per_summary_table_html("Performance Test Summary Table");
             }
@@ -458,7 +457,7 @@ namespace PritaVel
             {
                 create_perf_per_summary_table_rtf(rtb);
             }
-            gDisp_thread_flag = 0;
+            rwc.gDisp_thread_flag = 0;
         }
     }
 }

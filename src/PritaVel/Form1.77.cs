@@ -18,7 +18,6 @@ using System.IO.Ports;
 using System.Windows.Forms;
 using System.IO.Compression;
 using CefSharp;
-using static PritaVel.lclvar;
 
 namespace PritaVel
 {

@@ -19,21 +19,6 @@ namespace PritaVel
     public partial class Form1 : Form
     {
         /// <summary>
-        /// Sub-tab control of the performance page; the performance converter compares its
-        /// SelectedTab with TAB_PERF_GW_AUTO_TEST to decide whether the per-line background
-        /// colouring and the SF-line styling apply.
-        /// </summary>
-        private TabControl TAB_PERF_SUB;
-        private TabPage TAB_PERF_GW_AUTO_TEST;
-
-        /// <summary>
-        /// Shared appCtrl instance that the converters here only read: they take menu and sub-menu
-        /// selection, the gGenReport mode and the resultbox_outline_start flag from it to choose
-        /// branches.
-        /// </summary>
-        private appCtrl rwc = new appCtrl();
-
-        /// <summary>
         ///  COORDINATE : Lora Function 과 COMMON 영역의 Lora Function 은 관련이 있음
         /// Lora 보고서의 실제 정보를 html 구조로 변경해주는 작업
         /// </summary>  

@@ -12,13 +12,11 @@ using System;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using RWC502xx_APP;
 using System.Timers;
 using CefSharp;
 using CefSharp.WinForms;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using DART.NET.Util;
 
 
 namespace PritaVel
@@ -276,7 +274,7 @@ namespace PritaVel
             set_vis_con_panel("LAN");
             // The instrument control panel sits 350 pixels from the window's right edge, at 1366 -
             // 350 = 1016.
-            PN_RWC5020A_CONTROL.Location = new Point(Size.Width - 350, 30); //Modified 190401
+            PN_DORRIBEX5020A_CONTROL.Location = new Point(Size.Width - 350, 30); //Modified 190401
             PN_SKT_CERTI_POW_PARAM.Location = new Point(20, -300);
             PN_SKT_CERTI_18_PARAM.Location = new Point(20, -300);
             PN_EU_CERTI_PARAM.Location = new Point(20, -300);
@@ -319,13 +317,13 @@ namespace PritaVel
             //UTIL VIEW
             //-------------
             if (Size.Width > 0 && Size.Height > 0) PN_UTIL_DUT_CTRL.Size = new Size(538, 600);
-            if (Size.Width > 0 && Size.Height > 0) PN_UTIL_RWC_CTRL.Size = new Size(538, 600);
+            if (Size.Width > 0 && Size.Height > 0) PN_UTIL_DORRIBEX_CTRL.Size = new Size(538, 600);
             if (Size.Width > 0 && Size.Height > 0) PN_UTIL_SCR_CAPT.Size = new Size(488, 600);
 
             // Utility panels are centred on the window: a 538 by 600 panel in 1366 by 768 lands at
             // (683 - 269, 384 - 300) = (414, 84).
             PN_UTIL_DUT_CTRL.Location = new Point(Size.Width / 2 - PN_UTIL_DUT_CTRL.Size.Width / 2, Size.Height / 2 - PN_UTIL_DUT_CTRL.Size.Height / 2);
-            PN_UTIL_RWC_CTRL.Location = new Point(Size.Width / 2 - PN_UTIL_RWC_CTRL.Size.Width / 2, Size.Height / 2 - PN_UTIL_RWC_CTRL.Size.Height / 2);
+            PN_UTIL_DORRIBEX_CTRL.Location = new Point(Size.Width / 2 - PN_UTIL_DORRIBEX_CTRL.Size.Width / 2, Size.Height / 2 - PN_UTIL_DORRIBEX_CTRL.Size.Height / 2);
             PN_UTIL_SCR_CAPT.Location = new Point(Size.Width / 2 - PN_UTIL_SCR_CAPT.Size.Width / 2, Size.Height / 2 - PN_UTIL_SCR_CAPT.Size.Height / 2);
 
             //--------------------

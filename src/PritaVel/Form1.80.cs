@@ -242,7 +242,7 @@ namespace PritaVel
             BT_UTIL_RMT_OPEN_FILE.Enabled = false;
             BT_UTIL_RMT_VERIFY_CMD.Enabled = false;
             BT_UTIL_RMT_CLEAR_CMD.Enabled = false;
-            CB_RWC5020A_USAGE_TEMPLATE.Enabled = false;
+            CB_DORRIBEX5020A_USAGE_TEMPLATE.Enabled = false;
             BT_UTIL_RMT_STEP_SEND.Enabled = false;
             BT_UTIL_RMT_SEND_LINE.Enabled = false;
             BT_DUT_CTRL_RUN_SEND.Enabled = true;

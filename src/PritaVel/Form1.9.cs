@@ -13,7 +13,6 @@ using System.Drawing;
 using System.Net.Sockets;
 using System.IO.Ports;
 using System.Windows.Forms;
-using CyvirenCommonUtilitiesV100;
 using Newtonsoft.Json.Linq;
 
 namespace PritaVel

@@ -48,10 +48,10 @@ namespace PritaVel
                 // on entry, so all later branching uses the form state as it was at that moment.
                 String channel = GetText(LB_CFG_CLASS);
                 String region = GetText(LB_CFG_REGION);
-                // device_mode comes from CB_RWC5020_MODE, while the printed DUT TYPE line and the
+                // device_mode comes from CB_DORRIBEX5020_MODE, while the printed DUT TYPE line and the
                 // gate on the protocol block come from LB_CFG_DUT_TYPE. The branch taken and the
                 // text printed can therefore come from different controls.
-                String device_mode = GetText(CB_RWC5020_MODE);
+                String device_mode = GetText(CB_DORRIBEX5020_MODE);
                 String operator_mode = GetText(CB_OPERATOR);
 
                 String mask_str = "";

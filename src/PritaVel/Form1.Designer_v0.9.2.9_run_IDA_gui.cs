@@ -38,7 +38,7 @@ public partial class Form1 : Form
         }
         // Syncing before gRunStat is set and the run begins makes the instrument use the values
         // currently shown on the PC.
-        sync_param_btw_pc_2_rwc5020();
+        sync_param_btw_pc_2_dorribex5020();
 
         rwc.gRunStat = rwc.RUNNING_PERF_TEST;
 
@@ -674,7 +674,7 @@ public partial class Form1 : Form
         rwc.Dlg_Enable(BT_CON_STATUS_TXT, false);
         rwc.Dlg_Enable(BT_OPEN_REPORT, false);
 
-        rwc.Dlg_Enable(GRB_RWC_CON, false);
+        rwc.Dlg_Enable(GRB_DORRIBEX_CON, false);
         rwc.Dlg_Enable(PN_CONNECT_SETUP, false);
         rwc.Dlg_Enable(PN_PERF_TAB, false);
         this.disabled_menu_bar();

@@ -20,7 +20,6 @@ using System.Net.NetworkInformation;
 
 using CefSharp.WinForms;
 using CefSharp;
-using System.ComponentModel.DataAnnotations;
 using System.Management;
 using static System.Windows.Forms.VisualStyles.VisualStyleElement.Window;
 using System.Runtime.InteropServices.WindowsRuntime;
@@ -301,7 +300,7 @@ namespace PritaVel
                 }
                 else if (tab_util_sel.Equals("UTIL_FUOTA_RWC"))
                 {
-                    TAB_UTIL_SUB.SelectedTab = TAB_UTIL_FUOTA_RWC;
+                    TAB_UTIL_SUB.SelectedTab = TAB_UTIL_FUOTA_DORRIBEX;
                 }
 
 
@@ -411,15 +410,15 @@ namespace PritaVel
             // the sub-tab moves off the page whose button disappears.
             if (LB_CFG_CLASS.Text.Contains("Class A"))
             {
-                BT_UTIL_FUOTA_RWC.Visible = true;
+                BT_UTIL_FUOTA_DORRIBEX.Visible = true;
             }
             else
             {
-                if (TAB_UTIL_SUB.SelectedTab == TAB_UTIL_FUOTA_RWC)
+                if (TAB_UTIL_SUB.SelectedTab == TAB_UTIL_FUOTA_DORRIBEX)
                 {
                     BT_UTIL_MFG_Click(null, null);
                 }
-                BT_UTIL_FUOTA_RWC.Visible = false;
+                BT_UTIL_FUOTA_DORRIBEX.Visible = false;
             }
         }
 
@@ -605,7 +604,7 @@ namespace PritaVel
             // Places the panel 350 pixels in from the form's current right edge and keeps its
             // vertical position. It is called each time the panel is shown, so it uses the width
             // at that moment.
-            PN_RWC5020A_CONTROL.Location = new System.Drawing.Point(this.Size.Width - 350, PN_RWC5020A_CONTROL.Location.Y);
+            PN_DORRIBEX5020A_CONTROL.Location = new System.Drawing.Point(this.Size.Width - 350, PN_DORRIBEX5020A_CONTROL.Location.Y);
         }
 
         void show_rwc_con_box()
@@ -613,12 +612,12 @@ namespace PritaVel
             // The panel is shown only when rwc.gAtest_flag is 0 and the panel is not already
             // visible. Other popups are closed and the panel is brought to the front and
             // repositioned before it becomes visible.
-            if (rwc.gAtest_flag == 0 && PN_RWC5020A_CONTROL.Visible == false)
+            if (rwc.gAtest_flag == 0 && PN_DORRIBEX5020A_CONTROL.Visible == false)
             {
                 close_my_popup();
-                PN_RWC5020A_CONTROL.BringToFront();
+                PN_DORRIBEX5020A_CONTROL.BringToFront();
                 set_rwc_con_box_size();
-                PN_RWC5020A_CONTROL.Visible = true;
+                PN_DORRIBEX5020A_CONTROL.Visible = true;
             }
         }
 
@@ -632,13 +631,13 @@ namespace PritaVel
         {
             // The panel closes unless either scan button's caption contains STOP, in which case it
             // stays open.
-            PN_RWC5020A_CONTROL.Visible = (BT_SCAN_RWC_COMP.Text.Contains("STOP") || BT_SCAN_IP.Text.Contains("STOP")) ? true : false;
+            PN_DORRIBEX5020A_CONTROL.Visible = (BT_SCAN_DORRIBEX_COMP.Text.Contains("STOP") || BT_SCAN_IP.Text.Contains("STOP")) ? true : false;
         }
 
         private void BT_CLOSE_RWC5020_PN_Click(object sender, EventArgs e)
         {
             // This uses the same rule as the close icon handler.
-            PN_RWC5020A_CONTROL.Visible = (BT_SCAN_RWC_COMP.Text.Contains("STOP") || BT_SCAN_IP.Text.Contains("STOP")) ? true : false;
+            PN_DORRIBEX5020A_CONTROL.Visible = (BT_SCAN_DORRIBEX_COMP.Text.Contains("STOP") || BT_SCAN_IP.Text.Contains("STOP")) ? true : false;
         }
 
         private void BT_GW_IP_CONFIG_Click(object sender, EventArgs e)
@@ -673,7 +672,7 @@ namespace PritaVel
                 {
                     dateNow = dateNow + "     Local IP=" + host_ip_str;
                 }
-                this.Text = rwc.BASE_TITLE_STR + "( " + LB_VERSION.Text + "  " + LB_RWC5020x.Text + " )" + dateNow;
+                this.Text = rwc.BASE_TITLE_STR + "( " + LB_VERSION.Text + "  " + LB_DORRIBEX5020x.Text + " )" + dateNow;
             }
             catch
             {
@@ -794,16 +793,16 @@ namespace PritaVel
             {
             }
 
-            system_setup_rwc5020_stat_con();
+            system_setup_dorribex5020_stat_con();
 
             ToolStripMenuItem item = new ToolStripMenuItem();
             // The menu text drops the first two reply characters and adds a model prefix chosen
             // from the model label. A label matching neither branch gets the first prefix.
-            if (GetText(LB_RWC5020x).Contains("5020"))
+            if (GetText(LB_DORRIBEX5020x).Contains("5020"))
             {
                 item.Text = "Serial Number : RWC5020" + result.Remove(0, 2);
             }
-            else if (GetText(LB_RWC5020x).Contains("5021"))
+            else if (GetText(LB_DORRIBEX5020x).Contains("5021"))
             {
                 item.Text = "Serial Number : RWC5021" + result.Remove(0, 2);
             }
@@ -875,7 +874,7 @@ namespace PritaVel
 
                     // For the model checked here, these options are forced OFF whatever the
                     // instrument answered.
-                    if (GetText(LB_RWC5020x).Contains("RWC5021P"))
+                    if (GetText(LB_DORRIBEX5020x).Contains("RWC5021P"))
                     {
                         if (n == rwc.LIC_UTIL_IDX || 
                             n == rwc.LIC_PERF_IDX || 
@@ -898,7 +897,7 @@ namespace PritaVel
                     // The flag is stored before this check, so a skipped option keeps its value
                     // but gets no menu entry. Entries are skipped for options not listed on the
                     // model checked here, and for a warranty that reads OFF.
-                    if (GetText(LB_RWC5020x).Contains("RWC5021P") &&
+                    if (GetText(LB_DORRIBEX5020x).Contains("RWC5021P") &&
                         (n == rwc.LIC_GWT_IDX || 
                          n == rwc.LIC_NST_IDX ||
                          n == rwc.LIC_CERTI_SK_IDX ||
@@ -916,7 +915,7 @@ namespace PritaVel
                     item = new ToolStripMenuItem();
                     // This model takes display names from column 1 of Lora_lic_name_5021p; all
                     // other models use column 1 of Lora_lic_name.
-                    if (GetText(LB_RWC5020x).Contains("RWC5021P")) {
+                    if (GetText(LB_DORRIBEX5020x).Contains("RWC5021P")) {
                         item.Text = rwc.Lora_lic_name_5021p[n, 1] + ":" + result;
                     }
                     else
@@ -986,23 +985,23 @@ namespace PritaVel
             // unmatched reply gets the same label as the second branch.
             if (idn_str.Contains("RWC5020A"))
             {
-                LB_RWC5020x.Text = "RWC5020A";
+                LB_DORRIBEX5020x.Text = "RWC5020A";
             }
             else if (idn_str.Contains("RWC5020B"))
             {
-                LB_RWC5020x.Text = "RWC5020B";
+                LB_DORRIBEX5020x.Text = "RWC5020B";
             }
             else if (idn_str.Contains("RWC5020M"))
             {
-                LB_RWC5020x.Text = "RWC5020M";
+                LB_DORRIBEX5020x.Text = "RWC5020M";
             }
             else if (idn_str.Contains("RWC5021P"))
             {
-                LB_RWC5020x.Text = "RWC5021P";
+                LB_DORRIBEX5020x.Text = "RWC5021P";
             }
             else
             {
-                LB_RWC5020x.Text = "RWC5020B";
+                LB_DORRIBEX5020x.Text = "RWC5020B";
             }
         }
 
@@ -1087,7 +1086,7 @@ namespace PritaVel
             CB_RX_INIT_GAIN.Items.Clear();
             CB_NST_INIT_RX_G.Items.Clear();
             CB_NRT_INIT_RX_G.Items.Clear();
-            if (GetText(LB_RWC5020x).Contains("RWC5020A"))
+            if (GetText(LB_DORRIBEX5020x).Contains("RWC5020A"))
             {
                 CB_RX_INIT_GAIN.Items.Add("HIGH");
                 CB_RX_INIT_GAIN.Items.Add("MEDIUM");

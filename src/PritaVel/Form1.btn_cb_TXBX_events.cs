@@ -17,7 +17,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using CefSharp.WinForms;
 using CefSharp;
-using CefSharp.DevTools.Profiler;
 
 namespace PritaVel
 {
@@ -453,7 +452,7 @@ namespace PritaVel
         {
             CB_NST_INIT_RX_G.SelectedIndex = CB_RX_INIT_GAIN.SelectedIndex;
 
-            disp_init_g_text(LB_RWC5020x.Text, CB_RX_INIT_GAIN, LB_INPUT_POW_RANGE);
+            disp_init_g_text(LB_DORRIBEX5020x.Text, CB_RX_INIT_GAIN, LB_INPUT_POW_RANGE);
 
             set_cur_rx_gain_stat();
         }

@@ -1,13 +1,8 @@
 /*
  * Holds the state of the main window: several hundred Windows Forms control references, references
- * to worker Thread objects, colour, font and flag fields, and ten small nested wrapper classes
- * that let threads other than the UI thread read and change controls. Each wrapper is built from
- * the form and a typed delegate. Its Invoke checks the form's InvokeRequired: called from another
- * thread, it hands the delegate and arguments to Control.Invoke, which runs them on the UI thread
- * and blocks until they finish; on the UI thread it calls the delegate directly. Ten private Form1
- * fields each hold one wrapper, so a wrapper must be built and stored before any thread calls
- * through it. The getter wrappers bring the delegate's result back across the thread hop, so a
- * worker gets a string or int read on the UI thread.
+ * to worker Thread objects, colour, font and flag fields, and ten cached delegates (their types
+ * are declared in Form1.81.cs) that the helpers in Form1_utils.cs hand to Control.Invoke, so that
+ * threads other than the UI thread can read and change controls.
  */
 namespace PritaVel
 {
@@ -19,6 +14,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Threading;
 using CefSharp.WinForms;
+using myJsonCtrl;
 
 public partial class Form1 : Form
 {
@@ -167,42 +163,18 @@ public partial class Form1 : Form
     private int gSep;
     private string gSepChar;
     /// <summary>
-    /// Each of the ten fields from here on holds one instance of the matching nested wrapper class.
-    /// They start null, so calling Invoke through one before it is assigned throws
-    /// NullReferenceException on the calling thread, before any thread hop happens.
+    /// Each of the ten fields from here on caches a delegate to the matching helper in
+    /// Form1_utils.cs; the helper sets it on first use and passes it to Control.Invoke when it is
+    /// called off the UI thread.
     /// </summary>
     private SetRtbLines_Delegate _setLineNum;
-    /// <summary>
-    /// Holds the wrapper for a void(char[], char[]) delegate.
-    /// </summary>
     private SetSel_Delegate _selector;
-    /// <summary>
-    /// Holds the wrapper for a void(int) delegate. It has the same signature as the _setLineNum
-    /// wrapper but is a different type, so one wrapper cannot be stored in the other's field.
-    /// </summary>
     private SetPos_Delegate _Poser;
-    /// <summary>
-    /// Holds the wrapper for an int() delegate. This is the only wrapper whose result must be
-    /// unboxed from the object that Control.Invoke returns.
-    /// </summary>
     private GetLineNum_Delegate _LineNumGetter;
-    /// <summary>
-    /// Holds the wrapper for a string(char[]) delegate, which returns text to the calling thread.
-    /// </summary>
     private GetText_Delegate _textGetter;
-    /// <summary>
-    /// _NdtextGetter and _NdNameGetter both wrap string(TreeNode) delegates. Their wrapper types
-    /// differ, so each field accepts only its own wrapper class.
-    /// </summary>
     private GetNdText_Delegate _NdtextGetter;
     private GetNdName_Delegate _NdNameGetter;
-    /// <summary>
-    /// Holds the wrapper for a void(TreeNode, string) delegate.
-    /// </summary>
     private SetNdText_Delegate _NdtextSetter;
-    /// <summary>
-    /// Holds the wrapper for a void(char[]) delegate. _textAppender below adds an int argument.
-    /// </summary>
     private SetText_Delegate _textSetter;
     private myAddText_Delegate _textAppender;
     private int _SAVE_INI_DUT_PART_ALL;
@@ -381,7 +353,7 @@ public partial class Form1 : Form
     /// <summary>
     /// A control may only be changed from the thread that created its handle. With
     /// CheckForIllegalCrossThreadCalls on, which is its default while a debugger is attached, a
-    /// worker that sets Text directly gets InvalidOperationException. The nested wrapper classes
+    /// worker that sets Text directly gets InvalidOperationException. The helpers in Form1_utils.cs
     /// route such calls through the UI thread instead.
     /// </summary>
     private TextBox TB_STATUS;
@@ -2655,7 +2627,7 @@ public partial class Form1 : Form
     private SplitContainer SPT_PERF_REPORT;
     /// <summary>
     /// SerialPort raises DataReceived on a secondary thread, not the UI thread, so a handler that
-    /// updates controls must marshal the update, as the nested wrappers do. Only one open
+    /// updates controls must marshal the update, as the helpers in Form1_utils.cs do. Only one open
     /// SerialPort can use a given port, and opening a port already in use throws
     /// UnauthorizedAccessException.
     /// </summary>
@@ -3087,324 +3059,6 @@ public partial class Form1 : Form
     private CheckBox CK_DBL_CLK_OFS;
     private Panel PN_PROT_PARAM_GWT_JNONCE_OPT;
     private CheckBox CK_GWT_CHECK_JNONCE;
-
-
-    /// <summary>
-    /// Wraps a void(int) delegate so that any thread can call it. Invoke runs the delegate on the
-    /// form's UI thread when the caller is on another thread, and in place otherwise. The int is
-    /// boxed into the params array that Control.Invoke takes. Because Control.Invoke is
-    /// synchronous, the caller waits until the UI thread has run the delegate, and an exception
-    /// thrown there is passed back to the caller.
-    /// </summary>
-    public class SetRtbLines_Delegate
-    {
-        /// <summary>
-        /// Each wrapper declares its own nested DLG. SetRtbLines_Delegate.DLG and
-        /// SetPos_Delegate.DLG are therefore distinct types even though both take one int. A method
-        /// group converts to either, but an instance of one cannot be passed to the other's
-        /// constructor.
-        /// </summary>
-        public delegate void DLG(int line);
-        /// <summary>
-        /// _self and _dlg are private, and only the constructor assigns them. After construction a
-        /// wrapper always targets the same form and the same delegate.
-        /// </summary>
-        private Form1 _self;
-        /// <summary>
-        /// DLG derives from System.Delegate, so it can be handed to Control.Invoke unchanged or
-        /// called directly.
-        /// </summary>
-        private DLG _dlg;
-
-        /// <summary>
-        /// The constructor checks neither argument. With a null self, Invoke throws
-        /// NullReferenceException at the InvokeRequired test; with a null dlg, the direct-call
-        /// branch throws when it tries to run the delegate.
-        /// </summary>
-        public SetRtbLines_Delegate(Form1 self, DLG dlg) {
-            this._self = self;
-            this._dlg = dlg;
-        }
-
-        /// <summary>
-        /// InvokeRequired compares the calling thread with the thread that created the form's
-        /// handle. Before that handle exists, InvokeRequired is false, so the delegate runs
-        /// directly on whatever thread called, even a worker.
-        /// </summary>
-        public void Invoke(int line)
-        {
-            // Passing the call to the UI thread blocks the caller until the delegate finishes. If
-            // the UI thread is itself waiting on this caller, for example through Thread.Join, it
-            // never runs the delegate and both threads stay stuck.
-            if (this._self.InvokeRequired)
-            { this._self.Invoke(this._dlg, line); }  else { this._dlg(line); }
-        }
-    }
-
-    /// <summary>
-    /// Same pattern for a delegate taking two char arrays. The Invoke parameters are named rtb and
-    /// str, while the delegate's are arg and arg2; the values are passed in the same order, first
-    /// to first.
-    /// </summary>
-    public class SetSel_Delegate
-    {
-        public delegate void DLG(char[] arg, char[] arg2);
-        private Form1 _self;
-        private DLG _dlg;
-
-        public SetSel_Delegate(Form1 self, DLG dlg)
-        {
-            this._self = self;
-            this._dlg = dlg;
-        }
-        /// <summary>
-        /// The two arguments build a two-element params array, {rtb, str}, which Control.Invoke
-        /// spreads back over the delegate's two parameters. A null array travels as a null element
-        /// and reaches the delegate as null.
-        /// </summary>
-        public void Invoke(char[] rtb, char[] str) {
-            if (this._self.InvokeRequired)
-            { this._self.Invoke(this._dlg, rtb, str); }
-            else { this._dlg(rtb, str); }
-        }
-    }
-
-    /// <summary>
-    /// Same shape as SetRtbLines_Delegate, wrapping a void(int) delegate, but a separate type. The
-    /// fields holding the two wrappers therefore cannot be swapped at assignment.
-    /// </summary>
-    public class SetPos_Delegate
-    {
-        public delegate void DLG(int num);
-        private Form1 _self;
-        private DLG _dlg;
-
-        public SetPos_Delegate(Form1 self, DLG dlg) {
-            this._self = self;
-            this._dlg = dlg;
-        }
-
-        /// <summary>
-        /// num is boxed when it is sent to the UI thread and passed as a plain int in the direct
-        /// branch. The delegate sees the same value either way.
-        /// </summary>
-        public void Invoke(int num){
-            if (this._self.InvokeRequired)
-            { this._self.Invoke(this._dlg, num); }
-            else { this._dlg(num); }
-        }
-    }
-
-    /// <summary>
-    /// Wraps an int() delegate and returns its result to the caller, reading on the UI thread when
-    /// needed. The delegate takes no arguments, so Control.Invoke receives an empty params array.
-    /// </summary>
-    public class GetLineNum_Delegate
-    {
-        public delegate int DLG();
-        private Form1 _self;
-        private DLG _dlg;
-
-        public GetLineNum_Delegate(Form1 self, DLG dlg)
-        {
-            this._self = self;
-            this._dlg = dlg;
-        }
-
-        public int Invoke(){
-            // Both branches overwrite this 0, so the initial value is never returned.
-            int line=0;
-            if (this._self.InvokeRequired) {
-                // Control.Invoke returns the delegate's result as an object, and the (int) cast
-                // unboxes it. The cast always succeeds because DLG returns int. If the delegate
-                // throws, the exception arrives here and nothing is returned.
-                line = (int)this._self.Invoke(this._dlg);
-            } else {
-                line = this._dlg();
-            }                
-            return (line);
-        }
-    }
-
-    /// <summary>
-    /// Wraps a string(char[]) delegate and returns the delegate's string to the calling thread.
-    /// </summary>
-    public class GetText_Delegate
-    {
-        public delegate string DLG(char[] str);
-        private Form1 _self;
-        private DLG _dlg;
-
-        public GetText_Delegate(Form1 self, DLG dlg) {
-            this._self = self;
-            this._dlg = dlg;
-        }
-        /// <summary>
-        /// A char[] is not an object[], because array covariance covers only arrays of reference
-        /// types. C# therefore wraps the array as the single params argument. A string[] passed the
-        /// same way would be spread out as several arguments instead.
-        /// </summary>
-        public string Invoke(char[] str)
-        {
-            if (this._self.InvokeRequired)
-            { 
-                // The (string) cast passes a null result through as null. It could only fail for a
-                // non-string result, which DLG's return type rules out.
-                return ((string)this._self.Invoke(this._dlg, str));
-            }
-            else
-            {
-                return (this._dlg(str));
-            }                
-        }
-    }
-
-    /// <summary>
-    /// Wraps a string(TreeNode) delegate so that data can be read from a node on the thread that
-    /// owns its tree.
-    /// </summary>
-    public class GetNdText_Delegate
-    {
-        public delegate string DLG(TreeNode node);
-        private Form1 _self;
-        private DLG _dlg;
-
-        public GetNdText_Delegate(Form1 self, DLG dlg) {
-            this._self = self;
-            this._dlg = dlg;
-        }
-
-        /// <summary>
-        /// The return type String is the same type as string, through the using System directive.
-        /// Only a reference to the node is passed to the delegate; the delegate's work on the node
-        /// runs on the UI thread when a thread hop is needed.
-        /// </summary>
-        public String Invoke(TreeNode node)
-        {
-            if (this._self.InvokeRequired)
-            {
-                return((string)this._self.Invoke(this._dlg, node));
-            }
-            else
-            {
-                return(this._dlg(node));
-            }                
-        }
-    }
-
-    /// <summary>
-    /// Same signature as GetNdText_Delegate but a distinct wrapper type, so _NdtextGetter and
-    /// _NdNameGetter each accept only their own wrapper.
-    /// </summary>
-    public class GetNdName_Delegate
-    {
-        public delegate string DLG(TreeNode node);
-        private Form1 _self;
-        private DLG _dlg;
-
-        public GetNdName_Delegate(Form1 self, DLG dlg) {
-            this._self = self;
-            this._dlg = dlg;
-        }
-
-        /// <summary>
-        /// The result path matches the other getters: the result is cast from object when the call
-        /// goes to the UI thread and returned directly otherwise.
-        /// </summary>
-        public string Invoke(TreeNode node)
-        {
-            if (this._self.InvokeRequired)
-            { return((string)this._self.Invoke(this._dlg, node)); }
-            else { return(this._dlg(node)); }                
-        }
-    }
-
-    /// <summary>
-    /// Wraps a void(TreeNode, string) delegate so that a node can be changed from any thread.
-    /// </summary>
-    public class SetNdText_Delegate
-    {
-        public delegate void DLG(TreeNode node, string name);
-        private Form1 _self;
-        private DLG _dlg;
-
-        public SetNdText_Delegate(Form1 self, DLG dlg)
-        {
-            this._self = self;
-            this._dlg = dlg;
-        }
-
-        /// <summary>
-        /// The order node, then name, is kept in the params array, so the delegate receives the
-        /// values as its own parameters declare them.
-        /// </summary>
-        public void Invoke(TreeNode node, string name)
-        {
-            if (this._self.InvokeRequired)
-            { this._self.Invoke(this._dlg, node, name); }
-            else { this._dlg(node, name); }
-        }
-    }
-
-    /// <summary>
-    /// Wraps a void(char[]) delegate; it is the one-argument counterpart of myAddText_Delegate.
-    /// </summary>
-    public class SetText_Delegate
-    {
-        public delegate void DLG(char[] str);
-        private Form1 _self;
-        private DLG _dlg;
-
-        public SetText_Delegate(Form1 self, DLG dlg) {
-            this._self = self;
-            this._dlg = dlg;
-        }
-
-        /// <summary>
-        /// As in GetText_Delegate, the char[] goes to Control.Invoke as one element of the params
-        /// array, because an array of a value type cannot convert to object[].
-        /// </summary>
-        public void Invoke(char[] str) {
-            if (this._self.InvokeRequired)
-            {
-                this._self.Invoke(this._dlg, str);
-            }
-            else {
-                this._dlg(str);
-            }
-        }
-    }
-
-    /// <summary>
-    /// Wraps a void(char[], int) delegate. Its name starts in lowercase, unlike the other wrappers,
-    /// but it follows the same pattern.
-    /// </summary>
-    public class myAddText_Delegate
-    {
-        public delegate void DLG(char[] str, int k);
-        private Form1 _self;
-        private DLG _dlg;
-
-        public myAddText_Delegate(Form1 self, DLG dlg) {
-            this._self = self;
-            this._dlg = dlg;
-        }
-
-        /// <summary>
-        /// The char[] and the int travel together in a two-element params array, with the int
-        /// boxed. A null array is passed as a null element, and the delegate receives it unchanged.
-        /// </summary>
-        public void Invoke(char[] str, int k) {
-            if (this._self.InvokeRequired)
-            { 
-                this._self.Invoke(this._dlg, str, k); 
-            } 
-            else {
-                this._dlg(str, k);
-            }
-
-        }
-    }
 }
 
 }

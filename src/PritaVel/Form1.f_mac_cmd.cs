@@ -689,7 +689,7 @@ namespace PritaVel
                 return;
             }
             // A 5021P tester with a gateway DUT is refused outright.
-            if (GetText(LB_RWC5020x).Contains("5021P"))
+            if (GetText(LB_DORRIBEX5020x).Contains("5021P"))
             {
                 if (GetText(LB_CFG_DUT_TYPE).Contains("GATE"))
                 {
@@ -756,7 +756,7 @@ namespace PritaVel
                 return;
             }
 
-            if (GetText(LB_RWC5020x).Contains("5021P"))
+            if (GetText(LB_DORRIBEX5020x).Contains("5021P"))
             {
                 if (GetText(LB_CFG_DUT_TYPE).Contains("GATE"))
                 {

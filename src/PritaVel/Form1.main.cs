@@ -15,13 +15,10 @@ using System.IO;
 using Microsoft.Win32;
 using System.Net.Sockets;
 using CefSharp.WinForms;
-using CefSharp.DevTools.Page;
 using System.Net.NetworkInformation;
 using CefSharp;
 using System.Linq;
 using System.IO.Ports;
-using System.Configuration.Install;
-using System.Net.Http;
 #pragma warning disable IDE1006 // 명명 스타일
 #pragma warning disable CA1416
 
@@ -31,22 +28,22 @@ namespace PritaVel
     {
         
         /// <summary>
-        /// Recomputes model- and DUT-dependent enables and visibility from LB_RWC5020x and
+        /// Recomputes model- and DUT-dependent enables and visibility from LB_DORRIBEX5020x and
         /// LB_CFG_DUT_TYPE on every call, so it must run after those labels are set. For example, a
         /// label containing 5020A disables and unchecks the frequency tolerance box but keeps the
         /// panels below visible.
         /// </summary>
         private void invisable_items_ato_rwc()
         {
-            rwc.Dlg_Enable(CK_UTIL_GW_FREQ_TOL_TEST, !GetText(LB_RWC5020x).Contains("5021P") && !GetText(LB_RWC5020x).Contains("5020A"));
+            rwc.Dlg_Enable(CK_UTIL_GW_FREQ_TOL_TEST, !GetText(LB_DORRIBEX5020x).Contains("5021P") && !GetText(LB_DORRIBEX5020x).Contains("5020A"));
             // The box keeps its checked state only on a model that permits the test; otherwise it
             // is forced unchecked, so a disabled box never stays checked.
-            rwc.Dlg_SetCk(CK_UTIL_GW_FREQ_TOL_TEST, !GetText(LB_RWC5020x).Contains("5021P") && !GetText(LB_RWC5020x).Contains("5020A") && CK_UTIL_GW_FREQ_TOL_TEST.Checked);
+            rwc.Dlg_SetCk(CK_UTIL_GW_FREQ_TOL_TEST, !GetText(LB_DORRIBEX5020x).Contains("5021P") && !GetText(LB_DORRIBEX5020x).Contains("5020A") && CK_UTIL_GW_FREQ_TOL_TEST.Checked);
 
-            rwc.Dlg_Visible(PN_NST_SA_FREQ, !GetText(LB_RWC5020x).Contains("5021P"));
-            rwc.Dlg_Visible(TB_AGC_STAT, !GetText(LB_RWC5020x).Contains("5021P"));
-            rwc.Dlg_Visible(LB_RWC2010A_STAT, !GetText(LB_RWC5020x).Contains("5021P"));
-            rwc.Dlg_Visible(PN_2020_IMG, !GetText(LB_RWC5020x).Contains("5021P"));
+            rwc.Dlg_Visible(PN_NST_SA_FREQ, !GetText(LB_DORRIBEX5020x).Contains("5021P"));
+            rwc.Dlg_Visible(TB_AGC_STAT, !GetText(LB_DORRIBEX5020x).Contains("5021P"));
+            rwc.Dlg_Visible(LB_DORRIBEX2010A_STAT, !GetText(LB_DORRIBEX5020x).Contains("5021P"));
+            rwc.Dlg_Visible(PN_2020_IMG, !GetText(LB_DORRIBEX5020x).Contains("5021P"));
 
             // Only a type label containing GATE enables the button; a label reading GATEWAY
             // enables it, and any other text, including empty, disables it.
@@ -54,10 +51,10 @@ namespace PritaVel
             // Reads the Enabled value set on the line above, so it must stay after it; the item
             // shows only for a non-5021P model with a gateway DUT and rwc.ENABLE_GW_AUTO equal to
             // 1.
-            controlDUTGWToolStripMenuItem.Visible = (!GetText(LB_RWC5020x).Contains("5021P")) && (BT_PERF_GW_AUTO_TEST.Enabled && (rwc.ENABLE_GW_AUTO == 1));
+            controlDUTGWToolStripMenuItem.Visible = (!GetText(LB_DORRIBEX5020x).Contains("5021P")) && (BT_PERF_GW_AUTO_TEST.Enabled && (rwc.ENABLE_GW_AUTO == 1));
             // Hidden when the model text contains 5020M or RWC5021P; any other text, including an
             // empty label, shows it.
-            screenCaptureToolStripMenuItem.Visible = (GetText(LB_RWC5020x).Contains("5020M")) || GetText(LB_RWC5020x).Contains("RWC5021P") ? false : true;
+            screenCaptureToolStripMenuItem.Visible = (GetText(LB_DORRIBEX5020x).Contains("5020M")) || GetText(LB_DORRIBEX5020x).Contains("RWC5021P") ? false : true;
         }
 
         /// <summary>
@@ -67,7 +64,7 @@ namespace PritaVel
         /// </summary>
         private void set_bt_run_mac_script_en()
         {
-            bool en = ((!GetText(LB_RWC5020x).Contains("5021P") || !GetText(LB_CFG_DUT_TYPE).Contains("GATE")) && (rwc.gRWC5020_IsConnected == 1));
+            bool en = ((!GetText(LB_DORRIBEX5020x).Contains("5021P") || !GetText(LB_CFG_DUT_TYPE).Contains("GATE")) && (rwc.gRWC5020_IsConnected == 1));
             rwc.Dlg_Enable(BT_RUN_MAC_SCRIPT, en);
         }
         
@@ -94,7 +91,7 @@ namespace PritaVel
             set_create_report_bt_enable();
             rwc.Dlg_Enable(BT_OPEN_REPORT,true);
             rwc.Dlg_Enable(BT_CON_STATUS_TXT, true);
-            rwc.Dlg_Enable(GRB_RWC_CON, true);
+            rwc.Dlg_Enable(GRB_DORRIBEX_CON, true);
             rwc.Dlg_Enable(PN_CONNECT_SETUP, true);
             rwc.Dlg_Enable(CK_SEND_CMD_2_DUT_CERTI, true);
             rwc.Dlg_Visible(PRG_CREATING_DOC, false);
@@ -107,7 +104,7 @@ namespace PritaVel
             rwc.Dlg_Enable(PN_PERF_TAB, true);
             rwc.Dlg_Enable(BT_UTIL_LBT_CFG, true);
             rwc.Dlg_Enable(PN_NEW_DUT_MAKE, true);
-            // Dispatch reads LB_SERIAL rather than LB_RWC5020x; the four listed models get the
+            // Dispatch reads LB_SERIAL rather than LB_DORRIBEX5020x; the four listed models get the
             // full performance and utility runs, while a 5021P match or any unlisted text,
             // including an empty label, goes through disable_5021p_ns_function.
             if (this.GetText(LB_SERIAL).Contains("RWC5021P"))
@@ -148,7 +145,7 @@ namespace PritaVel
             rwc.Dlg_Visible(PN_MAC_COMMAND, ((rwc.selected_main_menu == rwc.MAIN_MENU_LINK) || ((rwc.selected_main_menu == rwc.MAIN_MENU_UTIL) && (rwc.selected_util_sub == rwc.SUB_UTIL_NSG)) || ((rwc.selected_main_menu == rwc.MAIN_MENU_UTIL) && (rwc.selected_util_sub == rwc.SUB_UTIL_NSA))) ? true : false);
             this.system_show_scr_ato_license();
             this.SetText(BT_RUN_FUOTA_CERTI_TEST, "START TEST");
-            this.SetText(BT_RUN_FUOTA_RWC_TEST, "START TEST");
+            this.SetText(BT_RUN_FUOTA_DORRIBEX_TEST, "START TEST");
             // Resets the gateway run button and result labels and sets rwc.gRunStat to IDLE; when
             // connected on the performance NRT sub-tab it also sends a command to the instrument.
             this.enable_buttons_after_gw_auto(BT_RUN_GW_AUTO_TEST);
@@ -187,7 +184,7 @@ namespace PritaVel
             rwc.Dlg_Enable(BT_UTIL_RMT_OPEN_FILE, true);
             rwc.Dlg_Enable(BT_UTIL_RMT_VERIFY_CMD, true);
             rwc.Dlg_Enable(BT_UTIL_RMT_CLEAR_CMD, true);
-            rwc.Dlg_Enable(CB_RWC5020A_USAGE_TEMPLATE, true);
+            rwc.Dlg_Enable(CB_DORRIBEX5020A_USAGE_TEMPLATE, true);
             rwc.Dlg_Enable(BT_UTIL_RMT_STEP_SEND, true);
             rwc.Dlg_Enable(BT_UTIL_RMT_SEND_LINE, true);
             rwc.Dlg_Enable(RTB_SEND_CMD, true);
@@ -214,7 +211,7 @@ namespace PritaVel
             rwc.Dlg_Enable(BT_UTIL_RMT_OPEN_FILE, true);
             rwc.Dlg_Enable(BT_UTIL_RMT_VERIFY_CMD, true);
             rwc.Dlg_Enable(BT_UTIL_RMT_CLEAR_CMD, true);
-            rwc.Dlg_Enable(CB_RWC5020A_USAGE_TEMPLATE, true);
+            rwc.Dlg_Enable(CB_DORRIBEX5020A_USAGE_TEMPLATE, true);
             rwc.Dlg_Enable(BT_UTIL_RMT_STEP_SEND, true);
             rwc.Dlg_Enable(BT_UTIL_RMT_SEND_LINE, true);
 
@@ -373,7 +370,7 @@ namespace PritaVel
             SetText(BT_RUN_UTIL_MFG, UTIL_RUN_TEXT);
             SetText(BT_RUN_UTIL_NST, UTIL_RUN_TEXT);
             SetText(BT_RUN_FUOTA_CERTI_TEST, "START TEST");
-            SetText(BT_RUN_FUOTA_RWC_TEST, "START TEST");
+            SetText(BT_RUN_FUOTA_DORRIBEX_TEST, "START TEST");
 
             system_change_bt_img_to(BT_RUN_CLS_B_CERTI_TEST, img_btn_run);
             system_change_bt_img_to(BT_RUN_CLS_C_CERTI_TEST, img_btn_run);
@@ -392,7 +389,7 @@ namespace PritaVel
             system_change_bt_img_to(BT_RUN_LINK, img_btn_run);
             system_change_bt_img_to(BT_RUN_MAC_SCRIPT, img_btn_run);
             system_change_bt_img_to(BT_RUN_FUOTA_CERTI_TEST, img_btn_run);
-            system_change_bt_img_to(BT_RUN_FUOTA_RWC_TEST, img_btn_run);
+            system_change_bt_img_to(BT_RUN_FUOTA_DORRIBEX_TEST, img_btn_run);
             system_change_bt_img_to(BT_RUN_PERF_TEST, img_btn_run);
             
         }
@@ -435,10 +432,10 @@ namespace PritaVel
             GRB_FTC_REBOOT_CDOWN.Location = new System.Drawing.Point(23, 115);
             PN_FUOTA_2_2_RST_TIME_PARAM.Size = new System.Drawing.Size(484, 220); 
             PN_FUOTA_2_2_RST_TIME_PARAM.Location = new Point(11, 21);
-            PN_RWC5020A_CONTROL.Size = new Size(280, 216);
+            PN_DORRIBEX5020A_CONTROL.Size = new Size(280, 216);
             SetText(RTB_GW_TESTING_LOG, "");
             set_vis_con_panel("LAN");
-            system_setup_rwc5020_stat_uncon();
+            system_setup_dorribex5020_stat_uncon();
 
             GRB_MAC_CMD_1.BackColor = Color.Ivory;
             GRB_MAC_CMD_2.BackColor = Color.Ivory;
@@ -545,7 +542,7 @@ namespace PritaVel
             // button's Enabled value as it stands now, and invisable_items_ato_rwc recomputes both
             // later.
             BT_PERF_GW_AUTO_TEST.Visible = (rwc.ENABLE_GW_AUTO == 1) ? true : false;
-            controlDUTGWToolStripMenuItem.Visible = (!GetText(LB_RWC5020x).Contains("5021P")) && (BT_PERF_GW_AUTO_TEST.Enabled && (rwc.ENABLE_GW_AUTO == 1));
+            controlDUTGWToolStripMenuItem.Visible = (!GetText(LB_DORRIBEX5020x).Contains("5021P")) && (BT_PERF_GW_AUTO_TEST.Enabled && (rwc.ENABLE_GW_AUTO == 1));
             remoteByOtherToolStripMenuItem.Visible = (rwc.ENABLE_PC_CTRL == 1) ? true : false;
              // Colours follow CK_BLACK_SCREEN as read at startup: checked gives white text on
              // black, unchecked gives black on white.
@@ -558,7 +555,7 @@ namespace PritaVel
             init_perf_per_result_gui_status();
 
             // List-only style blocks free typing, so each box's Text can only be one of its items.
-            CB_RWC5020_MODE.DropDownStyle = ComboBoxStyle.DropDownList;
+            CB_DORRIBEX5020_MODE.DropDownStyle = ComboBoxStyle.DropDownList;
             CB_DUT_LIST.DropDownStyle = ComboBoxStyle.DropDownList;
             CB_NEW_DUT_TYPE.DropDownStyle = ComboBoxStyle.DropDownList;
             CB_NEW_DUT_REGION.DropDownStyle = ComboBoxStyle.DropDownList;
@@ -578,13 +575,13 @@ namespace PritaVel
 
             // Setting SelectedIndex raises the WinForms selection-changed event, and index 0 needs
             // each list to be non-empty.
-            CB_RWC5020A_USAGE_TEMPLATE.SelectedIndex = 0;
+            CB_DORRIBEX5020A_USAGE_TEMPLATE.SelectedIndex = 0;
             testConfigToolStripMenuItem.Enabled = false;
             perf.gPerfPerTestItemIdx = 0;
             CB_LORA_REGION.SelectedIndex = 0;
             CB_NEW_DUT_TYPE.SelectedIndex = 0;
             CB_NEW_DUT_REGION.SelectedIndex = 0;
-            CB_RWC5020_MODE.SelectedIndex = 0;
+            CB_DORRIBEX5020_MODE.SelectedIndex = 0;
             CB_UTIL_EDT_MAC_CMD_1.SelectedIndex = 0;
             CB_UTIL_EDT_MAC_CMD_2.SelectedIndex = 0;
             CB_UTIL_EDT_MAC_CMD_3.SelectedIndex = 0;
@@ -630,7 +627,7 @@ namespace PritaVel
             setup_color_titlebar();
             change_sens_pow_stop_values();
             check_invalid_sens_cri_range_all();
-            system_setup_rwc5020_stat_uncon();
+            system_setup_dorribex5020_stat_uncon();
             listup_class_option();
             set_init_form_size_and_pos();
             init_cw_inf_freq_spec();
@@ -655,7 +652,7 @@ namespace PritaVel
             TAB_PERF_SUB.SelectedTab = TAB_PERF_PER;
             // Adding the group box to the tab's Controls moves it out of its previous parent; its
             // location and caption are set after the move.
-            TAB_UTIL_FUOTA_RWC.Controls.Add((Control)GRB_FUOTA_CONFIG);
+            TAB_UTIL_FUOTA_DORRIBEX.Controls.Add((Control)GRB_FUOTA_CONFIG);
             setup_fuota_certi_test_params_text(0);
 
             GRB_FUOTA_CONFIG.Location = new Point(14, 35);
@@ -685,7 +682,7 @@ namespace PritaVel
             set_perf_graph_pos_size();
             // 호출전에 먼저 초기화되어야함.
             PN_VERSION_INFO.Location = new Point(this.Size.Width / 2 - PN_VERSION_INFO.Size.Width / 2, this.Size.Height / 2 - PN_VERSION_INFO.Size.Height / 2);
-            system_setup_rwc5020_stat_uncon();
+            system_setup_dorribex5020_stat_uncon();
 
             // Enabled last, so the form accepts input only after the whole setup has run.
             this.Enabled = true;

@@ -514,7 +514,7 @@ namespace PritaVel
             rwc.Dlg_Visible(PN_DUT_PORT_CFG, false);
             // The tester control panel stays visible only while one of the scan buttons shows
             // "STOP". Otherwise it is hidden with the other panels.
-            rwc.Dlg_Visible(PN_RWC5020A_CONTROL, ((!(BT_SCAN_RWC_COMP.Text.Contains("STOP")) && !(BT_SCAN_IP.Text.Contains("STOP")))) ? false : true);
+            rwc.Dlg_Visible(PN_DORRIBEX5020A_CONTROL, ((!(BT_SCAN_DORRIBEX_COMP.Text.Contains("STOP")) && !(BT_SCAN_IP.Text.Contains("STOP")))) ? false : true);
 
             open_user_cmd_file();
         }

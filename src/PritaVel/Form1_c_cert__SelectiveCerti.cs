@@ -71,7 +71,7 @@ namespace PritaVel {
                 // The "[5.1]" suffix is dropped when the RWC FUOTA utility tab is selected. The
                 // binary-open panel is shown, the fragment count is disabled, and two panels are
                 // stacked: fragmentation at y = 22 with multicast below it at y = 133.
-                SetText(GRB_FUOTA_CONFIG, TAB_UTIL_SUB.SelectedTab==TAB_UTIL_FUOTA_RWC? "TEST PARAMETER": "TEST PARAMETER [5.1]");
+                SetText(GRB_FUOTA_CONFIG, TAB_UTIL_SUB.SelectedTab==TAB_UTIL_FUOTA_DORRIBEX? "TEST PARAMETER": "TEST PARAMETER [5.1]");
                 rwc.Dlg_Visible(PN_FUOTA_BIN_OPEN, true);
                 rwc.Dlg_Enable(NUM_FUOTA_NB_FRAG, false);
                 rwc.Dlg_SetPos(PN_FUOTA_3_1_FRAG_PARAMS, new Point(11, 22));

@@ -194,7 +194,7 @@ namespace PritaVel
                     rwc.Dlg_Visible(PN_MAC_COMMAND, false);
                     rwc.Dlg_Visible(PN_MFG_WINDOW, false);
                 }
-                else if (TAB_UTIL_SUB.SelectedTab == TAB_UTIL_FUOTA_RWC)
+                else if (TAB_UTIL_SUB.SelectedTab == TAB_UTIL_FUOTA_DORRIBEX)
                 {
                     rwc.Dlg_Visible(PN_NST_MSG_BOX_TITLE, false);
                     rwc.Dlg_Visible(PN_MAC_COMMAND, false);
@@ -463,7 +463,7 @@ namespace PritaVel
             save_nst_values_to_mem();
             save_fuota_params_to_mem();
 
-            TAB_UTIL_SUB.SelectedTab = TAB_UTIL_FUOTA_RWC;
+            TAB_UTIL_SUB.SelectedTab = TAB_UTIL_FUOTA_DORRIBEX;
             set_wins_ato_func();
             set_util_menu_ato_sub();
             remov_wait_win();
@@ -714,7 +714,7 @@ namespace PritaVel
             // title_back_col covers the menu strip, status bar, connection setup and DUT creation
             // areas.
             PN_STATUS_BOTTOM.BackColor = title_back_col;
-            LB_RWC5020x.BackColor = title_back_col;
+            LB_DORRIBEX5020x.BackColor = title_back_col;
             TB_CURRENT_WORK.BackColor = title_back_col;
             TB_STATUS.BackColor = title_back_col;
             PN_CONNECT_SETUP.BackColor = title_back_col;
@@ -762,13 +762,13 @@ namespace PritaVel
 
             PN_MFG_WINDOW_TITLE.BackColor = tx_rx_bt_col;
             PN_UTIL_SCR_TITLE_BAR.BackColor = tx_rx_bt_col;
-            PN_UTIL_RWC_CTRL_TITLE_BAR.BackColor = tx_rx_bt_col;
+            PN_UTIL_DORRIBEX_CTRL_TITLE_BAR.BackColor = tx_rx_bt_col;
             PN_CERT_SIDE_TITLE.BackColor = tx_rx_bt_col;
             PN_PERF_SIDE_TITLE.BackColor = tx_rx_bt_col;
             PN_UTIL_SIDE_TITLE.BackColor = tx_rx_bt_col;
 
             PN_FUOTA_CERT_TITLE.BackColor = tx_rx_bt_col;
-            PN_FUOTA_RWC_TITLE.BackColor = tx_rx_bt_col;
+            PN_FUOTA_DORRIBEX_TITLE.BackColor = tx_rx_bt_col;
 
             PN_TIMER_TITLE_BAR.BackColor = tx_rx_bt_col2;
             panel13.BackColor = tx_rx_bt_col2;
@@ -784,8 +784,8 @@ namespace PritaVel
             label30.ForeColor = panelSub_Text_colr;
             panel2.BackColor = panelSub_colr;
             LB_DUT_PORT_CFG_TITLE.ForeColor = panelSub_Text_colr;
-            PN_RWC5020_CON.BackColor = panelSub_colr;
-            LB_RWC5020_CON_TITLE.ForeColor = panelSub_Text_colr;
+            PN_DORRIBEX5020_CON.BackColor = panelSub_colr;
+            LB_DORRIBEX5020_CON_TITLE.ForeColor = panelSub_Text_colr;
             panel34.BackColor = panelSub_colr;
             label73.ForeColor = panelSub_Text_colr;
             panel44.BackColor = panelSub_colr;
@@ -832,7 +832,7 @@ namespace PritaVel
             // assit_back_col2 is the background for the configuration, instrument control, DUT
             // port and report list areas.
             panel3.BackColor = assit_back_col2;
-            PN_RWC5020A_CONTROL.BackColor = assit_back_col2;
+            PN_DORRIBEX5020A_CONTROL.BackColor = assit_back_col2;
             PN_DUT_PORT_CFG.BackColor = assit_back_col2;
             PN_REPORT_LIST_BOX.BackColor = assit_back_col2;
 
@@ -858,7 +858,7 @@ namespace PritaVel
             BT_UTIL_NST_SG.Enabled = true;
             BT_UTIL_NST_SA.Enabled = true; 
             BT_UTIL_MFG.Enabled = true;
-            BT_UTIL_FUOTA_RWC.Enabled = (GetText(LB_CFG_DUT_TYPE).Contains("END")) ? true : false;
+            BT_UTIL_FUOTA_DORRIBEX.Enabled = (GetText(LB_CFG_DUT_TYPE).Contains("END")) ? true : false;
             BT_UTIL_FUOTA_CERT.Enabled = (GetText(LB_CFG_DUT_TYPE).Contains("END")) ? true : false;
         }
 
@@ -868,7 +868,7 @@ namespace PritaVel
             BT_PERF_GW_AUTO_TEST.Enabled = (GetText(LB_CFG_DUT_TYPE).Contains("GATE")) ? true : false;
             // The menu item is hidden whenever the model label contains 5021P, and otherwise
             // follows the same GATE test. So a 5021P model with a GATE DUT still hides it.
-            controlDUTGWToolStripMenuItem.Visible = (GetText(LB_RWC5020x).Contains("5021P")) ? false : (GetText(LB_CFG_DUT_TYPE).Contains("GATE")) ? true : false;
+            controlDUTGWToolStripMenuItem.Visible = (GetText(LB_DORRIBEX5020x).Contains("5021P")) ? false : (GetText(LB_CFG_DUT_TYPE).Contains("GATE")) ? true : false;
             BT_PERF_PER_TAB.BackColor = NON_SEL_BT_COLOR;
             BT_PERF_PER_TAB.ForeColor = NON_SEL_TXT_COLOR_LB;
             BT_PERF_LBT_TAB.BackColor = NON_SEL_BT_COLOR;
@@ -929,7 +929,7 @@ namespace PritaVel
             set_btns_unsel(BT_UTIL_NST_SA);
             set_btns_unsel(BT_UTIL_MFG);
             set_btns_unsel(BT_UTIL_FUOTA_CERT);
-            set_btns_unsel(BT_UTIL_FUOTA_RWC);
+            set_btns_unsel(BT_UTIL_FUOTA_DORRIBEX);
 
             // Runs after the reset, so the Enabled state of the FUOTA buttons is recomputed from
             // the DUT type on every recolour.
@@ -978,8 +978,8 @@ namespace PritaVel
 
             if (rwc.selected_util_sub == rwc.SUB_UTIL_FTR)
             {
-                BT_UTIL_FUOTA_RWC.BackColor = selected_bt_colr;
-                BT_UTIL_FUOTA_RWC.ForeColor = selected_txt_colr;
+                BT_UTIL_FUOTA_DORRIBEX.BackColor = selected_bt_colr;
+                BT_UTIL_FUOTA_DORRIBEX.ForeColor = selected_txt_colr;
             }
         }
 

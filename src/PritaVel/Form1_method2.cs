@@ -369,7 +369,7 @@ namespace PritaVel {
 			// Mirrors the selection onto the second gain selector, then updates its range label,
 			// its parameters and the displayed gain state in that order.
 			CB_NST_INIT_RX_G.SelectedIndex = CB_NRT_INIT_RX_G.SelectedIndex;
-			disp_init_g_text(LB_RWC5020x.Text, CB_NST_INIT_RX_G, LB_NST_RX_GAIN);
+			disp_init_g_text(LB_DORRIBEX5020x.Text, CB_NST_INIT_RX_G, LB_NST_RX_GAIN);
 			changed_nst_params();
 			set_cur_rx_gain_stat();
 		}

@@ -17,9 +17,9 @@ namespace PritaVel
 {
     public partial class Form_dut_ctrl : Form
     {
-        sharedData SharedData;
+        SharedData SharedData;
 
-        public Form_dut_ctrl(sharedData shared)
+        public Form_dut_ctrl(SharedData shared)
         {
             InitializeComponent();
 

@@ -12,7 +12,7 @@ namespace PritaVel
 {
     public partial class Form_rmon : Form
     {
-        sharedData SharedData;
+        SharedData SharedData;
 
         /// <summary>
         /// All four sizes keep a 5:3 ratio, so the stretched image keeps its shape at every step.
@@ -33,7 +33,7 @@ namespace PritaVel
         private int X_OFF = 8;
         private int Y_OFF = 26;
 
-        public Form_rmon(sharedData Shared)
+        public Form_rmon(SharedData Shared)
         {
             InitializeComponent();
 

@@ -302,7 +302,7 @@ namespace PritaVel
 				// non-empty reply sends the run command.
 				if (rmt.query_idn("*IDN?").Length == 0)
 				{
-					system_setup_rwc5020_stat_uncon();
+					system_setup_dorribex5020_stat_uncon();
 				}
 				else
 				{				
@@ -320,7 +320,7 @@ namespace PritaVel
 
 					// The PC-side parameters are pushed before the run command so the instrument
 					// measures with the current settings.
-					sync_param_btw_pc_2_rwc5020();
+					sync_param_btw_pc_2_dorribex5020();
 
 					rmt.query_remote_cmd(rmt.lora_conf_nst_mfg_run);
 					BT_RUN_UTIL_MFG.Enabled = true;
@@ -596,7 +596,7 @@ namespace PritaVel
 				// the wait window is removed.
 				if (rmt.query_idn("*IDN?").Length == 0)
 				{
-					system_setup_rwc5020_stat_uncon();
+					system_setup_dorribex5020_stat_uncon();
 					remov_wait_win();
 					return;
 				}
@@ -612,7 +612,7 @@ namespace PritaVel
 					if (!LB_SERIAL.Text.Contains("RWC5020M"))
 						rmt.query_remote_cmd(rmt.lora_conf_remote_lock);
 
-					sync_param_btw_pc_2_rwc5020();
+					sync_param_btw_pc_2_dorribex5020();
 
 					thr_auto_nst = new System.Threading.Thread(lora_nst_sga_test);
 					thr_auto_nst.Start();
@@ -676,7 +676,7 @@ namespace PritaVel
 			int pgen_slot = 309; 
 			int pgen_slot_clsB = 310; 
 
-			Button bt_certi_ul_test = BT_RUN_FUOTA_RWC_TEST;
+			Button bt_certi_ul_test = BT_RUN_FUOTA_DORRIBEX_TEST;
 
 			begin_timer_total_test_time();
 
@@ -964,7 +964,7 @@ namespace PritaVel
 			PROG_FUOTA.Value = 100;
 			FuotaAutoTestComplete();
 			
-			system_change_bt_img_to(BT_RUN_FUOTA_RWC_TEST, img_btn_run);
+			system_change_bt_img_to(BT_RUN_FUOTA_DORRIBEX_TEST, img_btn_run);
 			
 			LB_ELAPSED_TIME_CURR_ITEM.Text = LB_ELAPSED_TIME_TOTAL.Text;
 
@@ -1000,7 +1000,7 @@ namespace PritaVel
 			rwc.gAtest_flag = 1;
 			rwc.gRunStat = rwc.RUNNING_UTIL_FUOTA;
 			
-			sync_param_btw_pc_2_rwc5020();
+			sync_param_btw_pc_2_dorribex5020();
 			save_fuota_params_to_mem();
 
 			do_util_fuota_rwc_auto_win();
@@ -1048,7 +1048,7 @@ namespace PritaVel
 				return;
 			}
 
-			Button bt = BT_RUN_FUOTA_RWC_TEST;
+			Button bt = BT_RUN_FUOTA_DORRIBEX_TEST;
 			close_my_popup();
 
 			rwc.gTotalElpsTime = 0;
@@ -1143,7 +1143,7 @@ namespace PritaVel
 			rwc.gAtest_flag = 1;
 			rwc.gRunStat = rwc.RUNNING_UTIL_FUOTA;
 			
-			sync_param_btw_pc_2_rwc5020();
+			sync_param_btw_pc_2_dorribex5020();
 			lora_certi_test_auto_win();
 	
 			rwc.gAtest_flag = 0;
