@@ -171,16 +171,6 @@ internal partial class Module1
 
 	public static sbyte gPnLarge_isRequested;
 
-	/// <summary>
-	/// A short holds at most 32767, so any port value assigned to these fields must stay within
-	/// that range.
-	/// </summary>
-	public static short PcPortNumber = 5001;
-
-	public static short SvrPortNumber = 1700;
-
-	public static short RwcPortNumber = 5001;
-
 	public static short GwPortNo = 1780;
 
 	public static int gEthErrCnt;
@@ -223,21 +213,7 @@ internal partial class Module1
 
 	public static int gUpdata_adj_graph;
 
-	public static int gwidth = 480;
-
-	public static int gheight = 272;
-
-	public static int g_sx;
-
-	public static int g_sy;
-
 	public static int gRxpkCnt;
-
-	/// <summary>
-	/// Shares 1700 with SvrPortNumber, but the two are separate fields; changing one leaves the
-	/// other as it is.
-	/// </summary>
-	public static int gGwPullPort = 1700;
 
 	public static int gSkipGWtest_per_item;
 }

@@ -295,15 +295,6 @@ internal class Module1
 	[FixedAddressValueType]
 	internal static vc_attributes.YesNoMaybe aik;
 
-	/// <summary>
-	/// The sbyte* fields hold raw addresses of narrow, NUL-terminated text in unmanaged memory. The
-	/// garbage collector neither tracks nor frees what they point to. strlen, strcmp and strcpy_s
-	/// read until the zero byte, so a null pointer or unterminated bytes are undefined behaviour in
-	/// those calls.
-	/// </summary>
-	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_read_sens_status;
-
 	[FixedAddressValueType]
 	internal static int gEuCerti_Sub_idx;
 
@@ -315,9 +306,6 @@ internal class Module1
 
 	[FixedAddressValueType]
 	internal static int gPerfRx1CheckChanging;
-
-	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_certi_rx2_dr3;
 
 	[FixedAddressValueType]
 	internal static double gFotc_McIntv;
@@ -376,6 +364,12 @@ internal class Module1
 	[FixedAddressValueType]
 	internal static int gSaving_ch_mask_val;
 
+	/// <summary>
+	/// The sbyte* fields hold raw addresses of narrow, NUL-terminated text in unmanaged memory. The
+	/// garbage collector neither tracks nor frees what they point to. strlen, strcmp and strcpy_s
+	/// read until the zero byte, so a null pointer or unterminated bytes are undefined behaviour in
+	/// those calls.
+	/// </summary>
 	[FixedAddressValueType]
 	internal unsafe static sbyte* lora_conf_prot_class_a;
 
@@ -412,19 +406,8 @@ internal class Module1
 	[FixedAddressValueType]
 	internal static int gNst_Sg_fsk_fm_dev_back;
 
-	/// <summary>
-	/// Port numbers here are ushort in host byte order, range 0–65535. A sockaddr needs network
-	/// order, so htons is applied where the port enters it. On x86, 5000 (0x1388) becomes 0x8813,
-	/// which reads as 34835 if taken back without converting.
-	/// </summary>
-	[FixedAddressValueType]
-	internal static ushort SvrPortNumber;
-
 	[FixedAddressValueType]
 	internal static int gPerfMask_Changing_flag;
-
-	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_link_inst_mac_cmd;
 
 	[FixedAddressValueType]
 	internal static int gFuotaCerti_NodeIndex;
@@ -437,9 +420,6 @@ internal class Module1
 
 	[FixedAddressValueType]
 	internal static a.ix CERTI_AS_TEST_ITEM_SHORT_STR;
-
-	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_read_nst_link_msg;
 
 	[FixedAddressValueType]
 	internal static double AS_CERTI_RX12_TARGET_POW_BACKUP;
@@ -520,9 +500,6 @@ internal class Module1
 	internal static int gMfgEst_time;
 
 	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_exec_link_stop;
-
-	[FixedAddressValueType]
 	internal unsafe static sbyte* lora_conf_nst_mfg_pl_type;
 
 	[FixedAddressValueType]
@@ -539,12 +516,6 @@ internal class Module1
 
 	[FixedAddressValueType]
 	internal static int gLinkRegionIdx;
-
-	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_sens_rxwin_rx12;
-
-	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_sens_start_pow;
 
 	[FixedAddressValueType]
 	internal unsafe static sbyte* lora_conf_tester_mode_nst_mfg;
@@ -586,9 +557,6 @@ internal class Module1
 	internal static double gPingFreq_RU;
 
 	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_sens_rx2_freq;
-
-	[FixedAddressValueType]
 	internal static a.jh US_CERTI_SUB_ITEMS_NUM;
 
 	[FixedAddressValueType]
@@ -605,9 +573,6 @@ internal class Module1
 
 	[FixedAddressValueType]
 	internal static int gCnChGrpIca;
-
-	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_link_new_ch_min_dr;
 
 	[FixedAddressValueType]
 	internal static bool CERTI_FUOTA_02_01_CK;
@@ -687,9 +652,6 @@ internal class Module1
 	internal static int gKrCerti_NodeLevel;
 
 	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_tester_mode_edt;
-
-	[FixedAddressValueType]
 	internal static a.jt gPER_TESTED_TARGET_DL_FREQ_LIST;
 
 	[FixedAddressValueType]
@@ -703,9 +665,6 @@ internal class Module1
 
 	[FixedAddressValueType]
 	internal static int gUplinkDrIdx_CN;
-
-	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_rf_path_loss;
 
 	[FixedAddressValueType]
 	internal static a.jv LORA_PERF_PING_TESTED_NUM_PACKET;
@@ -807,9 +766,6 @@ internal class Module1
 	internal static a.kh in_gwt_dl_abp_ch_list;
 
 	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_read_link_msg;
-
-	[FixedAddressValueType]
 	internal static a.ki gGwtNrtFreqUlDefault_CN;
 
 	[FixedAddressValueType]
@@ -843,9 +799,6 @@ internal class Module1
 	internal static int gCreating_Dut_flag;
 
 	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_prot_rx2_dr;
-
-	[FixedAddressValueType]
 	internal static double gFotr_FrgDes;
 
 	[FixedAddressValueType]
@@ -853,9 +806,6 @@ internal class Module1
 
 	[FixedAddressValueType]
 	internal static int gNst_Sa_sig_mode;
-
-	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_exec_link_mac_send;
 
 	[FixedAddressValueType]
 	internal static int gMfg_pre_sz;
@@ -871,9 +821,6 @@ internal class Module1
 
 	[FixedAddressValueType]
 	internal static int gMfgPendFlag;
-
-	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_read_link_status;
 
 	[FixedAddressValueType]
 	internal static bool CERTI_FUOTA_02_02_CK;
@@ -939,9 +886,6 @@ internal class Module1
 
 	[FixedAddressValueType]
 	internal static int gStopListenProc;
-
-	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_certi_rx2_dr4;
 
 	[FixedAddressValueType]
 	internal static int gMacScriptCnt;
@@ -1010,9 +954,6 @@ internal class Module1
 	internal static int gUplinkDrIdx_RU;
 
 	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_read_sens_level;
-
-	[FixedAddressValueType]
 	internal unsafe static sbyte* lora_conf_prot_ack;
 
 	[FixedAddressValueType]
@@ -1031,9 +972,6 @@ internal class Module1
 	internal static int gMfg_pre_sz_back;
 
 	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_prot_set_test_mode_on;
-
-	[FixedAddressValueType]
 	internal static int gFuotaTestDoneTime;
 
 	[FixedAddressValueType]
@@ -1050,9 +988,6 @@ internal class Module1
 
 	[FixedAddressValueType]
 	internal static int gClaaGrpModeB;
-
-	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_certi_rx2_dr1;
 
 	[FixedAddressValueType]
 	internal unsafe static sbyte* lora_read_nst_mfg_pl_size;
@@ -1076,9 +1011,6 @@ internal class Module1
 	internal static a.lj PERF_TEST_ITEM_TITLE_BACK_SIMPLE_US;
 
 	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_sens_packet_num;
-
-	[FixedAddressValueType]
 	internal static int gFotr_FrgNb;
 
 	[FixedAddressValueType]
@@ -1092,9 +1024,6 @@ internal class Module1
 
 	[FixedAddressValueType]
 	internal static a.lk gGwtNrtFreqDlDefault_RU;
-
-	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_move_scr_sens;
 
 	[FixedAddressValueType]
 	internal static int gAllCertCheckChanging;
@@ -1157,9 +1086,6 @@ internal class Module1
 	internal static int gAU_MAX_CH_MASK;
 
 	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_link_ping_freq;
-
-	[FixedAddressValueType]
 	internal unsafe static sbyte* lora_conf_nst_priv;
 
 	[FixedAddressValueType]
@@ -1179,9 +1105,6 @@ internal class Module1
 
 	[FixedAddressValueType]
 	internal static a.lq DEFAULT_PING_FREQ_BK;
-
-	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_period_ul_cfm;
 
 	[FixedAddressValueType]
 	internal static a.lr SK_CERTI_POW_MAX;
@@ -1281,9 +1204,6 @@ internal class Module1
 
 	[FixedAddressValueType]
 	internal static a.ma LORA_PERF_RXC_TARGET_PER_BACKUP;
-
-	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_move_scr_pow_time;
 
 	[FixedAddressValueType]
 	internal static a.mb CERTI_FUOTA_TEST_ITEM_SHORT_STR;
@@ -1409,9 +1329,6 @@ internal class Module1
 	internal static a.mp CN_CH_V104_GROUP_LORA;
 
 	[FixedAddressValueType]
-	internal static short gheight;
-
-	[FixedAddressValueType]
 	internal static double gGwCwInfTestingTargetPer;
 
 	[FixedAddressValueType]
@@ -1437,9 +1354,6 @@ internal class Module1
 
 	[FixedAddressValueType]
 	internal static a.mt RX_WINDOW_STR;
-
-	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_read_sens_progress;
 
 	[FixedAddressValueType]
 	internal static int gIcaChGrpInter;
@@ -1501,9 +1415,6 @@ internal class Module1
 	internal unsafe static sbyte* lora_read_link_cw_timeout;
 
 	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_rf_freq;
-
-	[FixedAddressValueType]
 	internal unsafe static sbyte* lora_conf_nst_mfg_mode;
 
 	[FixedAddressValueType]
@@ -1558,9 +1469,6 @@ internal class Module1
 	internal static a.nh LORA_PERF_MEASURED_GW_FREQ_ERR;
 
 	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_certi_cri_max_pow;
-
-	[FixedAddressValueType]
 	internal static int gFotc_FrgPad_bk;
 
 	[FixedAddressValueType]
@@ -1586,9 +1494,6 @@ internal class Module1
 
 	[FixedAddressValueType]
 	internal static a.nk US_CERT_ITEM_SUB_IDX;
-
-	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_link_max_eirp;
 
 	[FixedAddressValueType]
 	internal static a.nl CK_KR_CERTI_TESTING_ITEMS;
@@ -1618,16 +1523,7 @@ internal class Module1
 	internal static int gFuotaPadSize;
 
 	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_link_rejoin_max_time_n;
-
-	[FixedAddressValueType]
 	internal static a.no PERF_TEST_ITEM_TITLE_RX2_US_BACK;
-
-	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_link_dl_ch_idx;
-
-	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_tester_mode_gwt;
 
 	[FixedAddressValueType]
 	internal static a.np PERF_TEST_AS_GWT_UL_DR_STR_V104;
@@ -1649,9 +1545,6 @@ internal class Module1
 
 	[FixedAddressValueType]
 	internal static float gCH_VERI_FREQ_KR;
-
-	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_link_mac_type;
 
 	[FixedAddressValueType]
 	internal unsafe static sbyte* lora_conf_region_in_865;
@@ -1687,9 +1580,6 @@ internal class Module1
 	internal static ushort gChMask_CN_4;
 
 	[FixedAddressValueType]
-	internal static int gTrasmitting_cmd;
-
-	[FixedAddressValueType]
 	internal static int gResizingScrt_flag;
 
 	[FixedAddressValueType]
@@ -1700,13 +1590,6 @@ internal class Module1
 
 	[FixedAddressValueType]
 	internal static a.nu PERF_TEST_US_EDT_DL_DR_STR;
-
-	/// <summary>
-	/// Same host-order rule as SvrPortNumber: convert with htons only where the value enters a
-	/// sockaddr.
-	/// </summary>
-	[FixedAddressValueType]
-	internal static ushort PcPortNumber;
 
 	[FixedAddressValueType]
 	internal static double MIN_POW_STEP_VAL;
@@ -1737,9 +1620,6 @@ internal class Module1
 
 	[FixedAddressValueType]
 	internal unsafe static sbyte* lora_conf_link_beacon_dr;
-
-	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_prot_set_test_mode_off;
 
 	[FixedAddressValueType]
 	internal static int gFotr_FrgPad;
@@ -1805,9 +1685,6 @@ internal class Module1
 	internal static a.of gPERF_EMU_POW;
 
 	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_check_eui_no;
-
-	[FixedAddressValueType]
 	internal static int gInCerti_NodeLevel;
 
 	[FixedAddressValueType]
@@ -1853,9 +1730,6 @@ internal class Module1
 	internal static int gClaaGrpModeA;
 
 	[FixedAddressValueType]
-	internal static ushort RwcPortNumber;
-
-	[FixedAddressValueType]
 	internal unsafe static sbyte* lora_read_pow_all_min;
 
 	[FixedAddressValueType]
@@ -1883,12 +1757,6 @@ internal class Module1
 	internal static a.ol HDD_SERIAL_PELTAVO_TEST2;
 
 	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_read_option_demo;
-
-	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_pow_dr;
-
-	[FixedAddressValueType]
 	internal static int AS_CERTI_RX12_PACKET_NUM;
 
 	[FixedAddressValueType]
@@ -1914,9 +1782,6 @@ internal class Module1
 
 	[FixedAddressValueType]
 	internal static a.os PERF_TEST_RESULT_PING;
-
-	[FixedAddressValueType]
-	internal static int gGwPullPort;
 
 	[FixedAddressValueType]
 	internal unsafe static sbyte* lora_conf_nst_mfg_num_ptks;
@@ -1996,13 +1861,7 @@ internal class Module1
 	internal unsafe static sbyte* lora_conf_nst_mfg_per_cri;
 
 	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_link_adr_dr;
-
-	[FixedAddressValueType]
 	internal static a.oz LORA_PERF_GW_MEASURED_CH_AV;
-
-	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_certi_per;
 
 	[FixedAddressValueType]
 	internal static a.pa LORA_CFG_RX2_TESTED_DR;
@@ -2015,9 +1874,6 @@ internal class Module1
 
 	[FixedAddressValueType]
 	internal unsafe static sbyte* lora_conf_prot_fpending;
-
-	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_rf_pathloss;
 
 	[FixedAddressValueType]
 	internal static a.pb CERT_FUOTA_ITEM_TEST_TIME;
@@ -2039,9 +1895,6 @@ internal class Module1
 
 	[FixedAddressValueType]
 	internal static int gMfg_sf_back;
-
-	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_link_new_ch_idx;
 
 	[FixedAddressValueType]
 	internal static double US_CERTI_RX12_TARGET_POW_BACKUP;
@@ -2107,12 +1960,6 @@ internal class Module1
 	internal static a.pj LORA_PERF_RX1_TESTING_NUM_PACKET;
 
 	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_link_adr_dly_exp;
-
-	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_link_rx_rcv_delay;
-
-	[FixedAddressValueType]
 	internal static int gFuotaRwciTestingCnt;
 
 	[FixedAddressValueType]
@@ -2129,9 +1976,6 @@ internal class Module1
 
 	[FixedAddressValueType]
 	internal unsafe static sbyte* lora_conf_nst_mfg_network;
-
-	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_nst_mfg_run;
 
 	[FixedAddressValueType]
 	internal static a.pk CERT_FUOTA_ITEM_ESTI_TIME;
@@ -2156,9 +2000,6 @@ internal class Module1
 
 	[FixedAddressValueType]
 	internal static double gBconFreq_KR;
-
-	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_prot_read_act_stat;
 
 	[FixedAddressValueType]
 	internal static int gGwRssiTestingPlSize;
@@ -2207,9 +2048,6 @@ internal class Module1
 
 	[FixedAddressValueType]
 	internal static int gDabInfoPopNum;
-
-	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_certi_stop;
 
 	/// <summary>
 	/// An explicit cast from decimal to uint or int drops the fraction toward zero, so (uint)7.9m
@@ -2268,16 +2106,10 @@ internal class Module1
 	internal static int gDabInfoSelected;
 
 	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_link_ping_dr;
-
-	[FixedAddressValueType]
 	internal static bool CERTI_FUOTA_01_02_CK;
 
 	[FixedAddressValueType]
 	internal static a.qc LORA_PERF_PING_NUM_PACKET_BACKUP;
-
-	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_link_adr_nb_trans;
 
 	[FixedAddressValueType]
 	internal static double gNst_Sg_tout_back;
@@ -2298,9 +2130,6 @@ internal class Module1
 	internal static a.qf PERF_TEST_AS_EDT_DL_DR_STR_V104;
 
 	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_certi_rcv_delay;
-
-	[FixedAddressValueType]
 	internal static a.qg EU_CERT_ITEM_SUB_IDX;
 
 	[FixedAddressValueType]
@@ -2314,9 +2143,6 @@ internal class Module1
 
 	[FixedAddressValueType]
 	internal static a.qj LORA_PERF_PING_TARGET_PER_BACKUP;
-
-	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_certi_cri_min_pow;
 
 	[FixedAddressValueType]
 	internal static a.qk SKT_DEFAULT_FREQ;
@@ -2359,9 +2185,6 @@ internal class Module1
 
 	[FixedAddressValueType]
 	internal unsafe static sbyte* lora_conf_nst_mfg_interval;
-
-	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_link_ul_dwell_time;
 
 	[FixedAddressValueType]
 	internal unsafe static sbyte* lora_conf_region_cn_470;
@@ -2427,16 +2250,10 @@ internal class Module1
 	internal static int gPerfPow_Scenario;
 
 	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_link_cw_pow;
-
-	[FixedAddressValueType]
 	internal static a.qu LORA_PERF_GW_MEASURED_SENS_BACKUP;
 
 	[FixedAddressValueType]
 	internal static int gKR_MAX_CH_MASK;
-
-	[FixedAddressValueType]
-	internal unsafe static sbyte* conf_prot_activate_abp;
 
 	[FixedAddressValueType]
 	internal static int gFotc_FrgSz_bk;
@@ -2449,9 +2266,6 @@ internal class Module1
 
 	[FixedAddressValueType]
 	internal static a.qw kr_gwt_dl_abp_ch_list;
-
-	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_read_idn;
 
 	[FixedAddressValueType]
 	internal static int gCfgRx2Dr;
@@ -2484,13 +2298,7 @@ internal class Module1
 	internal static double fcr;
 
 	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_exec_sens_stop;
-
-	[FixedAddressValueType]
 	internal static a.ra US_ITEM_TESTED_TIME;
-
-	[FixedAddressValueType]
-	internal static a.rb img_data;
 
 	[FixedAddressValueType]
 	internal static int gProtClassbPeriodicDl;
@@ -2509,9 +2317,6 @@ internal class Module1
 
 	[FixedAddressValueType]
 	internal static int gPrvRegionIdx;
-
-	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_read_nst_mfg_stop;
 
 	[FixedAddressValueType]
 	internal static a.rc LORA_PERF_RXC_TESTING_POW_STEP;
@@ -2559,9 +2364,6 @@ internal class Module1
 	internal static decimal gProtBeaconPingPeri;
 
 	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_link_num_of_cmd;
-
-	[FixedAddressValueType]
 	internal unsafe static sbyte* lora_conf_nst_tx_num_pack;
 
 	[FixedAddressValueType]
@@ -2582,16 +2384,10 @@ internal class Module1
 	internal static decimal gProtGwYear;
 
 	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_link_rejoin_retry;
-
-	[FixedAddressValueType]
 	internal unsafe static sbyte* lora_conf_prot_op_tata;
 
 	[FixedAddressValueType]
 	internal static int LORA_PERF_MEASURING_POW_IDX;
-
-	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_prot_rx2_freq;
 
 	[FixedAddressValueType]
 	internal static int gNst_Sa_Rx_AGC;
@@ -2609,9 +2405,6 @@ internal class Module1
 	internal static ushort gChMask_CN_2;
 
 	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_link_rejoin_dr;
-
-	[FixedAddressValueType]
 	internal static a.ro region_pwer_offset;
 
 	[FixedAddressValueType]
@@ -2622,15 +2415,6 @@ internal class Module1
 
 	[FixedAddressValueType]
 	internal static ushort gChMask_US_2;
-
-	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_link_new_ch_max_dr;
-
-	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_link_new_ch_mode;
-
-	[FixedAddressValueType]
-	internal unsafe static sbyte* conf_prot_activate_otaa;
 
 	[FixedAddressValueType]
 	internal static a.rp PERF_TEST_KR_GWT_UL_DR_STR;
@@ -2768,9 +2552,6 @@ internal class Module1
 	internal static int gNst_Sg_fsk_dr;
 
 	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_sens_rxwin_rx2;
-
-	[FixedAddressValueType]
 	internal static int gInvalidate_gw_flag;
 
 	[FixedAddressValueType]
@@ -2876,9 +2657,6 @@ internal class Module1
 	internal static decimal gMfgPlSize;
 
 	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_nst_tx_t_intv;
-
-	[FixedAddressValueType]
 	internal unsafe static sbyte* lora_conf_region_eu_433;
 
 	[FixedAddressValueType]
@@ -2957,9 +2735,6 @@ internal class Module1
 	internal unsafe static sbyte* lora_conf_nst_mfg_pl_size;
 
 	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_link_rejoin_period;
-
-	[FixedAddressValueType]
 	internal static int gOpeningPrjFlag;
 
 	[FixedAddressValueType]
@@ -2978,16 +2753,10 @@ internal class Module1
 	internal static int gSkCerti_NodeIndex;
 
 	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_rf_pow;
-
-	[FixedAddressValueType]
 	internal static a.su CERTI_ALL_TEST_ITEM_SHORT_STR;
 
 	[FixedAddressValueType]
 	internal static int gGwPERTestingPkt;
-
-	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_link_rejoin_max_cnt_n;
 
 	[FixedAddressValueType]
 	internal unsafe static sbyte* lora_conf_edt_cert_item_none;
@@ -3260,9 +3029,6 @@ internal class Module1
 	internal static ushort gChMask_US_4;
 
 	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_link_adr_limit_exp;
-
-	[FixedAddressValueType]
 	internal unsafe static sbyte* lora_read_edt_cert_status;
 
 	[FixedAddressValueType]
@@ -3302,9 +3068,6 @@ internal class Module1
 	internal static bool gTimerPlayFlag;
 
 	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_link_adr_tx_pow;
-
-	[FixedAddressValueType]
 	internal static int gFotc_FrgIdx_bk;
 
 	[FixedAddressValueType]
@@ -3312,9 +3075,6 @@ internal class Module1
 
 	[FixedAddressValueType]
 	internal static a.ul CN_CH_V103_GROUP_CLAA_D;
-
-	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_exec_link_run;
 
 	[FixedAddressValueType]
 	internal static int gAllCerti_NodeIndex;
@@ -3422,9 +3182,6 @@ internal class Module1
 	internal static int gNst_Sa_tx_pol_back;
 
 	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_read_nst_mfg_status;
-
-	[FixedAddressValueType]
 	internal static bool CERTI_FUOTA_01_01_CK;
 
 	[FixedAddressValueType]
@@ -3443,9 +3200,6 @@ internal class Module1
 	internal static a.va LORA_PERF_RXC_SENS_CRITERIA_BACKUP;
 
 	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_certi_rx1_dr_ofs;
-
-	[FixedAddressValueType]
 	internal static a.vb LORA_PERF_RXC_NUM_PACKET_BACKUP;
 
 	[FixedAddressValueType]
@@ -3453,13 +3207,6 @@ internal class Module1
 
 	[FixedAddressValueType]
 	internal static int gForEndIdx;
-
-	/// <summary>
-	/// short holds −32768 to 32767. Arithmetic on shorts produces int, and the cast back wraps
-	/// without error in unchecked code: (short)40000 is −25536.
-	/// </summary>
-	[FixedAddressValueType]
-	internal static short gwidth;
 
 	[FixedAddressValueType]
 	internal unsafe static sbyte* lora_read_lic_skt;
@@ -3469,12 +3216,6 @@ internal class Module1
 
 	[FixedAddressValueType]
 	internal static a.vc US_ITEM_TEST_TIME;
-
-	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_certi_rx2_freq_idx;
-
-	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_certi_num_packet;
 
 	[FixedAddressValueType]
 	internal static a.vd CERT_IN_ITEM_CATEGORY;
@@ -3501,9 +3242,6 @@ internal class Module1
 	internal static int gTestWoEquip;
 
 	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_read_certi_verdict;
-
-	[FixedAddressValueType]
 	internal static a.vh PERF_ITEM_TEST_RX2_TIME_ED;
 
 	[FixedAddressValueType]
@@ -3522,16 +3260,10 @@ internal class Module1
 	internal static int gPerGraphXleft;
 
 	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_link_rejoin_type;
-
-	[FixedAddressValueType]
 	internal static int gSet_new_dut_opt;
 
 	[FixedAddressValueType]
 	internal static double gPingFreq_AS;
-
-	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_certi_rx2_dr5;
 
 	[FixedAddressValueType]
 	internal static decimal gProtBeaconTo;
@@ -3552,16 +3284,10 @@ internal class Module1
 	internal static int gGenReport;
 
 	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_certi_rx2_dr0;
-
-	[FixedAddressValueType]
 	internal static int gNst_Sa_pl_sz_back;
 
 	[FixedAddressValueType]
 	internal static int gCnChGrp20B;
-
-	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_sens_rxwin_rx1;
 
 	[FixedAddressValueType]
 	internal static a.vl LORA_PERF_RXC_MEASURING_PER_POW;
@@ -3648,9 +3374,6 @@ internal class Module1
 	internal static int gAS_MIN_CH_MASK;
 
 	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_link_cw_timeout;
-
-	[FixedAddressValueType]
 	internal unsafe static sbyte* lora_read_pow_ch_0_avg;
 
 	[FixedAddressValueType]
@@ -3667,9 +3390,6 @@ internal class Module1
 
 	[FixedAddressValueType]
 	internal static a.vz CERTI_ALL_TEST_ITEM;
-
-	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_read_certi_reason;
 
 	[FixedAddressValueType]
 	internal static a.wa AS_ITEM_TEST_TIME;
@@ -3700,15 +3420,6 @@ internal class Module1
 
 	[FixedAddressValueType]
 	internal static a.wd PERF_TEST_RU_EDT_DL_DR_STR;
-
-	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_certi_tx_pow;
-
-	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_move_scr_pow_ch;
-
-	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_exec_link_msg_clr;
 
 	[FixedAddressValueType]
 	internal static int gMfg_fsk_dr_back;
@@ -3759,9 +3470,6 @@ internal class Module1
 	internal static bool gLoaded;
 
 	[FixedAddressValueType]
-	internal static short g_sy;
-
-	[FixedAddressValueType]
 	internal static int gPerfPer_Scenario;
 
 	[FixedAddressValueType]
@@ -3780,9 +3488,6 @@ internal class Module1
 	internal static int gChangedNstParmas_Flag;
 
 	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_link_max_duty_cycle;
-
-	[FixedAddressValueType]
 	internal static a.wi CW_INF_COND_DFT;
 
 	[FixedAddressValueType]
@@ -3799,9 +3504,6 @@ internal class Module1
 
 	[FixedAddressValueType]
 	internal static decimal gProtBeaconLat;
-
-	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_link_beacon_freq;
 
 	[FixedAddressValueType]
 	internal static decimal gProtGwMin;
@@ -3871,9 +3573,6 @@ internal class Module1
 
 	[FixedAddressValueType]
 	internal static a.wn LORA_PERF_PING_MEASURING_PER_POW;
-
-	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_move_scr_link;
 
 	[FixedAddressValueType]
 	internal static a.wo AS_DEFAULT_FREQ_920;
@@ -3967,9 +3666,6 @@ internal class Module1
 	internal static int gForbid_band_mode_flag;
 
 	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_read_certi_status;
-
-	[FixedAddressValueType]
 	internal static int gGwFofsTestingPkt;
 
 	[FixedAddressValueType]
@@ -3986,9 +3682,6 @@ internal class Module1
 
 	[FixedAddressValueType]
 	internal static a.xc PERF_TEST_EU_EDT_DL_DR_STR;
-
-	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_certi_adr_pow;
 
 	[FixedAddressValueType]
 	internal static a.xd gGwtNrtFreqDlDefault_AU;
@@ -4039,9 +3732,6 @@ internal class Module1
 	internal static int gRfCertiDoneTime;
 
 	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_link_adr_mask_ctrl;
-
-	[FixedAddressValueType]
 	internal unsafe static sbyte* lora_conf_link_ptype_1111_0000;
 
 	[FixedAddressValueType]
@@ -4064,9 +3754,6 @@ internal class Module1
 
 	[FixedAddressValueType]
 	internal static int gGwAdjTestingPkt;
-
-	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_sens_num_pow;
 
 	[FixedAddressValueType]
 	internal static int NUM_MAX_LINES_LINK_LOG;
@@ -4099,9 +3786,6 @@ internal class Module1
 	internal static a.xi gGwtNrtFreqUlDefault_EU4;
 
 	[FixedAddressValueType]
-	internal static a.xj gGwRsp;
-
-	[FixedAddressValueType]
 	internal static int gInTestDoneTime;
 
 	[FixedAddressValueType]
@@ -4132,9 +3816,6 @@ internal class Module1
 	internal unsafe static sbyte* lora_conf_nst_mfg_pow_ucri;
 
 	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_certi_rx2_dr;
-
-	[FixedAddressValueType]
 	internal static a.xq LORA_PERF_RXC_TESTED_NUM_POW;
 
 	[FixedAddressValueType]
@@ -4148,9 +3829,6 @@ internal class Module1
 
 	[FixedAddressValueType]
 	internal static int gTargetMask_ck_en;
-
-	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_prot_rx1_dr_offset;
 
 	[FixedAddressValueType]
 	internal static xs fuu;
@@ -4175,9 +3853,6 @@ internal class Module1
 
 	[FixedAddressValueType]
 	internal static a.xv LORA_PERF_RX2_TARGET_PER_BACKUP;
-
-	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_read_nst_mfg_per;
 
 	[FixedAddressValueType]
 	internal static a.xw Lora_lic_name_5021p;
@@ -4299,9 +3974,6 @@ internal class Module1
 	internal static int gCreatingGwtNrtReport;
 
 	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_sens_step_pow;
-
-	[FixedAddressValueType]
 	internal static int IN_CERTI_RX12_PACKET_NUM;
 
 	[FixedAddressValueType]
@@ -4312,9 +3984,6 @@ internal class Module1
 
 	[FixedAddressValueType]
 	internal static a.yh US_DEFAULT_FREQ;
-
-	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_link_mac_field;
 
 	[FixedAddressValueType]
 	internal unsafe static sbyte* lora_read_nst_mfg_mode;
@@ -4418,12 +4087,6 @@ internal class Module1
 	[FixedAddressValueType]
 	internal unsafe static sbyte* lora_read_pow_all_max;
 
-	/// <summary>
-	/// Same short range and wrap-on-cast rule as gwidth.
-	/// </summary>
-	[FixedAddressValueType]
-	internal static short g_sx;
-
 	[FixedAddressValueType]
 	internal static a.yr gGwtNrtFreqDlDefault_EU4;
 
@@ -4450,9 +4113,6 @@ internal class Module1
 
 	[FixedAddressValueType]
 	internal static a.yu ser_chmb_remote_buff;
-
-	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_link_adr_ch_mask;
 
 	[FixedAddressValueType]
 	internal static a.yv PERF_ITEM_TESTED_POW_TIME_ED;
@@ -4526,12 +4186,6 @@ internal class Module1
 	internal static int gAtest_flag;
 
 	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_read_nst_mfg_pow;
-
-	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_remote_lock;
-
-	[FixedAddressValueType]
 	internal unsafe static sbyte* lora_conf_edt_cert_item_tm_act;
 
 	[FixedAddressValueType]
@@ -4539,9 +4193,6 @@ internal class Module1
 
 	[FixedAddressValueType]
 	internal static a.zc PERF_TEST_ITEM_TITLE_IN_SIMPLE;
-
-	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_link_echo_tm_len;
 
 	/// <summary>
 	/// A double holds the nearest binary value to its decimal spelling. 0.1 + 0.2 gives
@@ -4600,13 +4251,7 @@ internal class Module1
 	internal static Point myPanelMouseDownLocation;
 
 	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_check_eui_yes;
-
-	[FixedAddressValueType]
 	internal static double gNst_Sg_ploss;
-
-	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_link_cw_freq;
 
 	[FixedAddressValueType]
 	internal static decimal gProtGwCnt;
@@ -4636,9 +4281,6 @@ internal class Module1
 	internal static int gFotc_FrgSs_bk;
 
 	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_link_dl_ch_freq;
-
-	[FixedAddressValueType]
 	internal static int gFuotaCertiTestingCnt;
 
 	[FixedAddressValueType]
@@ -4649,9 +4291,6 @@ internal class Module1
 
 	[FixedAddressValueType]
 	internal static int gLORA_PERF_MEASURING_PER_IDX;
-
-	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_sens_target_per;
 
 	[FixedAddressValueType]
 	internal static a.zl CK_EU_CERTI_TESTING_ITEMS;
@@ -4687,13 +4326,7 @@ internal class Module1
 	internal static a.zq GW_PER_TESTING_VAL;
 
 	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_link_dl_dwell_time;
-
-	[FixedAddressValueType]
 	internal static int gResizeRefW;
-
-	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_certi_rx2_dr2;
 
 	[FixedAddressValueType]
 	internal static int gChmbRmtProcFlag;
@@ -4777,9 +4410,6 @@ internal class Module1
 	internal static int gDisplaying_perf_flag;
 
 	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_read_serial;
-
-	[FixedAddressValueType]
 	internal static int gNst_Sg_network_back;
 
 	[FixedAddressValueType]
@@ -4816,9 +4446,6 @@ internal class Module1
 	internal static int gLbtTimeElapsed;
 
 	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_exec_sens_run;
-
-	[FixedAddressValueType]
 	internal static a.aan PERF_TEST_KR_EDT_DL_DR_STR;
 
 	[FixedAddressValueType]
@@ -4852,9 +4479,6 @@ internal class Module1
 	internal static a.aaq remote_buff;
 
 	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_exec_link_msg_start;
-
-	[FixedAddressValueType]
 	internal static a.aar LORA_PERF_RX2_TESTING_NUM_POW;
 
 	[FixedAddressValueType]
@@ -4865,9 +4489,6 @@ internal class Module1
 
 	[FixedAddressValueType]
 	internal static a.aas LORA_CFG_RX2_TESTED_FREQ;
-
-	[FixedAddressValueType]
-	internal unsafe static sbyte* lora_conf_link_echo_tm_pl;
 
 	[FixedAddressValueType]
 	internal static int gEU4_MAX_CH_MASK;

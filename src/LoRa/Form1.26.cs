@@ -549,19 +549,6 @@ namespace LoRa
             IN_CERTI_RX12_PACKET_NUM = (int)NUM_IN_PARAM_RX_PACKET_NUM.Value;
         }
 
-        /// <summary>
-        /// Creates the UDP socket for the host address and port and always returns 0. The endpoint
-        /// is only built here.
-        /// </summary>
-        private int init_mySocket()
-        {
-            int ret = 0;
-            localAddress = gHostIpProp.Address;
-            LocalIpEndPoint = new IPEndPoint(localAddress, (int)PcPortNumber);
-            mySocket = new Socket(localAddress.AddressFamily, SocketType.Dgram, ProtocolType.Udp);
-            set_form_title_text();
-            return ret;
-        }
         private int system_open_dotnet_winsock()
 	    {
             int ret = 0;

@@ -37,11 +37,6 @@ namespace LoRa
         /// </summary>
         private System.Net.WebClient _WebClient = new System.Net.WebClient();
         /// <summary>
-        /// Null until connected. A closed Socket cannot be reopened, and later calls on it throw
-        /// ObjectDisposedException, so reconnecting needs a new instance.
-        /// </summary>
-        private Socket mySocket;
-        /// <summary>
         /// One pair of buffers for the whole form, so two threads using them at once overwrite each
         /// other's bytes. Socket.Receive returns the count actually read, and bytes past that count
         /// are left over from earlier reads.
@@ -53,14 +48,6 @@ namespace LoRa
         /// free one when binding.
         /// </summary>
         System.Net.IPHostEntry ipHostInfo;
-        System.Net.IPAddress localAddress;
-        System.Net.IPEndPoint LocalIpEndPoint;
-        /// <summary>
-        /// An adapter can have several unicast addresses, IPv4 and IPv6, so the address is chosen
-        /// by AddressFamily, not by position in the list.
-        /// </summary>
-        private System.Net.NetworkInformation.UnicastIPAddressInformation gHostIpProp;
-        private System.Net.NetworkInformation.NetworkInterface gHostAdapt;
 
         /// <summary>
         /// Remote end of the link, null until set. Socket calls given a null endpoint throw
@@ -69,27 +56,8 @@ namespace LoRa
         System.Net.IPAddress destAddress;
         System.Net.IPEndPoint RemoteIpEndPoint;
 
-        /// <summary>
-        /// A UDP port takes only one socket unless address reuse is enabled. Binding a second
-        /// UdpClient to it throws SocketException, so the old one is closed first.
-        /// UdpClient.Receive blocks until a datagram arrives, so it belongs off the UI thread.
-        /// </summary>
-        UdpClient myListener;
 
-        /// <summary>
-        /// UdpClient.Receive overwrites the endpoint passed by ref with the sender's address. A
-        /// target endpoint used for sending stays separate from the one passed to Receive.
-        /// </summary>
-        System.Net.IPEndPoint GwIpEndPoint;
-        IPAddress GwAddress;
-        System.Net.IPEndPoint GwAnyIpEndPoint;
 
-        /// <summary>
-        /// Null until allocated. An IPv4 UDP datagram carries at most 65507 bytes of payload, so no
-        /// receive buffer needs more.
-        /// </summary>
-        private byte[] gGwTxDat;
-        private byte[] gGwRxDat;
 
         /// <summary>
         /// Held as a field, so gateway state persists between calls.
@@ -98,20 +66,6 @@ namespace LoRa
         #endregion
         #region Local_Option
         #region For_FSK_Signaling
-        /// <summary>
-        /// FSK and payload strings for the MFG and SG modes, null until assigned, so reading Length
-        /// before then throws NullReferenceException. As hex, N bytes take 2N digits.
-        /// </summary>
-        String NST_MFG_FSK_SWORD;
-        String NST_SG_FSK_SWORD;
-        String NST_MFG_PL;
-        String NST_SG_PL;
-        /// <summary>
-        /// App keys for the FOTc and FOTr modes, null until assigned. As hex text an AES-128 key is
-        /// 32 digits.
-        /// </summary>
-        String gFOTc_GenAppKEY;
-        String gFOTr_GenAppKEY;
 
 
 
@@ -138,19 +92,6 @@ namespace LoRa
         /// Starts as "-" rather than null, so the value is printable before any device is tested.
         /// </summary>
         String gTestedDevEUI = "-";
-
-        /// <summary>
-        /// Null until assigned.
-        /// </summary>
-        String gHostNIC_NAME;
-        String gHostNIC_IP;
-        /// <summary>
-        /// Null until assigned. Any of these written as an AES-128 key in hex is 32 digits.
-        /// </summary>
-        String gFotc_GenKey;
-        String gFotr_GenKey;
-        String gFotc_MultiKey;
-        String gFotr_MultiKey;
 
         /// <summary>
         /// Declared without a size, so both stay null until allocated, and indexing before then

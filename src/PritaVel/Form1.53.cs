@@ -713,7 +713,7 @@ namespace PritaVel
 			// Runs only when gSizeChanging is 0; gWaitingResize becomes 1 when gTrasmitting_cmd is
 			// 0 or gBusyLBT is 0, and 2 when both are non-zero.
 			if ( rwc.gSizeChanging == 0 ) {
-				rwc.gWaitingResize = rwc.gTrasmitting_cmd == 0 ? 1 : (rwc.gBusyLBT == 0) ? 1 : 2;
+				rwc.gWaitingResize = rmt.gTrasmitting_cmd == 0 ? 1 : (rwc.gBusyLBT == 0) ? 1 : 2;
 			}
 		}
 

@@ -431,7 +431,7 @@ namespace PritaVel
 				}
 				// While gTrasmitting_cmd is set, no receive is attempted and each pass only sleeps
 				// 10 ms.
-				if (dorribex.gTrasmitting_cmd == 0)
+				if (rmt.gTrasmitting_cmd == 0)
 				{
 					int rxLeng = 0;
 					dorribex.gSockLister_run_flag = 1;
@@ -446,7 +446,7 @@ namespace PritaVel
 					}
 					else
 					{
-						if (dorribex.gTrasmitting_cmd != 1)
+						if (rmt.gTrasmitting_cmd != 1)
 						{
 							try
 							{

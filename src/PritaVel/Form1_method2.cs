@@ -239,15 +239,15 @@ namespace PritaVel {
 		private void CK_PER_GRAPH_RX1_CheckedChanged(object sender, EventArgs e) {
 			// Redraws only when no bulk load, automatic test or command transmission is under way,
 			// so the graph is not rebuilt mid-update.
-			if (rwc.gOpeningDutDataflag == 0 && rwc.gAtest_flag == 0 && rwc.gTrasmitting_cmd == 0) { refresh_per_graphs(); }
+			if (rwc.gOpeningDutDataflag == 0 && rwc.gAtest_flag == 0 && rmt.gTrasmitting_cmd == 0) { refresh_per_graphs(); }
 		}
 
 		private void CK_PER_GRAPH_RX2_CheckedChanged(object sender, EventArgs e) {
-			if (rwc.gOpeningDutDataflag == 0 && rwc.gAtest_flag == 0 && rwc.gTrasmitting_cmd == 0) { refresh_per_graphs(); }
+			if (rwc.gOpeningDutDataflag == 0 && rwc.gAtest_flag == 0 && rmt.gTrasmitting_cmd == 0) { refresh_per_graphs(); }
 		}
 
 		private void CK_SHOW_DR_STR_CheckedChanged(object sender, EventArgs e) {
-			if (rwc.gOpeningDutDataflag == 0 && rwc.gAtest_flag == 0 && rwc.gTrasmitting_cmd == 0) { refresh_per_graphs(); }
+			if (rwc.gOpeningDutDataflag == 0 && rwc.gAtest_flag == 0 && rmt.gTrasmitting_cmd == 0) { refresh_per_graphs(); }
 		}
 
 		void zoom_per_graph() {
@@ -286,7 +286,7 @@ namespace PritaVel {
 		private void NUM_PERF_PER_SCALE_ValueChanged(object sender, EventArgs e) {
 			// Rescaling redraws even during an automatic test; only command transmission blocks
 			// it.
-			if (rwc.gTrasmitting_cmd == 0) { refresh_per_graphs(); }
+			if (rmt.gTrasmitting_cmd == 0) { refresh_per_graphs(); }
 		}
 
 

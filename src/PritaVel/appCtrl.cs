@@ -98,7 +98,6 @@ namespace PritaVel
         public string gHostNIC_IP = "0.0.0.0";
         public int gScannig_ip_thread_alive = 0;
         public int gScannig_comp_thread_alive = 0;
-        public int gTrasmitting_cmd = 0;
         public int gStopListenProc = 1;
         public int gSockLister_run_flag = 0;
         public int gReadingRmtCmds_flag = 0;
