@@ -71,14 +71,6 @@ namespace LoRa
 
         #endregion
 
-        #region For_Version_Compare
-        /// <summary>
-        /// Held as one literal for version comparison. Nothing here splits it into its bracketed
-        /// parts, so an exact comparison against it fails on any single-character difference,
-        /// spaces included.
-        /// </summary>
-        String PERF_TESTED_WAN_VER_STR = "RWC5020x_PHY_WAN_20200623 (LoRa BSS_v5) [LoRaMAC v4.4.3] [2021.11.18] [j.doe] NST_LoRa_US_20240219";
-        #endregion
 
         #region For_gForm_Data
         /// <summary>
@@ -92,43 +84,6 @@ namespace LoRa
         /// Starts as "-" rather than null, so the value is printable before any device is tested.
         /// </summary>
         String gTestedDevEUI = "-";
-
-        /// <summary>
-        /// Declared without a size, so both stay null until allocated, and indexing before then
-        /// throws NullReferenceException.
-        /// </summary>
-        CheckBox[] PerfTestItemCK;
-        Label[]    PerfTestItemLB;
-
-        /// <summary>
-        /// The START and STOP controls run DR0 to DR7, eight of each. The STOP entries are
-        /// TextBoxes, so their values come from parsing text, and int.Parse("") throws
-        /// FormatException.
-        /// </summary>
-        NumericUpDown[] PerfPerStartVal;
-        NumericUpDown[] PerfPerCriVal;
-        TextBox[] PerfPerStopStr;
-
-        /// <summary>
-        /// Target, minimum and maximum controls run 00 to 15, sixteen of each, with a CK_PERF_TPOW
-        /// and LB_PERF_TPOW for every index. NumericUpDown enforces only its own Minimum and
-        /// Maximum, not min ≤ max between two controls.
-        /// </summary>
-        NumericUpDown[] PerfPowTargetVal;
-        NumericUpDown[] PerfPowMinVal;
-        NumericUpDown[] PerfPowMaxVal;
-
-        /// <summary>
-        /// The frequency boxes are numbered 0 to 3, while the CK_GW_NRT checkboxes are named F1 to
-        /// F4.
-        /// </summary>
-        NumericUpDown[] NumGwtNrtFreqVal;
-        /// <summary>
-        /// Jagged array: the outer array and each inner array are allocated separately, so an inner
-        /// row can be null or shorter than the rest. The form declares 28 CK_GW_NRT boxes: four
-        /// frequencies, F1 to F4, times seven settings, SF7 to SF12 plus SF8_500.
-        /// </summary>
-        CheckBox[][] CkGwtNrtFreqSf_TRx;
 
         #endregion
         #endregion //local-variables

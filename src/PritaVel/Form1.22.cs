@@ -530,55 +530,55 @@ namespace PritaVel
             {
                 min = perf.FREQ_MIN_EU_8;
                 max = perf.FREQ_MAX_EU_8;
-                val = perf.gPingFreq_EU8;
+                val = (decimal)perf.gPingFreq_EU8;
             }
             else if (GetText(LB_CFG_REGION).Contains("EU_4"))
             {
                 min = perf.FREQ_MIN_EU_4;
                 max = perf.FREQ_MAX_EU_4;
-                val = perf.gPingFreq_EU4;
+                val = (decimal)perf.gPingFreq_EU4;
             }
             else if (GetText(LB_CFG_REGION).Contains("US"))
             {
                 min = perf.FREQ_MIN_US;
                 max = perf.FREQ_MAX_US;
-                val = perf.gPingFreq_US;
+                val = (decimal)perf.gPingFreq_US;
             }
             else if (GetText(LB_CFG_REGION).Contains("AU"))
             {
                 min = perf.FREQ_MIN_AU;
                 max = perf.FREQ_MAX_AU;
-                val = perf.gPingFreq_AU;
+                val = (decimal)perf.gPingFreq_AU;
             }
             else if (GetText(LB_CFG_REGION).Contains("KR"))
             {
                 min = perf.FREQ_MIN_KR;
                 max = perf.FREQ_MAX_KR;
-                val = perf.gPingFreq_KR;
+                val = (decimal)perf.gPingFreq_KR;
             }
             else if (GetText(LB_CFG_REGION).Contains("CN"))
             {
                 min = perf.FREQ_MIN_CN_4;
                 max = perf.FREQ_MAX_CN_4;
-                val = perf.gPingFreq_CN;
+                val = (decimal)perf.gPingFreq_CN;
             }
             else if (GetText(LB_CFG_REGION).Contains("IN"))
             {
                 min = perf.FREQ_MIN_IN;
                 max = perf.FREQ_MAX_IN;
-                val = perf.gPingFreq_IN;
+                val = (decimal)perf.gPingFreq_IN;
             }
             else if (GetText(LB_CFG_REGION).Contains("AS"))
             {
                 min = perf.FREQ_MIN_AS;
                 max = perf.FREQ_MAX_AS;
-                val = perf.gPingFreq_AS;
+                val = (decimal)perf.gPingFreq_AS;
             }
             else if (GetText(LB_CFG_REGION).Contains("RU"))
             {
                 min = perf.FREQ_MIN_RU;
                 max = perf.FREQ_MAX_RU;
-                val = perf.gPingFreq_RU;
+                val = (decimal)perf.gPingFreq_RU;
             }
 
             set_beacon_ping_freq_min_max_val_each(NUM_CFG_PING_FREQ, min, max, val);

@@ -550,9 +550,9 @@ namespace PritaVel {
             // Resets the totals and the begin and finish dates. The elapsed-time strings are left
             // to clear_cert_tested_datetime_text. The four time labels are then reset to
             // "00:00:00" through SetText.
-            perf.gPerfPerTotElapsedTime = 0.0;
-            perf.gPerfLbtTotElapsedTime = 0.0;
-            perf.gPerfNonRegTotElapsedTime = 0.0;
+            perf.gPerfPerTotElapsedTime = 0;
+            perf.gPerfLbtTotElapsedTime = 0;
+            perf.gPerfNonRegTotElapsedTime = 0;
             perf.PerTestBeginDate = "";
             perf.PerTestFinishDate = "";
             perf.LbtBeginDate = "";
