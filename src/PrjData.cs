@@ -87,6 +87,7 @@ internal class PrjData
     public static string PerfPerElasedTime = "00:00:00";
     public static string PerfNonRegElasedTime = "00:00:00";
     public static string PerfLbtElasedTime = "00:00:00";
+    public static string CertElapsedTime = "00:00:00";
     public static string DutCtrlFname = "";
     /// <summary>
     /// Fixed labels, each a parenthesised tag with a version number.
@@ -101,5 +102,13 @@ internal class PrjData
     public static string AL_VER_STR = "(ICA V0.1)";
     public static string ALL_VER_STR = "(ALL V1.0.0)";
     public static string FUOTA_VER_STR = "(FUOTA V0.1)";
+    public static string EU_VER_STR_102 = "(EU V1.6)";
+    public static string EU_VER_STR_104 = "(EU V1.0.4)";
+    public static string ALL_VER_STR_OLD = "(ALL V1.0.0)";
+    public static string ALL_VER_STR_NEW = "(ALL V1.6)";
+    public static string ALL_VER_STR_NEW_FUOTA = "(ALL FUOTA V1.6)";
+    public static string ALL_VER_STR_RELAY = "(ALL RELAY V1.6)";
+    public static string CLS_B_VER_STR = "(CLASS B V1.6)";
+    public static string CLS_C_VER_STR = "(CLASS C V1.6)";
     public static string LINK_LOG_HEAD_TEXT = "";
 }

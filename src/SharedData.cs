@@ -3,7 +3,7 @@ using System.Windows.Forms;
 /// <summary>
 /// Device and chamber control state shared through static fields.
 /// </summary>
-internal class SharedData
+public class SharedData
 {
     public static string cmd = "";
     public static string CmdFname = "";

@@ -1,3 +1,5 @@
+// The program's files name this class ini.
+global using ini = myini.INI;
 using System;
 using System.IO;
 using System.Text;
@@ -19,7 +21,19 @@ namespace myini
         private bool isEdit;
 
         // Methods
+        public INI()
+        {
+        }
+
         public INI(string fullPatch)
+        {
+            this.INIFile(fullPatch);
+        }
+
+        /// <summary>
+        /// Opens the file: the program makes an INI with no path and then calls this.
+        /// </summary>
+        public void INIFile(string fullPatch)
         {
             this.isEdit = false;
             this.patch = fullPatch;
@@ -62,20 +76,13 @@ namespace myini
         public void saveINI()
         {
             // Nothing is written unless a write or delete changed the array. The file is then
-            // replaced line by line, each line followed by a newline.
+            // replaced in one write, each line followed by a newline; IniWriteValue saves after
+            // every write.
             if (this.isEdit)
             {
-                if (File.Exists(this.patch))
-                {
-                    File.Delete(this.patch);
-                }
-                for (int i = 0; i <= this.data.Length - 1; i++)
-                {
-                    File.AppendAllText(this.patch, (this.data[i] + Environment.NewLine), Encoding.UTF8);
-                }
+                File.WriteAllLines(this.patch, this.data, Encoding.UTF8);
             }
             this.isEdit = false;
-            GC.Collect();
         }
 
         /// <summary>
@@ -332,6 +339,25 @@ namespace myini
                 }
             }
         }
+
+        /// <summary>
+        /// The program's reads and writes. A read with no default gives "" for a missing key. Each
+        /// write is saved to the file at once, so the next INI opened on the same path reads it
+        /// back.
+        /// </summary>
+        public string IniReadValue(string section, string key) { return this.readINI(section, key, ""); }
+        public string IniReadValue(string section, string key, string value) { return this.readINI(section, key, value); }
+        public int IniReadValue(string section, string key, int value) { return this.readINI(section, key, value); }
+        public double IniReadValue(string section, string key, double value) { return this.readINI(section, key, value); }
+        public decimal IniReadValue(string section, string key, decimal value) { return this.readINI(section, key, value); }
+        public bool IniReadValue(string section, string key, bool value) { return Convert.ToBoolean(this.readINI(section, key, value.ToString())); }
+        public uint IniReadValue(string section, string key, uint value) { return Convert.ToUInt32(this.readINI(section, key, value.ToString())); }
+
+        public void IniWriteValue(string section, string key, string value) { this.writeINI(section, key, value); this.saveINI(); }
+        public void IniWriteValue(string section, string key, int value) { this.writeINI(section, key, value); this.saveINI(); }
+        public void IniWriteValue(string section, string key, double value) { this.writeINI(section, key, value); this.saveINI(); }
+        public void IniWriteValue(string section, string key, decimal value) { this.writeINI(section, key, value); this.saveINI(); }
+        public void IniWriteValue(string section, string key, bool value) { this.writeINI(section, key, value.ToString()); this.saveINI(); }
 
         protected virtual void Dispose(bool e)
         {
