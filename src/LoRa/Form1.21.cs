@@ -94,71 +94,6 @@ namespace LoRa
                 ;
             }
         }
-        unsafe void set_tested_item_certi_testing(System.Windows.Forms.TreeView myTR, Module1.As_Certi_Sub* item_sub_idx, int max_item_n, int n)
-        {
-            string origiin_text = null;
-
-            myDebug_msg(myTR.ToString());
-
-            // Nothing below runs for the EU tree, so EU items are neither coloured nor suffixed
-            // here.
-            if (myTR == TREE_CERTI_EU_TC)
-            {
-
-            }
-            else
-            {
-                try
-                {
-                    if ((n > 0) && (n <= max_item_n))
-                    {
-                        origiin_text = myTR.Nodes[0].Nodes[item_sub_idx[n - 1].main_idx].
-                        Nodes[item_sub_idx[n - 1].sub_idx].Text;
-
-                        Color color_dorribex = Color.Green; ;
-                        myTR.Nodes[0].Nodes[item_sub_idx[n - 1].main_idx].
-                            Nodes[item_sub_idx[n - 1].sub_idx].ForeColor = color_dorribex;
-
-                        string alter_txt1;
-                        // The Contains check keeps the suffix from being appended twice when the
-                        // same item is marked again.
-                        if (origiin_text.Contains("      - Testing")) alter_txt1 = origiin_text;
-                        else alter_txt1 = origiin_text + "      - Testing";
-                        myTR.Nodes[0].Nodes[item_sub_idx[n - 1].main_idx].
-                            Nodes[item_sub_idx[n - 1].sub_idx].Text = alter_txt1;
-                        // EnsureVisible expands the parent nodes and scrolls the tree so that the
-                        // item now under test can be seen.
-                        myTR.Nodes[0].Nodes[item_sub_idx[n - 1].main_idx].
-                            Nodes[item_sub_idx[n - 1].sub_idx].EnsureVisible();
-                    }
-                }
-                catch (Exception ex)
-                {
-                }
-            }
-        }
-        /// <summary>
-        /// This is a depth-first walk using a substring match on Text. break ends only the current
-        /// sibling loop, and the recursive call does not stop the caller's loop, so a later match
-        /// in the walk replaces an earlier SelectedNode.
-        /// </summary>
-        void select_node_by_name(TreeView myTree, TreeNode treeNode, string name)
-        {
-            TreeNode nn = null;
-            foreach (TreeNode aNode in treeNode.Nodes)
-            {
-                nn = aNode;
-                if (nn.Text.Contains(name))
-                {
-                    myTree.SelectedNode = nn;
-                    break;
-                }
-                if (nn.Nodes.Count > 0)
-                {
-                    select_node_by_name(myTree, nn, name);
-                }
-            }
-        }
         #region - TREE_CERTI_SEL_ACT - ///////////////////////////////////////////////////////
         void cert_sel_item_act_all(_Certi_t Cert_idx, TreeNode Node)
         {
@@ -540,25 +475,6 @@ namespace LoRa
         /////////////////////////////////////////////////
         #endregion
         #region - TREE_KEY_DOWN_CERTI_SEL_ACT -//////////////////////////////////////////////
-        void cert_key_down_act(KeyEventArgs e, TreeView TREE, Button BT)
-        {
-            // Keys.Add and Keys.Subtract are the numeric-keypad plus and minus keys. Here they act
-            // on the whole tree, not just the selected node. The button text follows the last
-            // action.
-            if (e.KeyCode == Keys.Add)
-            {
-                BT.Text = "+";
-                TREE.ExpandAll();
-            }
-            else if (e.KeyCode == Keys.Subtract)
-            {
-                BT.Text = "-";
-                TREE.CollapseAll();
-                // After CollapseAll the root is opened again so that the top-level items stay
-                // visible.
-                TREE.Nodes[0].Expand();
-            }
-        }
         #endregion
         #region - TREE_CERTI_KEY_DOWN_UP_EVET -//////////////////////////////////////////
         private void TREE_CERTI_EU_TC_V16_KeyUp(object sender, KeyEventArgs e)

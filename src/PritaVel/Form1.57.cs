@@ -266,7 +266,7 @@ namespace PritaVel
 				case 10:
 					PN_US_CERTI_PER_PARAM.Location = new Point(4, 22);
 					NUM_US_CERTI_PARAM_RX_TARGET_POW.Value = cert.US_CERTI_RX12_TARGET_POW;
-					NUM_US_CERTI_PARAM_RX_TARGET_PER.Value = cert.US_CERTI_RX12_TARGET_PER;
+					NUM_US_CERTI_PARAM_RX_TARGET_PER.Value = (decimal)cert.US_CERTI_RX12_TARGET_PER;
 					NUM_US_CERTI_PARAM_RX_PACKET_NUM.Value = cert.US_CERTI_RX12_PACKET_NUM;
 					break;
 				case 6:

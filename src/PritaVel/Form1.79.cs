@@ -864,11 +864,11 @@ namespace PritaVel
 				int myNodeLevel = myCert.NodeLevel;
 				int[] myNodeSubNum = myCert.Sub_items_num;
 				int myNodeSubIdx = myCert.Title_idx;
-				int myResult = myCert.TestResult;
-				int myTestedTime = myCert.ItemTestedTime;
+				int[] myResult = myCert.TestResult;
+				int[] myTestedTime = myCert.ItemTestedTime;
 				int myTestingTime = myCert.ItemTestingTime;
-				int myTestEstiTime = myCert.ItemTestEstiTime;
-				string myTestNameStr = myCert.item_name_full_str;
+				int[] myTestEstiTime = myCert.ItemTestEstiTime;
+				string[] myTestNameStr = myCert.item_name_full_str;
 					int myId = myCert.IdNum;
 					int myNodeIdx = myCert.NodeIndex;
 				string fnamefull_path = PrjData.DutPath + "\\" + PrjData.DutName + "_";

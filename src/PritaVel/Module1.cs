@@ -11,6 +11,31 @@ namespace PritaVel
     partial class Module1
     {
         /// <summary>
+        /// Replaces the whole attribute set rather than adding to it. DeleteFile fails on a read-only
+        /// file, so clearing that attribute has to come before the delete.
+        /// </summary>
+        [DllImport("KERNEL32.dll", CallingConvention = CallingConvention.StdCall, EntryPoint = "SetFileAttributesA", SetLastError = true)]
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        public unsafe static extern int SetFileAttributesA(sbyte* p0, uint p1);
+
+        /// <summary>
+        /// The time is in milliseconds and is rounded to the system timer period, often 10–16 ms, so
+        /// Sleep(1) can take about 15 ms. Sleep(0) only yields. On the Windows Forms UI thread it stops
+        /// message processing for the whole interval, and 0xFFFFFFFF never returns.
+        /// </summary>
+        [DllImport("KERNEL32.dll", CallingConvention = CallingConvention.StdCall, EntryPoint = "Sleep", SetLastError = true)]
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        public static extern void Sleep(uint p0);
+
+        /// <summary>
+        /// Returns 0 on a read-only file, or on a file another process holds open without delete
+        /// sharing. A file open with delete sharing is removed only after its last handle closes.
+        /// </summary>
+        [DllImport("KERNEL32.dll", CallingConvention = CallingConvention.StdCall, EntryPoint = "DeleteFileA", SetLastError = true)]
+        [System.Security.SuppressUnmanagedCodeSecurity]
+        public unsafe static extern int DeleteFile(sbyte* p0);
+
+        /// <summary>
         /// FnameStr is the report path without extension. FnameStr.rtf is opened in Word, saved as
         /// FnameStr.doc, and then deleted. Every failure is swallowed, so the method never throws
         /// and never tells the caller whether conversion worked.
