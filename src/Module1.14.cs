@@ -32,98 +32,6 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void display_sum_sf_tested_str_txtable(int* freq_tested, float* Freq, int* sf_tested, RichTextBox RTB)
-    {
-        string[] rates = { "SF7BW", "/SF8BW", "/SF9BW", "/SF10BW", "/SF11BW", "/SF12BW" };
-        for (int f = 0; f < 4; f++)
-        {
-            if (freq_tested[f] == 0)
-                continue;
-            RTB.AppendText("\t\tFREQUENCY\t:\t");
-            RTB.AppendText(Freq[f].ToString("F4").Replace(",", ".").Replace("'", "."));
-            RTB.AppendText(" Mhz\n");
-            RTB.AppendText("\t\tDATARATE\t:\t");
-            // Prints one DATARATE line per bandwidth, 125 first and then 500, so each frequency
-            // produces two lines even when a bandwidth has no tested rate.
-            for (int bw = 0; bw < 2; bw++)
-            {
-                for (int sf = 0; sf < 6; sf++)
-                {
-                    // The flag array here is laid out as [bandwidth][frequency][rate] with 28 = 4
-                    // frequencies x 7 slots per bandwidth block; only the first 6 slots of each
-                    // row are read.
-                    if (sf_tested[bw * 28 + f * 7 + sf] != 0)
-                        RTB.AppendText(rates[sf] + (bw == 0 ? "125" : "500"));
-                }
-                RTB.AppendText("\n");
-            }
-        }
-    }
-
-    internal static unsafe void write_gw_auto_summary_fofs(RichTextBox RTB, float* Freq, int* freq_tested, int* sf_tested, double pathloss, double interval, double start_p, double step_p, int num_pow, int num_pkt, int elap_t)
-    {
-        RTB.Clear();
-        RTB.AppendText("\t[TEST PURPOSE]\n");
-        RTB.AppendText("\t\tTo measure the immunity of DUT(gateway) against frequency offset\n\n");
-        RTB.AppendText("\t[TEST CONDITION]\n");
-        display_sum_sf_tested_str(freq_tested, Freq, sf_tested, RTB);
-        RTB.AppendText("\t\tPATHLOSS\t:\t" + pathloss.ToString("F1").Replace(",", ".").Replace("'", ".") + "\tdB\n");
-        RTB.AppendText("\t\tTX INTERVAL\t:\t" + interval.ToString("F1").Replace(",", ".").Replace("'", ".") + "\tsec\n\n");
-        RTB.AppendText("\t[TEST PARAMETERS]\n");
-        RTB.AppendText("\t\tOFFSET RANGE\t:\t-40 ~ +40 ppm\n");
-        RTB.AppendText("\t\t# PACKETS\t:\t" + num_pkt.ToString("F1").Replace(",", ".").Replace("'", ".") + "\n");
-        RTB.AppendText("\t\tPACKETS SIZE\t:\t16\n\n");
-        RTB.AppendText("\t[TEST RESULT]\n");
-        RTB.AppendText("\t\tELAPSED TIME\t:\t" + change_sec2str(elap_t) + "\n");
-        RTB.AppendText("\t\tThe immunity against frequency offset was tested successfully.\n\t\tRefer to the following result and figure(s)\n\n");
-    }
-
-    internal static unsafe void write_gw_auto_summary_sens(RichTextBox RTB, float* Freq, int* freq_tested, int* sf_tested, double pathloss, double interval, double start_p, double step_p, int num_pow, int num_pkt, int elap_t)
-    {
-        RTB.Clear();
-        RTB.AppendText("\t[TEST PURPOSE]\n");
-        RTB.AppendText("\t\tTo measure sensitivity of DUT(gateway)\n\n");
-        RTB.AppendText("\t[TEST CONDITION]\n");
-        display_sum_sf_tested_str(freq_tested, Freq, sf_tested, RTB);
-        RTB.AppendText("\t\tPATHLOSS\t:\t" + pathloss.ToString("F1").Replace(",", ".").Replace("'", ".") + "\tdB\n");
-        RTB.AppendText("\t\tTX INTERVAL\t:\t" + interval.ToString("F1").Replace(",", ".").Replace("'", ".") + "\tsec\n\n");
-        RTB.AppendText("\t[TEST PARAMETERS]\n");
-        RTB.AppendText("\t\tPOWER START\t:\t" + start_p.ToString("F1").Replace(",", ".").Replace("'", ".") + "\tdBm\n");
-        RTB.AppendText("\t\tPOWER STEP\t:\t" + step_p.ToString("F1").Replace(",", ".").Replace("'", ".") + "\tdB\n");
-        RTB.AppendText("\t\t# POWERS\t:\t" + num_pow.ToString("F1").Replace(",", ".").Replace("'", ".") + "\n");
-        // The last power is start + step*(count-1). Example: start -120, step 1, 21 powers gives
-        // -100 dBm. With num_pow 0 this prints one step below start.
-        double stop_p = start_p + step_p * (num_pow - 1);
-        RTB.AppendText("\t\tPOWER STOP\t:\t" + stop_p.ToString("F1").Replace(",", ".").Replace("'", ".") + "\tdBm\n");
-        RTB.AppendText("\t\t# PACKETS\t:\t" + num_pkt.ToString("F1").Replace(",", ".").Replace("'", ".") + "\n\n");
-        RTB.AppendText("\t[TEST RESULT]\n");
-        RTB.AppendText("\t\tELAPSED TIME\t:\t" + change_sec2str(elap_t) + "\n");
-        RTB.AppendText("\t\tSensitivity was measured successfully.\n\t\tRefer to the following result and figure(s)\n\n");
-    }
-
-    internal static unsafe void write_gw_auto_summary_rssi(RichTextBox RTB, float* Freq, int* freq_tested, int* sf_tested, double pathloss, double interval, double step_p, int num_pkt, int elap_t)
-    {
-        RTB.Clear();
-        RTB.AppendText("\t[TEST PURPOSE]\n");
-        RTB.AppendText("\t\tTo measure accuracy of RSSI/SNR and PER of DUT(gateway)\n\n");
-        RTB.AppendText("\t[TEST CONDITION]\n");
-        display_sum_sf_tested_str(freq_tested, Freq, sf_tested, RTB);
-        RTB.AppendText("\n");
-        RTB.AppendText("\t\tPATHLOSS\t:\t" + pathloss.ToString("F1").Replace(",", ".").Replace("'", ".") + "\tdB\n");
-        RTB.AppendText("\t\tTX INTERVAL\t:\t" + interval.ToString("F1").Replace(",", ".").Replace("'", ".") + "\tsec\n\n");
-        RTB.AppendText("\t[TEST PARAMETERS]\n");
-        // The RSSI sweep bounds are printed as fixed text and do not follow step_p. At a 1 dB
-        // step, -140 to -10 spans 131 points.
-        RTB.AppendText("\t\tPOWER START\t:\t-140\tdBm\n");
-        RTB.AppendText("\t\tPOWER STEP\t:\t" + step_p.ToString("F1").Replace(",", ".").Replace("'", ".") + "\tdB\n");
-        RTB.AppendText("\t\t# POWERS\t:\t131\n");
-        RTB.AppendText("\t\tPOWER STOP\t:\t-10\tdBm\n");
-        RTB.AppendText("\t\t# PACKETS\t:\t" + num_pkt.ToString("F1").Replace(",", ".").Replace("'", ".") + "\n\n");
-        RTB.AppendText("\t[TEST RESULT]\n");
-        RTB.AppendText("\t\tELAPSED TIME\t:\t" + change_sec2str(elap_t).Replace(",", ".").Replace("'", ".") + "\n");
-        RTB.AppendText("\t\tThe PER/RSSI/SNR was measured successfully.\n\t\tRefer to the following result and figure(s).\n\n");
-    }
-
     internal static unsafe void write_gw_auto_summary_cw(RichTextBox RTB, float* Freq, int* freq_tested, int* sf_tested, double* sf_pow, double sig_ploss, double inf_ploss, double target_per, double size_pkt, int num_pkt, int elap_t)
     {
         // Entries after the first carry leading tabs because each rate is printed on its own line
@@ -200,34 +108,6 @@ internal partial class Module1
         RTB.AppendText("\t[TEST RESULT]\n");
         RTB.AppendText("\t\tELAPSED TIME\t:\t" + change_sec2str(elap_t) + "\n");
         RTB.AppendText("\t\tThe Immunity against interferer was measured successfully.\n\t\tRefer to the following result and figure(s).\n\n");
-    }
-
-    /// <summary>
-    /// Sums the stored times of every frequency/rate item flagged as tested. Any failure while
-    /// reading the settings makes the whole total 0 rather than a partial sum.
-    /// </summary>
-    internal static int get_gwnr_item_test_time(myini.INI my_ini)
-    {
-        int total = 0;
-        try
-        {
-            for (int f = 0; f < 4; f++)
-            {
-                for (int sf = 0; sf < 7; sf++)
-                {
-                    // Keys have the form "<freq>_<rate>_TESTED" and "<freq>_<rate>_TIME", for
-                    // example "2_5_TIME". A missing key reads as 0.
-                    int tested = my_ini.readINI("TESTED_FLAG", f.ToString() + "_" + sf.ToString() + "_TESTED", 0);
-                    if (tested != 0)
-                        total = total + my_ini.readINI("TIME_INFO", f.ToString() + "_" + sf.ToString() + "_TIME", 0);
-                }
-            }
-        }
-        catch (Exception)
-        {
-            return 0;
-        }
-        return total;
     }
 
     /// <summary>

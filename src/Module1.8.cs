@@ -16,101 +16,6 @@ using System.Windows.Forms;
 
 internal partial class Module1
 {
-	/// <summary>
-	/// Every check runs, so when several tags appear the last matching one wins. A string with no
-	/// tag returns 0, the same as CERTI_IN_03.
-	/// </summary>
-	internal static int get_in_title_idx(string node_str)
-	{
-		int result = 0;
-		if (node_str.Contains("CERTI_IN_03"))
-		{
-			result = 0;
-		}
-		if (node_str.Contains("CERTI_IN_04"))
-		{
-			result = 1;
-		}
-		if (node_str.Contains("CERTI_IN_05"))
-		{
-			result = 2;
-		}
-		if (node_str.Contains("CERTI_IN_06"))
-		{
-			result = 3;
-		}
-		if (node_str.Contains("CERTI_IN_07"))
-		{
-			result = 4;
-		}
-		if (node_str.Contains("CERTI_IN_08"))
-		{
-			result = 5;
-		}
-		if (node_str.Contains("CERTI_IN_09"))
-		{
-			result = 6;
-		}
-		if (node_str.Contains("CERTI_IN_10"))
-		{
-			result = 7;
-		}
-		if (node_str.Contains("CERTI_IN_11"))
-		{
-			result = 8;
-		}
-		if (node_str.Contains("CERTI_IN_12"))
-		{
-			result = 9;
-		}
-		if (node_str.Contains("CERTI_IN_13"))
-		{
-			result = 10;
-		}
-		if (node_str.Contains("CERTI_IN_14"))
-		{
-			result = 11;
-		}
-		if (node_str.Contains("CERTI_IN_15"))
-		{
-			result = 12;
-		}
-		if (node_str.Contains("CERTI_IN_16"))
-		{
-			result = 13;
-		}
-		return result;
-	}
-
-	/// <summary>
-	/// As with the IN titles, the last matching tag wins, and no match returns 0, the same as
-	/// CERTI_FUOTA_01.
-	/// </summary>
-	internal static int get_fuota_title_idx(string node_str)
-	{
-		int result = 0;
-		if (node_str.Contains("CERTI_FUOTA_01"))
-		{
-			result = 0;
-		}
-		if (node_str.Contains("CERTI_FUOTA_02"))
-		{
-			result = 1;
-		}
-		if (node_str.Contains("CERTI_FUOTA_03"))
-		{
-			result = 2;
-		}
-		if (node_str.Contains("CERTI_FUOTA_04"))
-		{
-			result = 3;
-		}
-		if (node_str.Contains("CERTI_FUOTA_05"))
-		{
-			result = 4;
-		}
-		return result;
-	}
 
     /// <summary>
     /// The codes are -1 fail (red), 1 pass (blue) and 0 not tested (black); any other value shows
@@ -218,28 +123,6 @@ internal partial class Module1
             text = " ";
         }
         return text;
-    }
-
-    internal static Color get_color_ato_result(int result)
-    {
-        Color color;
-        if (result == 0)
-        {
-            color = Color.Black;
-        }
-        else if (result == 1)
-        {
-            color = Color.Blue;
-        }
-        else if (result == -1)
-        {
-            color = Color.Red;
-        }
-        else
-        {
-            color = Color.SkyBlue;
-        }
-        return color;
     }
 
     /// <summary>
@@ -354,73 +237,6 @@ internal partial class Module1
 		}
 		e.Handled = true;
 	}
-
-    /// <summary>
-    /// Text matching none of the levels leaves the current background colour unchanged.
-    /// </summary>
-    internal static void set_lbt_ch_color(ComboBox CB)
-    {
-        if (CB.Text.Equals("+5"))
-        {
-            Color color = Color.OrangeRed;
-            CB.BackColor = color;
-        }
-        if (CB.Text.Equals("+4"))
-        {
-            Color color = Color.Tomato;
-            CB.BackColor = color;
-        }
-        if (CB.Text.Equals("+3"))
-        {
-            Color color = Color.Salmon;
-            CB.BackColor = color;
-        }
-        if (CB.Text.Equals("+2"))
-        {
-            Color color = Color.Orange;
-            CB.BackColor = color;
-        }
-        if (CB.Text.Equals("+1"))
-        {
-            Color color = Color.NavajoWhite;
-            CB.BackColor = color;
-        }
-        if (CB.Text.Equals("0"))
-        {
-            Color color = Color.Linen;
-            CB.BackColor = color;
-        }
-        if (CB.Text.Equals("-1"))
-        {
-            Color color = Color.LightCyan;
-            CB.BackColor = color;
-        }
-        if (CB.Text.Equals("-2"))
-        {
-            Color color = Color.PowderBlue;
-            CB.BackColor = color;
-        }
-        if (CB.Text.Equals("-3"))
-        {
-            Color color = Color.LightSkyBlue;
-            CB.BackColor = color;
-        }
-        if (CB.Text.Equals("-4"))
-        {
-            Color color = Color.SkyBlue;
-            CB.BackColor = color;
-        }
-        if (CB.Text.Equals("-5"))
-        {
-            Color color = Color.DeepSkyBlue;
-            CB.BackColor = color;
-        }
-        if (CB.Text.Equals("OFF"))
-        {
-            Color color = Color.Gray;
-            CB.BackColor = color;
-        }
-    }
 
     /// <summary>
     /// dir 0 moves the selected node up and dir 1 moves it down. Only root-level nodes are

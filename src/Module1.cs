@@ -5072,14 +5072,6 @@ internal class Module1
 	public static extern double log10(double p0);
 
 	/// <summary>
-	/// Replaces the whole attribute set rather than adding to it. DeleteFileA fails on a read-only
-	/// file, so clearing that attribute has to come before the delete.
-	/// </summary>
-	[DllImport("KERNEL32.dll", CallingConvention = CallingConvention.StdCall, EntryPoint = "SetFileAttributesA", SetLastError = true)]
-	[SuppressUnmanagedCodeSecurity]
-	public unsafe static extern int SetFileAttributesA(sbyte* p0, uint p1);
-
-	/// <summary>
 	/// Frees a GDI object such as an image from LoadImageA. Returns 0 for an invalid handle or for
 	/// an object still selected into a device context, which must be deselected first.
 	/// </summary>
@@ -5103,15 +5095,6 @@ internal class Module1
 	[DllImport("KERNEL32.dll", CallingConvention = CallingConvention.StdCall, EntryPoint = "CreateEventA", SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void* CreateEventA(_SECURITY_ATTRIBUTES* p0, int p1, int p2, sbyte* p3);
-
-	/// <summary>
-	/// The time is in milliseconds and is rounded to the system timer period, often 10–16 ms, so
-	/// Sleep(1) can take about 15 ms. Sleep(0) only yields. On the Windows Forms UI thread it stops
-	/// message processing for the whole interval, and 0xFFFFFFFF never returns.
-	/// </summary>
-	[DllImport("KERNEL32.dll", CallingConvention = CallingConvention.StdCall, EntryPoint = "Sleep", SetLastError = true)]
-	[SuppressUnmanagedCodeSecurity]
-	public static extern void Sleep(uint p0);
 
 	[DllImport("KERNEL32.dll", CallingConvention = CallingConvention.StdCall, EntryPoint = "GetTickCount", SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
@@ -5168,14 +5151,6 @@ internal class Module1
 	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "memcpy", SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void* memcpy(void* p0, void* p1, uint p2);
-
-	/// <summary>
-	/// Returns 0 on a read-only file, or on a file another process holds open without delete
-	/// sharing. A file open with delete sharing is removed only after its last handle closes.
-	/// </summary>
-	[DllImport("KERNEL32.dll", CallingConvention = CallingConvention.StdCall, EntryPoint = "DeleteFileA", SetLastError = true)]
-	[SuppressUnmanagedCodeSecurity]
-	public unsafe static extern int DeleteFileA(sbyte* p0);
 
 	/// <summary>
 	/// Each output buffer comes with its size in bytes, including the terminator. A part that is

@@ -394,41 +394,6 @@ namespace LoRa
             
         }
         /// <summary>
-        /// gCertTreeInitializingFlag stays at 1 for the whole reset and goes back to 0 at the end.
-        /// </summary>
-        private void init_perf_per_result_gui_status()
-        {
-            Module1.gCertTreeInitializingFlag = 1;
-            init_perf_per_test_mem();
-            Clear_dut_perf_test_time();
-            clear_begin_end_time_label();
-            SetText(1001, "");
-
-            // PerfTestItemLB must hold at least 32 labels.
-            for (int i = 0; i < 32; i++)
-            {
-                Color forecolor = Color.Black;
-                PerfTestItemLB[i].ForeColor = forecolor;
-            }
-            set_gw_auto_titletext_color_black();
-            Color text_color = Color.Black;
-            LB_PERF_SENS_RX1.ForeColor = text_color;
-            Color text_color_2 = Color.Black;
-            LB_PERF_SENS_RX2.ForeColor = text_color_2;
-            /*** Perf Result Update ***/
-            invalidate_perf_graphs();
-            // A failure while redrawing the graphs is ignored, so the flag below is still cleared.
-            try
-            {
-                perf_renew_per_tested_graph_and_text();
-            }
-            catch (Exception)
-            {
-
-            }
-            Module1.gCertTreeInitializingFlag = 0;
-        }
-        /// <summary>
         /// idx selects a region: 1 EU, 2 US, 3 AS, 4 Sk, 5 KR, 6 IN, 7 All, 10 Fotc, 20 Fotr. Any
         /// other value changes nothing. Dates are cleared to empty strings, not null.
         /// </summary>

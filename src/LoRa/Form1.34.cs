@@ -510,31 +510,6 @@ namespace LoRa
         }
 
         /// <summary>
-        /// Pads the fraction to at least four digits, so "868.1" becomes "868.1000". Strings with
-        /// no "." and fractions with four or more digits come back unchanged.
-        /// </summary>
-        private string add_zeros_in_freq(string str)
-        {
-            string[] retstr = null;
-
-            retstr = str.Split(Module1.myStr2CharArr("."));
-
-            if (retstr.Length > 1)
-            {
-                if (retstr[1].Length < 4)
-                {
-                    // The bound 4 - Length is recomputed each pass while only str grows, so the
-                    // count stays fixed and the loop adds exactly the missing zeros.
-                    for (int i = 0; i < (4 - retstr[1].Length); i++)
-                    {
-                        str = str + "0";
-                    }
-                }
-            }
-            return str;
-        }
-
-        /// <summary>
         /// Loads the stored transmit-power results and conditions from an ini file into the
         /// display. If the file cannot be opened, it returns with the views already cleared.
         /// </summary>
@@ -642,65 +617,6 @@ namespace LoRa
             RTB_TX_POW_TBL.SelectionLength = 0; // Deselect whole text
             set_gw_nrt_test_test_color(gGW_TEST_TYPE_TX_TABLE);
 
-        }
-
-        private void set_gw_nrt_test_test_color(int idx)
-        {
-            if (idx == gGW_TEST_TYPE_TX_TABLE)
-            {
-                if (LB_GW_AUTO_TX_TABLE.Text.Contains("Testing"))
-                {
-                    LB_GW_AUTO_TX_TABLE.ForeColor = Color.Green;
-                }
-                else
-                {
-                    LB_GW_AUTO_TX_TABLE.ForeColor = (Module1.gGwNrt_TxTable_Tested_flag > 0) ? Color.Blue : (Color.Black);
-                }
-            }
-            if (idx == gGW_TEST_TYPE_RSSI_SNR)
-            {
-                if (LB_GW_AUTO_RSSI.Text.Contains("Testing"))
-                {
-                    LB_GW_AUTO_RSSI.ForeColor = Color.Green;
-                }
-                else
-                {
-                    LB_GW_AUTO_RSSI.ForeColor = (Module1.gGwNrt_Rssi_Tested_flag > 0) ? Color.Blue : (Color.Black);
-                }
-            }
-            if (idx == gGW_TEST_TYPE_SENS)
-            {
-                if (LB_GW_AUTO_SENS.Text.Contains("Testing"))
-                {
-                    LB_GW_AUTO_SENS.ForeColor = Color.Green;
-                }
-                else
-                {
-                    LB_GW_AUTO_SENS.ForeColor = (Module1.gGwNrt_Sens_Tested_flag > 0) ? Color.Blue : (Color.Black);
-                }
-            }
-            if (idx == gGW_TEST_TYPE_FOFS)
-            {
-                if (LB_GW_AUTO_FOFS.Text.Contains("Testing"))
-                {
-                    LB_GW_AUTO_FOFS.ForeColor = Color.Green;
-                }
-                else
-                {
-                    LB_GW_AUTO_FOFS.ForeColor = (Module1.gGwNrt_FTol_Tested_flag > 0) ? Color.Blue : (Color.Black);
-                }
-            }
-            if (idx == gGW_TEST_TYPE_CW_INF)
-            {
-                if (LB_GW_AUTO_CW_INF.Text.Contains("Testing"))
-                {
-                    LB_GW_AUTO_CW_INF.ForeColor = Color.Green;
-                }
-                else
-                {
-                    LB_GW_AUTO_CW_INF.ForeColor = (Module1.gGwNrt_CW_Tested_flag > 0) ? Color.Blue : (Color.Black);
-                }
-            }
         }
 
         /// <summary>

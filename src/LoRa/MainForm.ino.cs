@@ -150,15 +150,6 @@ namespace LoRa
             }
         }
 
-        private void set_gw_auto_titletext_color_black()
-        {
-            LB_GW_AUTO_TX_TABLE.ForeColor = Color.Black;
-            LB_GW_AUTO_SENS.ForeColor = Color.Black;
-            LB_GW_AUTO_RSSI.ForeColor = Color.Black;
-            LB_GW_AUTO_FOFS.ForeColor = Color.Black;
-            LB_GW_AUTO_CW_INF.ForeColor = Color.Black;
-        }
-
         /// <summary>
         /// ITEM, TRESULT and TTIME must each hold at least num_test entries; ITEM entries are
         /// null-terminated sbyte strings. A num_test of zero or less writes nothing.
@@ -456,41 +447,6 @@ namespace LoRa
             PN_DUT_PORT_CFG.BackColor = c_title_bg_2;
             PN_REPORT_LIST_BOX.BackColor = c_title_bg_2;
             PN_CONFIG.BackColor = c_title_bg_2;
-        }
-
-        /// <summary>
-        /// gInvalidate_gw_flag guards against re-entry; it goes back to 0 at the end, so an
-        /// exception in between would leave it set and block later repaints.
-        /// </summary>
-        private void invalidate_gw_auto_graph()
-        {
-            if (Module1.gInvalidate_gw_flag == 1)
-            {
-                return;
-            }
-            Module1.gInvalidate_gw_flag = 1;
-            // Selections 1 to 4 each repaint their own graphs, and only while no command is being
-            // sent; selection 0 repaints nothing.
-            if (((Module1.gCurGwTestSel == 1) && (Module1.gTrasmitting_cmd == 0)))
-            {
-                PN_RSSI_CH_MEAN_VS_POW.Invalidate();
-                PN_RSSI_CH_ERR_VS_POW.Invalidate();
-                PN_SNR_VS_POW.Invalidate();
-                PN_PER_VS_POW.Invalidate();
-            }
-            if (((Module1.gCurGwTestSel == 2) && (Module1.gTrasmitting_cmd == 0)))
-            {
-                PN_SENS_VS_POW.Invalidate();
-            }
-            if (((Module1.gCurGwTestSel == 3) && (Module1.gTrasmitting_cmd == 0)))
-            {
-                PN_PER_VS_FOFFSET.Invalidate();
-            }
-            if (((Module1.gCurGwTestSel == 4) && (Module1.gTrasmitting_cmd == 0)))
-            {
-                PN_CW_INF_RESULT.Invalidate();
-            }
-            Module1.gInvalidate_gw_flag = 0;
         }
 
         private void renew_gw_auto_test_graph_and_text()

@@ -547,6 +547,93 @@ namespace PritaVel
         }
 
         /// <summary>
+        /// Reads the sensitivity result file through read_gw_pow_rows_data_only: 41 rows per
+        /// frequency and data rate, -140 to -100 dBm, each with TESTED, SENS (the PER measured
+        /// there) and POW. Returns the number of tested rows.
+        /// </summary>
+        private int read_gw_sens_data_only(ini my_ini, RichTextBox myRTB, bool read_all = false)
+        {
+            int tested_num = read_gw_pow_rows_data_only(my_ini, myRTB, read_all, perf.GW_SENS_TESTED_VAL, 41, "SENS", perf.read_gwt_nrt_sens_data_done == 1);
+            perf.read_gwt_nrt_sens_data_done = 1;
+            return tested_num;
+        }
+
+        /// <summary>
+        /// Reads the PER result file of the PER/RSSI/SNR test through read_gw_pow_rows_data_only:
+        /// 131 rows per frequency and data rate, -140 to -10 dBm, each with TESTED, PER and POW.
+        /// Returns the number of tested rows.
+        /// </summary>
+        private int read_gw_per_rssi_data_only(ini my_ini, RichTextBox myRTB, bool read_all = false)
+        {
+            int tested_num = read_gw_pow_rows_data_only(my_ini, myRTB, read_all, perf.GW_PER_TESTED_VAL, 131, "PER", perf.read_gwt_nrt_per_data_done == 1);
+            perf.read_gwt_nrt_per_data_done = 1;
+            return tested_num;
+        }
+
+        /// <summary>
+        /// Walks every frequency, data rate and row of a result file whose sections freq_sf_row
+        /// hold TESTED, value_key and POW, as the save_gw_*_result_sfdata_tofile writers store
+        /// them. It counts the rows marked tested and, while rwc.gRead_gw_auto_data_flag is 1,
+        /// stores them in RESULT as flag, value and POW; the values are parsed only while
+        /// data_done is false, like read_gw_fofs_data_only does. Untested rows get flag 0. A
+        /// heading per frequency and data rate is listed when a report is being generated or the
+        /// result-text box is checked, and the rows also when read_all is true. The listing goes
+        /// to myRTB in one piece at the end.
+        /// </summary>
+        private int read_gw_pow_rows_data_only(ini my_ini, RichTextBox myRTB, bool read_all, double[,,,] RESULT, int num_rows, string value_key, bool data_done)
+        {
+            int rtb_num = (myRTB == RTB_TMP) ? TMP_TEXT : (myRTB == RTB_SUMMARY) ? SUMMARY_TEXT : GW_AUTO_SBOX_TEXT;
+            bool show_text = (rwc.gGenReport == 1) || CK_SHOW_DW_RESULT_TEXT.Checked;
+            int tested_num = 0;
+            StringBuilder ts = new StringBuilder();
+
+            for (int f_idx = 0; f_idx < perf.GW_AUTO_NUM_FREQ; f_idx++)
+            {
+                string freq_str = my_ini.IniReadValue("FREQ", "FREQ" + f_idx.ToString(), perf.GW_AUTO_DEFAULT_FREQ[f_idx]);
+                for (int sf_idx = 0; sf_idx < perf.GW_AUTO_NUM_SF; sf_idx++)
+                {
+                    bool head_done = false;
+                    for (int row = 0; row < num_rows; row++)
+                    {
+                        string section = f_idx.ToString() + "_" + sf_idx.ToString() + "_" + row.ToString();
+                        int flag = my_ini.IniReadValue(section, "TESTED", 0);
+                        if (flag == 1) tested_num++;
+                        if (flag == 1 && rwc.gRead_gw_auto_data_flag == 1)
+                        {
+                            RESULT[f_idx, sf_idx, row, 0] = flag;
+                            if (!data_done)
+                            {
+                                // While generating documents, dots are turned into gSepChar before
+                                // parsing, as in the other readers. Missing keys give PER 10.0
+                                // and POW 1000.0.
+                                string val_str = my_ini.IniReadValue(section, value_key, "10.0");
+                                RESULT[f_idx, sf_idx, row, 1] = (rwc.gRunStat == rwc.RUNNING_GEN_DOC) ? Double.Parse(val_str.Replace(".", gSepChar)) : Double.Parse(val_str);
+                                val_str = my_ini.IniReadValue(section, "POW", "1000.0");
+                                RESULT[f_idx, sf_idx, row, 2] = (rwc.gRunStat == rwc.RUNNING_GEN_DOC) ? Double.Parse(val_str.Replace(".", gSepChar)) : Double.Parse(val_str);
+                            }
+                            if (show_text && !head_done)
+                            {
+                                ts.Append("\n\t " + freq_str + "MHz   " + get_gw_sf_str(sf_idx) + " \n");
+                                ts.Append("\t\t    POW\t     PER\n");
+                            }
+                            head_done = true;
+                            if (show_text || read_all)
+                            {
+                                ts.Append(String.Format("\t\t{0,7:F1}\t{1,8:F4}\n", RESULT[f_idx, sf_idx, row, 2], RESULT[f_idx, sf_idx, row, 1]).Replace(gSepChar, "."));
+                            }
+                        }
+                        else
+                        {
+                            RESULT[f_idx, sf_idx, row, 0] = 0;
+                        }
+                    }
+                }
+            }
+            if (ts.Length > 0) myAddText(myRTB, rtb_num, ts.ToString());
+            return tested_num;
+        }
+
+        /// <summary>
         /// Reads CW interference results for every frequency and SF index pair, stores them in
         /// CW_INF_TESTED_VAL and returns the number of tested steps. Text is gathered in a
         /// StringBuilder and appended to RTB_TMP in one call at the end. Lines are added only when

@@ -274,6 +274,57 @@ namespace PritaVel
         }
 
         /// <summary>
+        /// Reads the TX power table of every frequency and data rate that TESTED_FLAG marks tested.
+        /// Each point has a section freq_sf_point holding TESTED, TGT_POW, AVG_POW, MIN_POW and
+        /// MAX_POW, as save_gw_txpow_result_sfdata_tofile stores them, and the point count is the
+        /// item's TESTED_COND PNUM. Tested points go into perf.GW_TXTBL_TESTED_VAL while
+        /// rwc.gRead_gw_auto_data_flag is 1 and the file has not been read yet, and the number of
+        /// tested points is returned. The table is this test's result view, so it is always
+        /// written to myRTB in the layout of the live test; read_all changes nothing here.
+        /// </summary>
+        private int read_gw_txpow_data_only(ini my_ini, RichTextBox myRTB, bool read_all)
+        {
+            int rtb_num = (myRTB == RTB_TMP) ? TMP_TEXT : (myRTB == RTB_SUMMARY) ? SUMMARY_TEXT : TX_POW_TBL_TEXT;
+            string[] keys = { "TESTED", "TGT_POW", "AVG_POW", "MIN_POW", "MAX_POW" };
+            double[] val = new double[5];
+            int pow_num = (int)my_ini.IniReadValue("TEST_COND", "POW_NUM", 8.0);
+            int tested_num = 0;
+            System.Text.StringBuilder ts = new System.Text.StringBuilder();
+
+            for (int f_idx = 0; f_idx < perf.GW_AUTO_NUM_FREQ; f_idx++)
+            {
+                string freq_str = my_ini.IniReadValue("FREQ", "FREQ" + f_idx.ToString(), perf.GW_AUTO_DEFAULT_FREQ[f_idx]);
+                for (int sf_idx = 0; sf_idx < perf.GW_AUTO_NUM_SF; sf_idx++)
+                {
+                    if (my_ini.IniReadValue("TESTED_FLAG", f_idx.ToString() + "_" + sf_idx.ToString() + "_TESTED", 0) == 0) continue;
+
+                    ts.Append("\n\tF" + (f_idx + 1).ToString() + ":FREQ " + add_zeros_in_freq(freq_str) + "\t" + get_gw_sf_str_txtbl(sf_idx, GetText(LB_CFG_REGION)) + "\n");
+                    ts.Append("\t\tTxPow\tPavg\tPmin\tPmax\n");
+                    int item_pow_num = my_ini.IniReadValue("TESTED_COND", f_idx.ToString() + "_" + sf_idx.ToString() + "_PNUM", pow_num);
+                    for (int p = 0; p < item_pow_num; p++)
+                    {
+                        string section = f_idx.ToString() + "_" + sf_idx.ToString() + "_" + p.ToString();
+                        if (my_ini.IniReadValue(section, "TESTED", 0) != 1) continue;
+                        tested_num++;
+                        // While generating documents, dots are turned into gSepChar before parsing,
+                        // as in the other readers.
+                        for (int v = 0; v < 5; v++)
+                        {
+                            string val_str = my_ini.IniReadValue(section, keys[v], "0.0");
+                            val[v] = (rwc.gRunStat == rwc.RUNNING_GEN_DOC) ? Double.Parse(val_str.Replace(".", gSepChar)) : Double.Parse(val_str);
+                            if (rwc.gRead_gw_auto_data_flag == 1 && perf.read_gwt_nrt_txtbl_data_done == 0)
+                                perf.GW_TXTBL_TESTED_VAL[f_idx, sf_idx, p, v] = val[v];
+                        }
+                        ts.Append("\t\t" + val[1].ToString("F1").Replace(gSepChar, ".") + "\t" + val[2].ToString("F1").Replace(gSepChar, ".") + "\t" + val[3].ToString("F1").Replace(gSepChar, ".") + "\t" + val[4].ToString("F1").Replace(gSepChar, ".") + "\n");
+                    }
+                }
+            }
+            if (ts.Length > 0) myAddText(myRTB, rtb_num, ts.ToString());
+            perf.read_gwt_nrt_txtbl_data_done = 1;
+            return tested_num;
+        }
+
+        /// <summary>
         /// Chooses the result file for test idx and runs its reader, showing a wait window
         /// meanwhile. Any exception from a reader is swallowed, and the graph is still invalidated
         /// and the wait window removed.
@@ -696,6 +747,47 @@ namespace PritaVel
         }
 
         /// <summary>
+        /// Re-entry guard of invalidate_gw_auto_graph, 1 while it runs.
+        /// </summary>
+        private int gInvalidate_gw_flag = 0;
+
+        /// <summary>
+        /// gInvalidate_gw_flag guards against re-entry; it goes back to 0 at the end, so an
+        /// exception in between would leave it set and block later repaints.
+        /// </summary>
+        private void invalidate_gw_auto_graph()
+        {
+            if (gInvalidate_gw_flag == 1)
+            {
+                return;
+            }
+            gInvalidate_gw_flag = 1;
+            // The RSSI, sensitivity, frequency-tolerance and CW interference selections each
+            // repaint their own graphs, and only while no command is being sent; the TX power
+            // selection repaints nothing.
+            if (((perf.gCurGwTestSel == perf.PERF_GW_NST_RSSI_TEST_IDX) && (rmt.gTrasmitting_cmd == 0)))
+            {
+                PN_RSSI_CH_MEAN_VS_POW.Invalidate();
+                PN_RSSI_CH_ERR_VS_POW.Invalidate();
+                PN_SNR_VS_POW.Invalidate();
+                PN_PER_VS_POW.Invalidate();
+            }
+            if (((perf.gCurGwTestSel == perf.PERF_GW_NST_SENS_TEST_IDX) && (rmt.gTrasmitting_cmd == 0)))
+            {
+                PN_SENS_VS_POW.Invalidate();
+            }
+            if (((perf.gCurGwTestSel == perf.PERF_GW_NST_FREQ_TOL_TEST_IDX) && (rmt.gTrasmitting_cmd == 0)))
+            {
+                PN_PER_VS_FOFFSET.Invalidate();
+            }
+            if (((perf.gCurGwTestSel == perf.PERF_GW_NST_CW_INF_TEST_IDX) && (rmt.gTrasmitting_cmd == 0)))
+            {
+                PN_CW_INF_RESULT.Invalidate();
+            }
+            gInvalidate_gw_flag = 0;
+        }
+
+        /// <summary>
         /// Does nothing while rwc.gCreatingDocFlag is nonzero. For the TX power test it reloads the
         /// result file and summary only when rwc.gAtest_flag is 0. For any other test it reapplies
         /// that test's layout by saving and reloading its own checkbox state, without reading a
@@ -720,6 +812,16 @@ namespace PritaVel
                 }
             }
         }
+
+        private void set_gw_auto_titletext_color_black()
+        {
+            rwc.Dlg_SetColor(LB_GW_AUTO_TX_TABLE, Color.Black);
+            rwc.Dlg_SetColor(LB_GW_AUTO_SENS, Color.Black);
+            rwc.Dlg_SetColor(LB_GW_AUTO_RSSI, Color.Black);
+            rwc.Dlg_SetColor(LB_GW_AUTO_FOFS, Color.Black);
+            rwc.Dlg_SetColor(LB_GW_AUTO_CW_INF, Color.Black);
+        }
+
         void init_perf_gw_auto_gui_status()
         {
             perf.gCurGwTestSel = 0; // head sel as tx_power table

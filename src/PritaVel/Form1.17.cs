@@ -7,6 +7,7 @@
  * reset for a new device, and `update_report_list` fills the report list from a folder.
  */
 using System;
+using System.Drawing;
 using System.Windows.Forms;
 using System.IO.Ports;
 using System.IO;
@@ -240,6 +241,41 @@ namespace PritaVel
             init_perf_gw_auto_gui_status();
             set_perf_gw_auto_params(perf.PERF_GW_NST_TXPOW_TEST_IDX);
             read_perf_gw_nrt_test_result_from_file(perf.gCurGwTestSel);
+        }
+        /// <summary>
+        /// gCertTreeInitializingFlag stays at 1 for the whole reset and goes back to 0 at the end.
+        /// </summary>
+        private void init_perf_per_result_gui_status()
+        {
+            rwc.gCertTreeInitializingFlag = 1;
+            init_perf_per_test_mem();
+            Clear_dut_perf_test_time();
+            clear_begin_end_time_label();
+            SetText(TB_STATUS, "");
+
+            // PerfTestItemLB must hold at least 32 labels.
+            for (int i = 0; i < 32; i++)
+            {
+                Color forecolor = Color.Black;
+                perf.PerfTestItemLB[i].ForeColor = forecolor;
+            }
+            set_gw_auto_titletext_color_black();
+            Color text_color = Color.Black;
+            LB_PERF_SENS_RX1.ForeColor = text_color;
+            Color text_color_2 = Color.Black;
+            LB_PERF_SENS_RX2.ForeColor = text_color_2;
+            /*** Perf Result Update ***/
+            invalidate_perf_graphs();
+            // A failure while redrawing the graphs is ignored, so the flag below is still cleared.
+            try
+            {
+                perf_renew_per_tested_graph_and_text();
+            }
+            catch (Exception)
+            {
+
+            }
+            rwc.gCertTreeInitializingFlag = 0;
         }
         /// <summary>
         /// Rebuilds the certification view in a fixed order: it closes any popup, selects the tab
@@ -812,6 +848,90 @@ namespace PritaVel
             perf.gGwNrt_Sens_Tested_flag = 0;
             perf.gGwNrt_FTol_Tested_flag = 0;
             perf.gGwNrt_CW_Tested_flag = 0;
+        }
+
+        private void set_gw_nrt_test_test_color(int idx)
+        {
+            if (idx == perf.PERF_GW_NST_TXPOW_TEST_IDX)
+            {
+                if (GetText(LB_GW_AUTO_TX_TABLE).Contains("Testing"))
+                {
+                    rwc.Dlg_SetColor(LB_GW_AUTO_TX_TABLE, Color.Green);
+                }
+                else
+                {
+                    rwc.Dlg_SetColor(LB_GW_AUTO_TX_TABLE, (perf.gGwNrt_TxTable_Tested_flag > 0) ? Color.Blue : (Color.Black));
+                }
+            }
+            if (idx == perf.PERF_GW_NST_RSSI_TEST_IDX)
+            {
+                if (GetText(LB_GW_AUTO_RSSI).Contains("Testing"))
+                {
+                    rwc.Dlg_SetColor(LB_GW_AUTO_RSSI, Color.Green);
+                }
+                else
+                {
+                    rwc.Dlg_SetColor(LB_GW_AUTO_RSSI, (perf.gGwNrt_Rssi_Tested_flag > 0) ? Color.Blue : (Color.Black));
+                }
+            }
+            if (idx == perf.PERF_GW_NST_SENS_TEST_IDX)
+            {
+                if (GetText(LB_GW_AUTO_SENS).Contains("Testing"))
+                {
+                    rwc.Dlg_SetColor(LB_GW_AUTO_SENS, Color.Green);
+                }
+                else
+                {
+                    rwc.Dlg_SetColor(LB_GW_AUTO_SENS, (perf.gGwNrt_Sens_Tested_flag > 0) ? Color.Blue : (Color.Black));
+                }
+            }
+            if (idx == perf.PERF_GW_NST_FREQ_TOL_TEST_IDX)
+            {
+                if (GetText(LB_GW_AUTO_FOFS).Contains("Testing"))
+                {
+                    rwc.Dlg_SetColor(LB_GW_AUTO_FOFS, Color.Green);
+                }
+                else
+                {
+                    rwc.Dlg_SetColor(LB_GW_AUTO_FOFS, (perf.gGwNrt_FTol_Tested_flag > 0) ? Color.Blue : (Color.Black));
+                }
+            }
+            if (idx == perf.PERF_GW_NST_CW_INF_TEST_IDX)
+            {
+                if (GetText(LB_GW_AUTO_CW_INF).Contains("Testing"))
+                {
+                    rwc.Dlg_SetColor(LB_GW_AUTO_CW_INF, Color.Green);
+                }
+                else
+                {
+                    rwc.Dlg_SetColor(LB_GW_AUTO_CW_INF, (perf.gGwNrt_CW_Tested_flag > 0) ? Color.Blue : (Color.Black));
+                }
+            }
+        }
+
+        /// <summary>
+        /// Pads the fraction to at least four digits, so "868.1" becomes "868.1000". Strings with
+        /// no "." and fractions with four or more digits come back unchanged.
+        /// </summary>
+        private string add_zeros_in_freq(string str)
+        {
+            string[] retstr = null;
+
+            retstr = str.Split(Module1.myStr2CharArr("."));
+
+            if (retstr.Length > 1)
+            {
+                if (retstr[1].Length < 4)
+                {
+                    // The bound 4 - Length is recomputed each pass while only str grows, so the
+                    // count stays fixed and the loop adds exactly the missing zeros.
+                    for (int i = 0; i < (4 - retstr[1].Length); i++)
+                    {
+                        str = str + "0";
+                    }
+                }
+            }
+            return str;
         }
 
     }

@@ -240,6 +240,70 @@ namespace PritaVel
 
         }
 
+        void write_gw_auto_summary_fofs(RichTextBox RTB, double[] Freq, int[] freq_tested, int[,] sf_tested, double pathloss, double interval, double start_p, double step_p, int num_pow, int num_pkt, int elap_t)
+        {
+            RTB.Clear();
+            RTB.AppendText("\t[TEST PURPOSE]\n");
+            RTB.AppendText("\t\tTo measure the immunity of DUT(gateway) against frequency offset\n\n");
+            RTB.AppendText("\t[TEST CONDITION]\n");
+            display_sum_sf_tested_str(freq_tested, Freq, sf_tested, RTB);
+            RTB.AppendText("\t\tPATHLOSS\t:\t" + pathloss.ToString("F1").Replace(",", ".").Replace("'", ".") + "\tdB\n");
+            RTB.AppendText("\t\tTX INTERVAL\t:\t" + interval.ToString("F1").Replace(",", ".").Replace("'", ".") + "\tsec\n\n");
+            RTB.AppendText("\t[TEST PARAMETERS]\n");
+            RTB.AppendText("\t\tOFFSET RANGE\t:\t-40 ~ +40 ppm\n");
+            RTB.AppendText("\t\t# PACKETS\t:\t" + num_pkt.ToString("F1").Replace(",", ".").Replace("'", ".") + "\n");
+            RTB.AppendText("\t\tPACKETS SIZE\t:\t16\n\n");
+            RTB.AppendText("\t[TEST RESULT]\n");
+            RTB.AppendText("\t\tELAPSED TIME\t:\t" + time_to_string(elap_t) + "\n");
+            RTB.AppendText("\t\tThe immunity against frequency offset was tested successfully.\n\t\tRefer to the following result and figure(s)\n\n");
+        }
+
+        void write_gw_auto_summary_sens(RichTextBox RTB, double[] Freq, int[] freq_tested, int[,] sf_tested, double pathloss, double interval, double start_p, double step_p, int num_pow, int num_pkt, int elap_t)
+        {
+            RTB.Clear();
+            RTB.AppendText("\t[TEST PURPOSE]\n");
+            RTB.AppendText("\t\tTo measure sensitivity of DUT(gateway)\n\n");
+            RTB.AppendText("\t[TEST CONDITION]\n");
+            display_sum_sf_tested_str(freq_tested, Freq, sf_tested, RTB);
+            RTB.AppendText("\t\tPATHLOSS\t:\t" + pathloss.ToString("F1").Replace(",", ".").Replace("'", ".") + "\tdB\n");
+            RTB.AppendText("\t\tTX INTERVAL\t:\t" + interval.ToString("F1").Replace(",", ".").Replace("'", ".") + "\tsec\n\n");
+            RTB.AppendText("\t[TEST PARAMETERS]\n");
+            RTB.AppendText("\t\tPOWER START\t:\t" + start_p.ToString("F1").Replace(",", ".").Replace("'", ".") + "\tdBm\n");
+            RTB.AppendText("\t\tPOWER STEP\t:\t" + step_p.ToString("F1").Replace(",", ".").Replace("'", ".") + "\tdB\n");
+            RTB.AppendText("\t\t# POWERS\t:\t" + num_pow.ToString("F1").Replace(",", ".").Replace("'", ".") + "\n");
+            // The last power is start + step*(count-1). Example: start -120, step 1, 21 powers
+            // gives -100 dBm. With num_pow 0 this prints one step below start.
+            double stop_p = start_p + step_p * (num_pow - 1);
+            RTB.AppendText("\t\tPOWER STOP\t:\t" + stop_p.ToString("F1").Replace(",", ".").Replace("'", ".") + "\tdBm\n");
+            RTB.AppendText("\t\t# PACKETS\t:\t" + num_pkt.ToString("F1").Replace(",", ".").Replace("'", ".") + "\n\n");
+            RTB.AppendText("\t[TEST RESULT]\n");
+            RTB.AppendText("\t\tELAPSED TIME\t:\t" + time_to_string(elap_t) + "\n");
+            RTB.AppendText("\t\tSensitivity was measured successfully.\n\t\tRefer to the following result and figure(s)\n\n");
+        }
+
+        void write_gw_auto_summary_rssi(RichTextBox RTB, double[] Freq, int[] freq_tested, int[,] sf_tested, double pathloss, double interval, double step_p, int num_pkt, int elap_t)
+        {
+            RTB.Clear();
+            RTB.AppendText("\t[TEST PURPOSE]\n");
+            RTB.AppendText("\t\tTo measure accuracy of RSSI/SNR and PER of DUT(gateway)\n\n");
+            RTB.AppendText("\t[TEST CONDITION]\n");
+            display_sum_sf_tested_str(freq_tested, Freq, sf_tested, RTB);
+            RTB.AppendText("\n");
+            RTB.AppendText("\t\tPATHLOSS\t:\t" + pathloss.ToString("F1").Replace(",", ".").Replace("'", ".") + "\tdB\n");
+            RTB.AppendText("\t\tTX INTERVAL\t:\t" + interval.ToString("F1").Replace(",", ".").Replace("'", ".") + "\tsec\n\n");
+            RTB.AppendText("\t[TEST PARAMETERS]\n");
+            // The RSSI sweep bounds are printed as fixed text and do not follow step_p. At a 1 dB
+            // step, -140 to -10 spans 131 points.
+            RTB.AppendText("\t\tPOWER START\t:\t-140\tdBm\n");
+            RTB.AppendText("\t\tPOWER STEP\t:\t" + step_p.ToString("F1").Replace(",", ".").Replace("'", ".") + "\tdB\n");
+            RTB.AppendText("\t\t# POWERS\t:\t131\n");
+            RTB.AppendText("\t\tPOWER STOP\t:\t-10\tdBm\n");
+            RTB.AppendText("\t\t# PACKETS\t:\t" + num_pkt.ToString("F1").Replace(",", ".").Replace("'", ".") + "\n\n");
+            RTB.AppendText("\t[TEST RESULT]\n");
+            RTB.AppendText("\t\tELAPSED TIME\t:\t" + time_to_string(elap_t).Replace(",", ".").Replace("'", ".") + "\n");
+            RTB.AppendText("\t\tThe PER/RSSI/SNR was measured successfully.\n\t\tRefer to the following result and figure(s).\n\n");
+        }
+
         /// <summary>
         /// Reads the test conditions and tested flags of an interferer result file and passes them
         /// to write_gw_auto_summary_cw. The caller's freq array receives the four frequencies and
@@ -320,6 +384,76 @@ namespace PritaVel
             }
 
             write_gw_auto_summary_cw(myRTB, freq, i, freq_sf, freq_sf_pow, sig_ploss, inf_ploss, target_per, sz_pkt, num_pkt, elap_t);
+        }
+
+        /// <summary>
+        /// Reads what the sensitivity, PER/RSSI/SNR and frequency-tolerance result files share for
+        /// the report header: the four frequencies into freq, the tested flags per frequency and
+        /// data rate (TESTED_FLAG freq_sf_TESTED equal to 1), the path loss, the TX interval (0.2 s
+        /// when absent) and the packet count (20 when absent). The gRunStat parameter decides, as
+        /// in read_gw_cw_inf_header_for_gen_doc, whether dots are turned into gSepChar before
+        /// parsing. Returns the opened file for the caller's elapsed-time read.
+        /// </summary>
+        ini read_gw_nrt_header_info(int gRunStat, string fname, double[] freq, int[] freq_tested, int[,] sf_tested, out double pathloss, out double interval, out int num_pkt)
+        {
+            ini test_ini = new ini();
+            test_ini.INIFile(fname);
+
+            string st_buf;
+            for (int freq_idx = 0; freq_idx < perf.GW_AUTO_NUM_FREQ; freq_idx++)
+            {
+                st_buf = test_ini.IniReadValue("FREQ", "FREQ" + freq_idx.ToString(), "0.0");
+                freq[freq_idx] = (gRunStat == rwc.RUNNING_GEN_DOC) ? Double.Parse(st_buf.Replace(".", gSepChar)) : Double.Parse(st_buf);
+                for (int sf_idx = 0; sf_idx < perf.GW_AUTO_NUM_SF; sf_idx++)
+                {
+                    if (test_ini.IniReadValue("TESTED_FLAG", freq_idx.ToString() + "_" + sf_idx.ToString() + "_TESTED", 0) == 1)
+                    {
+                        freq_tested[freq_idx] = 1;
+                        sf_tested[freq_idx, sf_idx] = 1;
+                    }
+                }
+            }
+            st_buf = test_ini.IniReadValue("TEST_COND", "PATHLOSS", "0.0");
+            pathloss = (gRunStat == rwc.RUNNING_GEN_DOC) ? Double.Parse(st_buf.Replace(".", gSepChar)) : Double.Parse(st_buf);
+            st_buf = test_ini.IniReadValue("TEST_COND", "INTERVAL", "0.2");
+            interval = (gRunStat == rwc.RUNNING_GEN_DOC) ? Double.Parse(st_buf.Replace(".", gSepChar)) : Double.Parse(st_buf);
+            num_pkt = test_ini.IniReadValue("TEST_COND", "NUM_PKT", 20);
+            return test_ini;
+        }
+
+        /// <summary>
+        /// Writes the sensitivity report header for fname into myRTB. The sweep is the fixed -140
+        /// to -100 dBm in 1 dB steps (41 powers) that the sensitivity result view also prints.
+        /// </summary>
+        void read_gw_sens_header_for_gen_doc(int gRunStat, string fname, RichTextBox myRTB, double[] freq)
+        {
+            int[] freq_tested = new int[4];
+            int[,] sf_tested = new int[4, 9];
+            ini test_ini = read_gw_nrt_header_info(gRunStat, fname, freq, freq_tested, sf_tested, out double pathloss, out double interval, out int num_pkt);
+            write_gw_auto_summary_sens(myRTB, freq, freq_tested, sf_tested, pathloss, interval, -140, 1, 41, num_pkt, get_gwnr_item_test_time(test_ini));
+        }
+
+        /// <summary>
+        /// Writes the PER/RSSI/SNR report header for fname (the PER result file) into myRTB.
+        /// </summary>
+        void read_gw_rssi_header_for_gen_doc(int gRunStat, string fname, RichTextBox myRTB, double[] freq)
+        {
+            int[] freq_tested = new int[4];
+            int[,] sf_tested = new int[4, 9];
+            ini test_ini = read_gw_nrt_header_info(gRunStat, fname, freq, freq_tested, sf_tested, out double pathloss, out double interval, out int num_pkt);
+            write_gw_auto_summary_rssi(myRTB, freq, freq_tested, sf_tested, pathloss, interval, 1.0, num_pkt, get_gwnr_item_test_time(test_ini));
+        }
+
+        /// <summary>
+        /// Writes the frequency-tolerance report header for fname into myRTB. The offsets are the
+        /// fixed -40 to +40 ppm in 1 ppm steps (81 points) of the test.
+        /// </summary>
+        void read_gw_fofs_header_for_gen_doc(int gRunStat, string fname, RichTextBox myRTB, double[] freq)
+        {
+            int[] freq_tested = new int[4];
+            int[,] sf_tested = new int[4, 9];
+            ini test_ini = read_gw_nrt_header_info(gRunStat, fname, freq, freq_tested, sf_tested, out double pathloss, out double interval, out int num_pkt);
+            write_gw_auto_summary_fofs(myRTB, freq, freq_tested, sf_tested, pathloss, interval, -40, 1, 81, num_pkt, get_gwnr_item_test_time(test_ini));
         }
         /// <summary>
         /// Loads a frequency-tolerance result file into the gateway log: the condition block first,

@@ -324,6 +324,21 @@ namespace PritaVel
         }
 
         /// <summary>
+        /// The MFG window fills its area (PN_MFG_WINDOW is docked), so only its inside follows a
+        /// size change: the result grid and the link-message log share it evenly and both title
+        /// rows stay 25 pixels high. A window not laid out yet, too small for the split, is left
+        /// as it is.
+        /// </summary>
+        private void resize_mfg_window() {
+            try {
+                SPT_MFG.SplitterDistance = ((SPT_MFG.Orientation == Orientation.Horizontal) ? SPT_MFG.Height : SPT_MFG.Width) / 2;
+                SPT_MFG_RESULT.SplitterDistance = 25;
+                SPT_MFG_LINK_MSG.SplitterDistance = 25;
+            }
+            catch (Exception) { }
+        }
+
+        /// <summary>
         /// Loads the region's default gateway test frequencies. Uplink values fill every row of
         /// perf.gGwtNrtRxFreq, and downlink values fill perf.gGwtNrtTxFreq. US and AU defaults are
         /// two-dimensional, with a separate row per sub-channel index; other regions copy one

@@ -509,6 +509,29 @@ namespace PritaVel
         }
 
         /// <summary>
+        /// After performance item test_idx has run, copies the TESTING parameters of its group into
+        /// TESTED, so the stored result is shown and reported with the criteria it was tested
+        /// with: the gateway PER or power set, or for an end device the TX power set, or the ping
+        /// (Class B), RXC (Class C), RX1 or RX2 set.
+        /// </summary>
+        private void update_perf_per_tested_params(int test_idx)
+        {
+            if (GetText(LB_CFG_DUT_TYPE).Contains("GATE"))
+            {
+                if (test_idx >= perf.IDX_STT_OF_POW) copy_perf_gwt_pow_params_testing_2_tested();
+                else copy_perf_gwt_per_params_testing_2_tested();
+            }
+            else if (GetText(LB_CFG_DUT_TYPE).Contains("END"))
+            {
+                if (test_idx >= perf.IDX_STT_OF_POW) copy_perf_edt_pow_params_testing_2_tested();
+                else if (GetText(LB_CFG_CLASS).Contains("Class B")) copy_perf_edt_ping_params_testing_2_tested();
+                else if (GetText(LB_CFG_CLASS).Contains("Class C")) copy_perf_edt_rxc_params_testing_2_tested();
+                else if (test_idx < perf.IDX_END_OF_RX1) copy_perf_edt_rx1_params_testing_2_tested();
+                else copy_perf_edt_rx2_params_testing_2_tested();
+            }
+        }
+
+        /// <summary>
         /// Rebuilds the gateway PER settings from backups with the same US/AU +8 shift on start
         /// power and criterion. The offset is worked out inside the loop and comes out the same for
         /// every item.

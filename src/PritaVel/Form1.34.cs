@@ -23,6 +23,39 @@ namespace PritaVel
     public partial class Form1 : Form
     {
         /// <summary>
+        /// Sets every performance pass/fail result (ping, RXC, Class A items, gateway items and the
+        /// per-frequency results) to TESTED_NO, so no item counts as tested. The fixed bound of 9
+        /// covers the gateway slots that the debug dump prints, indices 0 to 8. The bound of 16
+        /// covers the per-index end-device frequency results.
+        /// </summary>
+        private void init_perf_per_test_mem()
+        {
+            int k;
+            for (k = 0; k < this.perf.IDX_END_OF_RX1; k++)
+            {
+                this.perf.PERF_TEST_RESULT_PING[k] = TESTED_NO;
+            }
+            for (k = 0; k < this.perf.IDX_END_OF_RX1; k++)
+            {
+                this.perf.PERF_TEST_RESULT_RXC[k] = TESTED_NO;
+            }
+            for (k = 0; k < this.perf.NUM_LORA_PERF_TEST; k++)
+            {
+                this.perf.PERF_TEST_PF_A[k] = TESTED_NO;
+            }
+
+            for (k = 0; k < 9; k++)
+            {
+                this.perf.PERF_GW_TEST_RESULT[k] = TESTED_NO;
+            }
+            for (k = 0; k < 16; k++)
+            {
+                this.perf.PERF_ED_FREQ_PF[k] = TESTED_NO;
+            }
+            this.perf.PERF_GW_FREQ_PF = TESTED_NO;
+        }
+
+        /// <summary>
         /// Restores the file named by PrjData.DutIniName into memory and controls; id is used only
         /// in the first debug message. On a normal run rwc.gOpeningDutDataflag is 1 for almost the
         /// whole load and 0 at the end. The wait window is shown before reading starts and removed
@@ -115,31 +148,8 @@ namespace PritaVel
 
             // Every pass/fail result array is reset to TESTED_NO before any result is read. The
             // result-reading stages set only the items the file marks as PASS or FAIL, so items
-            // absent from the file stay untested. The fixed bound of 9 covers the gateway slots
-            // that the debug dump prints, indices 0 to 8. The bound of 16 covers the per-index
-            // end-device frequency results.
-            for (k = 0; k < this.perf.IDX_END_OF_RX1; k++)
-            {
-                this.perf.PERF_TEST_RESULT_PING[k] = TESTED_NO;
-            }
-            for (k = 0; k < this.perf.IDX_END_OF_RX1; k++)
-            {
-                this.perf.PERF_TEST_RESULT_RXC[k] = TESTED_NO;
-            }
-            for (k = 0; k < this.perf.NUM_LORA_PERF_TEST; k++)
-            {
-                this.perf.PERF_TEST_PF_A[k] = TESTED_NO;
-            }
-
-            for (k = 0; k < 9; k++)
-            {
-                this.perf.PERF_GW_TEST_RESULT[k] = TESTED_NO;
-            }
-            for (k = 0; k < 16; k++)
-            {
-                this.perf.PERF_ED_FREQ_PF[k] = TESTED_NO;
-            }
-            this.perf.PERF_GW_FREQ_PF = TESTED_NO;
+            // absent from the file stay untested.
+            init_perf_per_test_mem();
             try
             {
                 // These flags count as tested only when the stored string is exactly "YES". A

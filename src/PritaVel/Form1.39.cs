@@ -139,7 +139,7 @@ namespace PritaVel
                 if (lines[i].Contains("END_FOR"))
                     rwc.gForEndIdx = i;
             }
-            dut_ctrl_cmdr.verify_cmd_and_show_result(0);
+            dorribex_ctrl_cmdr.verify_cmd_and_show_result(0);
         }
         /// <summary>
         /// Locks every main menu item and every editing control, so the script text cannot change
@@ -393,7 +393,7 @@ namespace PritaVel
                     try { RTB_SEND_CMD.AppendText(dorribex_ctrl_cmdr.RWC5020_USAGE_1_PERF[i] + "\n"); }
                     catch (Exception) { }
                 }
-                dut_ctrl_cmdr.verify_cmd_and_show_result(0);
+                dorribex_ctrl_cmdr.verify_cmd_and_show_result(0);
             }
             else if (CB_DORRIBEX5020A_USAGE_TEMPLATE.SelectedIndex == 2)
             {
@@ -402,7 +402,7 @@ namespace PritaVel
                     try { RTB_SEND_CMD.AppendText(dorribex_ctrl_cmdr.RWC5020_USAGE_2_NST_LORA[i] + "\n"); }
                     catch (Exception) { }
                 }
-                dut_ctrl_cmdr.verify_cmd_and_show_result(0);
+                dorribex_ctrl_cmdr.verify_cmd_and_show_result(0);
             }
 
         }

@@ -227,6 +227,15 @@ namespace PritaVel {
         }
 
         /// <summary>
+        /// Starts the link and gives the tester the number of the certification case (or test
+        /// scenario) to run, waiting up to 30 s for the reply as the case set-up takes time.
+        /// </summary>
+        private void send_cert_num_cmd(string num) {
+            send_link_run_cmd();
+            rmt.query_remote_cmd("CONF:CERT:ITEM " + num, 30000);
+        }
+
+        /// <summary>
         /// The flag is raised before the stop command is sent, so other code that reads
         /// gLinkStopSent_flag sees the stop even while the query is still in progress.
         /// </summary>

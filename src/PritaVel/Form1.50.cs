@@ -458,6 +458,17 @@ namespace PritaVel
         }
 
         /// <summary>
+        /// Encodes the chosen firmware file again into nst.fuota_buf (with its fragment count and
+        /// padding) and clears gFuotaFragChanged_flag, which the file and fragment-size handlers
+        /// set, so the next run does not encode it once more.
+        /// </summary>
+        private void do_fuota_encoding()
+        {
+            fuota_open_file_and_ldpc(LB_FUOTA_BIN_FNAME.Text);
+            gFuotaFragChanged_flag = false;
+        }
+
+        /// <summary>
         /// Converts each pair of hex characters at even offsets into one byte. Example: "0aff"
         /// gives {0x0A, 0xFF}, and an empty string gives an empty array. An odd-length string fails
         /// on its last character.

@@ -581,6 +581,23 @@ namespace PritaVel
 
 
         /// <summary>
+        /// Copies the shown-result check boxes, one per frequency and one per data rate, into
+        /// perf.NRT_SENS_FREQ_CHECKED and perf.NRT_SENS_SF_CHECKED, the selections the gateway
+        /// graphs are drawn with.
+        /// </summary>
+        private void update_gw_sens_checked()
+        {
+            for (int i = 0; i < perf.GW_AUTO_NUM_FREQ; i++)
+            {
+                perf.NRT_SENS_FREQ_CHECKED[i] = CK_GW_AUTO_SHOW_RESULT_F[i].Checked;
+            }
+            for (int i = 0; i < perf.GW_AUTO_NUM_SF; i++)
+            {
+                perf.NRT_SENS_SF_CHECKED[i] = CK_GW_AUTO_SHOW_RESULT_SF[i].Checked;
+            }
+        }
+
+        /// <summary>
         /// ref_sensitiviy is passed unchanged to draw_gwt_nrt_sens_result as its reference values.
         /// </summary>
         private void paint_PN_NRT_SENS_VS_POW(Panel pn, PaintEventArgs e)

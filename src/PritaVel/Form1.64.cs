@@ -36,6 +36,15 @@ namespace PritaVel
 
 
         /// <summary>
+        /// Index of the 8-channel group selected in CB_RF_CHGRP, read on its own thread: group g
+        /// holds channels 8g to 8g + 7.
+        /// </summary>
+        private int get_ch_group_index()
+        {
+            return rwc.Dlg_GetCbIdx(CB_RF_CHGRP);
+        }
+
+        /// <summary>
         /// Returns the number of x-axis columns. Matching is by substring and the branch order
         /// decides ties. Any device type that matches neither "END" nor "GATEWAY" gets the default
         /// of 8.

@@ -430,6 +430,100 @@ namespace PritaVel
 
             set_perf_lbt_auto_params(perf.gCurLbtTestSel);
         }
+
+        private void enable_lbt_timer()
+        {
+            rwc.gLbtTimeElapsed = 0;
+            rwc.gCntUpLbtTime = 1;
+        }
+
+        private void disable_lbt_timer()
+        {
+            rwc.gCntUpLbtTime = 0;
+        }
+
+        private void display_lbt_test_header(int index)
+        {
+            string text = null;
+            this.set_mytext_regular(9f);
+            this.myAddText(this.richTextBox1, RPT_N_TMP, "\t");
+            this.set_mytext_bcolor(Color.LightGray);
+            if (index == 0)
+            {
+                text = string.Concat(new string[]
+                {
+                    this.CB_LBT_TEST_1_CH00.Text + "\t" + this.CB_LBT_TEST_1_CH01.Text + "\t" + this.CB_LBT_TEST_1_CH02.Text + "\t" + this.CB_LBT_TEST_1_CH03.Text,
+                    "\t",
+                    this.CB_LBT_TEST_1_CH04.Text,
+                    "\t",
+                    this.CB_LBT_TEST_1_CH05.Text,
+                    "\t",
+                    this.CB_LBT_TEST_1_CH06.Text,
+                    "\t",
+                    this.CB_LBT_TEST_1_CH07.Text
+                });
+                this.myAddText(this.richTextBox1, RPT_N_TMP, " LBT TEST - CHANNEL MODE \n");
+                this.set_mytext_bcolor(Color.White);
+                this.set_mytext_regular(9f);
+                this.myAddText(this.richTextBox1, RPT_N_TMP, "\t\t\tTEST DURATION    : " + this.NUM_LBT_TEST_1_DUR.Value.ToString() + " Min\n");
+                this.set_mytext_regular(9f);
+                this.myAddText(this.richTextBox1, RPT_N_TMP, "\t\t\tREFERENCE POWER  : " + this.NUM_LBT_TEST_1_POW.Value.ToString().Replace(gSepChar, ".") + " dBm\n");
+                this.set_mytext_regular(9f);
+                this.myAddText(this.richTextBox1, RPT_N_TMP, "\t\t\tRELATIVE POWER   :  CH00\tCH01\tCH02\tCH03\tCH04\tCH05\tCH06\tCH07\n");
+                this.set_mytext_regular(9f);
+                this.myAddText(this.richTextBox1, RPT_N_TMP, "\t\t\t\t\t\t" + text + "\n\n");
+                this.set_mytext_regular(9f);
+            }
+            else if (index == 1)
+            {
+                this.myAddText(this.richTextBox1, RPT_N_TMP, " LBT TEST - BURST MODE \n");
+                this.set_mytext_bcolor(Color.White);
+                this.set_mytext_regular(9f);
+                this.myAddText(this.richTextBox1, RPT_N_TMP, "\t\t\tTEST ITERATION   : " + this.NUM_LBT_TEST_2_DUR.Value.ToString() + " Times\n");
+                this.set_mytext_regular(9f);
+                this.myAddText(this.richTextBox1, RPT_N_TMP, "\t\t\tNORMAL SIGNAL\n");
+                this.set_mytext_regular(9f);
+                this.myAddText(this.richTextBox1, RPT_N_TMP, "\t\t\t\tPOWER     : " + this.NUM_LBT_NORMAL_POW.Value.ToString().Replace(gSepChar, ".") + " dBm\n");
+                this.set_mytext_regular(9f);
+                this.myAddText(this.richTextBox1, RPT_N_TMP, "\t\t\t\tDURATION  : " + this.NUM_LBT_NORMAL_TIME.Value.ToString() + " Sec\n");
+                this.set_mytext_regular(9f);
+                this.myAddText(this.richTextBox1, RPT_N_TMP, "\t\t\tBURST SIGNAL\n");
+                this.set_mytext_regular(9f);
+                this.myAddText(this.richTextBox1, RPT_N_TMP, "\t\t\t\tPOWER     : " + this.NUM_LBT_BURST_POW.Value.ToString().Replace(gSepChar, ".") + " dBm\n");
+                this.set_mytext_regular(9f);
+                this.myAddText(this.richTextBox1, RPT_N_TMP, "\t\t\t\tDURATION  : " + this.NUM_LBT_BURST_TIME.Value.ToString() + " Sec\n\n\n");
+                this.set_mytext_regular(9f);
+            }
+        }
+
+        /// <summary>
+        /// Ends LBT scenario idx (0 channel mode, 1 burst mode; the steps are the same for both)
+        /// when a stop is seen: the run-time count stops and the link started for the run is
+        /// stopped. The caller's exit path then turns the generator off and restores the titles.
+        /// </summary>
+        private void break_proc_lbt_test(int idx)
+        {
+            disable_lbt_timer();
+            send_link_stop_cmd();
+        }
+
+        /// <summary>
+        /// Saves the RWC2020 generator's screen as fname in the report image folder, the way the
+        /// screen capture utility does: the generator is told to capture, is polled up to 10
+        /// times a second apart until it reports the screen ready, and the 800 x 480 screen is
+        /// then read. Returns 0 when saved, or the negative result of
+        /// rmt.get_scr_and_save_asfile.
+        /// </summary>
+        private int get_rwc2020_scr(string fname)
+        {
+            rmt.query_remote_cmd("EXEC:RWC2020:SCREEN_CAPTURE", 5000);
+            for (int i = 0; i < 10; i++)
+            {
+                if (rmt.query_remote_cmd("READ:RWC2020:SCREEN_READY?", 5000).Contains("YES")) break;
+                Thread.Sleep(1000);
+            }
+            return rmt.get_scr_and_save_asfile(rwc.RWC2020_SCR, 0, 0, 800, 480, Path.Combine(gDutReportImgPath, fname), 1000);
+        }
         #endregion LBT Test Routine
 
         /// <summary>

@@ -23,6 +23,292 @@ namespace PritaVel
 {
     public partial class Form1 : Form
     {
+        private void init_gw_auto_rssi_testing_mem()
+        {
+            // Min starts high and max starts low so the first sample replaces both. The averages
+            // and packet count start at 0.
+            perf.gRssiMinLin = 10000;
+            perf.gRssiMaxLin = -10000;
+            perf.gRssiAvgLin = 0;
+
+            perf.gSnrMinLin = 10000;
+            perf.gSnrMaxLin = -10000;
+            perf.gSnrAvgLin = 0;
+
+            perf.gRxpkCnt = 0;
+
+            // Every reset covers the whole frequency x data-rate grid through the per-line helper.
+            for (int i = 0; i < perf.GW_AUTO_NUM_FREQ; i++)
+            {
+                for (int j = 0; j < perf.GW_AUTO_NUM_SF; j++)
+                {
+                    init_rssi_testing_mem_line(i, j);
+                }
+            }
+        }
+
+        private void init_gw_auto_rssi_tested_mem()
+        {
+            for (int i = 0; i < perf.GW_AUTO_NUM_FREQ; i++)
+            {
+                for (int j = 0; j < perf.GW_AUTO_NUM_SF; j++)
+                {
+                    init_rssi_tested_mem_line(i, j);
+                }
+            }
+        }
+
+        private void init_gw_auto_per_testing_mem()
+        {
+            for (int i = 0; i < perf.GW_AUTO_NUM_FREQ; i++)
+            {
+                for (int j = 0; j < perf.GW_AUTO_NUM_SF; j++)
+                {
+                    init_gw_auto_per_testing_mem_line(i, j);
+                }
+            }
+        }
+
+        private void init_gw_auto_per_tested_mem()
+        {
+            for (int i = 0; i < perf.GW_AUTO_NUM_FREQ; i++)
+            {
+                for (int j = 0; j < perf.GW_AUTO_NUM_SF; j++)
+                {
+                    init_gw_auto_per_tested_mem_line(i, j);
+                }
+            }
+        }
+
+        private void init_gw_auto_sens_testing_mem()
+        {
+            for (int i = 0; i < perf.GW_AUTO_NUM_FREQ; i++)
+            {
+                for (int j = 0; j < perf.GW_AUTO_NUM_SF; j++)
+                {
+                    init_gw_auto_sens_testing_mem_line(i, j);
+                }
+            }
+        }
+
+        private void init_gw_auto_sens_tested_mem()
+        {
+            for (int i = 0; i < perf.GW_AUTO_NUM_FREQ; i++)
+            {
+                for (int j = 0; j < perf.GW_AUTO_NUM_SF; j++)
+                {
+                    init_gw_auto_sens_tested_mem_line(i, j);
+                }
+            }
+        }
+
+        private void init_gw_auto_fofs_testing_mem()
+        {
+            for (int i = 0; i < perf.GW_AUTO_NUM_FREQ; i++)
+            {
+                for (int j = 0; j < perf.GW_AUTO_NUM_SF; j++)
+                {
+                    init_gw_auto_fofs_testing_mem_line(i, j);
+                }
+            }
+        }
+
+        private void init_gw_auto_fofs_tested_mem()
+        {
+            for (int i = 0; i < perf.GW_AUTO_NUM_FREQ; i++)
+            {
+                for (int j = 0; j < perf.GW_AUTO_NUM_SF; j++)
+                {
+                    init_gw_auto_fofs_tested_mem_line(i, j);
+                }
+            }
+        }
+
+        private void init_gw_auto_tx_tbl_testing_mem()
+        {
+            for (int i = 0; i < perf.GW_AUTO_NUM_FREQ; i++)
+            {
+                for (int j = 0; j < perf.GW_AUTO_NUM_SF; j++)
+                {
+                    init_gw_auto_tx_tbl_testing_mem_line(i, j);
+                }
+            }
+        }
+
+        private void init_gw_auto_tx_tbl_tested_mem()
+        {
+            for (int i = 0; i < perf.GW_AUTO_NUM_FREQ; i++)
+            {
+                for (int j = 0; j < perf.GW_AUTO_NUM_SF; j++)
+                {
+                    init_gw_auto_tx_tbl_tested_mem_line(i, j);
+                }
+            }
+        }
+
+
+        private void init_gw_auto_cw_inf_testing_mem()
+        {
+            for (int i = 0; i < perf.GW_AUTO_NUM_FREQ; i++)
+            {
+                for (int j = 0; j < perf.GW_AUTO_NUM_SF; j++)
+                {
+                    init_gw_auto_cw_inf_testing_mem_line(i, j);
+                }
+            }
+        }
+
+        private void init_gw_auto_cw_inf_tested_mem()
+        {
+            for (int i = 0; i < perf.GW_AUTO_NUM_FREQ; i++)
+            {
+                for (int j = 0; j < perf.GW_AUTO_NUM_SF; j++)
+                {
+                    init_gw_auto_cw_inf_tested_mem_line(i, j);
+                }
+            }
+        }
+
+        private void init_gw_auto_adj_testing_mem()
+        {
+            for (int i = 0; i < perf.GW_AUTO_NUM_FREQ; i++)
+            {
+                for (int j = 0; j < perf.GW_AUTO_NUM_SF; j++)
+                {
+                    init_gw_auto_adj_testing_mem_line(i, j);
+                }
+            }
+        }
+
+        private void init_gw_auto_adj_tested_mem()
+        {
+            for (int i = 0; i < perf.GW_AUTO_NUM_FREQ; i++)
+            {
+                for (int j = 0; j < perf.GW_AUTO_NUM_SF; j++)
+                {
+                    init_gw_auto_adj_tested_mem_line(i, j);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Clears both the in-progress ("testing") and the finished ("tested") store for every
+        /// gateway test. It then empties the text logs so no earlier run's data shows.
+        /// </summary>
+        private void init_gw_nrt_auto_all_mem()
+        {
+            init_gw_auto_rssi_testing_mem();
+            init_gw_auto_rssi_tested_mem();
+
+            init_gw_auto_per_testing_mem();
+            init_gw_auto_per_tested_mem();
+
+            init_gw_auto_sens_testing_mem();
+            init_gw_auto_sens_tested_mem();
+
+            init_gw_auto_fofs_testing_mem();
+            init_gw_auto_fofs_tested_mem();
+
+            init_gw_auto_cw_inf_testing_mem();
+            init_gw_auto_cw_inf_tested_mem();
+
+            init_gw_auto_tx_tbl_testing_mem();
+            init_gw_auto_tx_tbl_tested_mem();
+
+            init_gw_auto_adj_testing_mem();
+            init_gw_auto_adj_tested_mem();
+
+            RTB_TX_POW_TBL.Clear();
+
+            RTB_GW_TESTING_LOG.Clear();
+            RTB_GW_JSON_LOG.Clear();
+        }
+
+        /// <summary>
+        /// Zeroes one frequency/data-rate line of a gateway result array, every row and value of
+        /// [freq_idx, sf_idx], so the line reads as not tested (flag 0). Indices at or above the
+        /// configured counts are ignored, as in the update_tested_result_* copies. The line is
+        /// contiguous in the array, so it is cleared as one range.
+        /// </summary>
+        private void clear_gw_mem_line(Array mem, int freq_idx, int sf_idx)
+        {
+            if ((freq_idx < perf.GW_AUTO_NUM_FREQ) && (sf_idx < perf.GW_AUTO_NUM_SF))
+            {
+                int line = mem.GetLength(2) * mem.GetLength(3);
+                Array.Clear(mem, (freq_idx * mem.GetLength(1) + sf_idx) * line, line);
+            }
+        }
+
+        private void init_rssi_testing_mem_line(int freq_idx, int sf_idx)
+        {
+            clear_gw_mem_line(perf.GW_RSSI_TESTING_VAL, freq_idx, sf_idx);
+        }
+
+        private void init_rssi_tested_mem_line(int freq_idx, int sf_idx)
+        {
+            clear_gw_mem_line(perf.GW_RSSI_TESTED_VAL, freq_idx, sf_idx);
+        }
+
+        private void init_gw_auto_per_testing_mem_line(int freq_idx, int sf_idx)
+        {
+            clear_gw_mem_line(perf.GW_PER_TESTING_VAL, freq_idx, sf_idx);
+        }
+
+        private void init_gw_auto_per_tested_mem_line(int freq_idx, int sf_idx)
+        {
+            clear_gw_mem_line(perf.GW_PER_TESTED_VAL, freq_idx, sf_idx);
+        }
+
+        private void init_gw_auto_sens_testing_mem_line(int freq_idx, int sf_idx)
+        {
+            clear_gw_mem_line(perf.GW_SENS_TESTING_VAL, freq_idx, sf_idx);
+        }
+
+        private void init_gw_auto_sens_tested_mem_line(int freq_idx, int sf_idx)
+        {
+            clear_gw_mem_line(perf.GW_SENS_TESTED_VAL, freq_idx, sf_idx);
+        }
+
+        private void init_gw_auto_fofs_testing_mem_line(int freq_idx, int sf_idx)
+        {
+            clear_gw_mem_line(perf.GW_FOFS_TESTING_VAL, freq_idx, sf_idx);
+        }
+
+        private void init_gw_auto_fofs_tested_mem_line(int freq_idx, int sf_idx)
+        {
+            clear_gw_mem_line(perf.GW_FOFS_TESTED_VAL, freq_idx, sf_idx);
+        }
+
+        private void init_gw_auto_tx_tbl_testing_mem_line(int freq_idx, int sf_idx)
+        {
+            clear_gw_mem_line(perf.GW_TXTBL_TESTING_VAL, freq_idx, sf_idx);
+        }
+
+        private void init_gw_auto_tx_tbl_tested_mem_line(int freq_idx, int sf_idx)
+        {
+            clear_gw_mem_line(perf.GW_TXTBL_TESTED_VAL, freq_idx, sf_idx);
+        }
+
+        private void init_gw_auto_cw_inf_testing_mem_line(int freq_idx, int sf_idx)
+        {
+            clear_gw_mem_line(perf.CW_INF_TESTING_VAL, freq_idx, sf_idx);
+        }
+
+        private void init_gw_auto_cw_inf_tested_mem_line(int freq_idx, int sf_idx)
+        {
+            clear_gw_mem_line(perf.CW_INF_TESTED_VAL, freq_idx, sf_idx);
+        }
+
+        private void init_gw_auto_adj_testing_mem_line(int freq_idx, int sf_idx)
+        {
+            clear_gw_mem_line(perf.GW_ADJ_TESTING_VAL, freq_idx, sf_idx);
+        }
+
+        private void init_gw_auto_adj_tested_mem_line(int freq_idx, int sf_idx)
+        {
+            clear_gw_mem_line(perf.GW_ADJ_TESTED_VAL, freq_idx, sf_idx);
+        }
+
         /// <summary>
         /// Copies one frequency/data-rate line of the working transmit-table array into the tested
         /// array: 100 power points by 5 values, which the sweep fills as flag, target power,
@@ -845,6 +1131,34 @@ namespace PritaVel
         {
             my_ini.IniWriteValue("TESTED_FLAG", f_i.ToString() + "_" + sf_i.ToString() + "_TESTED", tf);
             my_ini.IniWriteValue("TIME_INFO", f_i.ToString() + "_" + sf_i.ToString() + "_TIME", elapsed_t);
+        }
+
+        /// <summary>
+        /// Sums the stored times of every frequency/rate item flagged as tested. Any failure while
+        /// reading the settings makes the whole total 0 rather than a partial sum.
+        /// </summary>
+        private int get_gwnr_item_test_time(ini my_ini)
+        {
+            int total = 0;
+            try
+            {
+                for (int f = 0; f < perf.GW_AUTO_NUM_FREQ; f++)
+                {
+                    for (int sf = 0; sf < perf.GW_AUTO_NUM_SF; sf++)
+                    {
+                        // Keys have the form "<freq>_<rate>_TESTED" and "<freq>_<rate>_TIME", for
+                        // example "2_5_TIME". A missing key reads as 0.
+                        int tested = my_ini.IniReadValue("TESTED_FLAG", f.ToString() + "_" + sf.ToString() + "_TESTED", 0);
+                        if (tested != 0)
+                            total = total + my_ini.IniReadValue("TIME_INFO", f.ToString() + "_" + sf.ToString() + "_TIME", 0);
+                    }
+                }
+            }
+            catch (Exception)
+            {
+                return 0;
+            }
+            return total;
         }
 
         /// <summary>

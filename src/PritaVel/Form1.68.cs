@@ -161,7 +161,7 @@ namespace PritaVel
 			// button caption through set_gwt_nrt_bt_en, re-enable the controls, restore the
 			// decimal symbol, then reload the results for the selected test and redraw the graph.
 			set_test_finish_time("PERF_NREG");
-			dorribex.LORA_TEST_DONE_FLAG[(int)PERF_TEST_ID.PERF_GWNR_TEST_IDX] = (int)dorribex.TEST_FINISH_STS.TESTED;
+			dorribex.LORA_TEST_DONE_FLAG[PERF_GWNR_TEST_IDX] = (int)dorribex.TEST_FINISH_STS.TESTED;
 			stop_timer_total_test_time();
 			set_gwt_nrt_bt_en();
 			// Failures while changing the button image or hiding the counter are ignored, so the

@@ -643,6 +643,45 @@ namespace PritaVel
             catch (Exception) { }
         }
 
+        /// <summary>
+        /// Pastes the image file fname into the report box that flag names, as
+        /// copy_image_to_report_rtb does (RTB_TMP for TMP_TEXT, RTB_SUMMARY for SUMMARY_TEXT,
+        /// richTextBox1 otherwise), followed by linefeed. With w and h above 0 the image is scaled
+        /// to w x h first. A file that cannot be read adds nothing.
+        /// </summary>
+        private void open_img_file_and_paste_to_rtb(int flag, string fname, int w, int h, string linefeed)
+        {
+            RichTextBox RTB = (flag == TMP_TEXT) ? RTB_TMP : (flag == SUMMARY_TEXT) ? RTB_SUMMARY : richTextBox1;
+            try
+            {
+                // The image is copied out of the file at once, so the file is not left locked.
+                using (Image img = Image.FromFile(fname))
+                {
+                    System.Windows.Forms.Clipboard.SetDataObject((w > 0 && h > 0) ? new Bitmap(img, w, h) : new Bitmap(img));
+                }
+            }
+            catch (Exception)
+            {
+                return;
+            }
+            cpy_clipbd_paste_to_rtb(RTB, linefeed);
+            try { Clipboard.Clear(); }
+            catch (Exception) { }
+        }
+
+        /// <summary>
+        /// Deletes the chart bitmaps that add_chart_graph pastes into a report (tmp0 to tmp2, gw,
+        /// per, pow and pow2) from the report image folder. A missing or locked file is left.
+        /// </summary>
+        private void del_temp_bmps()
+        {
+            foreach (string bmp in new string[] { RESULT_BMP_FNAME_0, RESULT_BMP_FNAME_1, RESULT_BMP_FNAME_2, RESULT_BMP_FNAME_GW, RESULT_BMP_FNAME_PER, RESULT_BMP_FNAME_POW, RESULT_BMP_FNAME_POW2 })
+            {
+                try { File.Delete(Path.Combine(gDutReportImgPath, bmp)); }
+                catch (Exception) { }
+            }
+        }
+
 #if true
         private void add_chart_graph(int img_idx, int rtb_flag)
         {

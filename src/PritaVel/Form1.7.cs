@@ -354,6 +354,21 @@ namespace PritaVel {
             
         }
 
+        private void init_perf_lbt_result_gui_status()
+        {
+            LB_LBT_CH_MODE_TITLE.ForeColor = Color.Black;
+            LB_LBT_BURST_MODE_TITLE.ForeColor = Color.Black;
+
+            set_lbt_ch_color(CB_LBT_TEST_1_CH00);
+            set_lbt_ch_color(CB_LBT_TEST_1_CH01);
+            set_lbt_ch_color(CB_LBT_TEST_1_CH02);
+            set_lbt_ch_color(CB_LBT_TEST_1_CH03);
+            set_lbt_ch_color(CB_LBT_TEST_1_CH04);
+            set_lbt_ch_color(CB_LBT_TEST_1_CH05);
+            set_lbt_ch_color(CB_LBT_TEST_1_CH06);
+            set_lbt_ch_color(CB_LBT_TEST_1_CH07);
+        }
+
 
 
         /// <summary>

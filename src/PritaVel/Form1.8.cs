@@ -369,6 +369,15 @@ namespace PritaVel
         }
 
         /// <summary>
+        /// Gives the operator 3 seconds to read the Class C warning before the run goes on. The
+        /// warning stays up until it is closed.
+        /// </summary>
+        void wait_class_c_warning()
+        {
+            System.Threading.Thread.Sleep(3000);
+        }
+
+        /// <summary>
         /// Enables the LinkADR mask inputs in all three MAC command editors from the device type
         /// and region.
         /// </summary>

@@ -26,6 +26,13 @@ namespace PritaVel
         private static string dir_locales = dir_user_doc + "\\locales";
 
         #region Define
+        /// <summary>
+        /// Values of the on/off int flags, such as rwc.gAtest_flag, rwc.gGenReport and
+        /// rwc.gDisp_thread_flag.
+        /// </summary>
+        const int _OFF = 0;
+        const int _ON = 1;
+
         static int SLP_T = 3;
         static int KEY_BT_POS_Y = 6;
         static int KEY_BT_HEIGHT = 22;
@@ -225,5 +232,17 @@ namespace PritaVel
 
         #endregion
        
+    }
+
+    /// <summary>
+    /// Main-menu tab shown, as written to rmt.MenuTab: certification, performance, link log and
+    /// utility, in the order of the main tabs.
+    /// </summary>
+    public enum REMOTE_MENU_ACT
+    {
+        CERTI,
+        PERF,
+        LINK,
+        UTIL
     }
 }

@@ -62,6 +62,35 @@ public partial class Form1 : Form
         rwc.gAtest_flag = 0;
     }
 
+    /// <summary>
+    /// Runs the performance items ticked and shown when the run starts, in table order: the
+    /// receive items (below IDX_END_OF_RX2) through do_perf_per and the TX power items (from
+    /// IDX_STT_OF_POW) through do_perf_tx_pow. Each item saves its own result, and the skip flag
+    /// is cleared before each one. A stop (rwc.gAtest_flag 0) ends the run before the next item.
+    /// The begin and finish times and the total timer cover the whole run.
+    /// </summary>
+    private void do_perf_auto_win()
+    {
+        // The selection is taken once, on the UI thread, so a later tab change cannot hide items.
+        System.Collections.Generic.List<int> items = new System.Collections.Generic.List<int>();
+        for (int i = 0; i < perf.IDX_END_OF_POW; i++)
+        {
+            if (rwc.Dlg_GetCkChk(perf.PerfTestItemCK[i]) && rwc.Dlg_GetVis(perf.PerfTestItemCK[i])) items.Add(i);
+        }
+
+        begin_timer_total_test_time();
+        set_test_begin_time("PERF_PER");
+        foreach (int i in items)
+        {
+            if (rwc.gAtest_flag == 0) break;
+            rwc.gSkipFlag = 0;
+            if (i < perf.IDX_END_OF_RX2) do_perf_per(i);
+            else if (i >= perf.IDX_STT_OF_POW) do_perf_tx_pow(i);
+        }
+        set_test_finish_time("PERF_PER");
+        stop_timer_total_test_time();
+    }
+
     private void set_per_graph_min_max()
     {
 

@@ -235,7 +235,7 @@ namespace PritaVel
                     {
                         try
                         {
-                            dut_ctrl_cmdr.load_dut_ctrl_file(PrjData.DutCtrlFname);
+                            load_dut_ctrl_file(PrjData.DutCtrlFname);
                         }
                         catch (Exception e) { }
                     }
@@ -243,7 +243,7 @@ namespace PritaVel
                     {
                         try
                         {
-                            dut_ctrl_cmdr.load_dut_ctrl_file("");
+                            load_dut_ctrl_file("");
                         }
                         catch (Exception e) { }
                     }

@@ -66,6 +66,39 @@ namespace PritaVel
           
         }
 
+        void display_sum_sf_tested_str_txtable(int[] freq_tested, double[] Freq, int[,,] sf_tested, RichTextBox RTB)
+        {
+            string[] rates = { "SF7BW", "/SF8BW", "/SF9BW", "/SF10BW", "/SF11BW", "/SF12BW" };
+            for (int f = 0; f < 4; f++)
+            {
+                // A frequency is listed when it is flagged or when any of its rates is tested;
+                // the TX power reader leaves freq_tested at 0 and marks the rates only.
+                bool tested = freq_tested[f] != 0;
+                for (int bw = 0; bw < 2; bw++)
+                    for (int sf = 0; sf < 6; sf++)
+                        tested |= sf_tested[bw, f, sf] != 0;
+                if (!tested)
+                    continue;
+                RTB.AppendText("\t\tFREQUENCY\t:\t");
+                RTB.AppendText(Freq[f].ToString("F4").Replace(",", ".").Replace("'", "."));
+                RTB.AppendText(" Mhz\n");
+                RTB.AppendText("\t\tDATARATE\t:\t");
+                // Prints one DATARATE line per bandwidth, 125 first and then 500, so each
+                // frequency produces two lines even when a bandwidth has no tested rate.
+                for (int bw = 0; bw < 2; bw++)
+                {
+                    for (int sf = 0; sf < 6; sf++)
+                    {
+                        // The flag array is laid out as [bandwidth, frequency, rate]; only the
+                        // first 6 rates of each row are read.
+                        if (sf_tested[bw, f, sf] != 0)
+                            RTB.AppendText(rates[sf] + (bw == 0 ? "125" : "500"));
+                    }
+                    RTB.AppendText("\n");
+                }
+            }
+        }
+
         /// <summary>
         /// Reads one saved transmit-power test file into local values and hands them to
         /// write_gw_auto_summary_tx_out, so the summary lands in RTB_TMP. The caller's freq array

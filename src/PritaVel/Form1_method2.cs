@@ -290,6 +290,159 @@ namespace PritaVel {
 		}
 
 
+		private Boolean check_is_rwc2020_connedted()
+		{
+			Boolean bRet;
+			int temn;
+			string query_rx = null;
+
+			// An RWC5021P never reports the companion generator as connected, whatever the
+			// instrument answers.
+			if(GetText(LB_SERIAL).Contains("RWC5021P"))
+			{
+				bRet = false;
+				goto check_is_conn_exit;
+			}
+			
+			if (rwc.gRWC5020_IsConnected != 1)
+			{
+				bRet = false;
+				goto check_is_conn_exit;
+			}
+
+			temn = 2;
+			SetText(BT_LBT_INDI, "wait...");
+			query_rx = "";
+			rwc.Dlg_Enable(BT_LBT_INDI, false);
+			Boolean found = false;
+			// Makes at most 2 attempts, each a query with timeout 3000 followed by
+			// Thread.Sleep(1000) on a miss, including after the last miss. All of this runs on
+			// the calling thread, which is the UI thread when reached from a click.
+			do
+			{
+				query_rx = rmt.query_remote_cmd("READ:RWC2020:CONNECTED?", 3000);
+				if (query_rx.Contains("YES"))
+				{
+					found = true;
+					break;
+				}
+				System.Threading.Thread.Sleep(1000);
+				temn--;
+			} while (temn != 0);
+
+			// On success the indicator button stays disabled; only the failure path enables it
+			// again.
+			if (found == true)
+			{
+				SetText(LB_DORRIBEX2010A_STAT, "RWC2020A : CONNECTED");
+				LB_DORRIBEX2010A_STAT.BackColor = System.Drawing.Color.PaleGreen;
+				rwc.Dlg_SetColor(LB_DORRIBEX2010A_STAT, System.Drawing.Color.Blue);
+				BT_LBT_INDI.BackColor = System.Drawing.Color.GreenYellow;
+			}
+			else if (found == false)
+			{
+				rwc.Dlg_Enable(BT_LBT_INDI, true);
+				SetText(LB_DORRIBEX2010A_STAT, "RWC2020A : NOT CONNECTED");
+				LB_DORRIBEX2010A_STAT.BackColor = System.Drawing.Color.Transparent;
+				rwc.Dlg_SetColor(LB_DORRIBEX2010A_STAT, System.Drawing.Color.White);
+				BT_LBT_INDI.BackColor = System.Drawing.Color.FloralWhite;
+				bRet = false;
+				goto check_is_conn_exit;
+			}
+			SetText(BT_LBT_INDI, "RWC2020A");
+			bRet = true;
+
+check_is_conn_exit:
+			return bRet;
+		}
+		
+		/// <summary>
+		/// This re-polls the connection on every call, so it can block for the full polling time.
+		/// RF output is switched only when the poll succeeds.
+		/// </summary>
+		private void enable_dorribex2020a()
+		{
+			if (check_is_rwc2020_connedted() == true)
+			{
+				rmt.query_remote_cmd("CONF:RWC2020:RF_OUT ON", 3000);
+			}
+		}
+
+		private void disable_dorribex2020a()
+		{
+			if (check_is_rwc2020_connedted() == true)
+			{
+				rmt.query_remote_cmd("CONF:RWC2020:RF_OUT OFF", 3000);
+			}
+		}
+
+		/// <summary>
+		/// Text matching none of the levels leaves the current background colour unchanged.
+		/// </summary>
+		private void set_lbt_ch_color(ComboBox CB)
+		{
+			if (CB.Text.Equals("+5"))
+			{
+				Color color = Color.OrangeRed;
+				CB.BackColor = color;
+			}
+			if (CB.Text.Equals("+4"))
+			{
+				Color color = Color.Tomato;
+				CB.BackColor = color;
+			}
+			if (CB.Text.Equals("+3"))
+			{
+				Color color = Color.Salmon;
+				CB.BackColor = color;
+			}
+			if (CB.Text.Equals("+2"))
+			{
+				Color color = Color.Orange;
+				CB.BackColor = color;
+			}
+			if (CB.Text.Equals("+1"))
+			{
+				Color color = Color.NavajoWhite;
+				CB.BackColor = color;
+			}
+			if (CB.Text.Equals("0"))
+			{
+				Color color = Color.Linen;
+				CB.BackColor = color;
+			}
+			if (CB.Text.Equals("-1"))
+			{
+				Color color = Color.LightCyan;
+				CB.BackColor = color;
+			}
+			if (CB.Text.Equals("-2"))
+			{
+				Color color = Color.PowderBlue;
+				CB.BackColor = color;
+			}
+			if (CB.Text.Equals("-3"))
+			{
+				Color color = Color.LightSkyBlue;
+				CB.BackColor = color;
+			}
+			if (CB.Text.Equals("-4"))
+			{
+				Color color = Color.SkyBlue;
+				CB.BackColor = color;
+			}
+			if (CB.Text.Equals("-5"))
+			{
+				Color color = Color.DeepSkyBlue;
+				CB.BackColor = color;
+			}
+			if (CB.Text.Equals("OFF"))
+			{
+				Color color = Color.Gray;
+				CB.BackColor = color;
+			}
+		}
+
 		private void BT_LBT_INDI_Click(object sender, EventArgs e) {
 			check_is_rwc2020_connedted();
 		}
