@@ -1,0 +1,174 @@
+/*
+ * Tests of DUT control through scripter against the DUT stand-in (stubs/dut): a socat pty pair
+ * with an AT-style responder. The port is opened by its pty path, so the test host must run with
+ * LD_PRELOAD set to the built stubs/ptyshim/shim.so. Without socat the tests return at once.
+ */
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.IO.Ports;
+using System.Threading;
+using System.Windows.Forms;
+using Stubs.Dut;
+using Xunit;
+
+namespace PritaVel.Tests
+{
+    public class ScripterTests
+    {
+        private static void RunSta(Action body)
+        {
+            Exception error = null;
+            Thread t = new Thread(() => { try { body(); } catch (Exception e) { error = e; } });
+            t.SetApartmentState(ApartmentState.STA);
+            t.Start();
+            t.Join();
+            if (error != null) throw new Exception("STA body failed", error);
+        }
+
+        private static bool NoSocat()
+        {
+            if (DutStandIn.SocatAvailable()) return false;
+            Console.WriteLine("ScripterTests skipped: socat is not installed");
+            return true;
+        }
+
+        // The controls Form1 hands to a scripter, and the command grid as Form1.load_dut_ctrl_file
+        // fills it from a DUT command file that maps set_class_c to "AT+CLASS=C;AT+CLASS?;".
+        private class Ui
+        {
+            public RichTextBox Cmds = new RichTextBox(), Rsp = new RichTextBox(), Lines = new RichTextBox(), Log = new RichTextBox();
+            public TextBox Fname = new TextBox(), CmdLine = new TextBox();
+            public DataGridView Grid = new DataGridView { AllowUserToAddRows = false };
+            public NumericUpDown Num = new NumericUpDown { Minimum = 1, Value = 1 };
+
+            public Ui()
+            {
+                Grid.Columns.Add("REF", "REF");
+                Grid.Columns.Add("CMD", "CMD");
+                Grid.Columns.Add("COMMENT", "COMMENT");
+                Grid.Rows.Add("set_class_c", "AT+CLASS=C;AT+CLASS?;", "");
+            }
+
+            public scripter Dut(SerialPort port)
+            {
+                return new scripter(Cmds, Rsp, Lines, Log, Fname, CmdLine, Grid, Num, port,
+                    new ComboBox(), new ComboBox(), new Button(), 0);
+            }
+        }
+
+        private static void OpenPty(SerialPort port)
+        {
+            try
+            {
+                port.Open();
+            }
+            catch (IOException e)
+            {
+                throw new IOException("Mono opens a pty only with LD_PRELOAD=<built stubs/ptyshim/shim.so>", e);
+            }
+        }
+
+        private static string PtyPath()
+        {
+            return "/tmp/ttyDUT_test" + Process.GetCurrentProcess().Id;
+        }
+
+        [Fact]
+        public void Dut_script_file_is_checked_and_its_command_answered_by_the_dut()
+        {
+            if (NoSocat()) return;
+            RunSta(() =>
+            {
+                string file = Path.GetTempFileName();
+                File.WriteAllText(file, "# class C\r\nAT+CLASS=C\r\nSLEEP 10\r\n");
+                try
+                {
+                    using (DutStandIn dut = new DutStandIn(PtyPath()))
+                    using (SerialPort port = new SerialPort(dut.PortPath, 115200))
+                    {
+                        Ui ui = new Ui();
+                        scripter cmdr = ui.Dut(port);
+                        ui.Fname.Text = file;
+
+                        // open_cmdr_file asks with a file dialog offering the file-name box's
+                        // name; the dialog is accepted as soon as it shows.
+                        System.Windows.Forms.Timer accept = new System.Windows.Forms.Timer { Interval = 300 };
+                        accept.Tick += (s, e) =>
+                        {
+                            if (Application.OpenForms.Count == 0) return;
+                            Form dlg = Application.OpenForms[Application.OpenForms.Count - 1];
+                            if (dlg.AcceptButton != null)
+                            {
+                                accept.Stop();
+                                dlg.AcceptButton.PerformClick();
+                            }
+                        };
+                        accept.Start();
+                        cmdr.open_cmdr_file();
+                        accept.Stop();
+                        Assert.Equal("# class C\nAT+CLASS=C\nSLEEP 10\n", cmdr.Rtb_cmds.Text);
+
+                        cmdr.verify_cmd_and_show_result(1);
+                        Assert.DoesNotContain("Err", ui.Rsp.Text);
+
+                        OpenPty(port);
+                        cmdr.gDutCmdEolType = cmdr.EOL_TYPE_rn;
+                        cmdr.send_dut_ctrl_cmd(cmdr.Rtb_cmds.Lines[1], ui.Rsp);
+
+                        Assert.Equal("AT+CLASS=C\r\n", dut.Received);
+                        Assert.Equal("OK\r\n", SharedData.DUT_RSP_BACK);
+                        Assert.Equal("AT+CLASS=C\n", SharedData.DUT_CMD);
+                        Assert.Contains("AT+CLASS=C\nOK", ui.Rsp.Text);
+                    }
+                }
+                finally
+                {
+                    File.Delete(file);
+                }
+            });
+        }
+
+        [Fact]
+        public void Dut_script_line_missing_from_the_command_file_is_reported()
+        {
+            RunSta(() =>
+            {
+                Ui ui = new Ui();
+                scripter cmdr = ui.Dut(new SerialPort());
+                ui.Cmds.Text = "AT+CLASS?\nAT+BAND?\n";
+
+                cmdr.verify_cmd_and_show_result(1);
+
+                Assert.Equal("Err #:2 \n", ui.Rsp.Text);
+            });
+        }
+
+        [Fact]
+        public void Tester_script_D_line_goes_to_the_dut_port_only_when_mapped()
+        {
+            if (NoSocat()) return;
+            RunSta(() =>
+            {
+                using (DutStandIn dut = new DutStandIn(PtyPath()))
+                using (SerialPort port = new SerialPort(dut.PortPath, 115200))
+                {
+                    Ui ui = new Ui();
+                    scripter dutCmdr = ui.Dut(port);
+                    Ui rwcUi = new Ui();
+                    scripter rwcCmdr = new scripter(new dorribexRmt(rwcUi.Log, new SerialPort()),
+                        rwcUi.Cmds, rwcUi.Rsp, rwcUi.Lines, rwcUi.Log, rwcUi.Fname, rwcUi.CmdLine, rwcUi.Grid,
+                        rwcUi.Num, new SerialPort(), new ComboBox(), new ComboBox(), new Button(), 0);
+                    OpenPty(port);
+
+                    rwcCmdr.send_rwc_rmt_cmd("D<AT+BAND?");
+                    rwcCmdr.send_rwc_rmt_cmd("D<AT+CLASS?");
+
+                    // dutCmdr keeps its line ending (type n).
+                    Assert.Equal("AT+CLASS?\n", dut.Received);
+                    Assert.Contains("+CLASS: 0\r\nOK", rwcUi.Log.Text);
+                }
+            });
+        }
+    }
+}
