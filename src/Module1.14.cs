@@ -163,35 +163,6 @@ internal partial class Module1
         }
     }
 
-    /// <summary>
-    /// Returns the first visible line as X and the last visible line as Y, found from the
-    /// characters at the top-left and bottom-right corners of the client area.
-    /// </summary>
-    internal static Point get_first_last_line_nums(RichTextBox myRTB)
-    {
-        Point pos = new Point(0, 0);
-        int firstLine = myRTB.GetLineFromCharIndex(myRTB.GetCharIndexFromPosition(pos));
-        pos.X = myRTB.ClientRectangle.Width;
-        pos.Y = myRTB.ClientRectangle.Height;
-        int lastLine = myRTB.GetLineFromCharIndex(myRTB.GetCharIndexFromPosition(pos));
-        return new Point(firstLine, lastLine);
-    }
-
-    internal static void ctrl_cmd_indexing_showing(RichTextBox myRTB, NumericUpDown myNUM, TextBox myTXT)
-    {
-        if (myRTB.Text.Length > 0)
-        {
-            string[] lines = myRTB.Lines;
-            Point visible = get_first_last_line_nums(myRTB);
-            int lastLine = visible.Y;
-            // Clamps the numeric selector so it cannot point past the last visible line. It then
-            // shows that line's text, using the selector as a 1-based line number.
-            if (lastLine < myNUM.Value - 1)
-                myNUM.Value = lastLine + 1;
-            myTXT.Text = lines[(int)myNUM.Value - 1];
-        }
-    }
-
     internal static int get_iter_from_mask(int mask)
     {
         int count = 0;

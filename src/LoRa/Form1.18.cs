@@ -197,69 +197,6 @@ namespace LoRa
             }
         }
 
-        private void BT_DUT_CTRL_FILE_SAVE_Click(object sender, EventArgs e)
-        {
-            close_my_popup();
-            // A demo project blocks saving the command window.
-            if (Module1.gDemoPrjFlag != 0)
-            {
-                MessageBox.Show("Cannot run with demo project\n");
-            }
-            else
-            {
-                SaveFileDialog saveFileDialog1 = new SaveFileDialog();
-                saveFileDialog1.Filter = "txt Files|*.txt";
-                saveFileDialog1.Title = "select download file";
-                if (saveFileDialog1.ShowDialog() == System.Windows.Forms.DialogResult.OK)
-                {
-                    // The file is saved as plain text, so RTB colours and fonts are not kept.
-                    RTB_DUT_CMD_WIN.SaveFile(saveFileDialog1.FileName, RichTextBoxStreamType.PlainText);
-                    TB_DUT_CTRL_FNAME.Text = saveFileDialog1.FileName;
-                }
-            }
-        }
-
-        private void BT_DUT_CTRL_FILE_OPEN_Click(object sender, EventArgs e)
-        {
-            string read_buff;
-            System.IO.StreamReader file = null;
-
-            read_buff = null;
-
-            close_my_popup();
-
-            OpenFileDialog openFileDialog_get_dut_ctrl = new OpenFileDialog();
-
-            openFileDialog_get_dut_ctrl.DefaultExt = "txt";
-            openFileDialog_get_dut_ctrl.Filter = "Command file|*.txt";
-            openFileDialog_get_dut_ctrl.Title = "select a Commands File";
-            openFileDialog_get_dut_ctrl.FileName = TB_UTIL_RMT_FNAME.Text;
-
-
-            if (openFileDialog_get_dut_ctrl.ShowDialog() == System.Windows.Forms.DialogResult.OK)
-            {
-                if (!openFileDialog_get_dut_ctrl.FileName.Equals(""))
-                {
-                    file = System.IO.File.OpenText(openFileDialog_get_dut_ctrl.FileName);
-
-                    TB_DUT_CTRL_FNAME.Text = openFileDialog_get_dut_ctrl.FileName;
-
-                    read_buff = "";
-
-                    int j = 0;
-
-                    // Lines are read one at a time and re-joined with "\n". CRLF files therefore
-                    // come in with LF only, and the last line always gets a trailing newline.
-                    RTB_DUT_CMD_WIN.Clear();
-                    while ((read_buff = file.ReadLine()) != null)
-                    {
-                        RTB_DUT_CMD_WIN.Text = RTB_DUT_CMD_WIN.Text + read_buff + "\n";
-                    }
-                    file.Close();
-                }
-            }
-        }
-
         private void set_config_win_visible()
         {
             PN_PERF_TEST_CONFIG.BringToFront();
