@@ -538,7 +538,7 @@ namespace PritaVel
                 richTextBox1.Clear();
                 try
                 {
-                    save_ini_util(rwc.RWC5020A_UTIL_INI);
+                    save_ini_util(dir_ini + rwc.RWC5020A_UTIL_INI);
                 }
                 catch (Exception)
                 { }

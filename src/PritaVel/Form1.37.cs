@@ -72,7 +72,7 @@ namespace PritaVel
             if (!PrjData.PrjName.Equals(".\\") || !PrjData.PrjName.Equals("NONE"))
             {
                 // Util and project ini files are written before the new project replaces PrjData.
-                save_ini_util(rwc.RWC5020A_UTIL_INI);
+                save_ini_util(dir_ini + rwc.RWC5020A_UTIL_INI);
                 save_ini_prj(PrjData.PrjIniName);
                 Thread.Sleep(300);
             }
@@ -85,8 +85,8 @@ namespace PritaVel
 
                 if (!PrjData.PrjName.Equals(".\\") || !PrjData.PrjName.Equals("NONE"))
                 {
-                    save_ini_util(rwc.RWC5020A_UTIL_INI);
-                    update_last_prj_list(rwc.RWC5020A_UTIL_INI);
+                    save_ini_util(dir_ini + rwc.RWC5020A_UTIL_INI);
+                    update_last_prj_list(dir_ini + rwc.RWC5020A_UTIL_INI);
                 }
 
                 remov_wait_win();
@@ -105,7 +105,7 @@ namespace PritaVel
                         if (projectListToolStripMenuItem1.DropDownItems[i].ToString().Equals(bt.Text))
                             projectListToolStripMenuItem1.DropDownItems.RemoveAt(i);
                     }
-                    save_ini_util(rwc.RWC5020A_UTIL_INI);
+                    save_ini_util(dir_ini + rwc.RWC5020A_UTIL_INI);
                 }
             }
 

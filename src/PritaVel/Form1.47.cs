@@ -960,7 +960,7 @@ namespace PritaVel
 
                     try
                     {
-                        save_ini_util(rwc.RWC5020A_UTIL_INI);
+                        save_ini_util(dir_ini + rwc.RWC5020A_UTIL_INI);
                     }
                     catch (Exception) { }
 

@@ -488,7 +488,7 @@ namespace PritaVel
                     try
                     {
                         // auto save PRV project
-                        save_ini_util(rwc.RWC5020A_UTIL_INI);
+                        save_ini_util(dir_ini + rwc.RWC5020A_UTIL_INI);
                         save_ini_prj(PrjData.PrjIniName);
 
                         System.Threading.Thread.Sleep(300);
@@ -510,8 +510,8 @@ namespace PritaVel
             {
                 // After opening, the settings are saved again and the recent-project list is
                 // updated, so the newly opened file is recorded in the utility INI.
-                save_ini_util(rwc.RWC5020A_UTIL_INI);
-                update_last_prj_list(rwc.RWC5020A_UTIL_INI);
+                save_ini_util(dir_ini + rwc.RWC5020A_UTIL_INI);
+                update_last_prj_list(dir_ini + rwc.RWC5020A_UTIL_INI);
             }
 
             // The form is re-enabled and rwc.gAtest_flag is cleared whether or not open_prj

@@ -403,7 +403,7 @@ namespace PritaVel
         #endregion
 
         #region Project and DUT
-        public readonly string RWC5020A_UTIL_INI = "RWC5020A_UTIL.ini";
+        public readonly string RWC5020A_UTIL_INI = "\\RWC5020A_UTIL.ini";
         public readonly int NUM_SAVED_LAST_PRJ = 10;
         public readonly int FILE_NO = 0;
         public readonly int FILE_YES = 1;
