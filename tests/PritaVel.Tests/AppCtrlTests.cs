@@ -11,35 +11,26 @@ namespace PritaVel.Tests
         [Fact]
         public void Dlg_helper_called_from_a_worker_sets_the_control_on_its_own_thread()
         {
-            Exception error = null;
-            Thread ui = new Thread(() =>
+            Ui.Sta(() =>
             {
-                try
+                using (Form form = new Form())
                 {
-                    using (Form form = new Form())
-                    {
-                        CheckBox ck = new CheckBox();
-                        form.Controls.Add(ck);
-                        form.Show();
-                        int setOnThread = -1;
-                        ck.CheckedChanged += (s, e) => setOnThread = Thread.CurrentThread.ManagedThreadId;
+                    CheckBox ck = new CheckBox();
+                    form.Controls.Add(ck);
+                    form.Show();
+                    int setOnThread = -1;
+                    ck.CheckedChanged += (s, e) => setOnThread = Thread.CurrentThread.ManagedThreadId;
 
-                        // A test run works the controls from a worker thread, as here.
-                        appCtrl rwc = new appCtrl();
-                        Thread worker = new Thread(() => rwc.Dlg_SetCk(ck, true));
-                        worker.Start();
-                        while (worker.IsAlive) Application.DoEvents();
+                    // A test run works the controls from a worker thread, as here.
+                    appCtrl rwc = new appCtrl();
+                    Thread worker = new Thread(() => rwc.Dlg_SetCk(ck, true));
+                    worker.Start();
+                    while (worker.IsAlive) Application.DoEvents();
 
-                        Assert.True(ck.Checked);
-                        Assert.Equal(Thread.CurrentThread.ManagedThreadId, setOnThread);
-                    }
+                    Assert.True(ck.Checked);
+                    Assert.Equal(Thread.CurrentThread.ManagedThreadId, setOnThread);
                 }
-                catch (Exception e) { error = e; }
             });
-            ui.SetApartmentState(ApartmentState.STA);
-            ui.Start();
-            ui.Join();
-            if (error != null) throw new Exception("STA body failed", error);
         }
     }
 }

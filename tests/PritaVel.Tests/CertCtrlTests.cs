@@ -14,20 +14,6 @@ namespace PritaVel.Tests
         // Items per title of the KR tree (titles CERTI_KR_01 to CERTI_KR_17).
         private static readonly int[] KrItems = { 1, 1, 2, 2, 2, 4, 2, 1, 1, 5, 2, 5, 1, 6, 5, 1, 13 };
 
-        private static void OnSta(Action body)
-        {
-            Exception error = null;
-            Thread ui = new Thread(() =>
-            {
-                try { body(); }
-                catch (Exception ex) { error = ex; }
-            });
-            ui.SetApartmentState(ApartmentState.STA);
-            ui.Start();
-            ui.Join();
-            if (error != null) throw new Exception("STA body failed", error);
-        }
-
         // Root, titles named CERTI_KR_tt_TITLE, items named CERTI_KR_tt_ss.
         private static TreeView KrTree()
         {
@@ -57,7 +43,7 @@ namespace PritaVel.Tests
         [Fact]
         public void Checked_title_selects_its_items_and_results_colour_the_tree()
         {
-            OnSta(() =>
+            Ui.Sta(() =>
             {
                 Label label = new Label();
                 certCtrl cert = KrCert(KrTree(), label);
@@ -87,7 +73,7 @@ namespace PritaVel.Tests
         [Fact]
         public void Adr_items_stay_unchecked_and_gray_while_adr_is_off()
         {
-            OnSta(() =>
+            Ui.Sta(() =>
             {
                 certCtrl cert = KrCert(KrTree(), new Label());
                 TreeNode adrTitle = cert.Tree.Nodes[0].Nodes[16];

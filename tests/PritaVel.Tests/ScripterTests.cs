@@ -16,16 +16,6 @@ namespace PritaVel.Tests
 {
     public class ScripterTests
     {
-        private static void RunSta(Action body)
-        {
-            Exception error = null;
-            Thread t = new Thread(() => { try { body(); } catch (Exception e) { error = e; } });
-            t.SetApartmentState(ApartmentState.STA);
-            t.Start();
-            t.Join();
-            if (error != null) throw new Exception("STA body failed", error);
-        }
-
         private static bool NoSocat()
         {
             if (DutStandIn.SocatAvailable()) return false;
@@ -35,14 +25,14 @@ namespace PritaVel.Tests
 
         // The controls Form1 hands to a scripter, and the command grid as Form1.load_dut_ctrl_file
         // fills it from a DUT command file that maps set_class_c to "AT+CLASS=C;AT+CLASS?;".
-        private class Ui
+        private class DutControls
         {
             public RichTextBox Cmds = new RichTextBox(), Rsp = new RichTextBox(), Lines = new RichTextBox(), Log = new RichTextBox();
             public TextBox Fname = new TextBox(), CmdLine = new TextBox();
             public DataGridView Grid = new DataGridView { AllowUserToAddRows = false };
             public NumericUpDown Num = new NumericUpDown { Minimum = 1, Value = 1 };
 
-            public Ui()
+            public DutControls()
             {
                 Grid.Columns.Add("REF", "REF");
                 Grid.Columns.Add("CMD", "CMD");
@@ -78,7 +68,7 @@ namespace PritaVel.Tests
         public void Dut_script_file_is_checked_and_its_command_answered_by_the_dut()
         {
             if (NoSocat()) return;
-            RunSta(() =>
+            Ui.Sta(() =>
             {
                 string file = Path.GetTempFileName();
                 File.WriteAllText(file, "# class C\r\nAT+CLASS=C\r\nSLEEP 10\r\n");
@@ -87,7 +77,7 @@ namespace PritaVel.Tests
                     using (DutStandIn dut = new DutStandIn(PtyPath()))
                     using (SerialPort port = new SerialPort(dut.PortPath, 115200))
                     {
-                        Ui ui = new Ui();
+                        DutControls ui = new DutControls();
                         scripter cmdr = ui.Dut(port);
                         ui.Fname.Text = file;
 
@@ -132,9 +122,9 @@ namespace PritaVel.Tests
         [Fact]
         public void Dut_script_line_missing_from_the_command_file_is_reported()
         {
-            RunSta(() =>
+            Ui.Sta(() =>
             {
-                Ui ui = new Ui();
+                DutControls ui = new DutControls();
                 scripter cmdr = ui.Dut(new SerialPort());
                 ui.Cmds.Text = "AT+CLASS?\nAT+BAND?\n";
 
@@ -148,14 +138,14 @@ namespace PritaVel.Tests
         public void Tester_script_D_line_goes_to_the_dut_port_only_when_mapped()
         {
             if (NoSocat()) return;
-            RunSta(() =>
+            Ui.Sta(() =>
             {
                 using (DutStandIn dut = new DutStandIn(PtyPath()))
                 using (SerialPort port = new SerialPort(dut.PortPath, 115200))
                 {
-                    Ui ui = new Ui();
+                    DutControls ui = new DutControls();
                     scripter dutCmdr = ui.Dut(port);
-                    Ui rwcUi = new Ui();
+                    DutControls rwcUi = new DutControls();
                     scripter rwcCmdr = new scripter(new dorribexRmt(rwcUi.Log, new SerialPort()),
                         rwcUi.Cmds, rwcUi.Rsp, rwcUi.Lines, rwcUi.Log, rwcUi.Fname, rwcUi.CmdLine, rwcUi.Grid,
                         rwcUi.Num, new SerialPort(), new ComboBox(), new ComboBox(), new Button(), 0);

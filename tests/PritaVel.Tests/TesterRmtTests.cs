@@ -12,20 +12,10 @@ namespace PritaVel.Tests
 {
     public class TesterRmtTests
     {
-        private static void RunSta(Action body)
-        {
-            Exception error = null;
-            Thread t = new Thread(() => { try { body(); } catch (Exception e) { error = e; } });
-            t.SetApartmentState(ApartmentState.STA);
-            t.Start();
-            t.Join();
-            if (error != null) throw new Exception("STA body failed", error);
-        }
-
         [Fact]
         public void Conf_value_reads_back_through_rmt_and_shows_in_spy()
         {
-            RunSta(() =>
+            Ui.Sta(() =>
             {
                 using (TesterStandIn tester = new TesterStandIn(0))
                 using (RichTextBox spy = new RichTextBox())
