@@ -13,7 +13,7 @@
  *   EXEC:<path>      -> ACK
  *   anything else    -> NAK
  * Start: dotnet build stubs/tester/TesterStandIn.csproj, then
- *   mono stubs/tester/bin/Debug/net48/TesterStandIn.exe [port]
+ *   mono stubs/tester/bin/Debug/net48/TesterStandIn.exe [port] [loopback address]
  * and point the program's tester IP (TB_IPADR, ini UTIL_ENV IP_ADDR) at 127.0.0.1. Tests use the
  * class in-process: new TesterStandIn(0) listens on a free port (see Port).
  */
@@ -40,11 +40,11 @@ namespace Stubs.Tester
         /// </summary>
         public int Port { get; private set; }
 
-        public TesterStandIn(int port = 5001)
+        public TesterStandIn(int port = 5001, string address = "127.0.0.1")
         {
-            udp = new UdpClient(new IPEndPoint(IPAddress.Loopback, port));
+            udp = new UdpClient(new IPEndPoint(IPAddress.Parse(address), port));
             Port = ((IPEndPoint)udp.Client.LocalEndPoint).Port;
-            stored["SYSTEM:IP_ADDR"] = "127.0.0.1";
+            stored["SYSTEM:IP_ADDR"] = address;
             stored["SYSTEM:IP_TYPE"] = "STATIC";
             worker = new Thread(Serve) { IsBackground = true };
             worker.Start();
@@ -195,9 +195,10 @@ namespace Stubs.Tester
         public static void Main(string[] args)
         {
             int port = (args.Length > 0) ? int.Parse(args[0]) : 5001;
-            using (TesterStandIn standIn = new TesterStandIn(port))
+            string address = (args.Length > 1) ? args[1] : "127.0.0.1";
+            using (TesterStandIn standIn = new TesterStandIn(port, address))
             {
-                Console.WriteLine("Tester stand-in on 127.0.0.1:" + standIn.Port + ", Ctrl+C to stop");
+                Console.WriteLine("Tester stand-in on " + address + ":" + standIn.Port + ", Ctrl+C to stop");
                 Thread.Sleep(Timeout.Infinite);
             }
         }
