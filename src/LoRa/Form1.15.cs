@@ -626,29 +626,6 @@ namespace LoRa
             PN_DUT_CMD.Visible = false;
         }
 
-        private void CK_SHOW_RMT_SCR_IN_LOGGING_CheckedChanged(object sender, EventArgs e)
-        {  
-            Form_rmon my_rmon = null;
-
-            if (CK_SHOW_RMT_SCR_IN_LOGGING.Checked)
-            {
-                my_rmon = new Form_rmon();
-                my_rmon.Show();
-                SharedData.CK_SHOW_RMON.Checked = true;
-                // The monitor timer period comes straight from the numeric box, so a value of 0
-                // would throw when assigned to Interval.
-                timer_rmon.Interval = (int)NUM_RMON_INTVAL.Value;
-                timer_rmon.Enabled = true;
-                timer_rmon.Start();
-            }
-            else
-            {   
-                SharedData.CK_SHOW_RMON.Checked = false;
-                timer_rmon.Stop();
-                timer_rmon.Enabled = false;
-            }
-        }
-
         /// <summary>
         /// Sets a sweep's stop power from its start, step size and step count: stop = start - step
         /// * (count - 1), because the first point is the start itself.

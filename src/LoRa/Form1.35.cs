@@ -292,30 +292,6 @@ namespace LoRa
         private void configOriginToolStripMenuItem_Click(object sender, EventArgs e)
         {
         }
-        private void configRemotePortToolStripMenuItem_Click(object sender, EventArgs e)
-        {
-            PN_REMOTE_PORT_CFG.Visible = true;
-        }
-
-        private void showCmdListToolStripMenuItem_Click(object sender, EventArgs e)
-        {
-            Point loc;
-            Size s;
-            Size s1 = Size;
-            s = Size;
-            // The panel is centred on the form by offsetting half of an assumed 450x600 panel from
-            // the form's midpoint. Both s and s1 hold the form size.
-            loc = new Point(s.Width / 2 - 225, s1.Height / 2 - 300);
-
-            PN_PC_REMOTE_CMD_LIST.Location = loc;
-            PN_PC_REMOTE_CMD_LIST.Visible = true;
-        }
-
-        private void PN_CLOSE_RMT_CMD_LIST_MouseClick(object sender, MouseEventArgs e)
-        {
-            PN_PC_REMOTE_CMD_LIST.Visible = false;
-        }
-
         private void BT_PERF_PER_Click(object sender, EventArgs e)
         {
             if (TAB_PERF_SUB.SelectedTab != TAB_PERF_PER)

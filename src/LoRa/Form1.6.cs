@@ -640,19 +640,6 @@ namespace LoRa
             }
         }
 
-        private void BT_REMOTE_VIEW_Click(object sender, EventArgs e)
-        {
-            if (Module1.gRWC5020_IsConnected != 0)
-            {
-                CK_RMON_EN.Checked = !CK_RMON_EN.Checked;
-            }
-            else
-            {
-                system_setup_rwc5020_stat_uncon();
-                MessageBox.Show("Connect RWC502x Please");
-            }
-        }
-
         private void update_last_prj_list(string fname)
         {
             string b;

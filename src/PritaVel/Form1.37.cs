@@ -422,7 +422,7 @@ namespace PritaVel
             {
                 // Bytes that arrived before this point are thrown away so later reads start on
                 // fresh data.
-                mySerial.ReadExisting();
+                mySerial.DiscardInBuffer();
             }
 
 

@@ -1280,6 +1280,42 @@ namespace PritaVel
             }
         }
 
+        private void BT_REMOTE_VIEW_Click(object sender, EventArgs e)
+        {
+            if (rwc.gRWC5020_IsConnected != 0)
+            {
+                CK_RMON_EN.Checked = !CK_RMON_EN.Checked;
+            }
+            else
+            {
+                system_setup_dorribex5020_stat_uncon();
+                MessageBox.Show("Connect RWC502x Please");
+            }
+        }
+
+        private void CK_SHOW_RMT_SCR_IN_LOGGING_CheckedChanged(object sender, EventArgs e)
+        {  
+            Form_rmon my_rmon = null;
+
+            if (CK_SHOW_RMT_SCR_IN_LOGGING.Checked)
+            {
+                my_rmon = new Form_rmon(SharedData);
+                my_rmon.Show();
+                SharedData.CK_SHOW_RMON.Checked = true;
+                // The monitor timer period comes straight from the numeric box, so a value of 0
+                // would throw when assigned to Interval.
+                timer_rmon.Interval = (int)NUM_RMON_INTVAL.Value;
+                timer_rmon.Enabled = true;
+                timer_rmon.Start();
+            }
+            else
+            {   
+                SharedData.CK_SHOW_RMON.Checked = false;
+                timer_rmon.Stop();
+                timer_rmon.Enabled = false;
+            }
+        }
+
         /// <summary>
         /// Deletes any existing template, then writes CONFIG defaults and one CMDS key per
         /// reference command up to "dummy". Only the first key gets the hint comment; the others
@@ -1378,6 +1414,30 @@ namespace PritaVel
         private void BT_CLOSE_REMOTE_CTRL_PORT_WIN_Click(object sender, EventArgs e)
         {
             hide_panel(PN_REMOTE_PORT_CFG);
+        }
+
+        private void configRemotePortToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            PN_REMOTE_PORT_CFG.Visible = true;
+        }
+
+        private void showCmdListToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            Point loc;
+            Size s;
+            Size s1 = Size;
+            s = Size;
+            // The panel is centred on the form by offsetting half of an assumed 450x600 panel from
+            // the form's midpoint. Both s and s1 hold the form size.
+            loc = new Point(s.Width / 2 - 225, s1.Height / 2 - 300);
+
+            PN_PC_REMOTE_CMD_LIST.Location = loc;
+            PN_PC_REMOTE_CMD_LIST.Visible = true;
+        }
+
+        private void PN_CLOSE_RMT_CMD_LIST_MouseClick(object sender, MouseEventArgs e)
+        {
+            PN_PC_REMOTE_CMD_LIST.Visible = false;
         }
     }
 }

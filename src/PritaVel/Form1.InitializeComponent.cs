@@ -2453,10 +2453,10 @@ namespace PritaVel
             LB_MULTI_CH_MODE = Add(new Label(), PN_NEW_CH_PLAN_8_64, "LB_MULTI_CH_MODE");
             PN_NEW_OPERATOR = Add(new Panel(), PN_CREATING_DUT, "PN_NEW_OPERATOR");
             CB_NEW_OPERATOR = Add(new ComboBox(), PN_NEW_OPERATOR, "CB_NEW_OPERATOR");
-            label82 = Add(new Label(), PN_NEW_OPERATOR, "label82", "NEW DUT TYPE");
-            CB_NEW_DUT_TYPE = Add(new ComboBox(), PN_NEW_OPERATOR, "CB_NEW_DUT_TYPE");
-            CB_NEW_DUT_REGION = Add(new ComboBox(), PN_NEW_OPERATOR, "CB_NEW_DUT_REGION");
-            CB_NEW_LORAWAN_VER = Add(new ComboBox(), PN_NEW_OPERATOR, "CB_NEW_LORAWAN_VER");
+            label82 = Add(new Label(), PN_NEW_DUT_CREATE, "label82", "NEW DUT TYPE");
+            CB_NEW_DUT_TYPE = Add(new ComboBox(), PN_NEW_DUT_CREATE, "CB_NEW_DUT_TYPE");
+            CB_NEW_DUT_REGION = Add(new ComboBox(), PN_NEW_DUT_CREATE, "CB_NEW_DUT_REGION");
+            CB_NEW_LORAWAN_VER = Add(new ComboBox(), PN_NEW_DUT_CREATE, "CB_NEW_LORAWAN_VER");
             PN_NEW_AS_CHMODE = Add(new Panel(), PN_CREATING_DUT, "PN_NEW_AS_CHMODE");
             label80 = Add(new Label(), PN_NEW_AS_CHMODE, "label80", "NEW AS FREQ OFS");
             NUM_NEW_AS_FREQ_OFS = Add(new NumericUpDown(), PN_NEW_AS_CHMODE, "NUM_NEW_AS_FREQ_OFS");
@@ -2468,11 +2468,11 @@ namespace PritaVel
             label341 = Add(new Label(), PN_NEW_CN_CHPLAN, "label341", "NEW CN CH PLAN");
             CB_NEW_CN_CH_PLAN = Add(new ComboBox(), PN_NEW_CN_CHPLAN, "CB_NEW_CN_CH_PLAN");
             label47 = Add(new Label(), PN_NEW_CN_CHPLAN, "label47", "");
-            label49 = Add(new Label(), PN_NEW_CN_CHPLAN, "label49", "NEW DUT NAME");
-            TB_NEW_DUT_NAME = Add(new TextBox(), PN_NEW_CN_CHPLAN, "TB_NEW_DUT_NAME");
+            label49 = Add(new Label(), PN_NEW_DUT_CREATE, "label49", "NEW DUT NAME");
+            TB_NEW_DUT_NAME = Add(new TextBox(), PN_NEW_DUT_CREATE, "TB_NEW_DUT_NAME");
             label28 = Add(new Label(), PN_NEW_CN_CHPLAN, "label28", "");
-            BT_CANCEL_DUT = Add(new Button(), PN_NEW_CN_CHPLAN, "BT_CANCEL_DUT");
-            BT_CREAT_DUT = Add(new Button(), PN_NEW_CN_CHPLAN, "BT_CREAT_DUT");
+            BT_CANCEL_DUT = Add(new Button(), PN_NEW_DUT_CREATE, "BT_CANCEL_DUT");
+            BT_CREAT_DUT = Add(new Button(), PN_NEW_DUT_CREATE, "BT_CREAT_DUT");
             PN_DEBUG_WIN = Add(new Panel(), this, "PN_DEBUG_WIN");
             RTB_MY = Add(new RichTextBox(), PN_DEBUG_WIN, "RTB_MY");
             PN_DEBUG_WIN_TITLE = Add(new Panel(), PN_DEBUG_WIN, "PN_DEBUG_WIN_TITLE");
@@ -2481,7 +2481,7 @@ namespace PritaVel
             PN_DUT_CTRL_PORT_INSIDE = Add(new Panel(), PN_DUT_PORT_CFG, "PN_DUT_CTRL_PORT_INSIDE");
             BT_RESCAN_RS232 = Add(new Button(), PN_DUT_CTRL_PORT_INSIDE, "BT_RESCAN_RS232");
             CB_DUT_RS232_COMP = Add(new ComboBox(), PN_DUT_CTRL_PORT_INSIDE, "CB_DUT_RS232_COMP");
-            BT_CON_DUT_RS232 = Add(new Button(), PN_DUT_CTRL_PORT_INSIDE, "BT_CON_DUT_RS232");
+            BT_CON_DUT_RS232 = Add(new Button(), PN_DUT_CTRL_PORT_INSIDE, "BT_CON_DUT_RS232", "OPEN");
             label11 = Add(new Label(), PN_DUT_CTRL_PORT_INSIDE, "label11", "DUT RS232 BAUD");
             CB_DUT_RS232_BAUD = Add(new ComboBox(), PN_DUT_CTRL_PORT_INSIDE, "CB_DUT_RS232_BAUD");
             BT_CLOSE_DUT_CTRL_PORT_WIN = Add(new Button(), PN_DUT_CTRL_PORT_INSIDE, "BT_CLOSE_DUT_CTRL_PORT_WIN");
@@ -2504,7 +2504,7 @@ namespace PritaVel
             panel22 = Add(new Panel(), PN_REMOTE_PORT_CFG, "panel22");
             BT_RESCAN_REMOTE_RS232 = Add(new Button(), panel22, "BT_RESCAN_REMOTE_RS232");
             CB_REMOTE_RS232_COMP = Add(new ComboBox(), panel22, "CB_REMOTE_RS232_COMP");
-            BT_CON_REMOTE_RS232 = Add(new Button(), panel22, "BT_CON_REMOTE_RS232");
+            BT_CON_REMOTE_RS232 = Add(new Button(), panel22, "BT_CON_REMOTE_RS232", "OPEN");
             label200 = Add(new Label(), panel22, "label200", "REMOTE RS232 BAUD");
             CB_REMOTE_RS232_BAUD = Add(new ComboBox(), panel22, "CB_REMOTE_RS232_BAUD");
             BT_CLOSE_REMOTE_CTRL_PORT_WIN = Add(new Button(), panel22, "BT_CLOSE_REMOTE_CTRL_PORT_WIN");
@@ -2643,6 +2643,7 @@ namespace PritaVel
             CMD_NAME = Col(DGRID_DUT_CMD, "CMD_NAME", "CMD NAME");
             CMD_MATCH = Col(DGRID_DUT_CMD, "CMD_MATCH", "CMD MATCH");
             DUT_CMD_COMMENT = Col(DGRID_DUT_CMD, "DUT_CMD_COMMENT", "DUT CMD COMMENT");
+            DGRID_DUT_CMD.AllowUserToAddRows = false;
             dataGridViewTextBoxColumn1 = Col(DGRID_CW_FREQ, "dataGridViewTextBoxColumn1", "VALUE");
             dataGridViewTextBoxColumn2 = Col(DGRID_CW_FREQ, "dataGridViewTextBoxColumn2", "FREQ");
             dataGridViewTextBoxColumn3 = Col(DGRID_PERF_ED_PER_TARGET_CH_FREQ, "dataGridViewTextBoxColumn3", "CH");
@@ -2768,6 +2769,7 @@ namespace PritaVel
             Items(CB_EDT_WOR_ACK, "OFF", "ON");
             Items(CB_RX_INIT_GAIN, "HIGH", "MEDIUM", "LOW", "LOWER");
             Items(CB_OPERATOR, "LoRaWAN", "SKT", "AIoT");
+            Items(CB_RF_CHGRP, "CH 00-07", "CH 08-15", "CH 16-23", "CH 24-31", "CH 32-39", "CH 40-47", "CH 48-55", "CH 56-63");
             Items(CB_PROT_DL_SLOT, "RX1", "RX2", "PING", "RXC");
             Items(CB_PROT_MAC_RSP_SLOT, "RX1", "RX2");
             Items(CB_NST_TRX, "MFG", "SG", "SA");
@@ -2844,6 +2846,7 @@ namespace PritaVel
             Range(NUM_SCAN_IP_STOP, 0m, 255m, 254m);
             Range(NUM_TEXT_ZOOM, 0.5m, 5m, 1m);
             Range(NUM_RMON_INTVAL, 100m, 10000m, 1000m);
+            Range(NUM_DUT_CTRL_CMD, 1m, 1000000m, 1m);
             Range(NUM_GRH_XLEFT, -200m, 50m, -140m);
             Range(NUM_GRH_XRIGHT, -200m, 50m, -20m);
             Range(NUM_NRT_MAX_LINE, 100m, 1000000m, 10000m);
@@ -3208,13 +3211,19 @@ namespace PritaVel
             loadUserCmdsToolStripMenuItem.Click += loadUserCmdsToolStripMenuItem_Click;
             showCmdsToolStripMenuItem.Click += showCmdsToolStripMenuItem_Click;
             dUTMonitorToolStripMenuItem.Click += dUTMonitorToolStripMenuItem_Click;
+            popDUTMonitorToolStripMenuItem.Click += dUTMonitorToolStripMenuItem_Click;
             CK_RMON_EN.CheckedChanged += CK_RMON_EN_CheckedChanged;
+            BT_REMOTE_VIEW.Click += BT_REMOTE_VIEW_Click;
+            CK_SHOW_RMT_SCR_IN_LOGGING.CheckedChanged += CK_SHOW_RMT_SCR_IN_LOGGING_CheckedChanged;
             makeTempleteToolStripMenuItem.Click += makeTempleteToolStripMenuItem_Click;
             configIPToolStripMenuItem.Click += configIPToolStripMenuItem_Click;
             BT_RESCAN_REMOTE_RS232.Click += BT_RESCAN_REMOTE_RS232_Click;
             BT_CON_REMOTE_RS232.Click += BT_CON_REMOTE_RS232_Click;
             PN_CLOSE_REMOTE_PORT_CFG.MouseClick += PN_CLOSE_REMOTE_PORT_CFG_MouseClick;
             BT_CLOSE_REMOTE_CTRL_PORT_WIN.Click += BT_CLOSE_REMOTE_CTRL_PORT_WIN_Click;
+            configRemotePortToolStripMenuItem.Click += configRemotePortToolStripMenuItem_Click;
+            showCmdListToolStripMenuItem.Click += showCmdListToolStripMenuItem_Click;
+            PN_CLOSE_RMT_CMD_LIST.MouseClick += PN_CLOSE_RMT_CMD_LIST_MouseClick;
             testConfigToolStripMenuItem.Click += testConfigToolStripMenuItem_Click;
             BT_EU_CERTI_CONFIG.Click += BT_EU_CERTI_CONFIG_Click;
             BT_US_CERTI_CONFIG.Click += BT_EU_CERTI_CONFIG_Click;
@@ -4192,7 +4201,7 @@ namespace PritaVel
                     k.AutoSize = false;
                     k.Size = new Size(Math.Max(Math.Max(p.Width + 8, 60), k.MinimumSize.Width), Math.Max(p.Height, 23));
                 }
-                Size s = k.AutoSize ? k.PreferredSize : k.Size;
+                Size s = k.AutoSize && !(k is TextBoxBase) ? k.PreferredSize : k.Size;
                 if (x > 3 && x + s.Width > w)
                 {
                     x = 3;

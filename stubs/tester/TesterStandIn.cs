@@ -2,12 +2,13 @@
  * STAND-IN for the tester instrument (not the real instrument). A plain UDP device, by default on
  * 127.0.0.1:5001, that answers the text commands PritaVel sends (one datagram per line, each
  * reply one line ending in "\r\n"):
- *   *IDN?            -> an identity the program accepts (model RWC5020B)
+ *   *IDN?            -> an identity the program accepts (model RWC5020B, firmware family 1.33)
  *   *SERIAL?         -> a serial number (not a demo unit)
  *   CONF:<path> <v>  -> stores v under <path> and answers ACK; a CONF line with more words stores
  *                       its last word under "<path> <the words before it>" (per-slot settings)
  *   READ:<path>? [a] -> the value stored under "<path> [a]", or NA when nothing is stored
- *                       (any query of an OPTION answers OFF: no option is licensed)
+ *                       (any query of an OPTION answers OFF: no option is licensed; the link
+ *                       activation status starts as NO: no DUT has joined)
  *   READ:SCREEN? s x y w h -> a blank w x h BMP file (1 bit per pixel), in as many datagrams
  *                       as it needs
  *   EXEC:<path>      -> ACK
@@ -28,7 +29,7 @@ namespace Stubs.Tester
 {
     public class TesterStandIn : IDisposable
     {
-        public const string IDENTITY = "RWC5020B,TESTER STAND-IN,1.00";
+        public const string IDENTITY = "RWC5020B,TESTER STAND-IN,1.33";
         public const string SERIAL = "20B00512";
 
         private readonly UdpClient udp;
@@ -46,6 +47,7 @@ namespace Stubs.Tester
             Port = ((IPEndPoint)udp.Client.LocalEndPoint).Port;
             stored["SYSTEM:IP_ADDR"] = address;
             stored["SYSTEM:IP_TYPE"] = "STATIC";
+            stored["LINK:ACTIVATION_STATUS"] = "NO";
             worker = new Thread(Serve) { IsBackground = true };
             worker.Start();
         }

@@ -1,13 +1,13 @@
 /*
- * Tests of DUT control through scripter against the DUT stand-in (stubs/dut): a socat pty pair
- * with an AT-style responder. The port is opened by its pty path, so the test host must run with
- * LD_PRELOAD set to the built stubs/ptyshim/shim.so. Without socat the tests return at once.
+ * Tests of scripter against the DUT stand-in (stubs/dut): a socat pty pair with an AT-style
+ * responder; Form1's own DUT control is tested in Job4DutControlTests. The port is opened by its
+ * pty path, so the test host must run with LD_PRELOAD set to the built stubs/ptyshim/shim.so.
+ * Without socat the tests return at once.
  */
 using System;
 using System.Diagnostics;
 using System.IO;
 using System.IO.Ports;
-using System.Threading;
 using System.Windows.Forms;
 using Stubs.Dut;
 using Xunit;
@@ -62,76 +62,6 @@ namespace PritaVel.Tests
         private static string PtyPath()
         {
             return "/tmp/ttyDUT_test" + Process.GetCurrentProcess().Id;
-        }
-
-        [Fact]
-        public void Dut_script_file_is_checked_and_its_command_answered_by_the_dut()
-        {
-            if (NoSocat()) return;
-            Ui.Sta(() =>
-            {
-                string file = Path.GetTempFileName();
-                File.WriteAllText(file, "# class C\r\nAT+CLASS=C\r\nSLEEP 10\r\n");
-                try
-                {
-                    using (DutStandIn dut = new DutStandIn(PtyPath()))
-                    using (SerialPort port = new SerialPort(dut.PortPath, 115200))
-                    {
-                        DutControls ui = new DutControls();
-                        scripter cmdr = ui.Dut(port);
-                        ui.Fname.Text = file;
-
-                        // open_cmdr_file asks with a file dialog offering the file-name box's
-                        // name; the dialog is accepted as soon as it shows.
-                        System.Windows.Forms.Timer accept = new System.Windows.Forms.Timer { Interval = 300 };
-                        accept.Tick += (s, e) =>
-                        {
-                            if (Application.OpenForms.Count == 0) return;
-                            Form dlg = Application.OpenForms[Application.OpenForms.Count - 1];
-                            if (dlg.AcceptButton != null)
-                            {
-                                accept.Stop();
-                                dlg.AcceptButton.PerformClick();
-                            }
-                        };
-                        accept.Start();
-                        cmdr.open_cmdr_file();
-                        accept.Stop();
-                        Assert.Equal("# class C\nAT+CLASS=C\nSLEEP 10\n", cmdr.Rtb_cmds.Text);
-
-                        cmdr.verify_cmd_and_show_result(1);
-                        Assert.DoesNotContain("Err", ui.Rsp.Text);
-
-                        OpenPty(port);
-                        cmdr.gDutCmdEolType = cmdr.EOL_TYPE_rn;
-                        cmdr.send_dut_ctrl_cmd(cmdr.Rtb_cmds.Lines[1], ui.Rsp);
-
-                        Assert.Equal("AT+CLASS=C\r\n", dut.Received);
-                        Assert.Equal("OK\r\n", SharedData.DUT_RSP_BACK);
-                        Assert.Equal("AT+CLASS=C\n", SharedData.DUT_CMD);
-                        Assert.Contains("AT+CLASS=C\nOK", ui.Rsp.Text);
-                    }
-                }
-                finally
-                {
-                    File.Delete(file);
-                }
-            });
-        }
-
-        [Fact]
-        public void Dut_script_line_missing_from_the_command_file_is_reported()
-        {
-            Ui.Sta(() =>
-            {
-                DutControls ui = new DutControls();
-                scripter cmdr = ui.Dut(new SerialPort());
-                ui.Cmds.Text = "AT+CLASS?\nAT+BAND?\n";
-
-                cmdr.verify_cmd_and_show_result(1);
-
-                Assert.Equal("Err #:2 \n", ui.Rsp.Text);
-            });
         }
 
         [Fact]

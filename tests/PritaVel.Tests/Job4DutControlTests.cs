@@ -1,0 +1,82 @@
+/*
+ * Job 4, DUT control, through the main window: the DUT port opened from its panel on the DUT
+ * stand-in's pty (the test host runs with LD_PRELOAD=<built stubs/ptyshim/shim.so>), the user's
+ * DUT command file and a DUT script loaded from their file dialogs, the script checked against the
+ * command map, a line sent to the DUT and its reply shown in the popped DUT monitor window.
+ */
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.IO.Ports;
+using System.Linq;
+using System.Windows.Forms;
+using Stubs.Dut;
+using Xunit;
+
+namespace PritaVel.Tests
+{
+    public class Job4DutControlTests
+    {
+        [Fact]
+        public void Dut_command_file_and_script_load_and_a_script_line_is_answered_in_the_dut_monitor()
+        {
+            if (!DutStandIn.SocatAvailable()) return;
+            string map = Path.GetTempFileName(), script = Path.GetTempFileName();
+            File.WriteAllText(map, "[CONFIG]\r\nVENDOR=ACME\r\nEOL=rn\r\n[CMDS]\r\nset_class_c=AT+CLASS=C;  //class C\r\n");
+            File.WriteAllText(script, "AT+CLASS=C\r\nAT+BAND?\r\n");
+            try
+            {
+                Ui.OnForm(form =>
+                {
+                    using (DutStandIn dut = new DutStandIn("/tmp/ttyDUT_job4_" + Process.GetCurrentProcess().Id))
+                    {
+                        // Each file dialog is accepted as soon as it shows, with the name offered.
+                        Timer accept = new Timer { Interval = 300 };
+                        accept.Tick += (s, e) =>
+                        {
+                            Form dlg = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.AcceptButton != null);
+                            if (dlg != null) dlg.AcceptButton.PerformClick();
+                        };
+                        accept.Start();
+
+                        Ui.Call(form, "dUTControlToolStripMenuItem1_Click", null, EventArgs.Empty);
+                        // The port box lists the pty as the rescan lists the ports it finds.
+                        ComboBox comp = Ui.Field<ComboBox>(form, "CB_DUT_RS232_COMP");
+                        comp.Items.Add(dut.PortPath);
+                        comp.SelectedIndex = 0;
+                        Ui.Call(form, "BT_CON_DUT_RS232_Click", null, EventArgs.Empty);
+                        Assert.True(Ui.Field<SerialPort>(form, "serialPort_dut").IsOpen);
+
+                        Ui.Field<TextBox>(form, "TB_UTIL_RMT_FNAME").Text = map;
+                        Ui.Call(form, "loadUserCmdsToolStripMenuItem_Click", null, EventArgs.Empty);
+                        Ui.Field<TextBox>(form, "TB_DUT_CTRL_FNAME").Text = script;
+                        Ui.Call(form, "BT_DUT_CTRL_FILE_OPEN_Click", null, EventArgs.Empty);
+                        accept.Stop();
+                        Assert.Equal("ACME", Ui.Field<Label>(form, "LB_DUT_VENDOR").Text);
+
+                        // The unmapped line is reported; line 1 is the one the selector offers.
+                        Ui.Call(form, "BT_UTIL_VERIFY_DUT_CMD_Click", null, EventArgs.Empty);
+                        RichTextBox rsp = Ui.Field<RichTextBox>(form, "RTB_DUT_CMD_RSP");
+                        Assert.Equal("Err #:2 \n", rsp.Text);
+
+                        Ui.Field<ToolStripMenuItem>(form, "popDUTMonitorToolStripMenuItem").PerformClick();
+                        Ui.Call(form, "BT_SEND_DUT_CTRL_CMD_Click", null, EventArgs.Empty);
+                        Assert.Equal("AT+CLASS=C\r\n", dut.Received);
+                        Assert.Contains("AT+CLASS=C\nOK\r\n", rsp.Text);
+
+                        Form_dut_ctrl monitor = Application.OpenForms.OfType<Form_dut_ctrl>().Single();
+                        Stopwatch wait = Stopwatch.StartNew();
+                        while (wait.ElapsedMilliseconds < 600) Application.DoEvents();
+                        Assert.Equal("AT+CLASS=C\nOK\r\n", ((RichTextBox)monitor.Controls.Find("richTextBox1", true)[0]).Text);
+                        monitor.Close();
+                    }
+                }, show: true);
+            }
+            finally
+            {
+                File.Delete(map);
+                File.Delete(script);
+            }
+        }
+    }
+}
