@@ -314,10 +314,14 @@ namespace PritaVel {
 					rmt.rwcSock_scan.Close();
 			}
 			// Runs after the socket is closed, whether the loop finished or was cancelled; it then
-			// hides the bar, restores the button text and clears the alive flag.
+			// hides the bar, restores the button text, enables again the connect button and the
+			// link choice that BT_SCAN_IP_Click disabled, and clears the alive flag.
 			myAddText(RTB_SPY, SPY_TEXT, "Elapsed time=" + time_to_string((Environment.TickCount - st_time) / 1000) + "\n");
 			PRG_SCAN_IP.Visible = false;
 			BT_SCAN_IP.Text = "SCAN";
+			rwc.Dlg_Enable(BT_CON_STATUS_TXT, true);
+			rwc.Dlg_Enable(CK_CTRL_DORRIBEX_VIA_LAN, true);
+			rwc.Dlg_Enable(CK_CTRL_DORRIBEX_VIA_RS232, true);
 			rwc.gScannig_ip_thread_alive = 0;
 		}
 
@@ -550,8 +554,9 @@ namespace PritaVel {
 				cmd = cmd.Replace("\n", "").Replace("\r", "");
 				try {
 					// Drains input until ReadExisting returns nothing, so the ReadLine below gets
-					// the reply to this command and not a leftover line.
-					while (true) {
+					// the reply to this command and not a leftover line. It reads only while bytes
+					// wait: under Mono, ReadExisting on an empty port blocks for ReadTimeout.
+					while (serialPort_dorribex.BytesToRead > 0) {
 						string re_str = serialPort_dorribex.ReadExisting();
 						if (re_str.Length == 0) {
 							break;

@@ -366,7 +366,7 @@ namespace PritaVel
                     // untouched.
                     if (rmt.query_remote_cmd("READ:LINK:ACTIVATION_STATUS?").Contains("NO")) send_prot_cmds_ato_params();
 
-                    if (dorribex.selected_main_menu == dorribex.MAIN_MENU_UTIL && dorribex.selected_perf_sub == dorribex.SUB_PERF_NRT)
+                    if (dorribex.selected_main_menu == dorribex.MAIN_MENU_PERF && dorribex.selected_perf_sub == dorribex.SUB_PERF_NRT)
                     {
                         rmt.query_remote_cmd("CONF:RF:RX_GAIN " + CB_NRT_INIT_RX_G.Text);
                         rmt.query_remote_cmd("CONF:RF:RX_GAIN_WARNING_TO " + NUM_NST_RX_GAIN_WARN_TO.Value.ToString());

@@ -3238,7 +3238,7 @@ namespace PritaVel
             BT_UTIL_LBT_CFG.Click += BT_EU_CERTI_CONFIG_Click;
             BT_NST_GW_TEST_CFG.Click += BT_EU_CERTI_CONFIG_Click;
             BT_LINK_ANA_CFG.Click += BT_EU_CERTI_CONFIG_Click;
-            readRemoteCmdToolStripMenuItem.Click += readRemoteCmdToolStripMenuItem_Click;
+            readCmdsToolStripMenuItem.Click += readRemoteCmdToolStripMenuItem_Click;
             clearCmdsToolStripMenuItem.Click += clearCmdsToolStripMenuItem_Click;
             TB_NEW_DUT_NAME.KeyDown += TB_NEW_DUT_NAME_KeyDown;
             TB_NEW_DUT_NAME.KeyPress += TB_NEW_DUT_NAME_KeyPress;

@@ -577,8 +577,9 @@ namespace PritaVel
                 {
                     // Drains any stale bytes left in the input buffer so the ReadLine below pairs
                     // with this command's reply; loops every 20 ms until ReadExisting returns
-                    // nothing.
-                    while (true)
+                    // nothing. It reads only while bytes wait: under Mono, ReadExisting on an
+                    // empty port blocks for ReadTimeout and then throws.
+                    while (serialPort.BytesToRead > 0)
                     {
                         gInQueryStr = "";
                         gInQueryStr = serialPort.ReadExisting();

@@ -1,0 +1,38 @@
+/* Job 5, test configuration: the parameters the Test Config window holds reach the tester when a
+   test starts (sync_param_btw_pc_2_dorribex5020), read back from the tester stand-in. */
+using System;
+using System.Windows.Forms;
+using Stubs.Tester;
+using Xunit;
+
+namespace PritaVel.Tests
+{
+    public class Job5TestConfigTests
+    {
+        [Fact]
+        public void Parameters_of_the_config_window_are_sent_to_the_tester_at_test_start()
+        {
+            using (new TesterStandIn(5001, Job3TesterConnectionTests.Tester))
+            {
+                Ui.OnForm(form =>
+                {
+                    Job3TesterConnectionTests.ConnectOverLan(form);
+                    Ui.Call(form, "testConfigToolStripMenuItem_Click", null, EventArgs.Empty);
+                    NumericUpDown pow = Ui.Field<NumericUpDown>(form, "NUM_RF_TX_POW");
+                    NumericUpDown loss = Ui.Field<NumericUpDown>(form, "NUM_RF_PATHLOSS");
+                    pow.Value = -57.5m;
+                    loss.Value = 3.5m;
+                    Ui.Call(form, "BT_SYNC_TO_RWC5020A_Click", null, EventArgs.Empty);
+
+                    Ui.Call(form, "sync_param_btw_pc_2_dorribex5020");
+
+                    dorribexRmt rmt = Ui.Field<dorribexRmt>(form, "rmt");
+                    Assert.Equal(pow.Value.ToString(), rmt.query_remote_cmd("READ:RF:TX_POW?"));
+                    Assert.Equal(loss.Value.ToString(), rmt.query_remote_cmd("READ:RF:PATH_LOSS?"));
+                    Assert.Equal(Ui.Field<Label>(form, "LB_CFG_REGION").Text, rmt.query_remote_cmd("READ:PROTOCOL:REGION?"));
+                    Assert.Equal("LoRaWAN" + Ui.Field<ComboBox>(form, "CB_LORAWAN_VER").Text, rmt.query_remote_cmd("READ:PROTOCOL:PROTOCOL_VER?"));
+                }, show: true);
+            }
+        }
+    }
+}

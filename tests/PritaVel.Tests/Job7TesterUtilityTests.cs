@@ -1,0 +1,54 @@
+/* Job 7, tester utility (menu Utility): the command console, the screen capture and the
+   read/clear remote-command items, against the tester stand-in. */
+using System;
+using System.IO;
+using System.Windows.Forms;
+using Stubs.Tester;
+using Xunit;
+
+namespace PritaVel.Tests
+{
+    public class Job7TesterUtilityTests
+    {
+        [Fact]
+        public void Console_reply_screen_capture_and_remote_command_items_reach_the_tester()
+        {
+            string dut = Path.Combine(Path.GetTempPath(), "pv_job7_" + Path.GetRandomFileName());
+            string[] prj = { PrjData.PrjName, PrjData.DutName, PrjData.DutPath };
+            using (new TesterStandIn(5001, Job3TesterConnectionTests.Tester))
+            {
+                Ui.OnForm(form =>
+                {
+                    Job3TesterConnectionTests.ConnectOverLan(form);
+                    RichTextBox spy = Ui.Field<RichTextBox>(form, "RTB_SPY");
+
+                    // Console: a typed command goes out, its reply shows in the spy window.
+                    Ui.Field<ToolStripMenuItem>(form, "dorriBex5020xControlToolStripMenuItem").PerformClick();
+                    TextBox line = Ui.Field<TextBox>(form, "TB_UTIL_RMT_CMD_LINE");
+                    line.Text = "CONF:RF:FREQ 868.1";
+                    Ui.Field<Button>(form, "BT_UTIL_RMT_SEND_LINE").PerformClick();
+                    line.Text = "READ:RF:FREQ?";
+                    Ui.Field<Button>(form, "BT_UTIL_RMT_SEND_LINE").PerformClick();
+                    Assert.Contains("READ:RF:FREQ?\n868.1", spy.Text);
+
+                    // Screen capture into the open DUT's folder, named without asking.
+                    PrjData.PrjName = "JOB7"; PrjData.DutName = "DUT7"; PrjData.DutPath = dut;
+                    Ui.Field<CheckBox>(form, "CB_WITHOUT_NAME").Checked = true;
+                    Ui.Field<ToolStripMenuItem>(form, "screenCaptureToolStripMenuItem").PerformClick();
+                    Ui.Field<Button>(form, "BT_SCR_CAPT").PerformClick();
+                    Assert.Equal(800, Ui.Field<PictureBox>(form, "PB_CAPT").Image.Width);
+                    Assert.Single(Directory.GetFiles(dut, "*.bmp"));
+                    Assert.Single(Ui.Field<ListBox>(form, "LST_CAPT_BMP").Items);
+
+                    // Read Cmds runs the dump (the program reads no commands back: its message
+                    // box, closed here), Clear Cmds sends the clear command.
+                    Assert.Equal(1, Job3TesterConnectionTests.DialogsClosed(form, () => Ui.Field<ToolStripMenuItem>(form, "readCmdsToolStripMenuItem").PerformClick()));
+                    Ui.Field<ToolStripMenuItem>(form, "clearCmdsToolStripMenuItem").PerformClick();
+                    Assert.Contains("EXEC:INFO:REMOTE_CLEAR\nACK", spy.Text);
+                }, show: true);
+            }
+            PrjData.PrjName = prj[0]; PrjData.DutName = prj[1]; PrjData.DutPath = prj[2];
+            Directory.Delete(dut, true);
+        }
+    }
+}
