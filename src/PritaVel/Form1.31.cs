@@ -440,12 +440,11 @@ namespace PritaVel
         }
 
         /// <summary>
-        /// Copies the five clock-test values from TESTING into TESTED; this loop also runs to
-        /// NUM_POW_ED_TEST_ITEM.
+        /// Copies the five clock-test values from TESTING into TESTED, one per clock-test item.
         /// </summary>
         private void copy_perf_edt_clk_params_testing_2_tested()
         {
-            for (int i = 0; i < perf.NUM_POW_ED_TEST_ITEM; i++)
+            for (int i = 0; i < perf.NUM_CLK_ED_TEST_ITEM; i++)
             {
                 perf.LORA_PERF_CLK_TESTED_POW_VAL[i]    = perf.LORA_PERF_CLK_TESTING_POW_VAL[i];
                 perf.LORA_PERF_CLK_TESTED_CRI_VAL[i]    = perf.LORA_PERF_CLK_TESTING_CRI_VAL[i];
