@@ -918,14 +918,6 @@ namespace LoRa
             set_cur_rx_gain_stat();
         }
 
-        private void BT_SYNC_NST_Click(object sender, EventArgs e)
-        {
-            if (Module1.gRWC5020_IsConnected != 0)
-            {
-                send_nst_cmds_ato_params();
-            }
-        }
-
         private void CB_MFG_SF_SelectedIndexChanged(object sender, EventArgs e)
         {
             // "ANY" spreading factor forces the first bandwidth entry and locks the bandwidth box.

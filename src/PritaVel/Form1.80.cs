@@ -665,6 +665,14 @@ namespace PritaVel
             changed_nst_params();
             setup_cfg_win_params_and_pos();
         }
+
+        private void BT_SYNC_NST_Click(object sender, EventArgs e)
+        {
+            if (rwc.gRWC5020_IsConnected != 0)
+            {
+                send_nst_cmds_ato_params();
+            }
+        }
         /// <summary>
         /// Implicit header ON keeps bandwidth selectable for any spreading factor. Otherwise SF
         /// "ANY" forces bandwidth to the first entry and locks it. Every branch then applies the
@@ -924,7 +932,7 @@ namespace PritaVel
             {
                 // Resets the sequence counter along with the rows, so numbering starts again for
                 // new results.
-                nst.gMfgSeqNum = 0;
+                rwc.gMfgSeqNum = 0;
                 DGRID_MFG.Rows.Clear();
             }
         }

@@ -1659,7 +1659,7 @@ namespace PritaVel
             PN_FUOTA_BIN_OPEN = Add(new Panel(), PN_FUOTA_3_1_FRAG_PARAMS, "PN_FUOTA_BIN_OPEN");
             BT_FUOTA_FILE_OPEN = Add(new Button(), PN_FUOTA_BIN_OPEN, "BT_FUOTA_FILE_OPEN");
             label576 = Add(new Label(), PN_FUOTA_BIN_OPEN, "label576", "LB FUOTA BIN FNAME");
-            LB_FUOTA_BIN_FNAME = Add(new TextBox(), PN_FUOTA_BIN_OPEN, "LB_FUOTA_BIN_FNAME");
+            LB_FUOTA_BIN_FNAME = Add(new TextBox(), PN_FUOTA_BIN_OPEN, "LB_FUOTA_BIN_FNAME", ".bin");
             CB_FUOTA_ENC_VERSION = Add(new ComboBox(), PN_FUOTA_BIN_OPEN, "CB_FUOTA_ENC_VERSION");
             BT_FUOTA_DECODE_TEST = Add(new Button(), PN_FUOTA_BIN_OPEN, "BT_FUOTA_DECODE_TEST");
             BT_FUOTA_ENC = Add(new Button(), PN_FUOTA_BIN_OPEN, "BT_FUOTA_ENC");
@@ -2835,6 +2835,7 @@ namespace PritaVel
                 MAC_2_DLCH_NUM_FREQ, MAC_2_CW_FREQ_NUM, MAC_2_PING_FREQ_NUM, NUM_MFG_FREQ, NUM_FUOTA_MC_FREQ,
                 NUM_WOR_ACK_FREQ_0, NUM_WOR_FREQ_0, NUM_WOR_ACK_FREQ_1, NUM_WOR_FREQ_1);
             Dec(4, NUM_PROT_BEACON_LON, NUM_PROT_BEACON_LAT);
+            Dec(2, NUM_MFG_TX_INTV, NUM_FUOTA_MC_INTV);
             Hex(MAC_1_LINKADR_NUM_CH_MASK, MAC_2_LINKADR_NUM_CH_MASK, MAC_3_LINKADR_NUM_CH_MASK,
                 NUM_FUOTA_DEL_FW_VER, NUM_PERF_CH_MASK, NUM_RF_CH_MASK_0, NUM_RF_CH_MASK_1, NUM_RF_CH_MASK_2,
                 NUM_RF_CH_MASK_3, NUM_RF_CH_MASK_4, NUM_RF_CH_MASK_5);
@@ -2853,8 +2854,17 @@ namespace PritaVel
             Range(NUM_SPY_MAX_LINE, 100m, 1000000m, 10000m);
             Range(NUM_LINK_MAX_LINE, 100m, 1000000m, 10000m);
             Range(NUM_PERF_PER_SCALE, 0.5m, 10m, 1m);
+            Range(NUM_PERF_SENS_POW_STEP, 0.5m, 1000000m, 1m);
             Range(NUM_FUOTA_DEL_FW_VER, 0m, 4294967295m, 0m);
             Range(NUM_MIN_REQUIRED_VER, 0m, 100m, 0m);
+            // The MFG/NST boxes start at nst's defaults: the start copies them into nst.
+            NUM_MFG_TX_POW.Value = -10m; NUM_MFG_FREQ.Value = 900m; NUM_MFG_TIME_OUT.Value = 1m;
+            NUM_NST_FSK_FM_DEV.Value = 50m; NUM_NST_FSK_DATARATE.Value = 50m; NUM_NST_FSK_SWORD_SIZE.Value = 3m;
+            NUM_MFG_PRE_SIZE.Value = 8m; NUM_NST_SA_PRE_SIZE.Value = 8m; NUM_MFG_TX_INTV.Value = 0.05m;
+            NUM_MFG_PACKETS_NUM.Value = 50m; NUM_MFG_PL_SIZE.Value = 16m; NUM_MFG_PER_CRI.Value = 0.1m;
+            NUM_MFG_POW_UCRI.Value = 14m; NUM_MFG_POW_DCRI.Value = -30m; NUM_MFG_TO.Value = 5m;
+            NUM_NST_RX_GAIN_WARN_TO.Value = 60m; NUM_NST_SA_FCNT_AVG.Value = 1m;
+            TB_NST_FSK_SWORD.Text = "C194C1"; TB_MFG_PAYLOAD.Text = "00000000000000000000000000000001";
 
             // Certification item trees.
             CertTree(TREE_CERTI_EU_TC, "EU certification", "CERTI_EU_", 1, 2, 5, 1, 12, 27);
@@ -3508,6 +3518,7 @@ namespace PritaVel
             BT_RESET_MFG_PARAMS.Click += BT_RESET_MFG_PARAMS_Click;
             BT_UTIL_MFG_CFG.Click += BT_UTIL_MFG_CFG_Click;
             BT_RESET_NST_PARAMS.Click += BT_RESET_NST_PARAMS_Click;
+            BT_SYNC_NST.Click += BT_SYNC_NST_Click;
             BT_RESET_FUOTA_CERT.Click += BT_RESET_FUOTA_CERT_Click;
             BT_RESET_FUOTA_DORRIBEX.Click += BT_RESET_FUOTA_RWC_Click;
             BT_UTIL_FUOTA_DORRIBEX_CFG.Click += BT_UTIL_FUOTA_RWC_CFG_Click;

@@ -37,7 +37,6 @@ namespace PritaVel
         public double gMfg_pow_dcri = -30;
         public int gMfg_to = 5;
         public int gMfg_Rx_AGC = 0;
-        public int gMfgSeqNum = 0;
         /// <summary>
         /// FSK and payload strings for the MFG and SG modes, null until assigned, so reading Length
         /// before then throws NullReferenceException. As hex, N bytes take 2N digits.

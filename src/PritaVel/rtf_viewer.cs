@@ -179,13 +179,13 @@ namespace PritaVel
 					// OUT verdict.
 					if (rwc.gCurrMfgState == nst.MFG_TO)
 					{						
-						myAddText(RTB_SPY, SPY_TEXT, "SEQ" + nst.gMfgSeqNum.ToString() + " - Measuring time out\n\n");
-						DGRID_MFG.Rows.Add(new object[] { nst.gMfgSeqNum.ToString(), time_str, didStr,"---", "---", "TIME OUT" });
+						myAddText(RTB_SPY, SPY_TEXT, "SEQ" + rwc.gMfgSeqNum.ToString() + " - Measuring time out\n\n");
+						DGRID_MFG.Rows.Add(new object[] { rwc.gMfgSeqNum.ToString(), time_str, didStr,"---", "---", "TIME OUT" });
 					}
 					else
 					{
-						myAddText(RTB_SPY, SPY_TEXT, "SEQ" + nst.gMfgSeqNum.ToString() + " - Measuring Done\n\n");
-						DGRID_MFG.Rows.Add(new object[] { nst.gMfgSeqNum.ToString(), time_str, didStr,power, per, returnStr });
+						myAddText(RTB_SPY, SPY_TEXT, "SEQ" + rwc.gMfgSeqNum.ToString() + " - Measuring Done\n\n");
+						DGRID_MFG.Rows.Add(new object[] { rwc.gMfgSeqNum.ToString(), time_str, didStr,power, per, returnStr });
 					}
 
 					// Scrolls so the newest row is visible.
@@ -193,7 +193,7 @@ namespace PritaVel
 					DGRID_MFG.FirstDisplayedScrollingRowIndex = rowid;
 					// The row to style is selected by gMfgSeqNum, which increases by one only
 					// after a row has been recorded.
-					DataGridViewRow dgv_nst_mfg_row = DGRID_MFG.Rows[nst.gMfgSeqNum];
+					DataGridViewRow dgv_nst_mfg_row = DGRID_MFG.Rows[rwc.gMfgSeqNum];
 
 					if (returnStr.Contains("PASS"))
 					{
@@ -226,7 +226,7 @@ namespace PritaVel
 					else
 						dgv_nst_mfg_row.Cells[nst.MFG_PER_POS].Style.ForeColor = Color.Red;
 					
-					nst.gMfgSeqNum++;
+					rwc.gMfgSeqNum++;
 				}
 
 				// The only window between measurements in which the busy flag is 0.
