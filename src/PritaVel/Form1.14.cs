@@ -439,18 +439,17 @@ namespace PritaVel
         }
 
         /// <summary>
-        /// Moves the content of myRtb_a, with its formatting, into myRtb_b through the Windows
-        /// clipboard: select all, copy, paste at myRtb_b's current caret, then clear the source.
-        /// This replaces whatever the clipboard held. Any exception is swallowed, and if the copy
-        /// or paste throws, the source is not cleared.
+        /// Moves the content of myRtb_a, with its formatting, into myRtb_b at myRtb_b's current
+        /// caret, then clears the source. Any exception is swallowed, and if the insert throws,
+        /// the source is not cleared.
         /// </summary>
         private void copy_rtf_to_rtf(RichTextBox myRtb_a, RichTextBox myRtb_b)
         {
             try
             {
-                myRtb_a.SelectAll();
-                myRtb_a.Copy();
-                myRtb_b.Paste();
+                // The whole RTF goes in at myRtb_b's selection without the clipboard: Mono's
+                // RichTextBox leaves its caret broken after pasting a copied selection.
+                myRtb_b.SelectedRtf = myRtb_a.Rtf;
 
                 try
                 {
