@@ -100,6 +100,7 @@ namespace PritaVel
             NUM_MIN_REQUIRED_VER = Add(new NumericUpDown(), SPT_MENU.Panel2, "NUM_MIN_REQUIRED_VER");
             BT_IDN = Add(new Button(), SPT_MENU.Panel2, "BT_IDN");
             CK_SHOW_DEBUG_WIN = Add(new CheckBox(), SPT_MENU.Panel2, "CK_SHOW_DEBUG_WIN");
+            CK_SHOW_DEBUG_WIN.Visible = false;
             LB_EQUIP_SN = Add(new Label(), SPT_MENU.Panel2, "LB_EQUIP_SN");
             LB_VERSION = Add(new Label(), SPT_MENU.Panel2, "LB_VERSION");
             PB_EQUIP_ICO = Add(new PictureBox(), SPT_MENU.Panel2, "PB_EQUIP_ICO");
@@ -2411,10 +2412,10 @@ namespace PritaVel
             label123 = Add(new Label(), PN_DORRIBEX_CON_LAN, "label123", "LAN TYPE");
             CB_LAN_TYPE = Add(new ComboBox(), PN_DORRIBEX_CON_LAN, "CB_LAN_TYPE");
             panel138 = Add(new Panel(), panel73, "panel138");
-            NUM_IPA_4 = Add(new NumericUpDown(), panel138, "NUM_IPA_4");
-            NUM_IPA_3 = Add(new NumericUpDown(), panel138, "NUM_IPA_3");
-            NUM_IPA_2 = Add(new NumericUpDown(), panel138, "NUM_IPA_2");
             NUM_IPA_1 = Add(new NumericUpDown(), panel138, "NUM_IPA_1");
+            NUM_IPA_2 = Add(new NumericUpDown(), panel138, "NUM_IPA_2");
+            NUM_IPA_3 = Add(new NumericUpDown(), panel138, "NUM_IPA_3");
+            NUM_IPA_4 = Add(new NumericUpDown(), panel138, "NUM_IPA_4");
             PN_DORRIBEX_CON_COM = Add(new Panel(), panel73, "PN_DORRIBEX_CON_COM");
             BT_SCAN_DORRIBEX_COMP = Add(new Button(), PN_DORRIBEX_CON_COM, "BT_SCAN_DORRIBEX_COMP", "SCAN COM");
             BT_OPENN_DORRIBEX_COMP = Add(new Button(), PN_DORRIBEX_CON_COM, "BT_OPENN_DORRIBEX_COMP");
@@ -3046,7 +3047,7 @@ namespace PritaVel
             Name = "Form1";
             Text = "PritaVel";
             ClientSize = new Size(1350, 730);
-            HashSet<Control> fix = new HashSet<Control> { PN_CERTI_REGION, PN_PERF_TAB, PN_UTIL_TAB, TAB_LOG_SEL, SPT_FRAME, TAB_MAIN_MENU, PN_REPORT_WIN, PN_STATUS_BOTTOM, TAB_CERTI_SUB, TAB_PERF_SUB, TAB_UTIL_SUB, PN_GW_AUTO_GRAPH_AREA, PN_GRAPH_POW, PN_ADV_PARM_EXT, PN_CH_PARM_EXT, PN_NST_PROT_EXT };
+            HashSet<Control> fix = new HashSet<Control> { PN_GWT_NRT_GRAPH_TEMP, PN_CERTI_REGION, PN_PERF_TAB, PN_UTIL_TAB, TAB_LOG_SEL, SPT_FRAME, TAB_MAIN_MENU, PN_REPORT_WIN, PN_STATUS_BOTTOM, TAB_CERTI_SUB, TAB_PERF_SUB, TAB_UTIL_SUB, PN_GW_AUTO_GRAPH_AREA, PN_GRAPH_POW, PN_ADV_PARM_EXT, PN_CH_PARM_EXT, PN_NST_PROT_EXT };
             Dictionary<Control, int> wrap = new Dictionary<Control, int>
             {
                 { PN_MAIN_MENU, 340 },

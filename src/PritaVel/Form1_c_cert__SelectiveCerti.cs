@@ -422,13 +422,13 @@ namespace PritaVel {
         }
 
         /// <summary>
-        /// Takes the text after the last backslash and returns it when the text after its last dot
-        /// matches ext ignoring case, otherwise "". For example, ("C:\\cap\\a.BMP", "bmp") returns
-        /// "a.BMP". A name without a dot is compared whole against ext. Only the backslash is
-        /// treated as a path separator.
+        /// Takes the text after the last backslash or slash (Mono lists paths with slashes) and
+        /// returns it when the text after its last dot matches ext ignoring case, otherwise "". For
+        /// example, ("C:\\cap\\a.BMP", "bmp") returns "a.BMP". A name without a dot is compared
+        /// whole against ext.
         /// </summary>
         private string find_name(string str, string ext) {
-            string[] stodata = str.Split("\\".ToCharArray());
+            string[] stodata = str.Split("\\/".ToCharArray());
             string ret = stodata[stodata.Length - 1];
 
             string[] stodata2 = ret.Split(".".ToCharArray());
