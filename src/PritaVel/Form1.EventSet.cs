@@ -541,12 +541,12 @@ namespace PritaVel
 
             try
             {
-                // Existence is checked by listing .\\DEMO and comparing full path strings exactly,
-                // including letter case. A missing DEMO directory throws and ends in the second
-                // message box.
+                // Existence is checked by listing .\\DEMO and comparing the file names exactly,
+                // including letter case (Mono lists ".\\DEMO/name"). A missing DEMO directory
+                // throws and ends in the second message box.
                 foreach (string fname in Directory.GetFiles(".\\DEMO"))
                 {
-                    if (fname.ToString().Equals(".\\DEMO\\" + findFname))
+                    if (Path.GetFileName(fname).Equals(findFname))
                     {
                         nFileExist = 1;
                         break;

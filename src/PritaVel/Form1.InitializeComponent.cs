@@ -2170,7 +2170,7 @@ namespace PritaVel
             PN_APP_KEY = Add(new Panel(), PN_OTAA, "PN_APP_KEY");
             LB_KEY_SIZE_APP = Add(new Label(), PN_APP_KEY, "LB_KEY_SIZE_APP");
             label216 = Add(new Label(), PN_APP_KEY, "label216", "KEY VALUE APP");
-            TB_KEY_VALUE_APP = Add(new TextBox(), PN_APP_KEY, "TB_KEY_VALUE_APP");
+            TB_KEY_VALUE_APP = Add(new TextBox(), PN_APP_KEY, "TB_KEY_VALUE_APP", "00000000000000000000000000000001");
             label83 = Add(new Label(), PN_APP_KEY, "label83", "");
             PN_JOIN_EUI = Add(new Panel(), PN_OTAA, "PN_JOIN_EUI");
             label454 = Add(new Label(), PN_JOIN_EUI, "label454", "KEY VALUE JOIN EUI");
