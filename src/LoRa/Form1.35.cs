@@ -622,14 +622,6 @@ namespace LoRa
             set_perf_lbt_auto_params(1);            
         }
 
-        private void BT_SKIP_SCRIPT_RUN_Click(object sender, EventArgs e)
-        {
-            // The skip request is raised only while the run button reads STOP, which is the only
-            // time a script is running.
-            if (BT_RUN_MAC_SCRIPT.Text.Contains("STOP"))
-               Module1.gSkipScripRunFlag = 1;
-        }
-
         private void MAC_1_NEWCH_NUM_INDEX_ValueChanged(object sender, EventArgs e)
         {
             decimal temp_val = MAC_1_NEWCH_NUM_INDEX.Value;

@@ -1063,8 +1063,8 @@ namespace PritaVel
             NUM_MAC_AND_TO = Add(new NumericUpDown(), panel92, "NUM_MAC_AND_TO");
             label9 = Add(new Label(), panel92, "label9", "");
             GRB_CMD_FIELD_OPT = Add(new GroupBox(), groupBox15, "GRB_CMD_FIELD_OPT");
-            RB_CMD_FIEDL_PL = Add(new RadioButton(), GRB_CMD_FIELD_OPT, "RB_CMD_FIEDL_PL");
-            RB_CMD_FIEDL_FO = Add(new RadioButton(), GRB_CMD_FIELD_OPT, "RB_CMD_FIEDL_FO");
+            RB_CMD_FIEDL_PL = Add(new RadioButton(), GRB_CMD_FIELD_OPT, "RB_CMD_FIEDL_PL", "PAYLOAD");
+            RB_CMD_FIEDL_FO = Add(new RadioButton(), GRB_CMD_FIELD_OPT, "RB_CMD_FIEDL_FO", "FOPTS");
             label251 = Add(new Label(), GRB_CMD_FIELD_OPT, "label251", "");
             groupBox12 = Add(new GroupBox(), groupBox15, "groupBox12");
             LB_MALF_IND2 = Add(new Label(), groupBox12, "LB_MALF_IND2");
@@ -1073,12 +1073,12 @@ namespace PritaVel
             BT_CFG_MALF = Add(new Button(), groupBox12, "BT_CFG_MALF");
             GR_LINK_DL_SLOT = Add(new GroupBox(), groupBox15, "GR_LINK_DL_SLOT");
             label40 = Add(new Label(), GR_LINK_DL_SLOT, "label40", "");
-            RB_LA_DL_SLOT_RX1 = Add(new RadioButton(), GR_LINK_DL_SLOT, "RB_LA_DL_SLOT_RX1");
-            RB_LA_DL_SLOT_RX2 = Add(new RadioButton(), GR_LINK_DL_SLOT, "RB_LA_DL_SLOT_RX2");
+            RB_LA_DL_SLOT_RX1 = Add(new RadioButton(), GR_LINK_DL_SLOT, "RB_LA_DL_SLOT_RX1", "RX1");
+            RB_LA_DL_SLOT_RX2 = Add(new RadioButton(), GR_LINK_DL_SLOT, "RB_LA_DL_SLOT_RX2", "RX2");
             LB_MAC_CMD_DL_SLOT = Add(new Label(), GR_LINK_DL_SLOT, "LB_MAC_CMD_DL_SLOT");
             groupBox4 = Add(new GroupBox(), groupBox15, "groupBox4");
-            RB_MAC_CONF = Add(new RadioButton(), groupBox4, "RB_MAC_CONF");
-            RB_MAC_UNCONF = Add(new RadioButton(), groupBox4, "RB_MAC_UNCONF");
+            RB_MAC_CONF = Add(new RadioButton(), groupBox4, "RB_MAC_CONF", "CONFIRMED");
+            RB_MAC_UNCONF = Add(new RadioButton(), groupBox4, "RB_MAC_UNCONF", "UNCONFIRMED");
             label221 = Add(new Label(), groupBox4, "label221", "");
             BT_LINK_ANA_CFG = Add(new Button(), groupBox4, "BT_LINK_ANA_CFG");
             BT_MAC_SEND = Add(new Button(), groupBox4, "BT_MAC_SEND", "SEND");
@@ -2859,6 +2859,13 @@ namespace PritaVel
             Range(NUM_FUOTA_DEL_FW_VER, 0m, 4294967295m, 0m);
             Range(NUM_MIN_REQUIRED_VER, 0m, 100m, 0m);
             // The MFG/NST boxes start at nst's defaults: the start copies them into nst.
+            // A payload box holds two hex characters per unit of its size box; both sizes start at 0.
+            TB_USER_PAYLOAD.MaxLength = MAC_1_USER_TB_PAYLOAD.MaxLength = 0;
+            // A MAC script step stores the checked radios' texts as the tester takes them
+            // (CONFIRMED|PAYLOAD|<answer timeout>|RX1): one of each pair is checked from the start.
+            RB_MAC_CONF.Checked = RB_CMD_FIEDL_PL.Checked = RB_LA_DL_SLOT_RX1.Checked = true;
+            // Relay mode starts OFF: the RX1/RX2 slot radios show, the relay items not (set_relay_param_vis).
+            LB_WOR_RXR.Visible = GRB_RELAY_PARAM.Visible = false;
             NUM_MFG_TX_POW.Value = -10m; NUM_MFG_FREQ.Value = 900m; NUM_MFG_TIME_OUT.Value = 1m;
             NUM_NST_FSK_FM_DEV.Value = 50m; NUM_NST_FSK_DATARATE.Value = 50m; NUM_NST_FSK_SWORD_SIZE.Value = 3m;
             NUM_MFG_PRE_SIZE.Value = 8m; NUM_NST_SA_PRE_SIZE.Value = 8m; NUM_MFG_TX_INTV.Value = 0.05m;
@@ -3024,7 +3031,7 @@ namespace PritaVel
             SPT_REPORT_WIN.Dock = DockStyle.Fill; Split(SPT_REPORT_WIN, Orientation.Horizontal, 330);
             TAB_LOG_SEL.Size = new Size(658, 360);
             SP_SPY.Dock = DockStyle.Fill; Split(SP_SPY, Orientation.Vertical, 400);
-            PN_SPY_WINDOW.Dock = DockStyle.Fill;
+            PN_SPY_WINDOW.Dock = DockStyle.Fill; PN_SPY_WINDOW.AutoScroll = true;
             PN_STATUS_BOTTOM.SetBounds(0, 700, 1340, 25);
             TAB_CERTI_SUB.Bounds = TAB_PERF_SUB.Bounds = TAB_UTIL_SUB.Bounds = new Rectangle(125, 0, 544, 570);
             PN_CERTI_REGION.Bounds = PN_PERF_TAB.Bounds = PN_UTIL_TAB.Bounds = new Rectangle(0, 0, 124, 570); PN_CERTI_REGION.AutoScroll = true;
@@ -3720,6 +3727,7 @@ namespace PritaVel
             BT_OPEN_MAC_SCRIPT.Click += BT_OPEN_MAC_SCRIPT_Click;
             BT_SCRIPT_EDIT_ENLARGE.Click += BT_SCRIPT_EDIT_ENLARGE_Click;
             RB_CMD_FIEDL_PL.CheckedChanged += RB_CMD_FIEDL_PL_CheckedChanged;
+            BT_SKIP_SCRIPT_RUN.Click += BT_SKIP_SCRIPT_RUN_Click;
             BT_EXT_COL_MAC_SCRIPT.Click += BT_EXT_COL_MAC_SCRIPT_Click;
             TREE_MAC_CMD_SCRIPT.KeyDown += TREE_MAC_CMD_SCRIPT_KeyDown;
             TREE_CERTI_US_TC.KeyDown += TREE_CERTI_TC_KeyDown;

@@ -819,6 +819,14 @@ namespace PritaVel
                 rwc.gAtest_flag = 0;
             }
         }
+        private void BT_SKIP_SCRIPT_RUN_Click(object sender, EventArgs e)
+        {
+            // The skip request is raised only while the run button reads STOP, which is the only
+            // time a script is running.
+            if (BT_RUN_MAC_SCRIPT.Text.Contains("STOP"))
+               rwc.gSkipScripRunFlag = 1;
+        }
+
         /// <summary>
         /// Returns the pipe-separated field at idx, with idx clamped into range. For example,
         /// "A|B|C" gives "C" for idx 5 and "A" for idx -1. An empty string yields the single empty

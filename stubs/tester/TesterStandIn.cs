@@ -8,7 +8,8 @@
  *                       its last word under "<path> <the words before it>" (per-slot settings)
  *   READ:<path>? [a] -> the value stored under "<path> [a]", or NA when nothing is stored
  *                       (any query of an OPTION answers OFF: no option is licensed; the link
- *                       activation status starts as NO: no DUT has joined)
+ *                       activation status starts as NO: no DUT has joined; the MAC send status
+ *                       as IDLE: no MAC command is being sent)
  *   READ:SCREEN? s x y w h -> a blank w x h BMP file (1 bit per pixel), in as many datagrams
  *                       as it needs
  *   EXEC:<path>      -> ACK
@@ -48,6 +49,7 @@ namespace Stubs.Tester
             stored["SYSTEM:IP_ADDR"] = address;
             stored["SYSTEM:IP_TYPE"] = "STATIC";
             stored["LINK:ACTIVATION_STATUS"] = "NO";
+            stored["LINK:MAC_SEND_STATUS"] = "IDLE";
             worker = new Thread(Serve) { IsBackground = true };
             worker.Start();
         }
