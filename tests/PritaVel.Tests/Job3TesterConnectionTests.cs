@@ -120,7 +120,8 @@ namespace PritaVel.Tests
                         Ui.Field<RadioButton>(form, "CK_CTRL_DORRIBEX_VIA_RS232").Checked = true;
                         Ui.Field<Button>(form, "BT_SCAN_DORRIBEX_COMP").PerformClick();
                         appCtrl rwc = Ui.Field<appCtrl>(form, "rwc");
-                        while (rwc.gScannig_comp_thread_alive == 1) Application.DoEvents();
+                        // The scan clears its flag before it gives the connect button back.
+                        while (rwc.gScannig_comp_thread_alive == 1 || !Ui.Field<Button>(form, "BT_CON_STATUS_TXT").Enabled) Application.DoEvents();
                         ComboBox ports = Ui.Field<ComboBox>(form, "CB_DORRIBEX_COMP");
                         Assert.Equal(new object[] { "COM7" }, ports.Items.Cast<object>());
                         ports.SelectedIndex = 0;
