@@ -2709,6 +2709,7 @@ namespace PritaVel
             Items(CB_NEW_DUT_TYPE, "END DEVICE", "GATEWAY");
             Items(CB_LORAWAN_VER, "1.0.2", "1.0.3", "1.0.4", "1.1");
             Items(CB_NEW_LORAWAN_VER, "1.0.2", "1.0.3", "1.0.4", "1.1");
+            Items(CB_PERF_TXPOW_SCENARIO, "NORMAL_UL", "CERTI_DL_CNT", "CERTI_CW");
             Items(CB_CFG_CLASS, "Class A", "Class B", "Class C");
             Items(CB_NEW_CLASS, "Class A", "Class B", "Class C");
             Items(CB_AS_CH_MODE, "AS_923-1", "AS_923-2", "AS_923-3", "AS_923-4");
@@ -2858,7 +2859,6 @@ namespace PritaVel
             Range(NUM_PERF_SENS_POW_STEP, 0.5m, 1000000m, 1m);
             Range(NUM_FUOTA_DEL_FW_VER, 0m, 4294967295m, 0m);
             Range(NUM_MIN_REQUIRED_VER, 0m, 100m, 0m);
-            // The MFG/NST boxes start at nst's defaults: the start copies them into nst.
             // A payload box holds two hex characters per unit of its size box; both sizes start at 0.
             TB_USER_PAYLOAD.MaxLength = MAC_1_USER_TB_PAYLOAD.MaxLength = 0;
             // A MAC script step stores the checked radios' texts as the tester takes them
@@ -2866,6 +2866,7 @@ namespace PritaVel
             RB_MAC_CONF.Checked = RB_CMD_FIEDL_PL.Checked = RB_LA_DL_SLOT_RX1.Checked = true;
             // Relay mode starts OFF: the RX1/RX2 slot radios show, the relay items not (set_relay_param_vis).
             LB_WOR_RXR.Visible = GRB_RELAY_PARAM.Visible = false;
+            // The MFG/NST boxes start at nst's defaults: the start copies them into nst.
             NUM_MFG_TX_POW.Value = -10m; NUM_MFG_FREQ.Value = 900m; NUM_MFG_TIME_OUT.Value = 1m;
             NUM_NST_FSK_FM_DEV.Value = 50m; NUM_NST_FSK_DATARATE.Value = 50m; NUM_NST_FSK_SWORD_SIZE.Value = 3m;
             NUM_MFG_PRE_SIZE.Value = 8m; NUM_NST_SA_PRE_SIZE.Value = 8m; NUM_MFG_TX_INTV.Value = 0.05m;
@@ -3622,6 +3623,11 @@ namespace PritaVel
             BT_CLOSE_DORRIBEX5020_PN.Click += BT_CLOSE_RWC5020_PN_Click;
             BT_GW_IP_CONFIG.Click += BT_GW_IP_CONFIG_Click;
             DGRID_NRT_MASK.CellValueChanged += DGRID_NRT_MASK_CellValueChanged;
+            BT_POP_GWT_JSON_EDITOR.Click += BT_POP_GWT_JSON_EDITOR_Click;
+            PN_CLOSE_NRT_SJON_EDITOR.Click += PN_CLOSE_NRT_SJON_EDITOR_Click;
+            BT_RESET_NRT_MASK_VALUES.Click += BT_RESET_NRT_MASK_VALUES_Click;
+            BT_SAVE_NRT_MASK_VALUES.Click += BT_SAVE_NRT_MASK_VALUES_Click;
+            BT_LOAD_NRT_LIM_JSON.Click += BT_LOAD_NRT_LIM_JSON_Click;
             BT_RESET_PERF_TEST_PARAMS.Click += BT_RESET_PERF_TEST_PARAMS_Click;
             BT_DEFAULT_PARAMS.Click += BT_DEFAULT_PARAMS_Click;
             BT_SYNC_TO_DORRIBEX5020A.Click += BT_SYNC_TO_RWC5020A_Click;
@@ -3721,13 +3727,13 @@ namespace PritaVel
             TAB_MAIN_MENU.SelectedIndexChanged += TAB_MAIN_MENU_SelectedIndexChanged;
             BT_MAC_SEND.Click += BT_MAC_SEND_Click;
             BT_RUN_MAC_SCRIPT.Click += BT_RUN_MAC_SCRIPT_Click;
+            BT_SKIP_SCRIPT_RUN.Click += BT_SKIP_SCRIPT_RUN_Click;
             BT_TREE_MAC_ITEM_DN.Click += BT_TREE_MAC_ITEM_DN_Click;
             BT_TREE_MAC_ITEM_UP.Click += BT_TREE_MAC_ITEM_UP_Click;
             BT_SAV_MAC_SCRIPT.Click += BT_SAV_MAC_SCRIPT_Click;
             BT_OPEN_MAC_SCRIPT.Click += BT_OPEN_MAC_SCRIPT_Click;
             BT_SCRIPT_EDIT_ENLARGE.Click += BT_SCRIPT_EDIT_ENLARGE_Click;
             RB_CMD_FIEDL_PL.CheckedChanged += RB_CMD_FIEDL_PL_CheckedChanged;
-            BT_SKIP_SCRIPT_RUN.Click += BT_SKIP_SCRIPT_RUN_Click;
             BT_EXT_COL_MAC_SCRIPT.Click += BT_EXT_COL_MAC_SCRIPT_Click;
             TREE_MAC_CMD_SCRIPT.KeyDown += TREE_MAC_CMD_SCRIPT_KeyDown;
             TREE_CERTI_US_TC.KeyDown += TREE_CERTI_TC_KeyDown;

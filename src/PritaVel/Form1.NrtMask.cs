@@ -66,5 +66,41 @@ namespace PritaVel
             RTB_NRT_MASK.Text = JsonConvert.SerializeObject(_maskManager.CurrentConfig, Formatting.Indented);
             _maskManager.ColorizeKeys(RTB_NRT_MASK);
         }
+
+        // The editor pops up from the gateway tab's title bar and its red box closes it.
+        private void BT_POP_GWT_JSON_EDITOR_Click(object sender, EventArgs e)
+        {
+            show_panel(PN_NRT_MASK_EDITOR);
+            PN_NRT_MASK_EDITOR.BringToFront();
+        }
+
+        private void PN_CLOSE_NRT_SJON_EDITOR_Click(object sender, EventArgs e)
+        {
+            hide_panel(PN_NRT_MASK_EDITOR);
+        }
+
+        // Reset puts the default masks in the grid and the JSON view; Save writes the masks to the
+        // mask file; Load reads them back from it into the grid and the JSON view.
+        private void BT_RESET_NRT_MASK_VALUES_Click(object sender, EventArgs e)
+        {
+            _maskManager.ResetToDefault(RTB_NRT_MASK);
+            gNrtDgrid_initializing_flag = 1;
+            _maskManager.BindConfigToGrid(DGRID_NRT_MASK);
+            gNrtDgrid_initializing_flag = 0;
+        }
+
+        private void BT_SAVE_NRT_MASK_VALUES_Click(object sender, EventArgs e)
+        {
+            _maskManager.Save();
+        }
+
+        private void BT_LOAD_NRT_LIM_JSON_Click(object sender, EventArgs e)
+        {
+            _maskManager.Load();
+            gNrtDgrid_initializing_flag = 1;
+            _maskManager.BindConfigToGrid(DGRID_NRT_MASK);
+            gNrtDgrid_initializing_flag = 0;
+            InitializeMaskEditor();
+        }
     }
 }

@@ -1002,7 +1002,7 @@ namespace PritaVel
         public int[] PERF_ITEM_TEST_POW_TIME_ED = new int[16];
         public int[] PERF_ITEM_TESTED_POW_TIME_ED = new int[16];
         public int[] PERF_ITEM_TEST_TIME_GW = new int[9];
-        public int[] PERF_ITEM_TESTED_TIME_GW = new int[9];
+        public int[] PERF_ITEM_TESTED_TIME_GW = new int[10];
         public int[] PERF_ITEM_TEST_LBT = new int[2];
         public int[] PERF_ITEM_TESTED_LBT = new int[2];
         public int[] PERF_ITEM_TEST_NON_REG = new int[5];

@@ -1,0 +1,163 @@
+/* Job 11, gateway tests (menu PERFORMANCE > GW AUTO TEST) and the NRT mask editor: a project with a
+   gateway DUT opens the gateway tab, a result item shows its graph page, the run stops at the
+   performance licence lock; a TX power result saved by the sweep is read back for its view; a mask edited in the editor is saved, reset, loaded back and read by the
+   charts. */
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using myini;
+using nrtMaskHandler;
+using Stubs.Tester;
+using Xunit;
+
+namespace PritaVel.Tests
+{
+    public class Job11GatewayTests
+    {
+        private static IEnumerable<Control> All(Control c)
+        {
+            foreach (Control k in c.Controls)
+            {
+                yield return k;
+                foreach (Control j in All(k)) yield return j;
+            }
+        }
+
+        // Project > New Project (its save dialog given prj) and New DUT of type GATEWAY; each
+        // message box on the way is answered Yes.
+        private static void NewGatewayDut(Form1 form, string prj)
+        {
+            using (Timer user = new Timer { Interval = 200 })
+            {
+                user.Tick += (s, e) =>
+                {
+                    Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x != form);
+                    if (f == null) return;
+                    ComboBox name = All(f).OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
+                    if (name == null)
+                    {
+                        f.DialogResult = DialogResult.Yes;
+                        return;
+                    }
+                    name.Text = prj;
+                    All(f).OfType<Button>().First(b => b.Text == "Save").PerformClick();
+                };
+                user.Start();
+                Ui.Field<ToolStripMenuItem>(form, "newProjectToolStripMenuItem1").PerformClick();
+                Ui.Field<ToolStripMenuItem>(form, "newDUTToolStripMenuItem1").PerformClick();
+                Ui.Field<TextBox>(form, "TB_NEW_DUT_NAME").Text = "GW1";
+                Ui.Field<ComboBox>(form, "CB_NEW_DUT_TYPE").SelectedIndex = 1;
+                Ui.Field<Button>(form, "BT_CREAT_DUT").PerformClick();
+            }
+        }
+
+        [Fact]
+        public void Gateway_dut_opens_the_gw_tab_shows_a_result_page_and_stops_at_the_performance_lock()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "job11_" + Process.GetCurrentProcess().Id);
+            Directory.CreateDirectory(dir);
+            using (new TesterStandIn(5001, Job3TesterConnectionTests.Tester))
+            {
+                try
+                {
+                    Ui.OnForm(form =>
+                    {
+                        Job3TesterConnectionTests.ConnectOverLan(form);
+                        NewGatewayDut(form, Path.Combine(dir, "GW.prj"));
+                        Assert.Equal("GATEWAY", Ui.Field<Label>(form, "LB_CFG_DUT_TYPE").Text);
+
+                        Ui.Field<TabControl>(form, "TAB_MAIN_MENU").SelectedTab = Ui.Field<TabPage>(form, "TAB_PERF");
+                        Ui.Field<Button>(form, "BT_PERF_GW_AUTO_TEST").PerformClick();
+                        Assert.Same(Ui.Field<TabPage>(form, "TAB_PERF_GW_AUTO_TEST"), Ui.Field<TabControl>(form, "TAB_PERF_SUB").SelectedTab);
+
+                        // The sensitivity item shows its result graph page and title.
+                        Ui.Call(form, "LB_GW_AUTO_SENS_Click", null, EventArgs.Empty);
+                        Assert.Equal("RESULT INFO : " + Ui.Field<Label>(form, "LB_GW_AUTO_SENS").Text, Ui.Field<GroupBox>(form, "GR_GW_AUTO_INFO").Text);
+                        Assert.Same(Ui.Field<TabPage>(form, "tabP_NRT_SENS"), Ui.Field<TabControl>(form, "TAB_GW_NRT").SelectedTab);
+
+                        // The tester answers the PERFORMANCE option OFF: START TEST stays disabled.
+                        Button run = Ui.Field<Button>(form, "BT_RUN_GW_AUTO_TEST");
+                        Assert.True(run.Visible);
+                        Assert.False(run.Enabled);
+                        Assert.Equal("START TEST", run.Text);
+                    }, show: true);
+                }
+                finally
+                {
+                    Directory.Delete(dir, true);
+                }
+            }
+        }
+
+        [Fact]
+        public void Tx_power_table_saved_by_the_sweep_is_read_back_into_memory_and_text()
+        {
+            Ui.OnForm(form =>
+            {
+                perfCtrl perf = Ui.Field<perfCtrl>(form, "perf");
+                appCtrl rwc = Ui.Field<appCtrl>(form, "rwc");
+                string path = Path.Combine(Path.GetTempPath(), "pv_gw_" + Path.GetRandomFileName() + ".ini");
+                // The sweep's own save: one item (frequency 0, data rate 1) with two points.
+                double[,,,] result = new double[perf.GW_AUTO_NUM_FREQ, perf.GW_AUTO_NUM_SF, 100, 5];
+                double[] point0 = { 1, 13, 12.5, 12.0, 13.0 }, point1 = { 1, 14, 13.5, 13.0, 14.0 };
+                for (int v = 0; v < 5; v++) { result[0, 1, 0, v] = point0[v]; result[0, 1, 1, v] = point1[v]; }
+                INI w = new INI();
+                w.INIFile(path);
+                Ui.Call(form, "save_gw_txpow_result_sfdata_tofile", w, 4.0, 13.0, 1.0, 14.0, 2, 20, new double[] { 868.1, 868.3, 868.5, 867.1 }, 0, 1, result);
+                w.IniWriteValue("TESTED_FLAG", "0_1_TESTED", 1);
+                w.IniWriteValue("TESTED_COND", "0_1_PNUM", 2);
+
+                rwc.gRead_gw_auto_data_flag = 1;
+                perf.read_gwt_nrt_txtbl_data_done = 0;
+                RichTextBox tmp = Ui.Field<RichTextBox>(form, "RTB_TMP");
+                INI r = new INI();
+                r.INIFile(path);
+                int tested = (int)Ui.Call(form, "read_gw_txpow_data_only", r, tmp, false);
+
+                Assert.Equal(2, tested);
+                Assert.Equal(13.5, perf.GW_TXTBL_TESTED_VAL[0, 1, 1, 2], 3);
+                Assert.Contains("14.0\t13.5\t13.0\t14.0", tmp.Text);
+                File.Delete(path);
+            });
+        }
+
+        private static (PointF, PointF, PointF) SensUpperLimit(Form1 form)
+        {
+            return ((PointF, PointF, PointF))Ui.Call(form, "ApplyNrtChartLimit", "SENSITIVITY", "upper");
+        }
+
+        [Fact]
+        public void Mask_edited_in_the_editor_is_saved_reset_and_loaded_back_into_the_chart_limit()
+        {
+            Ui.OnForm(form =>
+            {
+                ChartConfigManager masks = Ui.Field<ChartConfigManager>(form, "_maskManager");
+                string shipped = File.ReadAllText(masks.ConfigPath);
+                try
+                {
+                    Ui.Call(form, "BT_POP_GWT_JSON_EDITOR_Click", null, EventArgs.Empty);
+                    Func<DataGridViewCell> upperY2 = () => Ui.Field<DataGridView>(form, "DGRID_NRT_MASK").Rows.Cast<DataGridViewRow>()
+                        .Single(r => (string)r.Cells[0].Value == "SENSITIVITY" && (string)r.Cells[1].Value == "UPPER").Cells[5];
+                    upperY2().Value = "20";   // 10 by default
+                    Assert.Equal(new PointF(-130, 20), SensUpperLimit(form).Item2);
+
+                    Ui.Field<Button>(form, "BT_SAVE_NRT_MASK_VALUES").PerformClick();
+                    Ui.Field<Button>(form, "BT_RESET_NRT_MASK_VALUES").PerformClick();
+                    Assert.Equal(new PointF(-130, 10), SensUpperLimit(form).Item2);
+
+                    Ui.Field<Button>(form, "BT_LOAD_NRT_LIM_JSON").PerformClick();
+                    Assert.Equal(new PointF(-130, 20), SensUpperLimit(form).Item2);
+                    Assert.Equal(20.0, Convert.ToDouble(upperY2().Value));
+                }
+                finally
+                {
+                    File.WriteAllText(masks.ConfigPath, shipped);
+                }
+            }, show: true);
+        }
+    }
+}
