@@ -1,9 +1,8 @@
 /* Job 11, gateway tests (menu PERFORMANCE > GW AUTO TEST) and the NRT mask editor: a project with a
    gateway DUT opens the gateway tab, a result item shows its graph page, the run stops at the
-   performance licence lock; a TX power result saved by the sweep is read back for its view; a mask edited in the editor is saved, reset, loaded back and read by the
-   charts. */
+   performance licence lock; a TX power result saved by the sweep is read back for its view; a mask
+   edited in the editor is saved, reset, loaded back and read by the charts. */
 using System;
-using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
@@ -18,41 +17,15 @@ namespace PritaVel.Tests
 {
     public class Job11GatewayTests
     {
-        private static IEnumerable<Control> All(Control c)
-        {
-            foreach (Control k in c.Controls)
-            {
-                yield return k;
-                foreach (Control j in All(k)) yield return j;
-            }
-        }
-
-        // Project > New Project (its save dialog given prj) and New DUT of type GATEWAY; each
-        // message box on the way is answered Yes.
+        // Project > New Project (its save dialog given prj) and New DUT of type GATEWAY, as Job 2
+        // makes them; each message box on the way is answered Yes.
         private static void NewGatewayDut(Form1 form, string prj)
         {
-            using (Timer user = new Timer { Interval = 200 })
-            {
-                user.Tick += (s, e) =>
-                {
-                    Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x != form);
-                    if (f == null) return;
-                    ComboBox name = All(f).OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
-                    if (name == null)
-                    {
-                        f.DialogResult = DialogResult.Yes;
-                        return;
-                    }
-                    name.Text = prj;
-                    All(f).OfType<Button>().First(b => b.Text == "Save").PerformClick();
-                };
-                user.Start();
-                Ui.Field<ToolStripMenuItem>(form, "newProjectToolStripMenuItem1").PerformClick();
-                Ui.Field<ToolStripMenuItem>(form, "newDUTToolStripMenuItem1").PerformClick();
-                Ui.Field<TextBox>(form, "TB_NEW_DUT_NAME").Text = "GW1";
-                Ui.Field<ComboBox>(form, "CB_NEW_DUT_TYPE").SelectedIndex = 1;
-                Ui.Field<Button>(form, "BT_CREAT_DUT").PerformClick();
-            }
+            Job2ProjectTests.Click(form, Ui.Field<ToolStripMenuItem>(form, "newProjectToolStripMenuItem1"), path: prj);
+            Job2ProjectTests.Click(form, Ui.Field<ToolStripMenuItem>(form, "newDUTToolStripMenuItem1"));
+            Ui.Field<TextBox>(form, "TB_NEW_DUT_NAME").Text = "GW1";
+            Ui.Field<ComboBox>(form, "CB_NEW_DUT_TYPE").SelectedIndex = 1;
+            Job2ProjectTests.Click(form, null, Ui.Field<Button>(form, "BT_CREAT_DUT"));
         }
 
         [Fact]

@@ -26,7 +26,7 @@ namespace PritaVel.Tests
 
         // Clicks a menu item or button as a user does and answers what it shows: a file dialog
         // gets path typed into its name box and is accepted, a message box is answered Yes.
-        private static void Click(Form1 form, ToolStripItem item, Button button = null, string path = null)
+        internal static void Click(Form1 form, ToolStripItem item, Button button = null, string path = null)
         {
             using (Timer user = new Timer { Interval = 200 })
             {
