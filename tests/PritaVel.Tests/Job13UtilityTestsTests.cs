@@ -3,7 +3,6 @@
    and FUOTA-with-tester runs each stop at the band licence lock (the stand-in licenses no option). */
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using System.Windows.Forms;
 using Stubs.Tester;
 using Xunit;
@@ -12,29 +11,6 @@ namespace PritaVel.Tests
 {
     public class Job13UtilityTestsTests
     {
-        // Runs act while a timer closes each message box, and returns their texts (Mono's
-        // message box keeps its text in msgbox_text).
-        private static List<string> Messages(Form1 form, Action act)
-        {
-            List<string> texts = new List<string>();
-            using (Timer closer = new Timer { Interval = 200 })
-            {
-                closer.Tick += (s, e) =>
-                {
-                    foreach (Form f in Application.OpenForms)
-                        if (f != form)
-                        {
-                            texts.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f));
-                            f.Close();
-                            break;
-                        }
-                };
-                closer.Start();
-                act();
-            }
-            return texts;
-        }
-
         [Fact]
         public void Nst_parameters_reach_the_tester_and_every_utility_run_stops_at_the_band_lock()
         {
@@ -74,7 +50,7 @@ namespace PritaVel.Tests
 
                     // Each run: 900 MHz (the MFG/NST frequency, the EU_868 region) is not licensed.
                     int sent = spy.Text.Length;
-                    List<string> shown = Messages(form, () =>
+                    List<string> shown = Job8HelpTests.Messages(form, () =>
                     {
                         Bt("BT_UTIL_MFG").PerformClick();
                         Bt("BT_RUN_UTIL_MFG").PerformClick();
