@@ -2866,13 +2866,17 @@ namespace PritaVel
             RB_MAC_CONF.Checked = RB_CMD_FIEDL_PL.Checked = RB_LA_DL_SLOT_RX1.Checked = true;
             // Relay mode starts OFF: the RX1/RX2 slot radios show, the relay items not (set_relay_param_vis).
             LB_WOR_RXR.Visible = GRB_RELAY_PARAM.Visible = false;
-            // The MFG/NST boxes start at nst's defaults: the start copies them into nst.
-            NUM_MFG_TX_POW.Value = -10m; NUM_MFG_FREQ.Value = 900m; NUM_MFG_TIME_OUT.Value = 1m;
-            NUM_NST_FSK_FM_DEV.Value = 50m; NUM_NST_FSK_DATARATE.Value = 50m; NUM_NST_FSK_SWORD_SIZE.Value = 3m;
-            NUM_MFG_PRE_SIZE.Value = 8m; NUM_NST_SA_PRE_SIZE.Value = 8m; NUM_MFG_TX_INTV.Value = 0.05m;
-            NUM_MFG_PACKETS_NUM.Value = 50m; NUM_MFG_PL_SIZE.Value = 16m; NUM_MFG_PER_CRI.Value = 0.1m;
-            NUM_MFG_POW_UCRI.Value = 14m; NUM_MFG_POW_DCRI.Value = -30m; NUM_MFG_TO.Value = 5m;
-            NUM_NST_RX_GAIN_WARN_TO.Value = 60m; NUM_NST_SA_FCNT_AVG.Value = 1m;
+            // The MFG/NST boxes start at nst's defaults, read from nst: the start copies them back.
+            set_decimal_val(NUM_MFG_TX_POW, nst.gMfg_tx_pow); set_decimal_val(NUM_MFG_FREQ, nst.gMfg_freq);
+            set_decimal_val(NUM_MFG_TIME_OUT, nst.gMfg_tout); set_decimal_val(NUM_NST_FSK_FM_DEV, nst.gMfg_fsk_fm_dev);
+            set_decimal_val(NUM_NST_FSK_DATARATE, nst.gMfg_fsk_dr); set_decimal_val(NUM_NST_FSK_SWORD_SIZE, nst.gMfg_fsk_swd_sz);
+            set_decimal_val(NUM_MFG_PRE_SIZE, nst.gMfg_pre_sz); set_decimal_val(NUM_NST_SA_PRE_SIZE, nst.gNst_Sa_pre_size);
+            set_decimal_val(NUM_MFG_TX_INTV, nst.gMfg_tx_intv); set_decimal_val(NUM_MFG_PACKETS_NUM, nst.gMfg_pkt_num);
+            set_decimal_val(NUM_MFG_PL_SIZE, nst.gMfg_pl_sz); set_decimal_val(NUM_MFG_PER_CRI, nst.gMfg_per_cri);
+            set_decimal_val(NUM_MFG_POW_UCRI, nst.gMfg_pow_ucri); set_decimal_val(NUM_MFG_POW_DCRI, nst.gMfg_pow_dcri);
+            set_decimal_val(NUM_MFG_TO, nst.gMfg_to); set_decimal_val(NUM_NST_RX_GAIN_WARN_TO, nst.gMfg_rx_gain_warn_to);
+            set_decimal_val(NUM_NST_SA_FCNT_AVG, nst.gNst_Sa_fcnt_avg_n);
+            // The sync word and payload the MFG reset puts back (nst holds none until then).
             TB_NST_FSK_SWORD.Text = "C194C1"; TB_MFG_PAYLOAD.Text = "00000000000000000000000000000001";
 
             // Certification item trees.
