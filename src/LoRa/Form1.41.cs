@@ -433,20 +433,6 @@ namespace LoRa
             }
         }
 
-        private void BT_OPENN_RWC_COMP_Click(object sender, EventArgs e)
-        {
-            open_rs232(0, serialPort_rwc, BT_OPENN_RWC_COMP, CB_RWC_COMP, CB_RWC_COMP_BAUD);
-
-            // Marks the instrument connected only when the RS232 mode is selected and the port
-            // really opened.
-            gRWC5020_IsConnected = (CK_CTRL_RWC_VIA_RS232.Checked && serialPort_rwc.IsOpen) ? 1 : 0;
-
-            set_ctrl_rwc_comp_panel_enable();
-
-            if (!serialPort_rwc.IsOpen)
-                system_setup_rwc5020_stat_uncon();
-        }
-
 
         // add resume refreshing; when the driving thread is done, then wake up resizting: if already checking resizing
         private void let_resize_continue()

@@ -502,6 +502,19 @@ namespace PritaVel {
 			scan_ip_thr.Start();
 		}
 
+		private void BT_OPENN_RWC_COMP_Click(object sender, EventArgs e) {
+			open_rs232(rwc.RS232_RWC5020, serialPort_dorribex, BT_OPENN_DORRIBEX_COMP, CB_DORRIBEX_COMP, CB_DORRIBEX_COMP_BAUD);
+
+			// Marks the instrument connected only when the RS232 mode is selected and the port
+			// really opened.
+			rwc.gRWC5020_IsConnected = (CK_CTRL_DORRIBEX_VIA_RS232.Checked && serialPort_dorribex.IsOpen) ? 1 : 0;
+
+			set_ctrl_rwc_comp_panel_enable();
+
+			if (!serialPort_dorribex.IsOpen)
+				system_setup_dorribex5020_stat_uncon();
+		}
+
 		private void set_show_hide_spy_text(string CmdStr, string myStr) {
 			// On the certification, performance, utility and link-log tabs, RX gain reads and
 			// several status or setup commands stay out of the spy log, and link message or

@@ -3194,6 +3194,7 @@ namespace PritaVel
             PN_CLOSE_DUT_PORT_CFG.MouseClick += PN_CLOSE_DUT_PORT_CFG_MouseClick;
             BT_CLOSE_DUT_CTRL_PORT_WIN.Click += BT_CLOSE_DUT_CTRL_PORT_WIN_Click;
             BT_SCAN_DORRIBEX_COMP.Click += BT_SCAN_RWC_COMP_Click;
+            BT_OPENN_DORRIBEX_COMP.Click += BT_OPENN_RWC_COMP_Click;
             BT_GET_DORRIBEX_STAT.Click += BT_GET_RWC_STAT_Click;
             BT_SET_DORRIBEX_TO.Click += BT_SET_RWC_TO_Click;
             checkUpgradeToolStripMenuItem.Click += checkUpgradeToolStripMenuItem_Click;
