@@ -14,13 +14,19 @@
  *                       as it needs
  *   EXEC:<path>      -> ACK
  *   anything else    -> NAK
+ * Given a link name (e.g. COM9), it also has a serial side: socat makes a pty with that link and
+ * carries each line written to it to the UDP port and the reply back, so the same commands get
+ * the same answers over RS232 (the program opens the link through Mono's SerialPort, which needs
+ * LD_PRELOAD=<built stubs/ptyshim/shim.so>).
  * Start: dotnet build stubs/tester/TesterStandIn.csproj, then
- *   mono stubs/tester/bin/Debug/net48/TesterStandIn.exe [port] [loopback address]
+ *   mono stubs/tester/bin/Debug/net48/TesterStandIn.exe [port] [loopback address] [pty link]
  * and point the program's tester IP (TB_IPADR, ini UTIL_ENV IP_ADDR) at 127.0.0.1. Tests use the
  * class in-process: new TesterStandIn(0) listens on a free port (see Port).
  */
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -35,6 +41,8 @@ namespace Stubs.Tester
 
         private readonly UdpClient udp;
         private readonly Thread worker;
+        private readonly Process serial;
+        private readonly string link;
         private readonly Dictionary<string, string> stored = new Dictionary<string, string>();
 
         /// <summary>
@@ -42,7 +50,7 @@ namespace Stubs.Tester
         /// </summary>
         public int Port { get; private set; }
 
-        public TesterStandIn(int port = 5001, string address = "127.0.0.1")
+        public TesterStandIn(int port = 5001, string address = "127.0.0.1", string link = null)
         {
             udp = new UdpClient(new IPEndPoint(IPAddress.Parse(address), port));
             Port = ((IPEndPoint)udp.Client.LocalEndPoint).Port;
@@ -52,6 +60,13 @@ namespace Stubs.Tester
             stored["LINK:MAC_SEND_STATUS"] = "IDLE";
             worker = new Thread(Serve) { IsBackground = true };
             worker.Start();
+            if (link == null) return;
+
+            // the serial side: a pty linked as link, each line written there sent to this port
+            this.link = link;
+            File.Delete(link);
+            serial = Process.Start(new ProcessStartInfo("socat", "pty,raw,echo=0,link=" + link + " udp:" + address + ":" + Port) { UseShellExecute = false });
+            for (int i = 0; i < 100 && !File.Exists(link); i++) Thread.Sleep(50);
         }
 
         private void Serve()
@@ -194,15 +209,21 @@ namespace Stubs.Tester
         public void Dispose()
         {
             udp.Close();
+            if (serial == null) return;
+            if (!serial.HasExited) serial.Kill();
+            serial.WaitForExit(2000);
+            // killed, socat leaves its link behind
+            File.Delete(link);
         }
 
         public static void Main(string[] args)
         {
             int port = (args.Length > 0) ? int.Parse(args[0]) : 5001;
             string address = (args.Length > 1) ? args[1] : "127.0.0.1";
-            using (TesterStandIn standIn = new TesterStandIn(port, address))
+            string link = (args.Length > 2) ? args[2] : null;
+            using (TesterStandIn standIn = new TesterStandIn(port, address, link))
             {
-                Console.WriteLine("Tester stand-in on " + address + ":" + standIn.Port + ", Ctrl+C to stop");
+                Console.WriteLine("Tester stand-in on " + address + ":" + standIn.Port + ((link != null) ? " and " + link : "") + ", Ctrl+C to stop");
                 Thread.Sleep(Timeout.Infinite);
             }
         }
