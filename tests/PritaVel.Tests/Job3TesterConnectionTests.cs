@@ -5,6 +5,7 @@ using System;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
+using System.IO.Ports;
 using System.Linq;
 using System.Windows.Forms;
 using Stubs.Dut;
@@ -104,38 +105,40 @@ namespace PritaVel.Tests
         [Fact]
         public void Connect_over_rs232_through_the_port_the_scan_finds()
         {
-            // The scan probes COM1..COM100, names Mono opens from the working directory: a pty
-            // linked there as COM7 carries the serial line to the tester stand-in.
+            // The scan probes COM1..COM100, names Mono opens from the working directory: the
+            // tester stand-in's serial side is a pty linked there as COM9.
             Assert.True(DutStandIn.SocatAvailable(), "socat is needed");
-            string com = Path.Combine(Environment.CurrentDirectory, "COM7");
-            using (new TesterStandIn(5001, Tester))
-            using (Process line = Process.Start(new ProcessStartInfo("socat", "pty,raw,echo=0,link=" + com + " udp:" + Tester + ":5001") { UseShellExecute = false }))
+            using (new TesterStandIn(5001, Tester, Path.Combine(Environment.CurrentDirectory, "COM9")))
             {
-                try
+                Ui.OnForm(form =>
                 {
-                    for (int i = 0; i < 100 && !File.Exists(com); i++) System.Threading.Thread.Sleep(50);
-                    Ui.OnForm(form =>
-                    {
-                        Ui.Call(form, "cONNECTRWC5020AToolStripMenuItem_Click", null, EventArgs.Empty);
-                        Ui.Field<RadioButton>(form, "CK_CTRL_DORRIBEX_VIA_RS232").Checked = true;
-                        Ui.Field<Button>(form, "BT_SCAN_DORRIBEX_COMP").PerformClick();
-                        appCtrl rwc = Ui.Field<appCtrl>(form, "rwc");
-                        // The scan clears its flag before it gives the connect button back.
-                        while (rwc.gScannig_comp_thread_alive == 1 || !Ui.Field<Button>(form, "BT_CON_STATUS_TXT").Enabled) Application.DoEvents();
-                        ComboBox ports = Ui.Field<ComboBox>(form, "CB_DORRIBEX_COMP");
-                        Assert.Equal(new object[] { "COM7" }, ports.Items.Cast<object>());
-                        ports.SelectedIndex = 0;
+                    Ui.Call(form, "cONNECTRWC5020AToolStripMenuItem_Click", null, EventArgs.Empty);
+                    Ui.Field<RadioButton>(form, "CK_CTRL_DORRIBEX_VIA_RS232").Checked = true;
+                    Ui.Field<Button>(form, "BT_SCAN_DORRIBEX_COMP").PerformClick();
+                    appCtrl rwc = Ui.Field<appCtrl>(form, "rwc");
+                    // The scan clears its flag before it gives the connect button back.
+                    Stopwatch wait = Stopwatch.StartNew();
+                    while ((rwc.gScannig_comp_thread_alive == 1 || !Ui.Field<Button>(form, "BT_CON_STATUS_TXT").Enabled) && wait.ElapsedMilliseconds < 30000) Application.DoEvents();
+                    ComboBox ports = Ui.Field<ComboBox>(form, "CB_DORRIBEX_COMP");
+                    Assert.Equal(new object[] { "COM9" }, ports.Items.Cast<object>());
+                    ports.SelectedIndex = 0;
 
-                        Assert.Equal(0, DialogsClosed(form, () => Ui.Field<Button>(form, "BT_CON_STATUS_TXT").PerformClick()));
+                    Assert.Equal(0, DialogsClosed(form, () => Ui.Field<Button>(form, "BT_CON_STATUS_TXT").PerformClick()));
 
-                        Assert.Equal("CONNECTED", Ui.Field<Button>(form, "BT_CON_STATUS_TXT").Text);
-                        Assert.Equal("COM7-RWC5020B,VER:NA,SN:" + TesterStandIn.SERIAL, Ui.Field<Label>(form, "LB_SERIAL").Text);
-                    }, show: true);
-                }
-                finally
-                {
-                    line.Kill();
-                }
+                    Assert.Equal("CONNECTED", Ui.Field<Button>(form, "BT_CON_STATUS_TXT").Text);
+                    Assert.Equal("COM9-RWC5020B,VER:NA,SN:" + TesterStandIn.SERIAL, Ui.Field<Label>(form, "LB_SERIAL").Text);
+
+                    // OPEN, showing CLOSE now, closes the port; pressed again it opens it, and the
+                    // serial panel reads the tester's address over it.
+                    Button open = Ui.Field<Button>(form, "BT_OPENN_DORRIBEX_COMP");
+                    open.PerformClick();
+                    Assert.Equal("CONNECT", Ui.Field<Button>(form, "BT_CON_STATUS_TXT").Text);
+                    open.PerformClick();
+                    Assert.Equal("CLOSE", open.Text);
+                    Ui.Field<Button>(form, "BT_GET_DORRIBEX_STAT").PerformClick();
+                    Assert.Equal(Tester, Ui.Field<Label>(form, "LB_DORRIBEX_CUR_IP").Text);
+                    Ui.Field<SerialPort>(form, "serialPort_dorribex").Close();
+                }, show: true);
             }
         }
     }

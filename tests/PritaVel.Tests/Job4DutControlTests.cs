@@ -28,7 +28,7 @@ namespace PritaVel.Tests
             {
                 Ui.OnForm(form =>
                 {
-                    using (DutStandIn dut = new DutStandIn("/tmp/ttyDUT_job4_" + Process.GetCurrentProcess().Id))
+                    using (DutStandIn dut = new DutStandIn(Path.Combine(Environment.CurrentDirectory, "COM7")))
                     {
                         // Each file dialog is accepted as soon as it shows, with the name offered.
                         Timer accept = new Timer { Interval = 300 };
@@ -40,11 +40,11 @@ namespace PritaVel.Tests
                         accept.Start();
 
                         Ui.Call(form, "dUTControlToolStripMenuItem1_Click", null, EventArgs.Empty);
-                        // The port box lists the pty as the rescan lists the ports it finds.
-                        ComboBox comp = Ui.Field<ComboBox>(form, "CB_DUT_RS232_COMP");
-                        comp.Items.Add(dut.PortPath);
-                        comp.SelectedIndex = 0;
-                        Ui.Call(form, "BT_CON_DUT_RS232_Click", null, EventArgs.Empty);
+                        // RESCAN finds the stand-in's pty, linked as COM7 in the working directory.
+                        Ui.Field<Button>(form, "BT_DUT_PORT_OPEN").PerformClick();
+                        Ui.Field<Button>(form, "BT_RESCAN_RS232").PerformClick();
+                        Ui.Field<ComboBox>(form, "CB_DUT_RS232_COMP").SelectedItem = "COM7";
+                        Ui.Field<Button>(form, "BT_CON_DUT_RS232").PerformClick();
                         Assert.True(Ui.Field<SerialPort>(form, "serialPort_dut").IsOpen);
 
                         Ui.Field<TextBox>(form, "TB_UTIL_RMT_FNAME").Text = map;

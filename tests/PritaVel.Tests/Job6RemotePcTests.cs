@@ -6,6 +6,7 @@
  */
 using System;
 using System.Diagnostics;
+using System.IO;
 using System.IO.Ports;
 using System.Reflection;
 using System.Windows.Forms;
@@ -22,17 +23,16 @@ namespace PritaVel.Tests
             if (!DutStandIn.SocatAvailable()) return;
             Ui.OnForm(form =>
             {
-                using (DutStandIn otherPc = new DutStandIn("/tmp/ttyRMT_job6_" + Process.GetCurrentProcess().Id))
+                using (DutStandIn otherPc = new DutStandIn(Path.Combine(Environment.CurrentDirectory, "COM8")))
                 {
                     Ui.Field<ToolStripMenuItem>(form, "configRemotePortToolStripMenuItem").PerformClick();
                     Assert.True(Ui.Field<Panel>(form, "PN_REMOTE_PORT_CFG").Visible);
-                    // The port box lists the pty as the rescan lists the ports it finds.
-                    ComboBox comp = Ui.Field<ComboBox>(form, "CB_REMOTE_RS232_COMP");
-                    comp.Items.Add(otherPc.PortPath);
-                    comp.SelectedIndex = 0;
-                    Ui.Call(form, "BT_CON_REMOTE_RS232_Click", null, EventArgs.Empty);
+                    // RESCAN finds the pty, linked as COM8 in the working directory.
+                    Ui.Field<Button>(form, "BT_RESCAN_REMOTE_RS232").PerformClick();
+                    Ui.Field<ComboBox>(form, "CB_REMOTE_RS232_COMP").SelectedItem = "COM8";
+                    Ui.Field<Button>(form, "BT_CON_REMOTE_RS232").PerformClick();
                     Assert.True(Ui.Field<SerialPort>(form, "Serial_listener").IsOpen);
-                    Assert.Equal("Remote(ON:" + otherPc.PortPath + ")", Ui.Field<Label>(form, "LB_REMOTE_STAT").Text);
+                    Assert.Equal("Remote(ON:COM8)", Ui.Field<Label>(form, "LB_REMOTE_STAT").Text);
 
                     Ui.Field<ToolStripMenuItem>(form, "showCmdListToolStripMenuItem").PerformClick();
                     Panel list = Ui.Field<Panel>(form, "PN_PC_REMOTE_CMD_LIST");
