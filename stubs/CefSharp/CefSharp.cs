@@ -88,7 +88,7 @@ namespace CefSharp.WinForms
 
         public void SetZoomLevel(double level)
         {
-            view.Font = new System.Drawing.Font(view.Font.FontFamily, (float)(8.25 * Math.Pow(1.2, level)));
+            Font = new System.Drawing.Font(Font.FontFamily, (float)(8.25 * Math.Pow(1.2, level)));
         }
 
         public void Delete()

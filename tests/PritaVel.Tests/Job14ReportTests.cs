@@ -43,6 +43,7 @@ namespace PritaVel.Tests
                     Assert.Same(Ui.Field<TabPage>(form, "TABP_LOG_WEB"), Ui.Field<TabControl>(form, "TAB_LOG_SEL").SelectedTab);
                     Assert.True(web.Visible);
                     Assert.Contains("CRC_OK", web.GetBrowser().MainFrame.GetSourceAsync().Result);
+                    Assert.Equal(web.ClientSize, web.Controls.OfType<TextBox>().Single().Size);
 
                     // Named without asking. The report is then opened through the shell; where no
                     // program opens it, the message telling so is closed.
