@@ -88,6 +88,7 @@ namespace CefSharp.WinForms
 
         public void SetZoomLevel(double level)
         {
+            // The view takes the control's font; under Mono a font set on the view itself shrinks it to one line.
             Font = new System.Drawing.Font(Font.FontFamily, (float)(8.25 * Math.Pow(1.2, level)));
         }
 
