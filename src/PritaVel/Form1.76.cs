@@ -174,6 +174,72 @@ namespace PritaVel
         {
             hide_panel(PN_REPORT_LIST_BOX);
         }
+
+        /// <summary>
+        /// Returns true only when the selected file exists and opens. Only LST_REPORT launches
+        /// the file with its associated application; for other lists this is just an open
+        /// check.
+        /// </summary>
+        bool Select_n_open_file_in_list(System.Windows.Forms.ListBox LST)
+        {
+            bool ok = true;
+            bool flag_cant_open;
+            System.IO.Stream instr = null;
+            bool result;
+
+            flag_cant_open = false;
+            if (LST.Items.Count > 0)
+            {
+                if (LST.SelectedIndex > LST.Items.Count - 1)
+                {
+                    // The index is clamped into range before it builds the path.
+                    LST.SelectedIndex = LST_REPORT.Items.Count - 1;
+                }
+                else if (LST.SelectedIndex < 0)
+                {
+                    LST.SelectedIndex = 0;
+                }
+
+                // The list is filled from the DUT's report folder (BT_OPEN_REPORT_Click).
+                openFileDialog1.FileName = Path.Combine(PrjData.DutPath, "report", LST.Items[LST.SelectedIndex].ToString());
+                try
+                {
+                    instr = openFileDialog1.OpenFile();
+
+                    instr.Close();
+                    flag_cant_open = true;
+                }
+                catch (Exception)
+                {
+                    flag_cant_open = false;
+                    result = flag_cant_open;
+                    return result;
+                }
+                if (flag_cant_open == ok && LST == LST_REPORT)
+                {
+                    try
+                    {
+                        System.Diagnostics.Process.Start(openFileDialog1.FileName);
+
+                    }
+                    catch
+                    {
+                        System.Windows.Forms.MessageBox.Show("Cannot open file or find correct executables application");
+                    }
+                }
+            }
+            result = flag_cant_open;
+            return result;
+        }
+        private void LST_REPORT_MouseDoubleClick(object sender, System.Windows.Forms.MouseEventArgs e)
+        {
+            bool ok = true;
+            bool flag_cant_open = Select_n_open_file_in_list(LST_REPORT);
+            if (flag_cant_open == ok)
+            {
+                hide_panel(PN_REPORT_LIST_BOX);
+            }
+        }
         #endregion //[Menitor_Rpt]
 
         // SPY

@@ -3490,6 +3490,7 @@ namespace PritaVel
             BT_OPEN_REPORT.Click += BT_OPEN_REPORT_Click;
             BT_CLOSE_REPORT_BOX.Click += BT_CLOSE_REPORT_BOX_Click;
             PN_CLOSE_REPORT_BOX.Click += PN_CLOSE_REPORT_BOX_Click;
+            LST_REPORT.MouseDoubleClick += LST_REPORT_MouseDoubleClick;
             BT_SAVE_SPY_TEXT.Click += BT_SAVE_SPY_TEXT_Click;
             BT_CLR_SPY.Click += BT_CLR_SPY_Click;
             BT_SKIP_CUR_ITEM_EU.Click += BT_SKIP_CUR_CERT_ITEM_Click;

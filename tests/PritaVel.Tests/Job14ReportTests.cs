@@ -2,10 +2,12 @@
  * Job 14, reports: with a project open, a DUT picked from the DUT list and the FUOTA result an
  * earlier run left in the DUT's folder (the run itself stops at the band option lock here),
  * Utility > FUOTA shows the result in the web tab, CREATE REPORT writes the HTML report into the
- * DUT's report folder with the RTF result converted into it, and the report list shows the file.
+ * DUT's report folder with the RTF result converted into it, and the report list shows the file;
+ * a double click on it hands it to the shell.
  */
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using CefSharp.WinForms;
@@ -61,7 +63,16 @@ namespace PritaVel.Tests
 
                     Ui.Field<Button>(form, "BT_OPEN_REPORT").PerformClick();
                     Assert.True(Ui.Field<Panel>(form, "PN_REPORT_LIST_BOX").Visible);
-                    Assert.Equal(new object[] { "DUT14_fuota_rwc_report.html" }, Ui.Field<ListBox>(form, "LST_REPORT").Items.Cast<object>());
+                    ListBox list = Ui.Field<ListBox>(form, "LST_REPORT");
+                    Assert.Equal(new object[] { "DUT14_fuota_rwc_report.html" }, list.Items.Cast<object>());
+
+                    // A double click on the listed report hands it to the shell, which under Mono
+                    // opens nothing and the program says so; the list then closes.
+                    list.SelectedIndex = 0;
+                    Assert.Equal(new[] { "Cannot open file or find correct executables application" }, Job8HelpTests.Messages(form, () =>
+                        typeof(Control).GetMethod("OnMouseDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                            .Invoke(list, new object[] { new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0) })));
+                    Assert.False(Ui.Field<Panel>(form, "PN_REPORT_LIST_BOX").Visible);
                 }, show: true);
             }
             PrjData.PrjName = prj[0]; PrjData.PrjPath = prj[1]; PrjData.DutName = prj[2]; PrjData.DutPath = prj[3]; PrjData.DutIniName = prj[4];
