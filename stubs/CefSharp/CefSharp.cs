@@ -88,7 +88,8 @@ namespace CefSharp.WinForms
 
         public void SetZoomLevel(double level)
         {
-            view.Font = new System.Drawing.Font(view.Font.FontFamily, (float)(8.25 * Math.Pow(1.2, level)));
+            // The view takes the control's font; under Mono a font set on the view itself shrinks it to one line.
+            Font = new System.Drawing.Font(Font.FontFamily, (float)(8.25 * Math.Pow(1.2, level)));
         }
 
         public void Delete()
