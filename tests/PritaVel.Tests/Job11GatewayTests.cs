@@ -1,6 +1,7 @@
 /* Job 11, gateway tests (menu PERFORMANCE > GW AUTO TEST) and the NRT mask editor: a project with a
    gateway DUT opens the gateway tab, a result item shows its graph page, the run stops at the
-   performance licence lock; a TX power result saved by the sweep is read back for its view; a mask
+   performance licence lock, BIND listens for the gateway stand-in and counts its test packets at the
+   frequency under test; a TX power result saved by the sweep is read back for its view; a mask
    edited in the editor is saved, reset, loaded back and read by the charts. */
 using System;
 using System.Diagnostics;
@@ -10,6 +11,7 @@ using System.Linq;
 using System.Windows.Forms;
 using myini;
 using nrtMaskHandler;
+using Stubs.Gateway;
 using Stubs.Tester;
 using Xunit;
 
@@ -17,6 +19,8 @@ namespace PritaVel.Tests
 {
     public class Job11GatewayTests
     {
+        private const string Gateway = "127.0.0.13";
+
         // Project > New Project (its save dialog given prj) and New DUT of type GATEWAY, as Job 2
         // makes them; each message box on the way is answered Yes.
         private static void NewGatewayDut(Form1 form, string prj)
@@ -29,7 +33,7 @@ namespace PritaVel.Tests
         }
 
         [Fact]
-        public void Gateway_dut_opens_the_gw_tab_shows_a_result_page_and_stops_at_the_performance_lock()
+        public void Gateway_dut_opens_the_gw_tab_shows_a_result_page_stops_at_the_performance_lock_and_counts_bound_packets()
         {
             string dir = Path.Combine(Path.GetTempPath(), "job11_" + Process.GetCurrentProcess().Id);
             Directory.CreateDirectory(dir);
@@ -57,6 +61,26 @@ namespace PritaVel.Tests
                         Assert.True(run.Visible);
                         Assert.False(run.Enabled);
                         Assert.Equal("START TEST", run.Text);
+
+                        // GW IP CONFIG, the gateway's address and the host port, BIND: the stand-in's
+                        // packets at the first test frequency are counted, the one at another is not.
+                        Ui.Field<Button>(form, "BT_GW_IP_CONFIG").PerformClick();
+                        Ui.Field<TextBox>(form, "TB_DUT_GW_IP").Text = Gateway;
+                        Ui.Field<TextBox>(form, "TB_GW_HOST_PORT").Text = "1700";
+                        Ui.Field<Button>(form, "BT_BIND_GW_IP").PerformClick();
+                        double freq = (double)Ui.Field<NumericUpDown>(form, "NUM_GWT_NRT_FREQ_0").Value;
+                        using (GatewayStandIn gw = new GatewayStandIn("127.0.0.1", 1700, Gateway))
+                        {
+                            gw.Push(freq, -80, 7.5);
+                            gw.Push(freq + 0.2, -90, 5.0);
+                            gw.Push(freq, -85, 6.0);
+                            Stopwatch wait = Stopwatch.StartNew();
+                            while (wait.ElapsedMilliseconds < 5000 && gw.Received.Split('\n').Count(l => l == "PUSH_ACK") < 3) Application.DoEvents();
+                            // each packet is acked before it is counted
+                            for (wait.Restart(); wait.ElapsedMilliseconds < 500;) Application.DoEvents();
+                        }
+                        Assert.Equal("RxPk Cnt=2", Ui.Field<Button>(form, "BT_RESET_RXPK_CNT").Text);
+                        Assert.Equal("V1:#2-RSSI=-85.0,SNR=6.0", Ui.Field<Label>(form, "LB_GWT_MON_STR").Text);
                     }, show: true);
                 }
                 finally
