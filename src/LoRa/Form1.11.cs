@@ -297,26 +297,7 @@ namespace LoRa
             DialogResult result1 = default(DialogResult);
             Module1.gCreating_Dut_flag = 1;
             CK_SEND_CMD_2_DUT_CERTI.Checked = false;
-            if (method == 1)
-            {
-                if (PrjData.PrjName.Equals("NONE"))
-                {
-                    Serial_listener.Write("Create or open a project first!\n");
-                    return;
-                }
-                // "NONE" is the marker for "no DUT", so it cannot be used as a real DUT name.
-                if (TB_NEW_DUT_NAME.Text.Equals("NONE"))
-                {
-                    Serial_listener.Write("Forbidden DUT NAME\n");
-                    return;
-                }
-                if (TB_NEW_DUT_NAME.Text.Equals(""))
-                {
-                    Serial_listener.Write("NO DUT NAME!!\n");
-                    return;
-                }
-            }
-            else if (method == 0)
+            if (method == 0)
             {
                 if (PrjData.PrjName.Equals("NONE"))
                 {
@@ -356,10 +337,6 @@ namespace LoRa
                 {
                     MessageBox.Show("Cannot find directory\nPlease check if prject path is correct");
                 }
-                else if (method == 1)
-                {
-                    Serial_listener.Write("Cannot find directory\nPlease check if prject path is correct\n");
-                }
                 PN_CREATING_DUT.Visible = true;
                 return;
             }
@@ -388,7 +365,6 @@ namespace LoRa
                     {
                         // Requests over the serial listener never overwrite. A duplicate name is
                         // rejected, and the caller has to choose another name.
-                        Serial_listener.Write(TB_NEW_DUT_NAME.Text + " is already existed. Name a different one\n");
                         return;
                     }
                     if (DialogResult.Yes == result1)
@@ -671,10 +647,6 @@ namespace LoRa
                     {
                     }
                     Thread.Sleep(200);
-                    if (method == 1)
-                    {
-                        Serial_listener.Write(TB_NEW_DUT_NAME.Text + " is created\n");
-                    }
                 }
                 // Everything from here on runs whether or not creation was confirmed, so the
                 // display is refreshed and the wait window is closed in both cases.

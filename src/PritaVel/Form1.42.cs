@@ -31,11 +31,27 @@ namespace PritaVel
             // lets the overwrite branch go ahead.
             DialogResult gResult = DialogResult.No;
 			rwc.gCreating_Dut_flag = 1;
-			// The remote path skips the project and name checks below; only the same-name check
-			// against the opened profile applies to both callers.
+			// Both paths make the project and name checks: the remote path answers the remote PC
+			// on Serial_listener, the local path shows a message.
 			if(method == rwc.DUT_CTRL_METHOD_BY_REMOTE_PC)
 			{ 
 				gResult = DialogResult.Yes;
+                if (PrjData.PrjName.Equals("NONE"))
+                {
+                    Serial_listener.Write("Create or open a project first!\n");
+                    return;
+                }
+                // "NONE" is the marker for "no DUT", so it cannot be used as a real DUT name.
+                if (TB_NEW_DUT_NAME.Text.Equals("NONE"))
+                {
+                    Serial_listener.Write("Forbidden DUT NAME\n");
+                    return;
+                }
+                if (TB_NEW_DUT_NAME.Text.Equals(""))
+                {
+                    Serial_listener.Write("NO DUT NAME!!\n");
+                    return;
+                }
 			}
 			else if(method == rwc.DUT_CTRL_METHOD_BY_RWC5020)
 			{ 
@@ -88,6 +104,10 @@ namespace PritaVel
                 {
                     MessageBox.Show("Cannot find directory\nPlease check if prject path is correct");
                 }
+                else if (method == rwc.DUT_CTRL_METHOD_BY_REMOTE_PC)
+                {
+                    Serial_listener.Write("Cannot find directory\nPlease check if prject path is correct\n");
+                }
                 PN_CREATING_DUT.Visible = true;
                 return;
             }
@@ -117,6 +137,7 @@ namespace PritaVel
                 }
                 else if (method == rwc.DUT_CTRL_METHOD_BY_REMOTE_PC)
 				{ 
+					Serial_listener.Write(TB_NEW_DUT_NAME.Text + " is already existed. Name a different one\n");
 					return; //2023.01.15 exist one is keeping.
 				}					
 					
@@ -460,6 +481,10 @@ namespace PritaVel
 					myDebug_msg("create_new_dut() errors in update_dut_list_n_open()");
 				}
                 Thread.Sleep(200);
+                if (method == rwc.DUT_CTRL_METHOD_BY_REMOTE_PC)
+                {
+                    Serial_listener.Write(TB_NEW_DUT_NAME.Text + " is created\n");
+                }
             }			
             // Runs whether or not the profile was created. Each certification region object is
             // reset only when it exists, and Nodes[0] on myCertRg requires its tree to hold at

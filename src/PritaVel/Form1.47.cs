@@ -10,6 +10,7 @@
  */
 using System;
 using System.Drawing;
+using System.IO.Ports;
 using System.Threading;
 using System.Windows.Forms;
 using CefSharp;
@@ -1403,6 +1404,190 @@ namespace PritaVel
         {
             open_rs232(rwc.RS232_REMOTE, Serial_listener, BT_CON_REMOTE_RS232,
                                 CB_REMOTE_RS232_COMP, CB_REMOTE_RS232_BAUD);
+        }
+
+        /// <summary>
+        /// CONNECT from the remote PC: the IP in the line's second word goes into the four IP
+        /// boxes, the tester is connected and the remote PC is told the IP, or told the IP is
+        /// incorrect.
+        /// </summary>
+        private void setup_ip_from_rcmd(string cmd)
+        {
+            int num;
+            string value = null;
+            string[] array = null;
+
+            value = get_param_from_rcmd(cmd, 1);
+            // Fewer than four parts makes array[3] throw IndexOutOfRangeException, which is caught
+            // and marks the command invalid.
+            array = value.Split(Module1.myStr2CharArr("."));
+            int num2 = 0;
+            int num3 = 0;
+            int num4 = 0;
+            int num5 = 0;
+            num = 0;
+            try
+            {
+                num2 = int.Parse(array[0]);
+            }
+            catch (Exception)
+            {
+                num = 1;
+            }
+            try
+            {
+                num3 = int.Parse(array[1]);
+            }
+            catch (Exception)
+            {
+                num = 1;
+            }
+            try
+            {
+                num4 = int.Parse(array[2]);
+            }
+            catch (Exception)
+            {
+                num = 1;
+            }
+            try
+            {
+                num5 = int.Parse(array[3]);
+            }
+            catch (Exception)
+            {
+                num = 1;
+            }
+            if (num == 0)
+            {
+                decimal num6;
+                if (num2 < 0 | num2 > 255)
+                {
+                    num = 1;
+                }
+                else
+                {
+                    num6 = (decimal)num2;
+                    NUM_IPA_1.Value = num6;
+                }
+                if (num3 < 0 | num3 > 255)
+                {
+                    num = 1;
+                }
+                else
+                {
+                    num6 = (decimal)num3;
+                    NUM_IPA_2.Value = num6;
+                }
+                if (num4 < 0 | num4 > 255)
+                {
+                    num = 1;
+                }
+                else
+                {
+                    num6 = (decimal)num4;
+                    NUM_IPA_3.Value = num6;
+                }
+                if (num5 < 0 | num5 > 255)
+                {
+                    num = 1;
+                }
+                else
+                {
+                    num6 = (decimal)num5;
+                    NUM_IPA_4.Value = num6;
+                }
+                if (num == 0)
+                {
+                    system_con_rwc_idn();
+                    Serial_listener.WriteLine("DORRIBEX502x is connected(IP=" + value + ")");
+                }
+                else
+                {
+                    Serial_listener.WriteLine(value + " is incorrect");
+                }
+            }
+            else
+            {
+                Serial_listener.WriteLine(value + " is incorrect");
+            }
+        }
+
+        /// <summary>
+        /// Reads what the remote PC wrote. Mono never raises DataReceived, so
+        /// timer_logging_dut_rsp_Tick calls this when bytes wait on Serial_listener.
+        /// </summary>
+        private void Serial_listener_DataReceived(object sender, SerialDataReceivedEventArgs e)
+        {
+            string[] array;
+            string text = null;
+            array = null;
+            if (Serial_listener.IsOpen)
+            {
+                text = Serial_listener.ReadExisting();
+
+                // Only a chunk holding "\n" starts a command run. A chunk without one is read and
+                // discarded, not held for the next event. Each qualifying chunk starts its own
+                // thread.
+                if (text.Contains("\n"))
+                {
+                    array = text.Split(Module1.myStr2CharArr("\n"));
+                    if (array.Length >= 1)
+                    {
+                        // Only the first line of the chunk is shown. Split always yields at least
+                        // one element.
+                        array[0] = array[0].Replace("\r", "");
+                        array[0] = array[0].Replace("\n", "");
+                        LB_PC_REMOTE_CMD.Text = array[0] + "\n";
+                    }
+                    rmt_proc_thr = new Thread(parse_cmd_and_run);
+                    rmt_proc_thr.Start();
+                }
+            }
+        }
+
+        /// <summary>
+        /// Body of rmt_proc_thr: carries out the line shown in LB_PC_REMOTE_CMD. Its first word must
+        /// be a command of rwc.RWC5020_RMT_CMD_FOR_PC. CONNECT and NEW_DUT run on the UI thread
+        /// through setup_ip_from_rcmd and create_new_dut, which answer the remote PC themselves;
+        /// every other listed command goes to the tester and its reply is written back. Any other
+        /// line is answered "<line> is incorrect".
+        /// </summary>
+        private void parse_cmd_and_run()
+        {
+            string line = GetText(LB_PC_REMOTE_CMD).Replace("\n", "");
+            string cmd = get_param_from_rcmd(line, 0);
+            try
+            {
+                for (int i = 0; !rwc.RWC5020_RMT_CMD_FOR_PC[i, 0].Equals("dummy"); i++)
+                {
+                    if (!cmd.Equals(rwc.RWC5020_RMT_CMD_FOR_PC[i, 0]))
+                    {
+                        continue;
+                    }
+                    if (cmd.Equals("CONNECT"))
+                    {
+                        this.Invoke(new Action(() => setup_ip_from_rcmd(line)));
+                    }
+                    else if (cmd.Equals("NEW_DUT"))
+                    {
+                        this.Invoke(new Action(() => {
+                            TB_NEW_DUT_NAME.Text = get_param_from_rcmd(line, 1);
+                            create_new_dut(rwc.DUT_CTRL_METHOD_BY_REMOTE_PC);
+                        }));
+                    }
+                    else
+                    {
+                        Serial_listener.WriteLine(rmt.query_remote_cmd(line));
+                    }
+                    return;
+                }
+                Serial_listener.WriteLine(line + " is incorrect");
+            }
+            catch (Exception)
+            {
+                // The port closed or the window went away while the line was being carried out.
+            }
         }
 
 

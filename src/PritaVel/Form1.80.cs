@@ -156,10 +156,23 @@ namespace PritaVel
         /// <summary>
         /// Timer handler that serves one pending popup-shell request: it writes the queued command
         /// to the DUT, then passes back whatever reply bytes have already arrived. It also restores
-        /// the embedded response box after the popup shell closes.
+        /// the embedded response box after the popup shell closes, and reads the remote PC's port
+        /// when bytes wait there.
         /// </summary>
         private void timer_logging_dut_rsp_Tick(object sender, EventArgs e)
         {
+            try
+            {
+                if (Serial_listener.IsOpen && Serial_listener.BytesToRead > 0)
+                {
+                    Serial_listener_DataReceived(Serial_listener, null);
+                }
+            }
+            catch
+            {
+                // A port whose far end went away throws here; the next tick tries again.
+            }
+
             if (serialPort_dut.IsOpen && CK_SEND_CMD_2_DUT_CERTI.Visible)
             {
                 if (serialPort_dut.IsOpen)

@@ -115,8 +115,10 @@ namespace PritaVel
         public readonly int DUT_CTRL_METHOD_BY_REMOTE_PC = 1;
 
         /// <summary>
-        /// Tester remote commands listed for a remote PC: column 0 the command, column 1 an
-        /// example parameter (empty when it takes none). The list ends at the "dummy" row.
+        /// Commands listed for a remote PC: column 0 the command, column 1 an example parameter
+        /// (empty when it takes none). Tester remote commands are passed on to the tester; CONNECT
+        /// (the tester's IP) and NEW_DUT (a DUT name) the program carries out itself. The list ends
+        /// at the "dummy" row.
         /// </summary>
         public readonly string[,] RWC5020_RMT_CMD_FOR_PC = {
             { "*IDN?", "" },
@@ -139,6 +141,8 @@ namespace PritaVel
             { "READ:SENSITIVITY:LAST_PER?", "" },
             { "READ:POWER:CH:AVG?", "" },
             { "READ:NST:TX:STATUS?", "" },
+            { "CONNECT", "192.168.0.33" },
+            { "NEW_DUT", "DUT1" },
             { "dummy", "" },
         };
         public readonly int SUPPORT_GATHER_RMT_CMD = 1;

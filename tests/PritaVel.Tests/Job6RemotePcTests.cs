@@ -1,38 +1,62 @@
 /*
  * Job 6, remote control by another PC, through the main window: the remote port opened from the
- * Config Remote Port panel on a pty pair standing for the other PC's serial line (the DUT
- * stand-in's; the test host runs with LD_PRELOAD=<built stubs/ptyshim/shim.so>), and the list of
- * remote commands shown from Show Cmd List and closed again.
+ * Config Remote Port panel on a pty standing for the other PC's serial line (socat carries the
+ * test's lines to it and the program's replies back; the test host runs with
+ * LD_PRELOAD=<built stubs/ptyshim/shim.so>), the list of remote commands shown from Show Cmd List
+ * and closed again, and lines of the other PC carried out and answered: a listed command that
+ * connects the tester stand-in, one the tester answers, and a wrong one.
  */
 using System;
 using System.Diagnostics;
+using System.IO;
 using System.IO.Ports;
 using System.Reflection;
+using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Stubs.Dut;
+using Stubs.Tester;
 using Xunit;
 
 namespace PritaVel.Tests
 {
     public class Job6RemotePcTests
     {
+        // The other PC writes a line; the program's answer, or "" when none comes within 5 s.
+        private static string Say(Process otherPc, string line)
+        {
+            otherPc.StandardInput.Write(line + "\n");
+            otherPc.StandardInput.Flush();
+            Task<string> reply = otherPc.StandardOutput.ReadLineAsync();
+            Stopwatch wait = Stopwatch.StartNew();
+            while (!reply.IsCompleted && wait.ElapsedMilliseconds < 5000) Application.DoEvents();
+            return reply.IsCompleted ? reply.Result : "";
+        }
+
         [Fact]
         public void Remote_port_opens_from_its_panel_and_the_command_list_shows()
         {
             if (!DutStandIn.SocatAvailable()) return;
+            using (new TesterStandIn(5001, Job3TesterConnectionTests.Tester))
             Ui.OnForm(form =>
             {
-                using (DutStandIn otherPc = new DutStandIn("/tmp/ttyRMT_job6_" + Process.GetCurrentProcess().Id))
+                string link = "/tmp/ttyRMT_job6_" + Process.GetCurrentProcess().Id;
+                ProcessStartInfo psi = new ProcessStartInfo("socat", "pty,raw,echo=0,link=" + link + " STDIO");
+                psi.UseShellExecute = false;
+                psi.RedirectStandardInput = true;
+                psi.RedirectStandardOutput = true;
+                using (Process otherPc = Process.Start(psi))
                 {
+                    for (int i = 0; i < 100 && !File.Exists(link); i++) Thread.Sleep(50);
                     Ui.Field<ToolStripMenuItem>(form, "configRemotePortToolStripMenuItem").PerformClick();
                     Assert.True(Ui.Field<Panel>(form, "PN_REMOTE_PORT_CFG").Visible);
                     // The port box lists the pty as the rescan lists the ports it finds.
                     ComboBox comp = Ui.Field<ComboBox>(form, "CB_REMOTE_RS232_COMP");
-                    comp.Items.Add(otherPc.PortPath);
+                    comp.Items.Add(link);
                     comp.SelectedIndex = 0;
                     Ui.Call(form, "BT_CON_REMOTE_RS232_Click", null, EventArgs.Empty);
                     Assert.True(Ui.Field<SerialPort>(form, "Serial_listener").IsOpen);
-                    Assert.Equal("Remote(ON:" + otherPc.PortPath + ")", Ui.Field<Label>(form, "LB_REMOTE_STAT").Text);
+                    Assert.Equal("Remote(ON:" + link + ")", Ui.Field<Label>(form, "LB_REMOTE_STAT").Text);
 
                     Ui.Field<ToolStripMenuItem>(form, "showCmdListToolStripMenuItem").PerformClick();
                     Panel list = Ui.Field<Panel>(form, "PN_PC_REMOTE_CMD_LIST");
@@ -42,7 +66,16 @@ namespace PritaVel.Tests
                     typeof(Control).GetMethod("OnMouseClick", BindingFlags.NonPublic | BindingFlags.Instance)
                         .Invoke(Ui.Field<Panel>(form, "PN_CLOSE_RMT_CMD_LIST"), new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
                     Assert.False(list.Visible);
+
+                    Assert.Equal("DORRIBEX502x is connected(IP=" + Job3TesterConnectionTests.Tester + ")",
+                        Say(otherPc, "CONNECT " + Job3TesterConnectionTests.Tester));
+                    Assert.Equal("CONNECTED", Ui.Field<Button>(form, "BT_CON_STATUS_TXT").Text);
+                    Assert.Contains("RWC5020B", Say(otherPc, "*IDN?"));
+                    Assert.Equal("CONF:FRQ 868.3 is incorrect", Say(otherPc, "CONF:FRQ 868.3"));
                     Ui.Field<SerialPort>(form, "Serial_listener").Close();
+                    // socat ends at the end of its input and removes its link
+                    otherPc.StandardInput.Close();
+                    otherPc.WaitForExit(2000);
                 }
             }, show: true);
         }
