@@ -1550,8 +1550,9 @@ namespace PritaVel
         /// Body of rmt_proc_thr: carries out the line shown in LB_PC_REMOTE_CMD. Its first word must
         /// be a command of rwc.RWC5020_RMT_CMD_FOR_PC. CONNECT and NEW_DUT run on the UI thread
         /// through setup_ip_from_rcmd and create_new_dut, which answer the remote PC themselves;
-        /// every other listed command goes to the tester and its reply is written back. Any other
-        /// line is answered "<line> is incorrect".
+        /// every other listed command goes to the tester and its reply is written back (without a
+        /// connected tester, the not-connected message). Any other line is answered
+        /// "<line> is incorrect".
         /// </summary>
         private void parse_cmd_and_run()
         {
@@ -1578,7 +1579,7 @@ namespace PritaVel
                     }
                     else
                     {
-                        Serial_listener.WriteLine(rmt.query_remote_cmd(line));
+                        Serial_listener.WriteLine((rwc.gRWC5020_IsConnected == 1) ? rmt.query_remote_cmd(line) : rwc.MSG_RWC502x_NOT_CONNECTED);
                     }
                     return;
                 }
