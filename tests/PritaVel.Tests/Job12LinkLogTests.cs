@@ -26,8 +26,9 @@ namespace PritaVel.Tests
                     appCtrl rwc = Ui.Field<appCtrl>(form, "rwc");
                     dorribexRmt rmt = Ui.Field<dorribexRmt>(form, "rmt");
                     Assert.Equal(0, Ui.Call(form, "create_new_project", new SaveFileDialog { FileName = Path.Combine(dir, "P12.prj") }));
+                    Job2ProjectTests.Click(form, Ui.Field<ToolStripMenuItem>(form, "newDUTToolStripMenuItem1"));
                     Ui.Field<TextBox>(form, "TB_NEW_DUT_NAME").Text = "D12";
-                    Job3TesterConnectionTests.DialogsClosed(form, () => Ui.Call(form, "create_new_dut", rwc.DUT_CTRL_METHOD_BY_REMOTE_PC));
+                    Job2ProjectTests.Click(form, null, Ui.Field<Button>(form, "BT_CREAT_DUT"));
                     Assert.Equal("EU_868", Ui.Field<Label>(form, "LB_CFG_REGION").Text);
 
                     Ui.Field<Button>(form, "BT_SEL_LINK_LOG_TAB").PerformClick();
