@@ -568,7 +568,7 @@ namespace PritaVel
         #region Dialog helpers
         // Runs act on ctrl's thread: directly when already there, through Invoke otherwise. Any
         // exception is dropped, so a closed form or a bad index leaves the control unchanged.
-        private static void OnUi(Control ctrl, Action act)
+        internal static void OnUi(Control ctrl, Action act)
         {
             try
             {

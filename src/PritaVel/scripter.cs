@@ -448,7 +448,8 @@ namespace PritaVel
         /// it to the DUT monitor (SharedData.DUT_CMD, SendDutCmd_Flag 1). The reply is polled as
         /// Form1.send_seiral_dut_cmd does: every 500 ms, six times at most, and the first
         /// non-empty ReadExisting is the reply, shown in RTB (orange) and stored in DUT_RSP and
-        /// DUT_RSP_BACK. Nothing is sent while the port is closed or cmd is empty.
+        /// DUT_RSP_BACK. Nothing is sent while the port is closed or cmd is empty. RTB is written on
+        /// its own thread (appCtrl.OnUi), as the DUT script thread calls this too.
         /// </summary>
         public void send_dut_ctrl_cmd(string cmd, RichTextBox RTB)
         {
@@ -463,9 +464,12 @@ namespace PritaVel
                 return;
             }
 
-            RTB.SelectionColor = Color.Brown;
-            RTB.AppendText(cmd + "\n");
-            RTB.SelectionColor = Color.Orange;
+            appCtrl.OnUi(RTB, () =>
+            {
+                RTB.SelectionColor = Color.Brown;
+                RTB.AppendText(cmd + "\n");
+                RTB.SelectionColor = Color.Orange;
+            });
             SharedData.DUT_CMD = cmd + "\n"; SharedData.SendDutCmd_Flag = 1;
 
             string rsp = "";
@@ -481,11 +485,14 @@ namespace PritaVel
             } while (rsp.Length == 0 && to_cnt-- > 0);
 
             SharedData.DUT_RSP = rsp; SharedData.DUT_RSP_BACK = rsp;
-            if (rsp.Length != 0)
+            appCtrl.OnUi(RTB, () =>
             {
-                RTB.AppendText(rsp);
-            }
-            RTB.ScrollToCaret();
+                if (rsp.Length != 0)
+                {
+                    RTB.AppendText(rsp);
+                }
+                RTB.ScrollToCaret();
+            });
         }
         #endregion
 

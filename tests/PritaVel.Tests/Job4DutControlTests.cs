@@ -2,7 +2,8 @@
  * Job 4, DUT control, through the main window: the DUT port opened from its panel on the DUT
  * stand-in's pty (the test host runs with LD_PRELOAD=<built stubs/ptyshim/shim.so>), the user's
  * DUT command file and a DUT script loaded from their file dialogs, the script checked against the
- * command map, a line sent to the DUT and its reply shown in the popped DUT monitor window.
+ * command map, a line sent to the DUT and its reply shown in the popped DUT monitor window, and a
+ * script RUN to its end with its replies in the response box and the monitor.
  */
 using System;
 using System.Diagnostics;
@@ -22,7 +23,7 @@ namespace PritaVel.Tests
         {
             if (!DutStandIn.SocatAvailable()) return;
             string map = Path.GetTempFileName(), script = Path.GetTempFileName();
-            File.WriteAllText(map, "[CONFIG]\r\nVENDOR=ACME\r\nEOL=rn\r\n[CMDS]\r\nset_class_c=AT+CLASS=C;  //class C\r\n");
+            File.WriteAllText(map, "[CONFIG]\r\nVENDOR=ACME\r\nEOL=rn\r\n[CMDS]\r\nset_class_c=AT+CLASS=C;  //class C\r\nset_dr0=AT+DR=0;\r\n");
             File.WriteAllText(script, "AT+CLASS=C\r\nAT+BAND?\r\n");
             try
             {
@@ -67,7 +68,31 @@ namespace PritaVel.Tests
                         Form_dut_ctrl monitor = Application.OpenForms.OfType<Form_dut_ctrl>().Single();
                         Stopwatch wait = Stopwatch.StartNew();
                         while (wait.ElapsedMilliseconds < 600) Application.DoEvents();
-                        Assert.Equal("AT+CLASS=C\nOK\r\n", ((RichTextBox)monitor.Controls.Find("richTextBox1", true)[0]).Text);
+                        RichTextBox shown = (RichTextBox)monitor.Controls.Find("richTextBox1", true)[0];
+                        Assert.Equal("AT+CLASS=C\nOK\r\n", shown.Text);
+
+                        // RUN plays a checked script on its own thread to its end; the replies reach the
+                        // response box (enough of them to scroll it) and the monitor, and the button
+                        // reads RUN again.
+                        File.WriteAllText(script, "AT+CLASS=C\r\nSLEEP 300\r\n" + string.Concat(Enumerable.Repeat("AT+DR=0\r\n", 8)));
+                        string dr = string.Concat(Enumerable.Repeat("AT+DR=0\nOK\r\n", 8));
+                        accept.Start();
+                        Ui.Call(form, "BT_DUT_CTRL_FILE_OPEN_Click", null, EventArgs.Empty);
+                        accept.Stop();
+                        string[] prj = { PrjData.PrjName, PrjData.DutName };
+                        PrjData.PrjName = "JOB4"; PrjData.DutName = "DUT4";
+                        Button run = Ui.Field<Button>(form, "BT_DUT_CTRL_RUN_SEND");
+                        string idle = run.Text;
+                        run.PerformClick();
+                        wait.Restart();
+                        while (wait.ElapsedMilliseconds < 20000 && (run.Text != idle || shown.Text.Length < 30 + dr.Length)) Application.DoEvents();
+                        PrjData.PrjName = prj[0]; PrjData.DutName = prj[1];
+                        Assert.Equal(idle, run.Text);
+                        Assert.Equal("AT+CLASS=C\r\nAT+CLASS=C\r\n" + string.Concat(Enumerable.Repeat("AT+DR=0\r\n", 8)), dut.Received);
+                        Assert.EndsWith("AT+CLASS=C\nOK\r\n" + dr, rsp.Text);
+                        // The monitor polls what the script hands it: a command may show before the
+                        // reply to the one before it.
+                        Assert.Equal(("AT+CLASS=C\nOK\r\nAT+CLASS=C\nOK\r\n" + dr).Split('\n').OrderBy(l => l), shown.Text.Split('\n').OrderBy(l => l));
                         monitor.Close();
                     }
                 }, show: true);
