@@ -2850,6 +2850,7 @@ namespace PritaVel
             Range(NUM_TEXT_ZOOM, 0.5m, 5m, 1m);
             Range(NUM_RMON_INTVAL, 100m, 10000m, 1000m);
             Range(NUM_DUT_CTRL_CMD, 1m, 1000000m, 1m);
+            Range(NUM_UTIL_RMT_GET_LINE, 1m, 1000000m, 1m);
             Range(NUM_GRH_XLEFT, -200m, 50m, -140m);
             Range(NUM_GRH_XRIGHT, -200m, 50m, -20m);
             Range(NUM_NRT_MAX_LINE, 100m, 1000000m, 10000m);
