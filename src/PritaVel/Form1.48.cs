@@ -159,9 +159,21 @@ namespace PritaVel
             click_test_config_bt(true);
         }
 
+        /// <summary>
+        /// Reads the remote commands the tester has gathered since its last REMOTE_CLEAR into myRB,
+        /// one a line: their number (READ:INFO:REMOTE_NUM?), then each by its 1-based index
+        /// (READ:INFO:REMOTE_CMD? n). No answer or a non-number reads none. dat_type is 0 from the
+        /// one caller and picks nothing else. Returns the number of commands read.
+        /// </summary>
         private int read_remote_cmd_data(RichTextBox myRB, int dat_type)
         {
-            return 0;
+            int num;
+            if (!int.TryParse(rmt.query_remote_cmd("READ:INFO:REMOTE_NUM?"), out num)) return 0;
+            for (int i = 1; i <= num; i++)
+            {
+                myRB.AppendText(rmt.query_remote_cmd("READ:INFO:REMOTE_CMD? " + i) + "\n");
+            }
+            return num;
         }
         
         /// <summary>
@@ -188,8 +200,14 @@ namespace PritaVel
                         remove_colon(System.DateTime.Now.ToString())+".txt";
                     myRTB.SaveFile(fileName, RichTextBoxStreamType.PlainText);
                     // Process.Start on a .txt path opens it in the program that Windows associates
-                    // with text files.
-                    Process.Start(fileName);
+                    // with text files; where none opens it (Mono), the saved file stays unopened.
+                    try
+                    {
+                        Process.Start(fileName);
+                    }
+                    catch (Exception)
+                    {
+                    }
                 }
                 else
                 {

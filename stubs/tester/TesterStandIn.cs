@@ -12,6 +12,10 @@
  *                       as IDLE: no MAC command is being sent)
  *   READ:SCREEN? s x y w h -> a blank w x h BMP file (1 bit per pixel), in as many datagrams
  *                       as it needs
+ *   READ:INFO:REMOTE_NUM?   -> how many command lines it has received since the last clear
+ *                       (these reads and the clear aside)
+ *   READ:INFO:REMOTE_CMD? n -> the n-th of those lines (from 1), or NA
+ *   EXEC:INFO:REMOTE_CLEAR  -> forgets those lines, ACK
  *   EXEC:<path>      -> ACK
  *   anything else    -> NAK
  * Start: dotnet build stubs/tester/TesterStandIn.csproj, then
@@ -36,6 +40,7 @@ namespace Stubs.Tester
         private readonly UdpClient udp;
         private readonly Thread worker;
         private readonly Dictionary<string, string> stored = new Dictionary<string, string>();
+        private readonly List<string> gathered = new List<string>();
 
         /// <summary>
         /// The UDP port the stand-in listens on.
@@ -97,6 +102,13 @@ namespace Stubs.Tester
             string[] words = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
             string head = (words.Length > 0) ? words[0] : "";
 
+            if (line.Length > 0 && !head.StartsWith("READ:INFO:REMOTE") && head != "EXEC:INFO:REMOTE_CLEAR")
+            {
+                lock (gathered)
+                {
+                    gathered.Add(line);
+                }
+            }
             if (head == "READ:SCREEN?" && words.Length == 6)
             {
                 return Split(BlankBmp(int.Parse(words[4]), int.Parse(words[5])));
@@ -113,6 +125,23 @@ namespace Stubs.Tester
             if (head == "*SERIAL?")
             {
                 return SERIAL;
+            }
+            if (head == "READ:INFO:REMOTE_NUM?" || head == "READ:INFO:REMOTE_CMD?" || head == "EXEC:INFO:REMOTE_CLEAR")
+            {
+                lock (gathered)
+                {
+                    int n;
+                    if (head == "READ:INFO:REMOTE_NUM?")
+                    {
+                        return gathered.Count.ToString();
+                    }
+                    if (head == "EXEC:INFO:REMOTE_CLEAR")
+                    {
+                        gathered.Clear();
+                        return "ACK";
+                    }
+                    return (words.Length == 2 && int.TryParse(words[1], out n) && n >= 1 && n <= gathered.Count) ? gathered[n - 1] : "NA";
+                }
             }
             if (head.StartsWith("READ:") || ((head.StartsWith("CONF:") || head.StartsWith("EXEC:")) && head.EndsWith("?")))
             {

@@ -22,12 +22,17 @@ namespace PritaVel.Tests
                     Job3TesterConnectionTests.ConnectOverLan(form);
                     RichTextBox spy = Ui.Field<RichTextBox>(form, "RTB_SPY");
 
-                    // Console: a typed command goes out, its reply shows in the spy window.
+                    // Console: Return in the typed script selects the line the selector shows (1 at
+                    // start), the next line is selected by the selector; each goes out and its reply
+                    // shows in the spy window.
                     Ui.Field<ToolStripMenuItem>(form, "dorriBex5020xControlToolStripMenuItem").PerformClick();
-                    TextBox line = Ui.Field<TextBox>(form, "TB_UTIL_RMT_CMD_LINE");
-                    line.Text = "CONF:RF:FREQ 868.1";
+                    RichTextBox script = Ui.Field<RichTextBox>(form, "RTB_SEND_CMD");
+                    script.Text = "CONF:RF:FREQ 868.1\nREAD:RF:FREQ?\n";
+                    Ui.Call(form, "RTB_SEND_CMD_KeyDown", script, new KeyEventArgs(Keys.Return));
+                    Assert.Equal("CONF:RF:FREQ 868.1", Ui.Field<TextBox>(form, "TB_UTIL_RMT_CMD_LINE").Text);
                     Ui.Field<Button>(form, "BT_UTIL_RMT_SEND_LINE").PerformClick();
-                    line.Text = "READ:RF:FREQ?";
+                    Ui.Field<NumericUpDown>(form, "NUM_UTIL_RMT_GET_LINE").UpButton();
+                    Assert.Equal("READ:RF:FREQ?", Ui.Field<TextBox>(form, "TB_UTIL_RMT_CMD_LINE").Text);
                     Ui.Field<Button>(form, "BT_UTIL_RMT_SEND_LINE").PerformClick();
                     Assert.Contains("READ:RF:FREQ?\n868.1", spy.Text);
 
@@ -40,11 +45,15 @@ namespace PritaVel.Tests
                     Assert.Single(Directory.GetFiles(dut, "*.bmp"));
                     Assert.Single(Ui.Field<ListBox>(form, "LST_CAPT_BMP").Items);
 
-                    // Read Cmds runs the dump (the program reads no commands back: its message
-                    // box, closed here), Clear Cmds sends the clear command.
-                    Assert.Equal(1, Job3TesterConnectionTests.DialogsClosed(form, () => Ui.Field<ToolStripMenuItem>(form, "readCmdsToolStripMenuItem").PerformClick()));
+                    // Read Cmds saves the commands the tester has gathered into the DUT's folder;
+                    // after Clear Cmds there are none (its message box, closed here).
+                    Ui.Field<ToolStripMenuItem>(form, "readCmdsToolStripMenuItem").PerformClick();
+                    string[] saved = File.ReadAllLines(Assert.Single(Directory.GetFiles(dut, "*_RmtCmds_*.txt")));
+                    Assert.Contains("CONF:RF:FREQ 868.1", saved);
+                    Assert.Contains("READ:RF:FREQ?", saved);
                     Ui.Field<ToolStripMenuItem>(form, "clearCmdsToolStripMenuItem").PerformClick();
                     Assert.Contains("EXEC:INFO:REMOTE_CLEAR\nACK", spy.Text);
+                    Assert.Equal(1, Job3TesterConnectionTests.DialogsClosed(form, () => Ui.Field<ToolStripMenuItem>(form, "readCmdsToolStripMenuItem").PerformClick()));
                 }, show: true);
             }
             PrjData.PrjName = prj[0]; PrjData.DutName = prj[1]; PrjData.DutPath = prj[2];
