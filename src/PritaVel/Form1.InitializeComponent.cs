@@ -377,7 +377,7 @@ namespace PritaVel
             TREE_CERTI_CLS_B_TC = Add(new TreeView(), TAB_CERTI_CLS_B, "TREE_CERTI_CLS_B_TC");
             PN_CLS_B_CERTI_BUTTONS = Add(new Panel(), TAB_CERTI_CLS_B, "PN_CLS_B_CERTI_BUTTONS");
             LB_CLS_B_CERTI_SEL_NUM = Add(new Label(), PN_CLS_B_CERTI_BUTTONS, "LB_CLS_B_CERTI_SEL_NUM");
-            button9 = Add(new Button(), PN_CLS_B_CERTI_BUTTONS, "button9");
+            button9 = Add(new Button(), PN_CLS_B_CERTI_BUTTONS, "button9", "SKIP CUR ITEM CLS B");
             BT_CERTI_CLS_B_ALL_EXT = Add(new Button(), TAB_CERTI_CLS_B, "BT_CERTI_CLS_B_ALL_EXT");
             TAB_CERTI_CLS_C = Add(new TabPage(), TAB_CERTI_SUB, "TAB_CERTI_CLS_C");
             panel55 = Add(new Panel(), TAB_CERTI_CLS_C, "panel55");
@@ -387,7 +387,7 @@ namespace PritaVel
             TREE_CERTI_CLS_C_TC = Add(new TreeView(), TAB_CERTI_CLS_C, "TREE_CERTI_CLS_C_TC");
             PN_CLS_C_CERTI_BUTTONS = Add(new Panel(), TAB_CERTI_CLS_C, "PN_CLS_C_CERTI_BUTTONS");
             LB_CLS_C_CERTI_SEL_NUM = Add(new Label(), PN_CLS_C_CERTI_BUTTONS, "LB_CLS_C_CERTI_SEL_NUM");
-            button10 = Add(new Button(), PN_CLS_C_CERTI_BUTTONS, "button10");
+            button10 = Add(new Button(), PN_CLS_C_CERTI_BUTTONS, "button10", "SKIP CUR ITEM CLS C");
             BT_CERTI_CLS_C_ALL_EXT = Add(new Button(), TAB_CERTI_CLS_C, "BT_CERTI_CLS_C_ALL_EXT");
             TAB_PERF = Add(new TabPage(), TAB_MAIN_MENU, "TAB_PERF");
             PN_PERF_TAB = Add(new Panel(), TAB_PERF, "PN_PERF_TAB");
