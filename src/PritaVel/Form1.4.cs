@@ -325,6 +325,44 @@ namespace PritaVel
             perf.CkGwtNrtFreqSf_TRx[3, 6] = CK_GW_NRT_F4_SF8_500;
             perf.CkGwtNrtFreqSf_TRx[3, 7] = CK_GW_NRT_F4_SF7_250;
             perf.CkGwtNrtFreqSf_TRx[3, 8] = CK_GW_NRT_F4_FSK;
+
+            // Each test frequency is a row of the SF box: its label and frequency, then its SF boxes:
+            // SF8 500 or SF7 250 in one column (only one of their panels shows), FSK, and SF7 to
+            // SF12. The frequency panel, which holds the SF8 500 panel, ends where SF7 begins and
+            // lies behind the SF7 250 panel; the US sub-band picker takes its row below.
+            Label[] lbGwtNrtFreq = { label635, label528, label398, label634 };
+            for (int f = 0; f < perf.GW_AUTO_NUM_FREQ; f++)
+            {
+                SetText(lbGwtNrtFreq[f], "F" + (f + 1));
+                lbGwtNrtFreq[f].Location = new Point(0, 21 * f + 2);
+                perf.NumGwtNrtFreqVal[f].Bounds = new Rectangle(17, 21 * f, 66, 20);
+            }
+            PN_GWT_NRT_FREQS.Location = new Point(3, 16);
+            PN_GWT_NRT_FREQS.SendToBack();
+            PN_GWT_NRT_US_SUBBD.Location = new Point(0, 82);
+            SetText(label393, "SUB BAND");
+            CB_GWT_NRT_US_SUBBD.Bounds = new Rectangle(66, 3, 130, 21);
+            int sfX = 84, sfPanelX = sfX;
+            foreach (int s in new[] { 6, 7, 8, 0, 1, 2, 3, 4, 5 })
+            {
+                Control pn = perf.CkGwtNrtFreqSf_TRx[0, s].Parent;
+                Point at = pn.Parent == PN_GWT_NRT_FREQS ? Point.Empty : PN_GWT_NRT_FREQS.Location;
+                if (s == 0)
+                    PN_GWT_NRT_FREQS.Size = new Size(sfX, 106);
+                if (s == 6 || s == 7 || s == 0)
+                    sfPanelX = sfX;
+                int w = 0;
+                for (int f = 0; f < perf.GW_AUTO_NUM_FREQ; f++)
+                {
+                    CheckBox ck = perf.CkGwtNrtFreqSf_TRx[f, s];
+                    ck.Text = ck.Name.Substring("CK_GW_NRT_F1_".Length).Replace('_', ' ');
+                    ck.Location = new Point(sfX - sfPanelX, 21 * f);
+                    w = Math.Max(w, ck.PreferredSize.Width);
+                }
+                pn.Bounds = new Rectangle(at.X + sfPanelX, at.Y, sfX + w - sfPanelX, 84);
+                if (s != 6)
+                    sfX += w;
+            }
         }
 
         /// <summary>
