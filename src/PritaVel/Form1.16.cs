@@ -527,10 +527,10 @@ namespace PritaVel
             PN_PACKET_DATA_LOG_TITLE.Size = new Size(GRB_GWT_NRT_SF_BOX.Size.Width, PN_PACKET_DATA_LOG_TITLE.Size.Height);
 
             // The log keeps the width of the SF group box and stretches to 4 pixels above the
-            // bottom of the tab page. For example, a tab 600 high with the log at Y 420 gives a
-            // height of 176.
+            // bottom of the tab page, its Y taken on the unscrolled page. For example, a tab 600
+            // high with the log at Y 420 gives a height of 176.
             RTB_GW_TESTING_LOG.Size = new Size(GRB_GWT_NRT_SF_BOX.Size.Width,
-                                                    (TAB_PERF_GW_AUTO_TEST.Size.Height - RTB_GW_TESTING_LOG.Location.Y - 4));
+                                                    (TAB_PERF_GW_AUTO_TEST.Size.Height - (RTB_GW_TESTING_LOG.Location.Y - TAB_PERF_GW_AUTO_TEST.AutoScrollPosition.Y) - 4));
             rwc.gResizingPerfGwAuto_flag = 0;
         }
 

@@ -418,6 +418,8 @@ namespace PritaVel
             SetText(CB_SYS_REF_CLK_SEL, "INT");
             CB_SYS_REF_CLK_SEL.BackColor = Color.SlateGray;
             GRB_GWT_NRT_SF_BOX.Size = new Size(520, 125);
+            // The NRT settings bar (RX AGC, mask editor) sits under the box, clear of the testing log.
+            PN_UTIL_GW_NST_TITLE.Location = new Point(GRB_GWT_NRT_SF_BOX.Left, GRB_GWT_NRT_SF_BOX.Bottom + 3);
             GR_CONFIG_KEYS.Location = new Point(2, 27);
             // Only the height changes; the width keeps its designer value.
             PN_CN_AS_CH.Size = new System.Drawing.Size(PN_CN_AS_CH.Size.Width, 49);

@@ -47,10 +47,23 @@ namespace PritaVel.Tests
                         Ui.Field<Button>(form, "BT_PERF_GW_AUTO_TEST").PerformClick();
                         Assert.Same(Ui.Field<TabPage>(form, "TAB_PERF_GW_AUTO_TEST"), Ui.Field<TabControl>(form, "TAB_PERF_SUB").SelectedTab);
 
-                        // The sensitivity item shows its result graph page and title.
+                        // The sensitivity item, reached by scrolling the page down, shows its result graph page and title.
+                        Ui.Field<TabPage>(form, "TAB_PERF_GW_AUTO_TEST").AutoScrollPosition = new Point(0, 600);
                         Ui.Call(form, "LB_GW_AUTO_SENS_Click", null, EventArgs.Empty);
                         Assert.Equal("RESULT INFO : " + Ui.Field<Label>(form, "LB_GW_AUTO_SENS").Text, Ui.Field<GroupBox>(form, "GR_GW_AUTO_INFO").Text);
                         Assert.Same(Ui.Field<TabPage>(form, "tabP_NRT_SENS"), Ui.Field<TabControl>(form, "TAB_GW_NRT").SelectedTab);
+
+                        // The 36 SF boxes lie inside their group box, the mask editor button is not covered.
+                        GroupBox sfBox = Ui.Field<GroupBox>(form, "GRB_GWT_NRT_SF_BOX");
+                        foreach (CheckBox ck in Ui.Field<perfCtrl>(form, "perf").CkGwtNrtFreqSf_TRx)
+                        {
+                            Rectangle r = ck.Bounds;
+                            for (Control p = ck.Parent; p != sfBox; p = p.Parent) r.Offset(p.Location);
+                            Assert.True(sfBox.ClientRectangle.Contains(r), ck.Name);
+                        }
+                        Button editor = Ui.Field<Button>(form, "BT_POP_GWT_JSON_EDITOR");
+                        TabPage gw = Ui.Field<TabPage>(form, "TAB_PERF_GW_AUTO_TEST");
+                        Assert.True(gw.GetChildAtPoint(gw.PointToClient(editor.PointToScreen(new Point(editor.Width / 2, editor.Height / 2)))).Contains(editor));
 
                         // The tester answers the PERFORMANCE option OFF: START TEST stays disabled.
                         Button run = Ui.Field<Button>(form, "BT_RUN_GW_AUTO_TEST");
