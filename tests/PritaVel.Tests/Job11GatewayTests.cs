@@ -66,8 +66,8 @@ namespace PritaVel.Tests
                             Assert.True(sfBox.ClientRectangle.Contains(r), ck.Name);
                         }
                         Button editor = Ui.Field<Button>(form, "BT_POP_GWT_JSON_EDITOR");
-                        TabPage gw = Ui.Field<TabPage>(form, "TAB_PERF_GW_AUTO_TEST");
-                        Assert.True(gw.GetChildAtPoint(gw.PointToClient(editor.PointToScreen(new Point(editor.Width / 2, editor.Height / 2)))).Contains(editor));
+                        TabPage page = Ui.Field<TabPage>(form, "TAB_PERF_GW_AUTO_TEST");
+                        Assert.True(page.GetChildAtPoint(page.PointToClient(editor.PointToScreen(new Point(editor.Width / 2, editor.Height / 2)))).Contains(editor));
 
                         // The tester answers the PERFORMANCE option OFF: START TEST stays disabled.
                         Button run = Ui.Field<Button>(form, "BT_RUN_GW_AUTO_TEST");
