@@ -171,7 +171,7 @@ namespace PritaVel
             if (!int.TryParse(rmt.query_remote_cmd("READ:INFO:REMOTE_NUM?"), out num)) return 0;
             for (int i = 1; i <= num; i++)
             {
-                myRB.AppendText(rmt.query_remote_cmd("READ:INFO:REMOTE_CMD? " + i) + "\n");
+                myRB.AppendText(rmt.query_remote_cmd("READ:INFO:REMOTE_CMD? " + i).Replace("\r", "").Replace("\n", "") + "\n");
             }
             return num;
         }

@@ -45,12 +45,13 @@ namespace PritaVel.Tests
                     Assert.Single(Directory.GetFiles(dut, "*.bmp"));
                     Assert.Single(Ui.Field<ListBox>(form, "LST_CAPT_BMP").Items);
 
-                    // Read Cmds saves the commands the tester has gathered into the DUT's folder;
-                    // after Clear Cmds there are none (its message box, closed here).
+                    // Read Cmds saves the commands the tester has gathered, one a line, into the DUT's
+                    // folder; after Clear Cmds there are none (its message box, closed here).
                     Ui.Field<ToolStripMenuItem>(form, "readCmdsToolStripMenuItem").PerformClick();
                     string[] saved = File.ReadAllLines(Assert.Single(Directory.GetFiles(dut, "*_RmtCmds_*.txt")));
                     Assert.Contains("CONF:RF:FREQ 868.1", saved);
                     Assert.Contains("READ:RF:FREQ?", saved);
+                    Assert.DoesNotContain("", saved);
                     Ui.Field<ToolStripMenuItem>(form, "clearCmdsToolStripMenuItem").PerformClick();
                     Assert.Contains("EXEC:INFO:REMOTE_CLEAR\nACK", spy.Text);
                     Assert.Equal(1, Job3TesterConnectionTests.DialogsClosed(form, () => Ui.Field<ToolStripMenuItem>(form, "readCmdsToolStripMenuItem").PerformClick()));
