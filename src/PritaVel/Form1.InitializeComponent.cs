@@ -912,7 +912,6 @@ namespace PritaVel
             label570 = Add(new Label(), GR_GW_RSSI_TEST, "label570", "GW RSSI NUM PKT");
             NUM_GW_RSSI_NUM_PKT = Add(new NumericUpDown(), GR_GW_RSSI_TEST, "NUM_GW_RSSI_NUM_PKT");
             label530 = Add(new Label(), GR_GW_RSSI_TEST, "label530", "");
-            PN_GW_TEST_COND_PIC = Add(new Panel(), GR_GW_RSSI_TEST, "PN_GW_TEST_COND_PIC");
             PN_PACKET_DATA_LOG_TITLE = Add(new Panel(), TAB_PERF_GW_AUTO_TEST, "PN_PACKET_DATA_LOG_TITLE");
             label508 = Add(new Label(), PN_PACKET_DATA_LOG_TITLE, "label508", "");
             BT_SAVE_GW_JSON_MSG = Add(new Button(), PN_PACKET_DATA_LOG_TITLE, "BT_SAVE_GW_JSON_MSG");
@@ -921,6 +920,7 @@ namespace PritaVel
             LB_GWT_MON_STR = Add(new Label(), PN_PACKET_DATA_LOG_TITLE, "LB_GWT_MON_STR");
             CK_SHOW_GW_PKTS = Add(new CheckBox(), PN_PACKET_DATA_LOG_TITLE, "CK_SHOW_GW_PKTS");
             CK_SHOW_DW_RESULT_TEXT = Add(new CheckBox(), PN_PACKET_DATA_LOG_TITLE, "CK_SHOW_DW_RESULT_TEXT");
+            PN_GW_TEST_COND_PIC = Add(new Panel(), TAB_PERF_GW_AUTO_TEST, "PN_GW_TEST_COND_PIC");
             PN_UTIL_GW_NST_TITLE = Add(new Panel(), TAB_PERF_GW_AUTO_TEST, "PN_UTIL_GW_NST_TITLE");
             label574 = Add(new Label(), PN_UTIL_GW_NST_TITLE, "label574", "NRT RX AGC");
             CB_NRT_RX_AGC = Add(new ComboBox(), PN_UTIL_GW_NST_TITLE, "CB_NRT_RX_AGC");

@@ -66,8 +66,8 @@ namespace PritaVel.Tests
                             Assert.True(sfBox.ClientRectangle.Contains(r), ck.Name);
                         }
                         Button editor = Ui.Field<Button>(form, "BT_POP_GWT_JSON_EDITOR");
-                        TabPage gw = Ui.Field<TabPage>(form, "TAB_PERF_GW_AUTO_TEST");
-                        Assert.True(gw.GetChildAtPoint(gw.PointToClient(editor.PointToScreen(new Point(editor.Width / 2, editor.Height / 2)))).Contains(editor));
+                        TabPage page = Ui.Field<TabPage>(form, "TAB_PERF_GW_AUTO_TEST");
+                        Assert.True(page.GetChildAtPoint(page.PointToClient(editor.PointToScreen(new Point(editor.Width / 2, editor.Height / 2)))).Contains(editor));
 
                         // The tester answers the PERFORMANCE option OFF: START TEST stays disabled.
                         Button run = Ui.Field<Button>(form, "BT_RUN_GW_AUTO_TEST");
@@ -93,7 +93,9 @@ namespace PritaVel.Tests
                             for (wait.Restart(); wait.ElapsedMilliseconds < 500;) Application.DoEvents();
                         }
                         Assert.Equal("RxPk Cnt=2", Ui.Field<Button>(form, "BT_RESET_RXPK_CNT").Text);
-                        Assert.Equal("V1:#2-RSSI=-85.0,SNR=6.0", Ui.Field<Label>(form, "LB_GWT_MON_STR").Text);
+                        Label mon = Ui.Field<Label>(form, "LB_GWT_MON_STR");
+                        Assert.Equal("V1:#2-RSSI=-85.0,SNR=6.0", mon.Text);
+                        Assert.True(page.GetChildAtPoint(page.PointToClient(mon.PointToScreen(new Point(mon.Width / 2, mon.Height / 2)))).Contains(mon));
                     }, show: true);
                 }
                 finally
