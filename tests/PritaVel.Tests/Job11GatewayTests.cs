@@ -93,7 +93,9 @@ namespace PritaVel.Tests
                             for (wait.Restart(); wait.ElapsedMilliseconds < 500;) Application.DoEvents();
                         }
                         Assert.Equal("RxPk Cnt=2", Ui.Field<Button>(form, "BT_RESET_RXPK_CNT").Text);
-                        Assert.Equal("V1:#2-RSSI=-85.0,SNR=6.0", Ui.Field<Label>(form, "LB_GWT_MON_STR").Text);
+                        Label mon = Ui.Field<Label>(form, "LB_GWT_MON_STR");
+                        Assert.Equal("V1:#2-RSSI=-85.0,SNR=6.0", mon.Text);
+                        Assert.True(page.GetChildAtPoint(page.PointToClient(mon.PointToScreen(new Point(mon.Width / 2, mon.Height / 2)))).Contains(mon));
                     }, show: true);
                 }
                 finally
