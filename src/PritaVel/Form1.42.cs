@@ -112,11 +112,11 @@ namespace PritaVel
                 return;
             }
             
-            // The loop does not stop at the first match. Only files for which find_valid_ini
-            // returns 0 are compared, without case, against the name that get_only_filename gives.
+            // The loop does not stop at the first match. Only the profile files (find_valid_ini gives
+            // FILE_YES) are compared, without case, against the name that get_only_filename gives.
             for (int i = 0; i < AllFiles.Length; i++)
             {
-                if (find_valid_ini(AllFiles[i]) == 0)
+                if (find_valid_ini(AllFiles[i]) == rwc.FILE_YES)
                 {
                     if (TB_NEW_DUT_NAME.Text.ToUpper().Equals(get_only_filename(AllFiles[i]).ToUpper()))
                     {

@@ -4,7 +4,8 @@
  * line (socat carries the test's lines to it and the program's replies back; the test host runs
  * with LD_PRELOAD=<built stubs/ptyshim/shim.so>), the list of remote commands shown from Show Cmd
  * List and closed again, and lines of the other PC carried out and answered: a listed command that
- * connects the tester stand-in, one the tester answers, and a wrong one.
+ * connects the tester stand-in, one the tester answers, and a wrong one; a NEW_DUT naming a DUT of
+ * the open project that is not the open one keeps that DUT's profile.
  */
 using System;
 using System.Diagnostics;
@@ -37,6 +38,9 @@ namespace PritaVel.Tests
         public void Remote_port_opens_from_its_panel_and_the_command_list_shows()
         {
             if (!DutStandIn.SocatAvailable()) return;
+            string dir = Path.Combine(Path.GetTempPath(), "job6_" + Process.GetCurrentProcess().Id);
+            Directory.CreateDirectory(dir);
+            string[] prj = { PrjData.PrjName, PrjData.PrjPath, PrjData.DutName, PrjData.DutPath, PrjData.DutIniName };
             using (new TesterStandIn(5001, Job3TesterConnectionTests.Tester))
             Ui.OnForm(form =>
             {
@@ -71,12 +75,27 @@ namespace PritaVel.Tests
                     Assert.Equal("CONNECTED", Ui.Field<Button>(form, "BT_CON_STATUS_TXT").Text);
                     Assert.Contains("RWC5020B", Say(otherPc, "*IDN?"));
                     Assert.Equal("CONF:FRQ 868.3 is incorrect", Say(otherPc, "CONF:FRQ 868.3"));
+
+                    // D6A exists beside the open D6B: the other PC's NEW_DUT D6A leaves its profile.
+                    Job2ProjectTests.Click(form, Ui.Field<ToolStripMenuItem>(form, "newProjectToolStripMenuItem1"), path: Path.Combine(dir, "P6.prj"));
+                    foreach (string dut in new[] { "D6A", "D6B" })
+                    {
+                        Job2ProjectTests.Click(form, Ui.Field<ToolStripMenuItem>(form, "newDUTToolStripMenuItem1"));
+                        Ui.Field<TextBox>(form, "TB_NEW_DUT_NAME").Text = dut;
+                        Job2ProjectTests.Click(form, null, Ui.Field<Button>(form, "BT_CREAT_DUT"));
+                    }
+                    string d6a = Path.Combine(dir, "P6", "D6A.ini");
+                    File.AppendAllText(d6a, "KEPT=1\n");
+                    Assert.Equal("D6A is already existed. Name a different one", Say(otherPc, "NEW_DUT D6A"));
+                    Assert.Contains("KEPT=1", File.ReadAllLines(d6a));
                     Ui.Field<SerialPort>(form, "Serial_listener").Close();
                     // socat ends at the end of its input and removes its link
                     otherPc.StandardInput.Close();
                     otherPc.WaitForExit(2000);
                 }
             }, show: true);
+            PrjData.PrjName = prj[0]; PrjData.PrjPath = prj[1]; PrjData.DutName = prj[2]; PrjData.DutPath = prj[3]; PrjData.DutIniName = prj[4];
+            Directory.Delete(dir, true);
         }
     }
 }
