@@ -912,6 +912,10 @@ namespace PritaVel
             label570 = Add(new Label(), GR_GW_RSSI_TEST, "label570", "GW RSSI NUM PKT");
             NUM_GW_RSSI_NUM_PKT = Add(new NumericUpDown(), GR_GW_RSSI_TEST, "NUM_GW_RSSI_NUM_PKT");
             label530 = Add(new Label(), GR_GW_RSSI_TEST, "label530", "");
+            BT_SKIP_GW_AUTO_SENS = Add(new Button(), TAB_PERF_GW_AUTO_TEST, "BT_SKIP_GW_AUTO_SENS");
+            BT_NST_GW_TEST_CFG = Add(new Button(), TAB_PERF_GW_AUTO_TEST, "BT_NST_GW_TEST_CFG");
+            BT_RUN_GW_AUTO_TEST = Add(new Button(), TAB_PERF_GW_AUTO_TEST, "BT_RUN_GW_AUTO_TEST", "START TEST");
+            BT_RESET_RXPK_CNT = Add(new Button(), TAB_PERF_GW_AUTO_TEST, "BT_RESET_RXPK_CNT");
             PN_PACKET_DATA_LOG_TITLE = Add(new Panel(), TAB_PERF_GW_AUTO_TEST, "PN_PACKET_DATA_LOG_TITLE");
             label508 = Add(new Label(), PN_PACKET_DATA_LOG_TITLE, "label508", "");
             BT_SAVE_GW_JSON_MSG = Add(new Button(), PN_PACKET_DATA_LOG_TITLE, "BT_SAVE_GW_JSON_MSG");
@@ -929,10 +933,6 @@ namespace PritaVel
             BT_GWT_NRT_DEFAULT = Add(new Button(), PN_UTIL_GW_NST_TITLE, "BT_GWT_NRT_DEFAULT");
             BT_POP_GWT_JSON_EDITOR = Add(new Button(), PN_UTIL_GW_NST_TITLE, "BT_POP_GWT_JSON_EDITOR");
             CK_SHOW_NRT_MASK = Add(new CheckBox(), PN_UTIL_GW_NST_TITLE, "CK_SHOW_NRT_MASK");
-            BT_SKIP_GW_AUTO_SENS = Add(new Button(), TAB_PERF_GW_AUTO_TEST, "BT_SKIP_GW_AUTO_SENS");
-            BT_NST_GW_TEST_CFG = Add(new Button(), TAB_PERF_GW_AUTO_TEST, "BT_NST_GW_TEST_CFG");
-            BT_RUN_GW_AUTO_TEST = Add(new Button(), TAB_PERF_GW_AUTO_TEST, "BT_RUN_GW_AUTO_TEST", "START TEST");
-            BT_RESET_RXPK_CNT = Add(new Button(), TAB_PERF_GW_AUTO_TEST, "BT_RESET_RXPK_CNT");
             BT_GW_IP_CONFIG = Add(new Button(), TAB_PERF_GW_AUTO_TEST, "BT_GW_IP_CONFIG");
             groupBox5 = Add(new GroupBox(), TAB_PERF_GW_AUTO_TEST, "groupBox5");
             BT_SEND_TEST_MSG_2_GW = Add(new Button(), groupBox5, "BT_SEND_TEST_MSG_2_GW");
@@ -3054,6 +3054,7 @@ namespace PritaVel
             PN_MFG_LOG_TITLE.Dock = RTB_MFG.Dock = PN_MFG_WINDOW_TITLE.Dock = DGRID_MFG.Dock = DockStyle.Fill;
             PN_MAC_COMMAND.Dock = PN_MFG_WINDOW.Dock = PN_GW_AUTO_RESULT.Dock = richTextBox1.Dock = RptChrome.Dock = DockStyle.Fill;
             RTB_LOG.Size = new Size(620, 360);
+            LB_GWT_MON_STR.AutoSize = false; LB_GWT_MON_STR.Size = new Size(220, 17);
             PN_ADV_PARM_EXT.Size = PN_CH_PARM_EXT.Size = new Size(380, 440); PN_NST_PROT_EXT.Size = new Size(520, 440);
             Controls.Add(menuStrip1);
             MainMenuStrip = menuStrip1;

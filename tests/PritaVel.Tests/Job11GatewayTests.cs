@@ -67,6 +67,10 @@ namespace PritaVel.Tests
                         }
                         Button editor = Ui.Field<Button>(form, "BT_POP_GWT_JSON_EDITOR");
                         TabPage page = Ui.Field<TabPage>(form, "TAB_PERF_GW_AUTO_TEST");
+                        // The page's own sizing stretched the testing log to the page bottom: the run buttons stand clear of it.
+                        Rectangle log = Ui.Field<RichTextBox>(form, "RTB_GW_TESTING_LOG").Bounds;
+                        foreach (string b in new[] { "BT_SKIP_GW_AUTO_SENS", "BT_NST_GW_TEST_CFG", "BT_RUN_GW_AUTO_TEST", "BT_RESET_RXPK_CNT" })
+                            Assert.False(Ui.Field<Button>(form, b).Bounds.IntersectsWith(log), b);
                         Assert.True(page.GetChildAtPoint(page.PointToClient(editor.PointToScreen(new Point(editor.Width / 2, editor.Height / 2)))).Contains(editor));
 
                         // The tester answers the PERFORMANCE option OFF: START TEST stays disabled.
@@ -96,6 +100,7 @@ namespace PritaVel.Tests
                         Label mon = Ui.Field<Label>(form, "LB_GWT_MON_STR");
                         Assert.Equal("V1:#2-RSSI=-85.0,SNR=6.0", mon.Text);
                         Assert.True(page.GetChildAtPoint(page.PointToClient(mon.PointToScreen(new Point(mon.Width / 2, mon.Height / 2)))).Contains(mon));
+                        Assert.False(mon.Bounds.IntersectsWith(Ui.Field<CheckBox>(form, "CK_SHOW_GW_PKTS").Bounds));
                     }, show: true);
                 }
                 finally
