@@ -307,6 +307,7 @@ namespace PritaVel
                 // value below 1, disables looping and sets the count to 1.
                 if (cmds[i].Contains("START_FOR"))
                 {
+                    rwc.gForStartIdx = i;
                     string[] for_cmds;
                     for_cmds = cmds[i].Split(" ".ToCharArray());
                     if (for_cmds.Length >= 2)

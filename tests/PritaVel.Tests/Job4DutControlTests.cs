@@ -73,8 +73,8 @@ namespace PritaVel.Tests
 
                         // RUN plays a checked script on its own thread to its end; the replies reach the
                         // response box (enough of them to scroll it) and the monitor, and the button
-                        // reads RUN again.
-                        File.WriteAllText(script, "AT+CLASS=C\r\nSLEEP 300\r\n" + string.Concat(Enumerable.Repeat("AT+DR=0\r\n", 8)));
+                        // reads RUN again. A loop repeats its body only, not the line before it.
+                        File.WriteAllText(script, "AT+CLASS=C\r\nSLEEP 300\r\nSTART_FOR 4\r\nAT+DR=0\r\nAT+DR=0\r\nEND_FOR\r\n");
                         string dr = string.Concat(Enumerable.Repeat("AT+DR=0\nOK\r\n", 8));
                         accept.Start();
                         Ui.Call(form, "BT_DUT_CTRL_FILE_OPEN_Click", null, EventArgs.Empty);
@@ -89,7 +89,7 @@ namespace PritaVel.Tests
                         PrjData.PrjName = prj[0]; PrjData.DutName = prj[1];
                         Assert.Equal(idle, run.Text);
                         Assert.Equal("AT+CLASS=C\r\nAT+CLASS=C\r\n" + string.Concat(Enumerable.Repeat("AT+DR=0\r\n", 8)), dut.Received);
-                        Assert.EndsWith("AT+CLASS=C\nOK\r\n" + dr, rsp.Text);
+                        Assert.EndsWith("AT+CLASS=C\nOK\r\n" + string.Concat(Enumerable.Range(1, 4).Select(n => "-->ITER:" + n + "\nAT+DR=0\nOK\r\nAT+DR=0\nOK\r\n")), rsp.Text);
                         // The monitor polls what the script hands it: a command may show before the
                         // reply to the one before it.
                         Assert.Equal(("AT+CLASS=C\nOK\r\nAT+CLASS=C\nOK\r\n" + dr).Split('\n').OrderBy(l => l), shown.Text.Split('\n').OrderBy(l => l));
