@@ -431,7 +431,7 @@ namespace PritaVel
             rwc.gAtest_flag = 0;
             rwc.gProgRunningFlag = 0;
             rwc.gRunStat = rwc.RUNNING_DUT_CMD;
-            timer_stop_mon.Start();
+            appCtrl.OnUi(this, timer_stop_mon.Start);
             enable_buttons_after_dut_ctrl();
 
 

@@ -3,7 +3,8 @@
  * stand-in's pty (the test host runs with LD_PRELOAD=<built stubs/ptyshim/shim.so>), the user's
  * DUT command file and a DUT script loaded from their file dialogs, the script checked against the
  * command map, a line sent to the DUT and its reply shown in the popped DUT monitor window, and a
- * script RUN to its end with its replies in the response box and the monitor.
+ * script RUN to its end with its replies in the response box and the monitor, after which a tester
+ * console RUN ends with the page buttons enabled again.
  */
 using System;
 using System.Diagnostics;
@@ -12,6 +13,7 @@ using System.IO.Ports;
 using System.Linq;
 using System.Windows.Forms;
 using Stubs.Dut;
+using Stubs.Tester;
 using Xunit;
 
 namespace PritaVel.Tests
@@ -86,7 +88,6 @@ namespace PritaVel.Tests
                         run.PerformClick();
                         wait.Restart();
                         while (wait.ElapsedMilliseconds < 20000 && (run.Text != idle || shown.Text.Length < 30 + dr.Length)) Application.DoEvents();
-                        PrjData.PrjName = prj[0]; PrjData.DutName = prj[1];
                         Assert.Equal(idle, run.Text);
                         Assert.Equal("AT+CLASS=C\r\nAT+CLASS=C\r\n" + string.Concat(Enumerable.Repeat("AT+DR=0\r\n", 8)), dut.Received);
                         Assert.EndsWith("AT+CLASS=C\nOK\r\n" + string.Concat(Enumerable.Range(1, 4).Select(n => "-->ITER:" + n + "\nAT+DR=0\nOK\r\nAT+DR=0\nOK\r\n")), rsp.Text);
@@ -94,6 +95,23 @@ namespace PritaVel.Tests
                         // reply to the one before it.
                         Assert.Equal(("AT+CLASS=C\nOK\r\nAT+CLASS=C\nOK\r\n" + dr).Split('\n').OrderBy(l => l), shown.Text.Split('\n').OrderBy(l => l));
                         monitor.Close();
+
+                        // A tester console RUN after it ends with the page buttons enabled again by
+                        // the stop monitor, which the DUT run's end left able to tick.
+                        using (new TesterStandIn(5001, Job3TesterConnectionTests.Tester))
+                        {
+                            Job3TesterConnectionTests.ConnectOverLan(form);
+                            Ui.Field<ToolStripMenuItem>(form, "dorriBex5020xControlToolStripMenuItem").PerformClick();
+                            Ui.Field<RichTextBox>(form, "RTB_SEND_CMD").Text = "*IDN?\n*IDN?\n";
+                            Button console = Ui.Field<Button>(form, "BT_UTIL_RMT_SEND_CMDS");
+                            console.PerformClick();
+                            Button[] pages = new[] { "BT_SEL_CERTI_TAB", "BT_SEL_PERF_TAB", "BT_SEL_LINK_LOG_TAB", "BT_SEL_UTIL_TAB" }.Select(n => Ui.Field<Button>(form, n)).ToArray();
+                            wait.Restart();
+                            while (wait.ElapsedMilliseconds < 5000 && (console.Text != idle || !pages.All(b => b.Enabled))) Application.DoEvents();
+                            PrjData.PrjName = prj[0]; PrjData.DutName = prj[1];
+                            Assert.Equal(idle, console.Text);
+                            Assert.All(pages, b => Assert.True(b.Enabled, b.Name));
+                        }
                     }
                 }, show: true);
             }
