@@ -25,6 +25,7 @@ namespace PritaVel.Tests
         {
             if (!DutStandIn.SocatAvailable()) return;
             string map = Path.GetTempFileName(), script = Path.GetTempFileName();
+            string[] prj = { PrjData.PrjName, PrjData.DutName };
             File.WriteAllText(map, "[CONFIG]\r\nVENDOR=ACME\r\nEOL=rn\r\n[CMDS]\r\nset_class_c=AT+CLASS=C;  //class C\r\nset_dr0=AT+DR=0;\r\n");
             File.WriteAllText(script, "AT+CLASS=C\r\nAT+BAND?\r\n");
             try
@@ -81,7 +82,6 @@ namespace PritaVel.Tests
                         accept.Start();
                         Ui.Call(form, "BT_DUT_CTRL_FILE_OPEN_Click", null, EventArgs.Empty);
                         accept.Stop();
-                        string[] prj = { PrjData.PrjName, PrjData.DutName };
                         PrjData.PrjName = "JOB4"; PrjData.DutName = "DUT4";
                         Button run = Ui.Field<Button>(form, "BT_DUT_CTRL_RUN_SEND");
                         string idle = run.Text;
@@ -108,7 +108,6 @@ namespace PritaVel.Tests
                             Button[] pages = new[] { "BT_SEL_CERTI_TAB", "BT_SEL_PERF_TAB", "BT_SEL_LINK_LOG_TAB", "BT_SEL_UTIL_TAB" }.Select(n => Ui.Field<Button>(form, n)).ToArray();
                             wait.Restart();
                             while (wait.ElapsedMilliseconds < 5000 && (console.Text != idle || !pages.All(b => b.Enabled))) Application.DoEvents();
-                            PrjData.PrjName = prj[0]; PrjData.DutName = prj[1];
                             Assert.Equal(idle, console.Text);
                             Assert.All(pages, b => Assert.True(b.Enabled, b.Name));
                         }
@@ -117,6 +116,7 @@ namespace PritaVel.Tests
             }
             finally
             {
+                PrjData.PrjName = prj[0]; PrjData.DutName = prj[1];
                 File.Delete(map);
                 File.Delete(script);
             }
