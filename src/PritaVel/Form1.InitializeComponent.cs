@@ -1436,7 +1436,7 @@ namespace PritaVel
             PN_SCRIPT_EDITOR_HEADER = Add(new Panel(), PN_MAC_SCRIPT, "PN_SCRIPT_EDITOR_HEADER");
             BT_SKIP_SCRIPT_RUN = Add(new Button(), PN_SCRIPT_EDITOR_HEADER, "BT_SKIP_SCRIPT_RUN");
             PN_MAC_SCRIPT_EDIT = Add(new Panel(), PN_MAC_SCRIPT, "PN_MAC_SCRIPT_EDIT");
-            BT_SCRIPT_EDIT_ENLARGE = Add(new Button(), PN_MAC_SCRIPT_EDIT, "BT_SCRIPT_EDIT_ENLARGE");
+            BT_SCRIPT_EDIT_ENLARGE = Add(new Button(), PN_MAC_SCRIPT_EDIT, "BT_SCRIPT_EDIT_ENLARGE", "+");
             BT_TREE_MAC_ITEM_UP = Add(new Button(), PN_MAC_SCRIPT_EDIT, "BT_TREE_MAC_ITEM_UP");
             BT_TREE_MAC_ITEM_DN = Add(new Button(), PN_MAC_SCRIPT_EDIT, "BT_TREE_MAC_ITEM_DN");
             BT_OPEN_MAC_SCRIPT = Add(new Button(), PN_MAC_SCRIPT_EDIT, "BT_OPEN_MAC_SCRIPT");

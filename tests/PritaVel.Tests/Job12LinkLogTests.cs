@@ -32,6 +32,16 @@ namespace PritaVel.Tests
                     Assert.Equal("EU_868", Ui.Field<Label>(form, "LB_CFG_REGION").Text);
 
                     Ui.Field<Button>(form, "BT_SEL_LINK_LOG_TAB").PerformClick();
+                    // The page opens with the script panel below the MAC command editor; one press
+                    // on the "+" button moves it up over the editor, a second brings the editor back.
+                    Panel script = Ui.Field<Panel>(form, "PN_MAC_SCRIPT");
+                    GroupBox editor = Ui.Field<GroupBox>(form, "GR_MAC_CMD_EDIT");
+                    Button enlarge = Ui.Field<Button>(form, "BT_SCRIPT_EDIT_ENLARGE");
+                    Assert.True(script.Top >= editor.Bottom, "script panel at " + script.Top + " covers the editor ending at " + editor.Bottom);
+                    enlarge.PerformClick();
+                    Assert.Equal(editor.Top, script.Top);
+                    enlarge.PerformClick();
+                    Assert.True(script.Top >= editor.Bottom);
                     Button link = Ui.Field<Button>(form, "BT_RUN_LINK");
                     Assert.Equal(1, Job3TesterConnectionTests.DialogsClosed(form, () => link.PerformClick()));
                     Assert.False(rwc.Lora_lic_val[rwc.LIC_BAND_900]);
