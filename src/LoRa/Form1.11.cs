@@ -320,7 +320,14 @@ namespace LoRa
             // name would delete the DUT that is currently loaded.
             if (TB_NEW_DUT_NAME.Text.ToUpper().Equals(CB_DUT_LIST.Text.ToUpper()))
             {
-                MessageBox.Show("Cannot create a new DUT named same to the opened DUT");
+                if (method == 1)
+                {
+                    Serial_listener.Write("Cannot create a new DUT named same to the opened DUT\n");
+                }
+                else
+                {
+                    MessageBox.Show("Cannot create a new DUT named same to the opened DUT");
+                }
                 return;
             }
 
@@ -460,7 +467,17 @@ namespace LoRa
                         // failed create leaves the open DUT as it was.
                         PrjData.DutName = prev_dut_name;
                         set_dut_ini_name();
-                        MessageBox.Show("Cannot make folder!\nSame name file can be already existed");
+                        TB_DUT_NAME.Text = PrjData.DutName;
+                        remov_wait_win();
+                        Enabled = true;
+                        if (method == 1)
+                        {
+                            Serial_listener.Write("Cannot make folder!\nSame name file can be already existed\n");
+                        }
+                        else
+                        {
+                            MessageBox.Show("Cannot make folder!\nSame name file can be already existed");
+                        }
                         PN_CREATING_DUT.Visible = true;
                         return;
                     }
@@ -843,7 +860,7 @@ namespace LoRa
         {
             if (!PrjData.DutName.Equals("NONE"))
             {
-                save_ini_dut(PrjData.DutName);
+                save_ini_dut(PrjData.DutIniName);
             }
         }
 
@@ -857,7 +874,7 @@ namespace LoRa
             {
                 popup_wait_win();
                 CB_DUT_LIST.Enabled = false;
-                if (!CB_DUT_LIST.Text.Equals("") || !CB_DUT_LIST.Text.Equals("NONE"))
+                if (!CB_DUT_LIST.Text.Equals("") && !CB_DUT_LIST.Text.Equals("NONE"))
                 {
                     init_duts_all_test_result_status();
                     TB_DUT_NAME.Text = CB_DUT_LIST.Text;
