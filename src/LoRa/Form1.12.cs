@@ -238,8 +238,11 @@ namespace LoRa
                         {
                             // A negative count becomes 1. A count of 0 is kept, and because the
                             // jump needs gFOR_ITER above 1, both 0 and 1 mean a single pass. A
-                            // word that is not a number throws here.
-                            Module1.gFOR_ITER = (int.Parse(sdata_word[sdata_word.Length - 1]) < 0) ? 1 : int.Parse(sdata_word[sdata_word.Length - 1]);
+                            // word that is not a number is read as one pass.
+                            int for_iter_val;
+                            if (!int.TryParse(sdata_word[sdata_word.Length - 1], out for_iter_val))
+                                for_iter_val = 1;
+                            Module1.gFOR_ITER = (for_iter_val < 0) ? 1 : for_iter_val;
                         }
                         else
                         {
@@ -571,13 +574,13 @@ namespace LoRa
 
             }
 
-            // gForStartIdx is not set in this scan. The DUT loop reuses whatever value is left in
-            // Module1.
+            // gForStartIdx and gForEndIdx are set in this scan for the DUT loop.
             myTimingMode = start_for_i = 0;
             for (i = 0; i < no_of_lines; i++)
             {
                 if (sdata_cmd[i].Contains("START_FOR"))
                 {
+                    Module1.gForStartIdx = i;
                     sdata_recv_str = sdata_cmd[i].Split(Module1.myStr2CharArr(" "));
                     if (sdata_recv_str.Length >= 2)
                     {
@@ -632,11 +635,11 @@ namespace LoRa
                 enable_buttons_after_dut_ctrl();
                 mytemp_cur_line = no_of_lines;
                 MessageBox.Show("Total command lines:" + mytemp_cur_line.ToString() + "\nBut, still there are some errors\nPlease fix commands");
-                // Abort is called on Send_Cmd_thr, which is this same thread. The flag resets
-                // after it do not run once the abort is raised.
-                Send_Cmd_thr.Abort();
+                // Abort is called on Send_Cmd_thr, which is this same thread, so the flags are
+                // reset before the abort is raised.
                 Module1.gAtest_flag = 0;
                 Module1.gProgRunningFlag = 0;
+                Send_Cmd_thr.Abort();
                 return;
             }
 
