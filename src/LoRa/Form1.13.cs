@@ -104,17 +104,18 @@ namespace LoRa
             catch (Exception)
             {
                 i = 1;
+                MessageBox.Show("Saving file error happened");
             }
 
             if (i == 0)
             {
                 Create_pdf_doc(saveFileDialog1.FileName, 1);
             }
-            // Opening the file is tried even if the save failed, and a failure here only shows a
+            // Opening the file is tried only when the save worked, and a failure here only shows a
             // message box.
             try
             {
-                System.Diagnostics.Process.Start(saveFileDialog1.FileName);
+                if (i == 0) System.Diagnostics.Process.Start(saveFileDialog1.FileName);
             }
             catch (Exception)
             {
@@ -496,6 +497,8 @@ namespace LoRa
                     }
                     catch (Exception)
                     {
+                        gCreatingDocFlag = 0;
+                        this.Enabled = true;
                     }
                 }
             }
@@ -595,7 +598,7 @@ namespace LoRa
                     else if (TAB_MAIN_MENU.SelectedTab == TAB_UTIL && TAB_UTIL_SUB.SelectedTab == TAB_UTIL_MFG)
                     {
                         RTB_MFG.Clear();
-                        int line_number = RTB_LOG.Lines.Length;
+                        int line_number = RTB_MFG.Lines.Length;
                         LB_LOG_LINE_NUM.Text = "LN=" + line_number;
                     }
                     else
@@ -793,6 +796,7 @@ namespace LoRa
 
             }
             catch (Exception) { }
+            if (bmp != null) bmp.Dispose();
         }
 
         /// <summary>
@@ -920,6 +924,7 @@ namespace LoRa
                     }
                     catch (Exception) { }
 
+                    bmp.Dispose();
                     s.Close();
                 }
                 catch (Exception) { }
