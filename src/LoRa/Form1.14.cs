@@ -212,6 +212,8 @@ namespace LoRa
 							if (j != null)
 							{
 								System.IntPtr x = new System.IntPtr(j);
+								try
+								{
 								bmp = Image.FromHbitmap(x);
 								System.Windows.Forms.Clipboard.SetDataObject(bmp);
 
@@ -245,6 +247,9 @@ namespace LoRa
 										Module1.Sleep(200);
 										break;
 								}
+								}
+								finally
+								{
 
 								IDisposable disposable = bmp;
 								if (disposable != null)
@@ -257,6 +262,7 @@ namespace LoRa
 								}
 								catch { }
 								Module1.DeleteObject(j);
+								}
 		            
 							}
 							else
@@ -425,6 +431,7 @@ namespace LoRa
 						}
 						catch
 						{
+							if (ds != null) ds.Close();
 		            
 						}
 					}//if (is_picture_avail == true)
@@ -957,11 +964,15 @@ namespace LoRa
 						{
 
 							myStream = new FileStream(openFileDialog1.FileName, FileMode.Open, FileAccess.Read);
-							pictureBox2.Image = Image.FromStream(myStream);
+							using (System.Drawing.Image img = Image.FromStream(myStream))
+							{
+								pictureBox2.Image = new System.Drawing.Bitmap(img);
+							}
 							myStream.Close();
 						}
 						catch
 						{
+							if (myStream != null) myStream.Close();
 		            
 						}
 					}
@@ -1102,11 +1113,11 @@ namespace LoRa
 				}
 				else if (TAB_CERTI_SUB.SelectedTab == TAB_CERTI_SKT)
 				{
-					create_report_ato_cert(_Certi_t.CERT_SK, PrjData.KrElapsedTime, "KR_920", "");
+					create_report_ato_cert(_Certi_t.CERT_SK, PrjData.SkElapsedTime, "KR_920", "");
 				}
 				else if (TAB_CERTI_SUB.SelectedTab == TAB_CERTI_KR)
 				{
-					create_report_ato_cert(_Certi_t.CERT_KR, PrjData.SkElapsedTime, "KR_920", "");
+					create_report_ato_cert(_Certi_t.CERT_KR, PrjData.KrElapsedTime, "KR_920", "");
 				}
 				else if (TAB_CERTI_SUB.SelectedTab == TAB_CERTI_AS)
 				{
