@@ -459,9 +459,9 @@ namespace LoRa
                 this.Enabled = false;
                 popup_wait_win();
 
-                // With || this condition holds for any name, since no name can equal both ".\" and
-                // "NONE", so the ini files are always saved before switching.
-                if (!(PrjData.PrjName.Equals(@".\")) ||  //if data was stored in ini file. save it.
+                // The ini files are saved before switching only when a real project is loaded
+                // (not ".\" or "NONE").
+                if (!(PrjData.PrjName.Equals(@".\")) &&  //if data was stored in ini file. save it.
                      !(PrjData.PrjName.Equals("NONE")))
                 {
                     save_ini_util("rwc5020.ini");
@@ -474,7 +474,7 @@ namespace LoRa
                 {
                     open_prj(item.Text);
 
-                    if (!(PrjData.PrjName.Equals(@".\")) ||  //if data was stored in ini file. save it.
+                    if (!(PrjData.PrjName.Equals(@".\")) &&  //if data was stored in ini file. save it.
                          !(PrjData.PrjName.Equals("NONE")))
                     {
                         save_ini_util("rwc5020.ini");
@@ -495,13 +495,14 @@ namespace LoRa
                                                            MessageBoxIcon.Question);
                     if (result == DialogResult.Yes)
                     {
-                        // Entries are matched by display text. After RemoveAt the loop index still
-                        // advances, so an entry that follows a removed duplicate is not checked.
+                        // Entries are matched by display text. After RemoveAt the loop index is
+                        // stepped back, so an entry that follows a removed duplicate is still checked.
                         for (i = 0; i < projectListToolStripMenuItem1.DropDownItems.Count; i++)
                         {
                             if (projectListToolStripMenuItem1.DropDownItems[i].ToString().Equals(item.Text))
                             {
                                 projectListToolStripMenuItem1.DropDownItems.RemoveAt(i);
+                                i--;
                             }
                         }
                         save_ini_util("rwc5020.ini");

@@ -187,8 +187,8 @@ namespace PritaVel
                  * Read testint time
                  */
                 int ii = get_gwnr_item_test_time(gw_ini);
-                // The label is refreshed only while the gateway auto test tab is shown. Otherwise
-                // the ELAPSED TIME line below prints whatever value the label already held.
+                // The label is refreshed only while the gateway auto test tab is shown. The
+                // ELAPSED TIME line below prints this file's time either way.
                 if (TAB_MAIN_MENU.SelectedTab == TAB_PERF && TAB_PERF_SUB.SelectedTab == TAB_PERF_GW_AUTO_TEST)
                 {
                     SetText(LB_ELAPSED_TIME_CURR_ITEM, time_to_string(ii));
@@ -217,7 +217,7 @@ namespace PritaVel
                         myAddText(RTB_TMP, TMP_TEXT, "\tPATHLOSS(INTERFERE)         \t:\t" + st_pathloss[1] + "\tdB\n");
                         myAddText(RTB_TMP, TMP_TEXT, "\tPAYLOAD LENGTH              \t:\t" + perf.gGwCwTestedPlSize.ToString() + "\tBytes\n");
                         myAddText(RTB_TMP, TMP_TEXT, "\tNUMBER OF PACKETS           \t:\t" + perf.gGwCwTestedPkt.ToString() + "\n");
-                        myAddText(RTB_TMP, TMP_TEXT, "\tELAPSED TIME                \t:\t" + GetText(LB_ELAPSED_TIME_CURR_ITEM) + "\n");
+                        myAddText(RTB_TMP, TMP_TEXT, "\tELAPSED TIME                \t:\t" + time_to_string(ii) + "\n");
                         myAddText(RTB_TMP, TMP_TEXT, RESULT_SUMMARY_BOX_LINE);
 
 
@@ -330,7 +330,7 @@ namespace PritaVel
                 myAddText(richTextBox1, rtb_num, "\tPOWER STOP                  \t:\t-100\tdBm\n");
                 myAddText(richTextBox1, rtb_num, "\tPOWER STEP                  \t:\t1.0\tdB\n");
                 myAddText(richTextBox1, rtb_num, "\tNUMBER OF PACKETS           \t:\t" + perf.gGwSENSTestedPkt.ToString() + "\n");
-                myAddText(richTextBox1, rtb_num, "\tELAPSED TIME                \t:\t" + LB_ELAPSED_TIME_CURR_ITEM.Text + "\n");
+                myAddText(richTextBox1, rtb_num, "\tELAPSED TIME                \t:\t" + time_to_string(ii) + "\n");
                 myAddText(richTextBox1, rtb_num, RESULT_SUMMARY_BOX_LINE);
 
                 // Unlike the CW interference view, the summary is copied into the log before the
