@@ -109,8 +109,8 @@ namespace LoRa
             {
                 img_sel = DGRID_DUT_CMD.Rows[e.RowIndex].Cells[e.ColumnIndex] as DataGridViewImageCell;
 
-                // Column 1 holds the command id. An empty cell has a null Value, and ToString
-                // would then throw.
+                // Column 1 holds the command id. An empty cell has a null Value and is ignored.
+                if (DGRID_DUT_CMD.Rows[e.RowIndex].Cells[1].Value == null) return;
                 my_cmd_id = DGRID_DUT_CMD.Rows[e.RowIndex].Cells[1].Value.ToString() + "\n";
                 RTB_DUT_CMD_WIN.Text = RTB_DUT_CMD_WIN.Text + Module1.parsing_dut_cmd(my_cmd_id) + "\n";
                 // The value-changed handler is called directly, with null args, after the command
@@ -558,6 +558,7 @@ namespace LoRa
                             {
                                 // A nonzero return from read_file_copy_rtb means the file could
                                 // not be copied into the summary.
+                                Module1.make_title_box(RTB_TMP, treeNode.Text);
                                 copy_rtf_to_rtf(RTB_TMP, RTB_SUMMARY);
                                 SetText(2001, "\t" + " : Fail to the result file" + "\n\n\n");
                             }
@@ -903,6 +904,7 @@ namespace LoRa
                                     }
                                     catch (Exception e)
                                     {
+                                        read_result = -1;
 
                                     }
 
