@@ -230,11 +230,11 @@ namespace LoRa
 
             }
             // This copy runs on every key, not only Enter. KeyDown fires before the key's
-            // character reaches the text, so the mirrored value lags one keystroke; after Enter it
-            // includes the padding.
+            // character reaches the text, so the copy is posted to run after the text has changed;
+            // after Enter it includes the padding.
             if (CK_SAME_AS_APPKEY.Checked)
             {
-                TB_GEN_APP_KEY.Text = this.TB_KEY_VALUE_APP.Text;
+                this.BeginInvoke((MethodInvoker)delegate { TB_GEN_APP_KEY.Text = this.TB_KEY_VALUE_APP.Text; });
             }
         }
 
