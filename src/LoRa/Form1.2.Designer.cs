@@ -191,8 +191,19 @@ namespace LoRa
 				this.PN_VERSION_INFO.Visible = true;
 				response.Close();
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
+				if (show_msg_flag != 0)
+				{
+					MessageBox.Show("Unable to check the latest version.\n" + ex.Message, "Check Upgrade", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				}
+			}
+			finally
+			{
+				if (response != null)
+				{
+					response.Close();
+				}
 			}
 		}
 
