@@ -553,13 +553,13 @@ namespace LoRa
             if (Module1.gOpeningDutDataflag == 0)
             {
                 x = (CK_PERF_PER_10STEP.Checked ? 10 : 1);
-                // With a 10 step, a value must be below Maximum minus 9 to be raised. With a 1
-                // step, it must be below Maximum.
+                // With a 10 step, a value must be at most Maximum minus 10 to be raised. With a 1
+                // step, it must be at most Maximum minus 1.
                 y1 = (CK_PERF_PER_10STEP.Checked ? 9 : 0);
                 for (i = 0; (i <= 7); i++)
                 {
-                    y = PerfPerStartVal[i].Maximum - y1;
-                    if ((PerfPerStartVal[i].Value < (y)))
+                    y = PerfPerStartVal[i].Maximum - y1 - 1;
+                    if ((PerfPerStartVal[i].Value <= (y)))
                     {
                         PerfPerStartVal[i].Value = PerfPerStartVal[i].Value + x;
                     }
@@ -587,9 +587,9 @@ namespace LoRa
                 y1 = (CK_PERF_PER_10STEP.Checked ? 9 : 0);
                 for (i = 0; (i <= 7); i++)
                 {
-                    // With a 10 step, a value must be above Minimum plus 9 to be lowered.
-                    y = PerfPerStartVal[i].Minimum + y1;
-                    if ((PerfPerStartVal[i].Value > (y)))
+                    // With a 10 step, a value must be at least Minimum plus 10 to be lowered.
+                    y = PerfPerStartVal[i].Minimum + y1 + 1;
+                    if ((PerfPerStartVal[i].Value >= (y)))
                     {
                         PerfPerStartVal[i].Value = PerfPerStartVal[i].Value - x;
                     }
