@@ -670,7 +670,7 @@ namespace LoRa
                 CB_MFG_SIG_MODE.Items.Add("FSK");
                 // The previous choice is kept if it still exists, else the first item is used. For
                 // example, CW (index 2) on the MFG tab, which lists two modes, falls back to LORA.
-                CB_MFG_SIG_MODE.SelectedIndex = (idx <= CB_MFG_SIG_MODE.Items.Count - 1 ? idx : 0);
+                CB_MFG_SIG_MODE.SelectedIndex = (idx >= 0 && idx <= CB_MFG_SIG_MODE.Items.Count - 1 ? idx : 0);
                 CB_MFG_SIG_MODE.Text = CB_MFG_SIG_MODE.Items[CB_MFG_SIG_MODE.SelectedIndex].ToString();
             }
             else if (TAB_UTIL_SUB.SelectedTab == TAB_UTIL_NST)
@@ -679,7 +679,7 @@ namespace LoRa
                 CB_MFG_SIG_MODE.Items.Add("LORA");
                 CB_MFG_SIG_MODE.Items.Add("FSK");
                 CB_MFG_SIG_MODE.Items.Add("CW");
-                CB_MFG_SIG_MODE.SelectedIndex = (idx <= CB_MFG_SIG_MODE.Items.Count - 1 ? idx : 0);
+                CB_MFG_SIG_MODE.SelectedIndex = (idx >= 0 && idx <= CB_MFG_SIG_MODE.Items.Count - 1 ? idx : 0);
                 CB_MFG_SIG_MODE.Text = CB_MFG_SIG_MODE.Items[CB_MFG_SIG_MODE.SelectedIndex].ToString();
             }
 
