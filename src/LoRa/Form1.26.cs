@@ -231,13 +231,14 @@ namespace LoRa
                         Result_Data.AppendText("\n");
                     }
 
-                    // Save errors are swallowed, and the user gets no message.
+                    // Save errors are reported to the user in a message box.
                     try 
                     {
                         Result_Data.SaveFile(SaveFileDialog1.FileName, RichTextBoxStreamType.RichText);
                     }
-                    catch (Exception) 
+                    catch (Exception ex) 
                     {
+                        MessageBox.Show("Save failed: " + ex.Message);
                     } 
                 }
             }
@@ -561,10 +562,10 @@ namespace LoRa
             }
 
 		    try {
-                // Setup errors are ignored. In that case the form title is not updated, and the
-                // return value stays 0.
+                // On a setup error the form title is not updated, and the return value is -1.
                 ret = init_mySocket();
             }catch(Exception){
+                ret = -1;
             }
 
 		    return ret;
