@@ -314,8 +314,8 @@ namespace LoRa
                 GR_PROT_PARM_TIME_INFO.Visible = true;
                 PN_PROT_EDT_DL_DR.Visible = true;
                 PN_PROT_GWT_UL_DR.Visible = false;
-                PN_PROT_COM_ADR_ONOFF.Visible = true;
-                PN_EDT_DL_SLOT.Visible = true;
+                PN_PROT_COM_ADR_ONOFF.Visible = TAB_MAIN_MENU.SelectedTab != TAB_LORA_CERTI;
+                PN_EDT_DL_SLOT.Visible = TAB_MAIN_MENU.SelectedTab != TAB_LORA_CERTI;
 
 
                 if (CB_OTAA_ABP.Text.Contains("OTAA"))
