@@ -455,7 +455,7 @@ namespace LoRa
                 v = NUM_CH_VERI_FREQ.Value;
                 d = Ini.readINI("PROT_PARAMS", "RF_VARY_FREQ", (double)v);
                 set_decimal_val(NUM_CH_VERI_FREQ, d);
-                n = Ini.readINI("PROT_PARAMS", "LINK_CFG_RX2_DR", CB_CFG_RX2_DR.SelectedIndex);
+                n = Ini.readINI("PROT_PARAMS", "RX2_DR", CB_CFG_RX2_DR.SelectedIndex);
                 Module1.set_combobx_sel(CB_CFG_RX2_DR, n);
                 // This must follow the RX2 data rate selection above, because it copies the
                 // combo's current choice into the link table.
@@ -476,6 +476,10 @@ namespace LoRa
             }
             catch (Exception)
             {
+            }
+            if (Ini != null)
+            {
+                Ini.Dispose();
             }
         }
 
