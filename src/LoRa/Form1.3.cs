@@ -263,10 +263,10 @@ namespace LoRa
                             // log.
                             try
                             {
-                                // A failed load is swallowed. RTB_TMP then keeps whatever it
-                                // already held, and that text is copied.
+                                // A failed load is swallowed. RTB_TMP is then cleared, so
+                                // nothing is copied.
                                 try { RTB_TMP.LoadFile(str, RichTextBoxStreamType.RichText); }
-                                catch (Exception) { }
+                                catch (Exception) { RTB_TMP.Clear(); }
                                 if (RTB_TMP.Text.Length > 0)
                                 {
                                     RTB_TMP.SelectAll();
@@ -745,14 +745,14 @@ namespace LoRa
 
         private void get_cur_time_info()
         {
-            // DateTime.Now is read once per field. If the clock rolls over between reads, for
-            // example at 23:59:59, the fields can come from two different moments.
-            NUM_GW_YEAR.Value = (DateTime.Now.Year);
-            NUM_GW_MONTH.Value = (DateTime.Now.Month);
-            NUM_GW_DAY.Value = (DateTime.Now.Day);
-            NUM_GW_HOUR.Value = (DateTime.Now.Hour);
-            NUM_GW_MIN.Value = (DateTime.Now.Minute);
-            NUM_GW_SEC.Value = (DateTime.Now.Second);
+            // DateTime.Now is read once, so all fields come from the same moment.
+            DateTime now = DateTime.Now;
+            NUM_GW_YEAR.Value = (now.Year);
+            NUM_GW_MONTH.Value = (now.Month);
+            NUM_GW_DAY.Value = (now.Day);
+            NUM_GW_HOUR.Value = (now.Hour);
+            NUM_GW_MIN.Value = (now.Minute);
+            NUM_GW_SEC.Value = (now.Second);
         }
 
         private void system_sync_pc_time_to_equip()
