@@ -585,12 +585,12 @@ namespace LoRa
             lora_mac_script_auto(3000);
 
             // creating document is compplete
-            PRG_CREATING_DOC.Visible = false;
+            this.BeginInvoke((MethodInvoker)delegate { PRG_CREATING_DOC.Visible = false; });
 
             // The flag is cleared before timer_stop_mon starts, so the timer never sees a run
             // still marked active.
             Module1.gAtest_flag = 0;
-            timer_stop_mon.Start();
+            this.BeginInvoke((MethodInvoker)delegate { timer_stop_mon.Start(); });
         }
 
         // <FUNCTIOANL DEF>
