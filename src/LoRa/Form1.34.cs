@@ -551,7 +551,7 @@ namespace LoRa
                 str = ini.readINI("TEST_COND", "PATHLOSS", "0.0");
                 // During an automatic run the stored "." is turned into the culture's separator
                 // before parsing; otherwise the string is parsed as stored.
-                if (Module1.gRunStat == _run_mode_t.LORA_GWT_AUTO)
+                if (Module1.gRunStat == _run_mode_t.RUN_LORA_GWT_AUTO)
                 {
                     fpathloss = float.Parse(str.Replace(".", gSepChar));
                 }
