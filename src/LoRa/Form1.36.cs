@@ -949,6 +949,8 @@ namespace LoRa
             // ValueChanged again. This shared flag stops that ping-pong after one pass.
             if (Module1.gIntNetIDChnaging_Flag == 1) return;
             Module1.gIntNetIDChnaging_Flag = 1;
+            try
+            {
             uint nwkIDTmp, devAddr;
             uint tmp;
             nwkIDTmp = (uint)NUM_PROT_NET_ID.Value;
@@ -960,7 +962,11 @@ namespace LoRa
             // << 25) | 0x00123456 = 0x26123456.
             tmp = ((nwkIDTmp & 0x7F) << 25) | (devAddr & 0x01FFFFFF);
             TB_KEY_VALUE_DEV_ADDR.Text = tmp.ToString("X8");
-            Module1.gIntNetIDChnaging_Flag = 0;
+            }
+            finally
+            {
+                Module1.gIntNetIDChnaging_Flag = 0;
+            }
         }
 
         private void TB_KEY_VALUE_DEV_ADDR_TextChanged(object sender, EventArgs e)
@@ -969,7 +975,8 @@ namespace LoRa
             // does not re-enter it.
             if (Module1.gIntNetIDChnaging_Flag == 1) return;
             Module1.gIntNetIDChnaging_Flag = 1;
-
+            try
+            {
             uint nwkIDTmp, devAddr;
             decimal dectmp;
             nwkIDTmp = (uint)NUM_PROT_NET_ID.Value;
@@ -979,7 +986,11 @@ namespace LoRa
             // address 0x26123456 gives 0x100 | 0x13 = 0x113.
             dectmp = (decimal)((nwkIDTmp & 0xFFFF80) | ((devAddr >> 25) & 0x7F));
             NUM_PROT_NET_ID.Value = dectmp;
-            Module1.gIntNetIDChnaging_Flag = 0;
+            }
+            finally
+            {
+                Module1.gIntNetIDChnaging_Flag = 0;
+            }
         }
 
         private void BT_SEND_UPDATE_AFCNT_Click(object sender, EventArgs e)

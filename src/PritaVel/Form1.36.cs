@@ -916,7 +916,7 @@ namespace PritaVel
                 sendbuf[3] = (byte)((0xFF00 & total_len) >> 8);
 
                 // This loop has no fixed try limit. It sends, waits 30 ms and reads, ending on a
-                // receive error or on an RSP_ACK first byte while rtry2 is nonzero. Otherwise it
+                // receive error or on an RSP_ACK first byte. Otherwise it
                 // repeats until rwc.gAtest_flag is 0, which returns 1.
                 int rtry2 = 5;
                 do
@@ -947,7 +947,7 @@ namespace PritaVel
 
                     rtry2--;
 
-                    if (res == 1 || (rcvbuf[0] == rmt.RSP_ACK && rtry2 != 0))
+                    if (res == 1 || rcvbuf[0] == rmt.RSP_ACK)
                     {
                         break;
                     }
