@@ -77,6 +77,10 @@ namespace LoRa
             {
                 Module1.gPingFreq_RU = (double)NUM_CFG_PING_FREQ.Value;
             }
+            if (LB_CFG_REGION.Text.Contains("KZ"))
+            {
+                Module1.gPingFreq_KZ = (double)NUM_CFG_PING_FREQ.Value;
+            }
             // Must be cleared on every path past the guard, or later spinner changes would never
             // be saved.
             Module1.gChaing_ping_freq = 0;
@@ -437,9 +441,12 @@ namespace LoRa
 
 
 
-            // Set before the first command, so a STOP click that clears the flag is seen by every
-            // check below.
-            Module1.gAtest_flag = 1;
+            // The RUN click sets the flag before this thread starts. A STOP click that came first
+            // has already cleared it, so the run goes straight to the common exit.
+            if (Module1.gAtest_flag == 0)
+            {
+                goto com_end;
+            }
 
             if (CB_NST_TRX.Text.Contains("SG")) //  for Tx NST 
             {
@@ -592,9 +599,15 @@ namespace LoRa
                     // avoids six extra queries on every 500 ms pass when nothing new arrived.
                     if (n_avg != n_rx_avg_old)
                     {
-                        LB_NST_RX_P_MIN.Text = query_remote_cmd("READ:NST:RX:POW_MIN?", exec_timeout);
-                        LB_NST_RX_P_AVG.Text = query_remote_cmd("READ:NST:RX:POW_AVG?", exec_timeout);
-                        LB_NST_RX_P_MAX.Text = query_remote_cmd("READ:NST:RX:POW_MAX?", exec_timeout);
+                        string p_min = query_remote_cmd("READ:NST:RX:POW_MIN?", exec_timeout);
+                        string p_avg = query_remote_cmd("READ:NST:RX:POW_AVG?", exec_timeout);
+                        string p_max = query_remote_cmd("READ:NST:RX:POW_MAX?", exec_timeout);
+                        this.BeginInvoke((MethodInvoker)delegate
+                        {
+                            LB_NST_RX_P_MIN.Text = p_min;
+                            LB_NST_RX_P_AVG.Text = p_avg;
+                            LB_NST_RX_P_MAX.Text = p_max;
+                        });
 
                         // Frequency statistics are queried only on RWC5020B or RWC5020M units, and
                         // only in CW signal mode.
@@ -602,9 +615,15 @@ namespace LoRa
                         {
                             if (CB_MFG_SIG_MODE.Text.Equals("CW"))
                             {
-                                LB_NST_RX_F_MIN.Text = query_remote_cmd("READ:RF:MEASURED_FREQ_MIN?", exec_timeout);
-                                LB_NST_RX_F_AVG.Text = query_remote_cmd("READ:RF:MEASURED_FREQ_AVG?", exec_timeout);
-                                LB_NST_RX_F_MAX.Text = query_remote_cmd("READ:RF:MEASURED_FREQ_MAX?", exec_timeout);
+                                string f_min = query_remote_cmd("READ:RF:MEASURED_FREQ_MIN?", exec_timeout);
+                                string f_avg = query_remote_cmd("READ:RF:MEASURED_FREQ_AVG?", exec_timeout);
+                                string f_max = query_remote_cmd("READ:RF:MEASURED_FREQ_MAX?", exec_timeout);
+                                this.BeginInvoke((MethodInvoker)delegate
+                                {
+                                    LB_NST_RX_F_MIN.Text = f_min;
+                                    LB_NST_RX_F_AVG.Text = f_avg;
+                                    LB_NST_RX_F_MAX.Text = f_max;
+                                });
 
                             }
                         }
@@ -865,7 +884,7 @@ namespace LoRa
             {
                 bt_lo.Enabled = false;
                 Module1.gRunStat = _run_mode_t.FUOTA_test;
-                system_change_bt_img_to(BT_RUN_FUOTA_RWC_TEST, (int)imglist_button.run);
+                system_change_bt_img_to(bt_lo, (int)imglist_button.run);
                 bt_lo.Text = "Waiting...";
 
                 Module1.gAtest_flag = 0;
