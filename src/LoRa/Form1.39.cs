@@ -27,11 +27,8 @@ namespace LoRa
                 myDebug_msg("getting MFG from mem");
                 TB_NST_FSK_SWORD.Text = NST_MFG_FSK_SWORD;
                 TB_MFG_PAYLOAD.Text = NST_MFG_PL;
-                // This copies whatever the NST warning control shows now, before line 52 reloads
-                // that control from memory. NUM_RX_GAIN_WARN_TO therefore gets the value from
-                // before this call, not gMfg_rx_gain_warn_to. reset_mfg_all_params_default sets
-                // both controls first so that they agree.
-                NUM_RX_GAIN_WARN_TO.Value = NUM_NST_RX_GAIN_WARN_TO.Value;
+                // Both warning-timeout controls are loaded from gMfg_rx_gain_warn_to.
+                set_decimal_val(NUM_RX_GAIN_WARN_TO, gMfg_rx_gain_warn_to);
                 set_combobx_sel(CB_MFG_SIG_MODE, gMfg_sig_mode);
                 set_combobx_sel(CB_MFG_NETWORT, gMfg_network);
                 set_combobx_sel(CB_MFG_SF, gMfg_sf);
@@ -150,8 +147,8 @@ namespace LoRa
             NST_MFG_FSK_SWORD = "C194C1";
             NST_MFG_PL = "00000000000000000000000000000001";
             gMfg_rx_gain_warn_to = gMfg_rx_g_warn_to_back;
-            // Both warning-timeout controls are set here before the refresh, because the MFG
-            // branch copies one of these controls into the other.
+            // Both warning-timeout controls are set here before the refresh, and the MFG
+            // branch loads both of them from gMfg_rx_gain_warn_to.
             NUM_NST_RX_GAIN_WARN_TO.Value = (decimal)gMfg_rx_gain_warn_to;
             // The index must be valid for CB_RX_AGC, or the setter throws. The value is the SA
             // global, which this method does not reset.
@@ -405,11 +402,11 @@ namespace LoRa
             NUM_FUOTA_MC_INTV.Value = (sel == 0) ? (decimal)gFotc_McIntv : (decimal)gFotr_McIntv;
             TB_GEN_APP_KEY.Text = (sel == 0) ? gFotc_GenKey : gFotr_GenKey;
             TB_FUOTA_MKEY.Text = (sel == 0) ? gFotc_MultiKey : gFotr_MultiKey;
-            // The firmware version is clamped to the Minimum and Maximum of NUM_FUOTA_FRAG_SIZE
+            // The firmware version is clamped to the Minimum and Maximum of NUM_FUOTA_DEL_FW_VER
             // before it is assigned. None of the other numeric assignments here are clamped, so an
             // out-of-range stored value makes its Value setter throw ArgumentOutOfRangeException.
-            NUM_FUOTA_DEL_FW_VER.Value = (sel == 0) ? ((gFotc_FwVer > NUM_FUOTA_FRAG_SIZE.Maximum) ? NUM_FUOTA_FRAG_SIZE.Maximum : ((gFotc_FwVer < NUM_FUOTA_FRAG_SIZE.Minimum) ? NUM_FUOTA_FRAG_SIZE.Minimum : gFotc_FwVer))
-                : ((gFotr_FwVer > NUM_FUOTA_FRAG_SIZE.Maximum) ? NUM_FUOTA_FRAG_SIZE.Maximum : ((gFotr_FwVer < NUM_FUOTA_FRAG_SIZE.Minimum) ? NUM_FUOTA_FRAG_SIZE.Minimum : gFotr_FwVer));
+            NUM_FUOTA_DEL_FW_VER.Value = (sel == 0) ? ((gFotc_FwVer > NUM_FUOTA_DEL_FW_VER.Maximum) ? NUM_FUOTA_DEL_FW_VER.Maximum : ((gFotc_FwVer < NUM_FUOTA_DEL_FW_VER.Minimum) ? NUM_FUOTA_DEL_FW_VER.Minimum : gFotc_FwVer))
+                : ((gFotr_FwVer > NUM_FUOTA_DEL_FW_VER.Maximum) ? NUM_FUOTA_DEL_FW_VER.Maximum : ((gFotr_FwVer < NUM_FUOTA_DEL_FW_VER.Minimum) ? NUM_FUOTA_DEL_FW_VER.Minimum : gFotr_FwVer));
         }
 
         /// <summary>
