@@ -160,10 +160,10 @@ namespace LoRa
 
                         try
                         {
-                            // (ushort)int.Parse wraps values outside 0..65535 instead of failing,
-                            // for example 65537 becomes port 1, and a negative value wraps too.
-                            // Only text that does not parse as an int falls back to 1700.
-                            Module1.SvrPortNumber = (ushort)int.Parse(TB_GW_HOST_PORT.Text);
+                            // ushort.Parse rejects values outside 0..65535 instead of wrapping them.
+                            // Text that does not parse as a ushort, including out-of-range or
+                            // negative values, falls back to 1700.
+                            Module1.SvrPortNumber = ushort.Parse(TB_GW_HOST_PORT.Text);
                         }
                         catch (Exception e)
                         {
@@ -353,9 +353,8 @@ namespace LoRa
                         DateTime tmp;
                         tmp = DateTime.Now;
                         // DateTime.ToString() follows the current culture, so the name can carry
-                        // ':', '/' or spaces; '_' becomes '-' and remove_colon strips the colons.
-                        // Any other path-illegal character the culture emits, such as '/', would
-                        // still reach File.Create below.
+                        // ':', '/' or spaces; '_' becomes '-' and remove_colon turns ':', '/' and
+                        // spaces into '-'.
                         tmpText = Module1.remove_colon(tmp.ToString().Replace("_", "-"));
                         TB_LOGGING_FNAME.Text = PrjData.DutPath + "\\" + this.TB_DUT_NAME.Text + "_Lora_LinkMsg_Start_" +
                                                 tmpText + ".txt";
@@ -374,8 +373,8 @@ namespace LoRa
 
                         BT_SAVE_LOG_AS_FILE.Text = "STOP SAVING";
                         // The button text is switched to STOP before the file is opened, so if
-                        // File.Create or the writer throws, the catch only shows a message and the
-                        // button stays in the STOP state with swLaDump possibly null.
+                        // File.Create or the writer throws, the catch shows a message and returns
+                        // the button to the START state with swLaDump possibly null.
                         fs = File.Create(TB_LOGGING_FNAME.Text);
                         swLaDump = new StreamWriter(fs);
                         AppendLinkDumpStr(PrjData.LINK_LOG_HEAD_TEXT + "L\tCH\tDR\tSF\tBW\tPow\tTime\tDel\t" +
@@ -387,6 +386,7 @@ namespace LoRa
                     }
                     catch (Exception e2)
                     {
+                        BT_SAVE_LOG_AS_FILE.Text = "START SAVING";
                         MessageBox.Show("Cannot save file file");
                     }
                 }
@@ -420,13 +420,21 @@ namespace LoRa
                         // routes the next click to the stop branch.
                         BT_SAVE_LOG_AS_FILE.Text = "STOP SAVIG";
 
-                        fs2 = File.Create(TB_LOGGING_FNAME.Text);
-                        swLaDump = new StreamWriter(fs2);
-                        AppendLinkDumpStr(PrjData.LINK_LOG_HEAD_TEXT + "L\tCH\tDR\tSF\tBW\tPow\tTime\tDel\t" +
-                                            "FCnt\tAdr\tAck\tFP\tAAR\tB\tPort\tM\tDwell\tCMD\tCONTENTS\n");
-                        Module1.gLaDumpFlag = 1;
+                        try
+                        {
+                            fs2 = File.Create(TB_LOGGING_FNAME.Text);
+                            swLaDump = new StreamWriter(fs2);
+                            AppendLinkDumpStr(PrjData.LINK_LOG_HEAD_TEXT + "L\tCH\tDR\tSF\tBW\tPow\tTime\tDel\t" +
+                                                "FCnt\tAdr\tAck\tFP\tAAR\tB\tPort\tM\tDwell\tCMD\tCONTENTS\n");
+                            Module1.gLaDumpFlag = 1;
 
-                        PROG_LA_DUMP.Visible = true;
+                            PROG_LA_DUMP.Visible = true;
+                        }
+                        catch (Exception e4)
+                        {
+                            BT_SAVE_LOG_AS_FILE.Text = "START SAVING";
+                            MessageBox.Show("Cannot save file file");
+                        }
                     }
 
                 }
