@@ -120,7 +120,7 @@ namespace LoRa
                 tmp_fname = "";           
                 // In manual mode the file name suffix comes from the selected gateway test. A
                 // selection not listed here leaves the name empty, so SaveFile throws and the
-                // empty catch swallows it. In auto-test mode only the DUT name and time are used.
+                // catch reports it. In auto-test mode only the DUT name and time are used.
                 if (Module1.gAtest_flag == 0)
                 {
                     if (Module1.gCurGwTestSel == (int)Module1.GW_TEST_SEL.PWR_TEST)
@@ -167,6 +167,7 @@ namespace LoRa
             }
             catch (Exception e1)
             {                
+                MessageBox.Show("Cannot save or open file\n" + tmp_fname + "\n" + e1.Message);
             }
         }
         #endregion SAVE_SPY_LOG
