@@ -699,7 +699,7 @@ namespace LoRa {
             {
                 send_seiral_dut_cmd(serialPort_dut, "set_ul_cycle_on", "", Module1.gDutCmdEolType);
             }
-            else if (message.Equals("SET_UL_CYCLE_OF"))
+            else if (message.Equals("SET_ACTIVATION"))
             {
                 send_seiral_dut_cmd(serialPort_dut, "set_activation", "", Module1.gDutCmdEolType);
             }
