@@ -273,8 +273,8 @@ namespace LoRa
         }
 
         /// <summary>
-        /// Runs on a worker thread. A save or open failure is swallowed, so nothing is reported to
-        /// the user. remove_colon is applied to the timestamp so it can be used in a file name.
+        /// Runs on a worker thread. A save or open failure is reported to the user in a message
+        /// box. remove_colon is applied to the timestamp so it can be used in a file name.
         /// </summary>
         private void save_spy_message()
         {
@@ -283,11 +283,14 @@ namespace LoRa
             {
                 DateTime dt;
                 dt = DateTime.Now;
-                fname =  PrjData.DutPath + "\\" + TB_DUT_NAME.Text + "_SPY_" + Module1.remove_colon(dt.ToString()) + ".txt";
-                RTB_SPY.SaveFile(fname, RichTextBoxStreamType.PlainText);
+                this.Invoke((MethodInvoker)delegate
+                {
+                    fname =  PrjData.DutPath + "\\" + TB_DUT_NAME.Text + "_SPY_" + Module1.remove_colon(dt.ToString()) + ".txt";
+                    RTB_SPY.SaveFile(fname, RichTextBoxStreamType.PlainText);
+                });
                 Process.Start(fname);
             }
-            catch (Exception) { }
+            catch (Exception ex) { MessageBox.Show(ex.Message); }
 
         }
 
