@@ -151,9 +151,11 @@ namespace LoRa
                 tmp = ((LastIni.readINI("UTIL_ENV", "CK_GWT_NRT_GRAPH_THICK", 0)) != 0 ? 1 : 0);
                 CK_GWT_NRT_GRAPH_THICK.Checked = (tmp != 0) ? true : false;
 
-                // Zoom is set from ini_num, which is 1, not from the ZOOM_SCALE key that
-                // save_ini_util writes.
-                NUM_TEXT_ZOOM.Value = ini_num;
+                // Zoom is set from the ZOOM_SCALE key that save_ini_util writes, falling back
+                // to ini_num, which is 1.
+                decimal zoom_val;
+                if (!decimal.TryParse(LastIni.readINI("UTIL_ENV", "ZOOM_SCALE", ini_num.ToString()), out zoom_val)) zoom_val = ini_num;
+                NUM_TEXT_ZOOM.Value = zoom_val;
                 set_text_zoom((float)NUM_TEXT_ZOOM.Value);
                 Module1.gGwAutoSelIndx = 0;
 
@@ -221,6 +223,7 @@ namespace LoRa
                     certsub = LastIni.readINI("MENUS", "TAB_CERTI_SUB", "CERTI_EU");
                     certsub = "CERTI_EU";
                     utilsub = LastIni.readINI("MENUS", "TAB_UTIL_SUB", "UTIL_REMOTE");
+                    perfsub = LastIni.readINI("MENUS", "TAB_PERF_SUB", "PERF_PER_TEST");
                 }
                 catch (System.Exception) { }
 
@@ -315,7 +318,7 @@ namespace LoRa
                 if (CK_OPEN_DUT_PORT_AT_START.Checked == true)
                 {
                     int i4 = 0;
-                    CB_DUT_RS232_COMP.SelectedIndex = 0;
+                    if (CB_DUT_RS232_COMP.Items.Count > 0) CB_DUT_RS232_COMP.SelectedIndex = 0;
                     for (i4 = 0; i4 < CB_DUT_RS232_COMP.Items.Count; i4++)
                     {
                         if (CB_DUT_RS232_COMP.Items[i4].ToString().Equals(d_com_name))
@@ -697,6 +700,7 @@ namespace LoRa
                     db1.writeINI("MENUS", "MAIN_MENU", cert);
                     db1.writeINI("MENUS", "TAB_CERTI_SUB", certsub);
                     db1.writeINI("MENUS", "TAB_UTIL_SUB", utilsub);
+                    db1.writeINI("MENUS", "TAB_PERF_SUB", perfsub);
                     // If no theme button is checked, no THEME value is written here.
                     if (RB_BLUE.Checked == true)
                     {
@@ -730,7 +734,7 @@ namespace LoRa
                     db1.Dispose();
                 }
             }
-            catch (System.Exception) { }
+            catch (System.Exception) { MessageBox.Show("cannot save util_ini file"); }
 
         }
 
