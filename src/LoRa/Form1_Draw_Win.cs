@@ -69,6 +69,7 @@ namespace LoRa
 			GRB_US_CERTI_PARAMS.Size = new Size(TAB_CERTI_SUB.Size.Width - 35, GRB_US_CERTI_PARAMS.Size.Height);
 			GRB_AS_CERTI_PARAMS.Size = new Size(TAB_CERTI_SUB.Size.Width - 35, GRB_AS_CERTI_PARAMS.Size.Height);
 			GRB_KR_CERTI_PARAMS.Size = new Size(TAB_CERTI_SUB.Size.Width - 35, GRB_KR_CERTI_PARAMS.Size.Height);
+			GRB_IN_CERTI_PARAMS.Size = new Size(TAB_CERTI_SUB.Size.Width - 35, GRB_IN_CERTI_PARAMS.Size.Height);
 			GRB_SKT_CERTI_PARAMS.Size = new Size(TAB_CERTI_SUB.Size.Width - 35, GRB_SKT_CERTI_PARAMS.Size.Height);
 			// The parameter boxes sit near the bottom of the sub tab: height - 176 + 29. For
 			// example, a 700 px tall tab puts them at y = 553.
@@ -188,6 +189,8 @@ namespace LoRa
 							}
 							else
 							{
+								Invoke((MethodInvoker)delegate
+								{
 								int LOC_X;
 
 								// Left column width in pixels. The graph, report and time panels
@@ -232,7 +235,7 @@ namespace LoRa
 								PN_UTIL_TAB.Size = new Size(PN_UTIL_TAB.Size.Width, this.Height - 196);
 								PN_PERF_TAB.Size = PN_UTIL_TAB.Size;
 								GRB_CERT_OPT_TEST_CK.Location = new Point(GRB_CERT_OPT_TEST_CK.Location.X, this.PN_PERF_TAB.Size.Height - GRB_CERT_OPT_TEST_CK.Size.Height);
-								PN_SPY_WINDOW.Size = new Size(this.Width - LOC_X - 38, PN_SPY_WINDOW.Size.Height + 4);
+								PN_SPY_WINDOW.Size = new Size(this.Width - LOC_X - 38, PN_SPY_WINDOW.Size.Height);
 								PN_TIME_WINDOW.Location = new Point(PN_TIME_WINDOW.Location.X, PN_REPORT_WIN.Size.Height - 29);
 								PN_TIME_WINDOW.Size = new Size(this.Width - LOC_X - 37, PN_TIME_WINDOW.Size.Height);
 								// The certification panels are only resized while their tab is
@@ -293,6 +296,7 @@ namespace LoRa
 									Module1.gThisSizeWidth = this.Size.Width;
 									Module1.gThisSizeHeight = this.Size.Height;
 								}
+								});
 							}
 						}
 						catch (Exception)
