@@ -606,7 +606,7 @@ namespace LoRa
             {
                 popup_wait_win();
 
-                if (!PrjData.PrjName.Equals(".\\") || !PrjData.PrjName.Equals("NONE"))
+                if (!PrjData.PrjName.Equals(".\\") && !PrjData.PrjName.Equals("NONE"))
                 {
                     try
                     {
@@ -623,7 +623,7 @@ namespace LoRa
 
 				open_prj(PrjData.PrjIniName);
                                 
-                if (!PrjData.PrjName.Equals(".\\") || !PrjData.PrjName.Equals("NONE"))
+                if (!PrjData.PrjName.Equals(".\\") && !PrjData.PrjName.Equals("NONE"))
                 {
                     // Saves the utility ini again so it refers to the newly opened project, then
                     // updates the recent project list.
@@ -673,10 +673,15 @@ namespace LoRa
                                     Directory.Delete(PrjData.PrjPath, true);
                                 }
                         }
-                        catch (Exception) { }
+                        catch (Exception ex)
+                        {
+                            MessageBox.Show("Cannot delete project\n" + ex.Message);
+                            this.Enabled = true;
+                            Module1.gAtest_flag = 0;
+                            return;
+                        }
 
-                        // Deletion errors are swallowed, so the reset below always runs after a
-                        // Yes answer, even when files remain.
+                        // The reset below runs only when the deletion completed without error.
                         init_prj_name_as_NONE();
 
                         init_duts_all_test_result_status();
@@ -755,7 +760,10 @@ namespace LoRa
                                     Module1.Sleep(100);
                             }
                         }
-                        catch (Exception) {}
+                        catch (Exception ex)
+                        {
+                            MessageBox.Show("Cannot delete DUT\n" + ex.Message);
+                        }
 
                         TB_DUT_PATH.Text = "" ;
                         richTextBox1.Text = "";
