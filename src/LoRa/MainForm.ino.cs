@@ -157,7 +157,7 @@ namespace LoRa
         private unsafe void save_cert_test_result(myini.INI dut_ini, string Cert, int* TRESULT, sbyte** ITEM, int* TTIME, int num_test)
         {
             int index = 0;
-            // A failing write ends the loop silently, so entries after it are not saved.
+            // A failing write ends the loop and is reported, so entries after it are not saved.
             try
             {
                 for (index = 0; (index < num_test); index = (index + 1))
@@ -171,8 +171,9 @@ namespace LoRa
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show("Saving test results failed: " + ex.Message);
             }
         }
 
