@@ -215,6 +215,8 @@ internal partial class Module1
                                 // Thick mode doubles the line width from 1 to 2 px.
                                 my_pen.Width = modify_x;
                                 k = 0;
+                                prexvalue = 10000;
+                                preyvalue = 10000;
 
                                 while (k < y_scale)
                                 {
@@ -238,7 +240,7 @@ internal partial class Module1
                                             // --- show_dot이 true면 dot 형태로 그림 ---
                                             if (show_dot == true)
                                             {
-                                                if (point >= 0 && point <= 1)
+                                                if (i == 0 && point >= 0 && point <= 1)
                                                 {
                                                     // Exceptions from drawing a single marker are
                                                     // ignored, so one bad coordinate does not stop the
@@ -297,6 +299,7 @@ internal partial class Module1
                                     }
                                     k += 1;
                                 }
+                                my_pen.Dispose();
                             }
                             j += 1;
                         }
@@ -497,6 +500,8 @@ internal partial class Module1
                         }
                         my_pen.Width = modify_x;
                         k = 0;
+                        preXvalue = 10000;
+                        preYvalue = 10000;
 
                         // This is always 41 samples, whatever the grid size, so only the part that
                         // fits the axis lines up with the labels.
@@ -564,6 +569,7 @@ internal partial class Module1
                             }
                             k += 1;
                         }
+                        my_pen.Dispose();
                     }
                     j += 1;
                 }
@@ -774,6 +780,8 @@ internal partial class Module1
 
                         my_pen.Width = modify_x;
                         k = 0;
+                        preXvalue = 10000;
+                        preYvalue = 10000;
                         // With a 1 dB step this draws one sample per dB across the whole axis,
                         // including both end labels.
                         while (k < draw_y_val * 10 + 1)
@@ -841,6 +849,7 @@ internal partial class Module1
                             }
                             k += 1;
                         }
+                        my_pen.Dispose();
                     }
                     j += 1;
                 }
