@@ -137,8 +137,8 @@ internal partial class Module1
         int l = (int)0;
         // old_x and old_y hold the previous point of the current series. The value 1000 marks a
         // break in the curve, so no line is drawn into the next valid point.
-        float old_x = 10000;
-        float old_y = 10000;
+        float old_x = 1000;
+        float old_y = 1000;
         float result = 1000;
         float sum_mean = 0;
         float sum_err = 0;
@@ -196,6 +196,8 @@ internal partial class Module1
 
                         mypen.Width = pen_width;
                         l = 0;
+                        old_x = 1000;
+                        old_y = 1000;
                         #endregion
                         // Indexes run from 0 to rssi_width * 10 inclusive, one per dB from -140
                         // dBm up to StopPow. For example, StopPow = -20 gives 121 points. The data
@@ -303,6 +305,7 @@ internal partial class Module1
 
                             l++;
                         }
+                        mypen.Dispose();
                     }
                     j++;
                 }
@@ -337,7 +340,10 @@ internal partial class Module1
             // = 3 gives -110.
             float str = -140 + (float)i * f1;
             // Each tick label is shifted 7 px left so that it is roughly centred on its grid line.
-            g.DrawString(str.ToString(), new Font("consolas", 7, FontStyle.Regular), Brushes.DarkGray, (float)(x + (float)i * _rssi_pw + tmp), (float)(y_stop + 2));
+            using (Font tick_font = new Font("consolas", 7, FontStyle.Regular))
+            {
+                g.DrawString(str.ToString(), tick_font, Brushes.DarkGray, (float)(x + (float)i * _rssi_pw + tmp), (float)(y_stop + 2));
+            }
             i++;
         }
 
@@ -553,6 +559,8 @@ internal partial class Module1
                         mypen.Width = pen_width;
 
                         l = 0;
+                        plot_x = 1000;
+                        plot_y = 1000;
                         #endregion
                         // The same 1 dB index range applies here as in the mean chart: 0 to
                         // rssi_width * 10 inclusive.
@@ -646,6 +654,7 @@ internal partial class Module1
 
                             l++;
                         }
+                        mypen.Dispose();
                     }
                     j++;
                 } //sf_spread
@@ -674,7 +683,10 @@ internal partial class Module1
                 tmp = -10;
             }
             float str = -140 + (float)i * (float)f1;
-            g.DrawString((str).ToString(), new Font("consolas", 7, FontStyle.Regular), Brushes.DarkGray, (float)(x + (float)i * _rssi_pw + tmp), (float)(y_stop + 2));
+            using (Font tick_font = new Font("consolas", 7, FontStyle.Regular))
+            {
+                g.DrawString((str).ToString(), tick_font, Brushes.DarkGray, (float)(x + (float)i * _rssi_pw + tmp), (float)(y_stop + 2));
+            }
             i++;
         }
 
@@ -798,9 +810,9 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Draws the legend with its bottom-right corner anchored 10 px inside (x_stop, y_stop). There
-    /// is one row per enabled spreading factor for each enabled frequency, and the frequency blocks
-    /// are separated by 5 px gaps.
+    /// Draws the legend 10 px inside (x_stop, y_stop): the first frequency block ends there and
+    /// further blocks stack below it. There is one row per enabled spreading factor for each
+    /// enabled frequency, and the frequency blocks are separated by 5 px gaps.
     /// </summary>
     internal static void draw_gwt_nrt_gen_legend_box_big(Graphics g, int x_stop, int y_stop, bool[] sf_check, bool[] freq_check,
         bool show_dot, bool thick)
@@ -951,7 +963,10 @@ internal partial class Module1
                             // The label prefix F1 to F4 and the marker shape here match the
                             // frequency index used for marker shapes in the charts. The text is
                             // raised 5 px so that it lines up with the sample line.
-                            g.DrawString("F1_" + get_gw_sf_str(i_spr), new Font("consolas", 7, FontStyle.Regular), Brushes.Black, (float)start_x, (float)(start_y + interval / 2 + interval * i - 5 + space));
+                            using (Font label_font = new Font("consolas", 7, FontStyle.Regular))
+                            {
+                                g.DrawString("F1_" + get_gw_sf_str(i_spr), label_font, Brushes.Black, (float)start_x, (float)(start_y + interval / 2 + interval * i - 5 + space));
+                            }
                             i = i + 1;
                         }
                         if ((i_frq == 1) && (sf_check[i_spr] != false))
@@ -963,7 +978,10 @@ internal partial class Module1
                                 draw_rect_dot(g, mypen, end_x, end_y, 4);
 
                             }
-                            g.DrawString("F2_" + get_gw_sf_str(i_spr), new Font("consolas", 7, FontStyle.Regular), Brushes.Black, (float)start_x, (float)(start_y + interval / 2 + interval * i - 5 + space));
+                            using (Font label_font = new Font("consolas", 7, FontStyle.Regular))
+                            {
+                                g.DrawString("F2_" + get_gw_sf_str(i_spr), label_font, Brushes.Black, (float)start_x, (float)(start_y + interval / 2 + interval * i - 5 + space));
+                            }
                             i = i + 1;
                         }
                         if ((i_frq == 2) && (sf_check[i_spr] != false))
@@ -975,7 +993,10 @@ internal partial class Module1
                                 draw_cros_dot(g, mypen, end_x, end_y, 4);
 
                             }
-                            g.DrawString("F3_" + get_gw_sf_str(i_spr), new Font("consolas", 7, FontStyle.Regular), Brushes.Black, (float)start_x, (float)(start_y + interval / 2 + interval * i - 5 + space));
+                            using (Font label_font = new Font("consolas", 7, FontStyle.Regular))
+                            {
+                                g.DrawString("F3_" + get_gw_sf_str(i_spr), label_font, Brushes.Black, (float)start_x, (float)(start_y + interval / 2 + interval * i - 5 + space));
+                            }
                             i = i + 1;
                         }
                         if ((i_frq == 3) && (sf_check[i_spr] != false))
@@ -987,9 +1008,13 @@ internal partial class Module1
                                 draw_tria_dot(g, mypen, end_x, end_y, 4);
 
                             }
-                            g.DrawString("F4_" + get_gw_sf_str(i_spr), new Font("consolas", 7, FontStyle.Regular), Brushes.Black, (float)start_x, (float)(start_y + interval / 2 + interval * i - 5 + space));
+                            using (Font label_font = new Font("consolas", 7, FontStyle.Regular))
+                            {
+                                g.DrawString("F4_" + get_gw_sf_str(i_spr), label_font, Brushes.Black, (float)start_x, (float)(start_y + interval / 2 + interval * i - 5 + space));
+                            }
                             i = i + 1;
                         }
+                        mypen.Dispose();
                         i_spr++;
                     }
                     space += 5;
