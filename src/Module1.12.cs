@@ -168,6 +168,7 @@ internal unsafe partial class Module1
                             row = row + 1;
                         }
 
+                        pen.Dispose();
                     }
                     // The column advances only for checked frequencies, so unchecked ones leave no
                     // gap.
@@ -227,7 +228,7 @@ internal unsafe partial class Module1
         g.DrawString("CW INTERFERER IMMUNITY", new Font("Calibri", 8, FontStyle.Bold), Brushes.Black, 3, 3);
 
         // The x title is centred using an estimate of about 4 pixels per character.
-        g.DrawString(xTitle, new Font("consolas", 7, FontStyle.Regular), Brushes.DarkGray, (right - left) / 2 - (xTitle.Length * 4 / 2), bottom + 14);
+        g.DrawString(xTitle, new Font("consolas", 7, FontStyle.Regular), Brushes.DarkGray, left + (right - left) / 2 - (xTitle.Length * 4 / 2), bottom + 14);
         g.DrawString(title_str, new Font("consolas", 7, FontStyle.Regular), Brushes.Black, left + 150 + 150, 3);
 
         g.DrawRectangle(Pens.LightGray, left, top, plotWidth, plotHeight);
@@ -236,13 +237,14 @@ internal unsafe partial class Module1
         {
             if (i < xDivs)
                 g.DrawLine(Pens.LightGray, (left + i * xStep), top, left + i * xStep, bottom);
-            if (i >= 0)
+            if (i - 16 >= 0)
                 labelOffset = -7;
             else
                 labelOffset = -10;
             // The labels run from -16 to 16, giving 33 labels for 33 gridline positions. The last
             // vertical line is the frame's right edge.
-            g.DrawString((i - 16).ToString(), new Font("consolas", 7, FontStyle.Regular), Brushes.DarkGray, (left + i * xStep + labelOffset), bottom + 2);
+            using (Font labelFont = new Font("consolas", 7, FontStyle.Regular))
+                g.DrawString((i - 16).ToString(), labelFont, Brushes.DarkGray, (left + i * xStep + labelOffset), bottom + 2);
         }
 
         for (i = 0; i < yDivs; i++)
@@ -356,6 +358,8 @@ internal unsafe partial class Module1
                         }
                         pen.Width = penWidth;
 
+                        prevX = 10000;
+                        prevY = 10000;
                         for (item = 0; item < NUM_ITEMS; item++)
                         {
                             // Flat layout: 3 floats per item, 123 per spreading-factor slot, 861
@@ -388,9 +392,9 @@ internal unsafe partial class Module1
                                             if (freqIdx == 1)
                                                 g.FillRectangle(brush, ptX - 2, ptY - 2, 4, 4);
                                             if (freqIdx == 2)
-                                                g.FillEllipse(brush, ptX - 2, ptY - 2, 4, 4);
+                                                draw_cros_dot(g, pen, (int)ptX, (int)ptY, 4);
                                             if (freqIdx == 3)
-                                                g.FillRectangle(brush, ptX - 2, ptY - 2, 4, 4);
+                                                draw_tria_dot(g, pen, (int)ptX, (int)ptY, 4);
                                         }
                                         else
                                         {
@@ -420,6 +424,7 @@ internal unsafe partial class Module1
                                 }
                             }
                         }
+                        pen.Dispose();
 
                     }
                 }
