@@ -376,6 +376,10 @@ internal partial class Module1
 		catch (Exception)
 		{
 		}
+		if (bitmap != null)
+		{
+			bitmap.Dispose();
+		}
 		// The pause follows every attempt, even a failed save.
 		Sleep(100u);
 	}
@@ -397,6 +401,10 @@ internal partial class Module1
 		}
 		catch (Exception)
 		{
+		}
+		if (bitmap != null)
+		{
+			bitmap.Dispose();
 		}
 		PN.Invalidate();
 		Sleep(100u);
