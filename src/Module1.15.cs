@@ -71,7 +71,7 @@ internal partial class Module1
     internal static unsafe double** create_dbl_ptr(int s1, int s2)
     {
         double** rows = null;
-        rows = (double**)malloc((uint)(s1 * 4));
+        rows = (double**)malloc((uint)(s1 * IntPtr.Size));
         for (int i = 0; i < s1; i++)
         {
             rows[i] = (double*)malloc((uint)(s2 * 8));
