@@ -1325,6 +1325,12 @@ internal partial class Module1
 
         /* delete rtf */
 
+        if (oWordApplication != null)
+        {
+            Object doNotSave = WdSaveOptions.wdDoNotSaveChanges;
+            Object noArg = Type.Missing;
+            try { ((_Application)oWordApplication).Quit(ref doNotSave, ref noArg, ref noArg); } catch (Exception qe) { ex = qe; }
+        }
         oWordApplication = null;
         try
         {
@@ -1337,6 +1343,7 @@ internal partial class Module1
             // attribute, which clears read-only so the DeleteFile call below can remove the file.
             SetFileAttributesA(file_name, 0x20);	// delete-able
             DeleteFile(file_name);
+            Marshal.FreeHGlobal(name_ptr);
         }
         catch (Exception e)
         {
@@ -1348,8 +1355,8 @@ internal partial class Module1
 
 
     /// <summary>
-    /// Converts FnameStr.rtf to FnameStr.pdf with no footer added, then deletes the .rtf. As in
-    /// Create_pdf_doc, exceptions end up in locals and are not rethrown.
+    /// Converts FnameStr.rtf to FnameStr.pdf with no footer added, then deletes the .rtf if that
+    /// succeeded. As in Create_pdf_doc, exceptions end up in locals and are not rethrown.
     /// </summary>
     internal static unsafe void CreatePdf(string FnameStr)
     {
@@ -1383,7 +1390,8 @@ internal partial class Module1
             pMissing = false;
 
             // Open, Activate, SaveAs and Close share one try here. The first failure skips the
-            // rest, including closing the window, and goes straight to the RTF deletion.
+            // rest, including closing the window, and goes straight to quitting Word; the .rtf
+            // is then kept.
             oWordDocument = oWordApplication.Documents.Open
                 (ref filenameRtf,
                     ref pConfirmCon,
@@ -1443,15 +1451,23 @@ internal partial class Module1
             ex1 = e;
         }
 
+        if (oWordApplication != null)
+        {
+            Object doNotSave = WdSaveOptions.wdDoNotSaveChanges;
+            Object noArg = Type.Missing;
+            try { ((_Application)oWordApplication).Quit(ref doNotSave, ref noArg, ref noArg); } catch (Exception qe) { ex2 = qe; }
+        }
 
         /* delete rtf */
 
+        if (ex1 == null)
         try
         {
             IntPtr name_ptr = Marshal.StringToHGlobalAnsi(FnameStr + ".rtf");
             sbyte* file_name = (sbyte*)name_ptr.ToPointer();
             SetFileAttributesA(file_name, 0x20);	// delete-able
             DeleteFile(file_name);
+            Marshal.FreeHGlobal(name_ptr);
         }
         catch (Exception e)
         {
