@@ -48,7 +48,7 @@ internal partial class Module1
         // Hex digits in either case and backspace (8) are allowed. Control characters 3 and 22
         // (Ctrl+C and Ctrl+V) are let through so that copy and paste keep working. Pasted text
         // does not pass through this check.
-        if ((e.KeyChar < 'A' || e.KeyChar > 'F') && (e.KeyChar < 'a' || e.KeyChar > 'f') && (e.KeyChar < 37 || e.KeyChar > 40) && (e.KeyChar < 48 || e.KeyChar > 57) && e.KeyChar != 8 && e.KeyChar != 3 && e.KeyChar != 22)
+        if ((e.KeyChar < 'A' || e.KeyChar > 'F') && (e.KeyChar < 'a' || e.KeyChar > 'f') && (e.KeyChar < 48 || e.KeyChar > 57) && e.KeyChar != 8 && e.KeyChar != 3 && e.KeyChar != 22)
             e.Handled = true;
     }
 
