@@ -182,6 +182,7 @@ internal partial class Module1
 		g.DrawArc(pen, x + width - r - r, y + height - r - r, r * 2, r * 2, 0, 90);
 		g.DrawLine(pen, (float)(x + width), (float)(y + r), (float)(x + width), (float)(y + height - r));
 		g.DrawArc(pen, x, y + height - r - r, r * 2, r * 2, 90, 90);
+		pen.Dispose();
 	}
 
 	/// <summary>
@@ -245,7 +246,7 @@ internal partial class Module1
     internal static void TreeItem_UpDown(int dir, TreeView myTREE)
     {
         TreeView treeView = null;
-        if (myTREE.Nodes.Count < 2)
+        if (myTREE.Nodes.Count < 2 || myTREE.SelectedNode == null)
         {
             return;
         }
@@ -792,7 +793,7 @@ internal partial class Module1
             {
                 continue;
             }
-            for (int sf = 0; sf < 6; sf++)
+            for (int sf = 0; sf < 7; sf++)
             {
                 if (!sf_check[sf])
                 {
@@ -813,11 +814,11 @@ internal partial class Module1
                     {
                         maxInput = item[1];
                     }
-                    if (minOutput > item[2])
+                    if (item[0] == 1f && item[2] < 1000f && minOutput > item[2])
                     {
                         minOutput = item[2];
                     }
-                    if (maxOutput < item[2])
+                    if (item[0] == 1f && item[2] < 1000f && maxOutput < item[2])
                     {
                         maxOutput = item[2];
                     }
@@ -871,7 +872,7 @@ internal partial class Module1
                         break;
                 }
                 pen.Width = penWidth;
-                for (int step = 0; (float)step < xDivisions; step++)
+                for (int step = 0; (float)step < num_pow; step++)
                 {
                     float* item = (float*)((byte*)TXPOW_TEST_RESULT + freq * 14000 + sf * 2000 + step * 20);
                     // Only records whose first float is exactly 1 are plotted; any other flag
@@ -886,10 +887,9 @@ internal partial class Module1
                     // point starts a new segment.
                     if (measured < 1000f)
                     {
-                        // Points are placed by step index, not by their input value. The +1 offset
-                        // keeps step 0 off the left border, and xScale divides cellWidth by
-                        // steppow, so with steppow 1 step 0 sits one cell in.
-                        float pointX = left + ((float)step + pointOffset) * xScale;
+                        // Points are placed by step index, not by their input value, one cell
+                        // per step. The +1 offset puts step 0 one cell in, under its x label.
+                        float pointX = left + ((float)step + pointOffset) * cellWidth;
                         // Screen Y grows downward, so the sign is flipped. A reading equal to yTop
                         // lands on the top border, and each steppow below it moves down by one
                         // cellHeight.
@@ -958,6 +958,7 @@ internal partial class Module1
                         prevY = 1000f;
                     }
                 }
+                pen.Dispose();
             }
         }
         // The ivory strip covers the bottom margin, hiding any curve segments that fell below the
@@ -968,7 +969,10 @@ internal partial class Module1
         for (int i = 0; (float)i < xDivisions + 1f; i++)
         {
             int labelOffset = -7;
-            g.DrawString((xStart + (float)i * xStep).ToString(), new Font("consolas", 7f, FontStyle.Regular), Brushes.DarkGray, left + (float)i * cellWidth + (float)labelOffset, bottom + 2f);
+            using (Font labelFont = new Font("consolas", 7f, FontStyle.Regular))
+            {
+                g.DrawString((xStart + (float)i * xStep).ToString(), labelFont, Brushes.DarkGray, left + (float)i * cellWidth + (float)labelOffset, bottom + 2f);
+            }
         }
         for (int i = 0; (float)i < yDivisions + 1f; i++)
         {
