@@ -156,8 +156,8 @@ internal partial class Module1
                         s1 = 0;
                         while (Convert.ToSingle(s1) < num_pow)
                         {
-                            // This first pass only finds the axis ranges. It reads every point of
-                            // each selected curve, whatever its pass_or_fail value.
+                            // This first pass only finds the axis ranges. The power range uses
+                            // every point; the error range skips failed and no-reading points.
                             item = TXPOW_TEST_RESULT + f1 * 700 + d1 * 100 + s1;
                             pow_error = item->measured - item->setup;
                             if (min_pow > item->setup)
@@ -168,11 +168,11 @@ internal partial class Module1
                             {
                                 max_pow = item->setup;
                             }
-                            if (min_err > pow_error)
+                            if (item->pass_or_fail == 1 && item->measured < 1000 && min_err > pow_error)
                             {
                                 min_err = pow_error;
                             }
-                            if (max_err < pow_error)
+                            if (item->pass_or_fail == 1 && item->measured < 1000 && max_err < pow_error)
                             {
                                 max_err = pow_error;
                             }
@@ -236,8 +236,10 @@ internal partial class Module1
                         // Line width is 2 when thick is set, otherwise 1. The colour follows the
                         // spreading factor index and the marker shape follows the frequency index.
                         p1.Width = res;
+                        last_x = 1000;
+                        last_y = 1000;
                         s1 = 0;
-                        while (Convert.ToSingle(s1) < chart_width)
+                        while (Convert.ToSingle(s1) < num_pow)
                         {
                             item = TXPOW_TEST_RESULT + f1 * 700 + d1 * 100 + s1;
                             // A point that did not pass is skipped but leaves last_x and last_y as
@@ -250,9 +252,9 @@ internal partial class Module1
                                 // last_x so the line is broken instead of joined across the gap.
                                 if (measured < 1000)
                                 {
-                                    // Point s1 is placed s1+1 units right of the box edge. Each
-                                    // unit is one cell divided by steppow.
-                                    post_x = box_x + (Convert.ToSingle(s1) + b_temp) * x_unit;
+                                    // Point s1 is placed s1+1 cells right of the box edge, one
+                                    // cell per power step, under its x label.
+                                    post_x = box_x + (Convert.ToSingle(s1) + b_temp) * cb_x;
                                     // y_top sits on the top grid line. Each dB below it moves down
                                     // cell_height/steppow pixels, so an error of y_top - steppow
                                     // lands one cell down.
@@ -327,6 +329,7 @@ internal partial class Module1
                             }
                             s1 = s1 + 1;
                         }//for end
+                        p1.Dispose();
                     }
                     d1 = d1 + 1;
                 }//for end
@@ -436,7 +439,7 @@ internal partial class Module1
         mkx = cell_height / y_step;
         legend_width = 80;
         x_str = "SIGNAL LEVEL (dBm)";
-        g.DrawString("SNR vs. POWER", new Font("Calibri", 8, FontStyle.Bold), Brushes.Black, 21, 3);
+        using (Font fnt = new Font("Calibri", 8, FontStyle.Bold)) g.DrawString("SNR vs. POWER", fnt, Brushes.Black, 21, 3);
         g.DrawRectangle(Pens.LightGray, box_x, box_y, mx1, mx2);
 
         i = 0;
@@ -512,6 +515,8 @@ internal partial class Module1
                                 break;
                         }//switch end
                         p1.Width = res;
+                        last_x = 1000;
+                        last_y = 1000;
                         j = 0;
                         while (Convert.ToSingle(j) < chart_width * 10 + 1)
                         {
@@ -596,6 +601,7 @@ internal partial class Module1
                             }
                             j = j + 1;
                         }
+                        p1.Dispose();
                     }
                     d1 = d1 + 1;
                 }//for
@@ -605,8 +611,8 @@ internal partial class Module1
         b = Brushes.Ivory;
         g.FillRectangle(b, 1, mx4, PN.Width, PN.Height - mx4 - 1.0F);
         //写X轴内容
-        g.DrawString(x_str, new Font("consolas", 7, FontStyle.Regular), Brushes.DarkGray, (mx3 - box_x) / 2 - Convert.ToSingle(x_str.Length / 2), mx4 + 14);
-        g.DrawString(title_str, new Font("consolas", 7, FontStyle.Regular), Brushes.Black, box_x + 150, 3);
+        using (Font fnt = new Font("consolas", 7, FontStyle.Regular)) g.DrawString(x_str, fnt, Brushes.DarkGray, (mx3 - box_x) / 2 - Convert.ToSingle(x_str.Length / 2), mx4 + 14);
+        using (Font fnt = new Font("consolas", 7, FontStyle.Regular)) g.DrawString(title_str, fnt, Brushes.Black, box_x + 150, 3);
 
         i = 0;
         while (Convert.ToSingle(i) < chart_width + 1)
@@ -622,7 +628,7 @@ internal partial class Module1
             // Each x label is 10 dB more than the one before it, from -140 dBm, matching one cell
             // per 10 dB.
             label = -140 + Convert.ToSingle(i) * x_step;
-            g.DrawString(label.ToString(), new Font("consolas", 7, FontStyle.Regular), Brushes.DarkGray, box_x + Convert.ToSingle(i) * cb_x + add, mx4 + 2);
+            using (Font fnt = new Font("consolas", 7, FontStyle.Regular)) g.DrawString(label.ToString(), fnt, Brushes.DarkGray, box_x + Convert.ToSingle(i) * cb_x + add, mx4 + 2);
             i = i + 1;
         }
         i = 0;
@@ -652,7 +658,7 @@ internal partial class Module1
             }
             if (label_off != 0)
             {
-                g.DrawString(label_txt, new Font("consolas", 7, FontStyle.Regular), Brushes.DarkGray, box_x - label_off, box_y - 7 + Convert.ToSingle(i) * cell_height);
+                using (Font fnt = new Font("consolas", 7, FontStyle.Regular)) g.DrawString(label_txt, fnt, Brushes.DarkGray, box_x - label_off, box_y - 7 + Convert.ToSingle(i) * cell_height);
             }
             i = i + 1;
         }
@@ -895,6 +901,7 @@ internal partial class Module1
                             }
                             i = i + 1;
                         }
+                        p1.Dispose();
                     }//pass,fail is 0
                     d1 = d1 + 1;
                 }//for
