@@ -645,9 +645,8 @@ namespace PritaVel
                 ini_file.IniWriteValue("UTIL_GW", "TEST_SCR", perf.gCurGwTestSel);               
 
                 // The selected item is written, not the first one. If items exist but none is
-                // selected, SelectedIndex is -1 and the lookup throws. The outer catch then logs
-                // it, and the keys after it, including the theme, are not written.
-                if (CB_DUT_RS232_COMP.Items.Count > 0)
+                // selected, "NONE" is written as when the list is empty.
+                if ((CB_DUT_RS232_COMP.Items.Count > 0) && (CB_DUT_RS232_COMP.SelectedIndex >= 0))
                 {
                     ini_file.IniWriteValue("RS232", "COM_PORT", CB_DUT_RS232_COMP.Items[CB_DUT_RS232_COMP.SelectedIndex].ToString());
                 }
