@@ -266,7 +266,7 @@ namespace PritaVel
 
                             descIni.IniWriteValue("ED_CLK", string.Format("STEP_{0:D2}", idx), perf.LORA_PERF_CLK_TESTED_STEP_OFS[idx]);
                             descIni.IniWriteValue("ED_CLK", string.Format("PKT_{0:D2}", idx), perf.LORA_PERF_CLK_TESTED_NUM_PKT[idx]);
-                            descIni.IniWriteValue("ED_CLK", string.Format("TARGET_PER_{0:F3}", idx), perf.LORA_PERF_CLK_TESTED_TARGET_PER[idx]);
+                            descIni.IniWriteValue("ED_CLK", string.Format("TARGET_PER_{0:D2}", idx), perf.LORA_PERF_CLK_TESTED_TARGET_PER[idx]);
 
                             msg_txt_txt += string.Format("STEP{0}={1}\n", idx, perf.LORA_PERF_CLK_TESTED_STEP_OFS[idx]);
                             msg_txt_txt += string.Format("PKT{0}={1}\n", idx, perf.LORA_PERF_CLK_TESTED_NUM_PKT[idx]);
