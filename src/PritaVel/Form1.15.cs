@@ -25,7 +25,7 @@ namespace PritaVel
     {
         /// <summary>
         /// Rebuilds the CW interference result view from fname. If INIFile throws, the method
-        /// returns with only the log cleared and no flag changed. The condition summary goes to
+        /// returns with only the log and RTB_TMP cleared and no flag changed. The condition summary goes to
         /// RTB_TMP, and read_gw_cw_inf_data_only appends the per-step data after it. Only then is
         /// RTB_TMP copied into RTB_GW_TESTING_LOG, so the copy must stay after the data read.
         /// </summary>
@@ -35,6 +35,7 @@ namespace PritaVel
             int i = 0;
             int tested_num = 0;
 
+            RTB_TMP.Clear();
             RTB_GW_TESTING_LOG.Clear();
             ini gw_ini = new ini();
 
