@@ -370,8 +370,8 @@ namespace PritaVel
 
         /// <summary>
         /// Loads the ping-slot limits only when the device type contains "END" and the class
-        /// contains "Class B". Otherwise it just raises and clears the flag. Unlike the RX1 and RX2
-        /// loaders, the rounding call here runs while the flag is still 1.
+        /// contains "Class B". Otherwise it just raises and clears the flag. Like the RX1 and RX2
+        /// loaders, it clears the flag before the rounding call.
         /// </summary>
         private void set_edt_per_ping_value_from_testing_mem()
         {
@@ -387,6 +387,7 @@ namespace PritaVel
                 set_decimal_val(NUM_PERF_SENS_STEP_NUMBER, perf.LORA_PERF_PING_TESTING_NUM_POW[0]);
                 set_decimal_val(NUM_PERF_SENS_TARGET_PER, perf.LORA_PERF_PING_TESTING_TARGET_PER[0]);
                 set_decimal_val(NUM_PERF_SENS_POW_REPEAT_NUMBER, perf.LORA_PERF_PING_TESTING_NUM_PACKET[0]);
+                dorribex.gOpeningDutDataflag = 0;
                 change_per_start_stop_pow();
             }
             dorribex.gOpeningDutDataflag = 0;
@@ -410,6 +411,7 @@ namespace PritaVel
                 set_decimal_val(NUM_PERF_SENS_STEP_NUMBER, perf.LORA_PERF_RXC_TESTING_NUM_POW[0]);
                 set_decimal_val(NUM_PERF_SENS_TARGET_PER, perf.LORA_PERF_RXC_TESTING_TARGET_PER[0]);
                 set_decimal_val(NUM_PERF_SENS_POW_REPEAT_NUMBER, perf.LORA_PERF_RXC_TESTING_NUM_PACKET[0]);
+                dorribex.gOpeningDutDataflag = 0;
                 change_per_start_stop_pow();
             }
             dorribex.gOpeningDutDataflag = 0;
