@@ -497,8 +497,8 @@ namespace PritaVel
 
         /// <summary>
         /// Rebuilds both gateway grids for the region on the label and writes the perfCtrl UL/DL
-        /// ABP tables and the DL target list. The loops run over indexes 0 up to the count of set
-        /// bits in the low eight mask bits, and a row is added only for an index whose bit is set.
+        /// ABP tables and the DL target list. The loops run over indexes 0 up to the highest set
+        /// bit in the low eight mask bits, and a row is added only for an index whose bit is set.
         /// Regions without a branch, such as US, AU and CN, are left with empty grids.
         /// </summary>
         private void init_gwt_abp_ul_dl_ch_list_in_cfg_win(int mask)
@@ -627,7 +627,7 @@ namespace PritaVel
                 {
                     // AS frequencies come from the typed lines of the rich text boxes, one line
                     // per index, rather than from a formula.
-                    string text = RTB_UL_CH_LISTUP.Lines[num4];
+                    string text = num4 < RTB_UL_CH_LISTUP.Lines.Length ? RTB_UL_CH_LISTUP.Lines[num4] : "";
                     try
                     {
                         // double.Parse uses the current culture; a line that fails to parse leaves
@@ -645,7 +645,7 @@ namespace PritaVel
                 }
                 for (int num5 = 0; num5 < num; num5++)
                 {
-                    string text2 = RTB_DL_CH_LISTUP.Lines[num5];
+                    string text2 = num5 < RTB_DL_CH_LISTUP.Lines.Length ? RTB_DL_CH_LISTUP.Lines[num5] : "";
                     try
                     {
                         perf.gCommon_gwt_dl_abp_ch_list[num5] = double.Parse(text2);
@@ -686,15 +686,15 @@ namespace PritaVel
         }
 
         /// <summary>
-        /// Counts the set bits in the low eight bits of mask and ignores higher bits. For example,
-        /// 0x07 gives 3 and 0xFF gives 8.
+        /// Gives one past the highest set bit in the low eight bits of mask and ignores higher
+        /// bits. For example, 0x07 gives 3, 0x05 gives 3 and 0xFF gives 8.
         /// </summary>
         private int get_iter_from_mask(int mask)
         {
             int result = 0;
             for (int i = 0; i < 8; i++)
             {
-                result = (((mask >> i) & 0x1) == 1) ? (result + 1) : result;
+                result = (((mask >> i) & 0x1) == 1) ? (i + 1) : result;
             }
             return result;
         }
