@@ -223,8 +223,8 @@ namespace PritaVel
                 // column by the channel index, and then the NUM_AS_FREQ_OFS offset is added.
                 if (this.GetText(this.LB_CFG_REGION).Contains("AS"))
                 {
-                    // Both AS branches fill the grids the same way, by table lookup plus offset.
-                    // They differ only in the value they write to the PER frequency list.
+                    // Both AS branches fill the grids and the PER frequency list the same way, by
+                    // table lookup plus offset.
                     if (this.CB_AS_CH_MODE.Text.Contains("AS_923-4"))
                     {
                         for (int i = temp; i < rows; i++)
@@ -275,7 +275,7 @@ namespace PritaVel
                             {
                                 object[] row = { "UL_CH_" + i.ToString("D2"), (this.perf.AS_DEFAULT_FREQ_923[this.CB_AS_CH_MODE.SelectedIndex, i] + ((float)this.NUM_AS_FREQ_OFS.Value)).ToString("F4").Replace(this.gSepChar, ".") };
                                 this.DGRID_GW_DL_CH_LIST.Rows.Add(row);
-                                this.perf.gPER_TESTING_TARGET_DL_FREQ_LIST[i] = this.perf.AS_DEFAULT_FREQ_923[this.CB_AS_CH_MODE.SelectedIndex, 0] + (0.2 * (double)i);
+                                this.perf.gPER_TESTING_TARGET_DL_FREQ_LIST[i] = this.perf.AS_DEFAULT_FREQ_923[this.CB_AS_CH_MODE.SelectedIndex, i] + ((float)this.NUM_AS_FREQ_OFS.Value);
                             }
                         }
                     }
@@ -551,11 +551,11 @@ namespace PritaVel
                 this.myDebug_msg("getting MFG from mem");
                 this.TB_NST_FSK_SWORD.Text = this.nst.NST_MFG_FSK_SWORD;
                 this.TB_MFG_PAYLOAD.Text = this.nst.NST_MFG_PL;
-                // The copy runs before NUM_NST_RX_GAIN_WARN_TO is loaded from memory on the next
-                // lines, so NUM_RX_GAIN_WARN_TO gets the value that control held before this call.
-                this.NUM_RX_GAIN_WARN_TO.Value = this.NUM_NST_RX_GAIN_WARN_TO.Value;
                 this.set_combobx_sel(this.CB_NST_INIT_RX_G, this.nst.gMfg_rx_g);
                 this.set_decimal_val(this.NUM_NST_RX_GAIN_WARN_TO, this.nst.gMfg_rx_gain_warn_to);
+                // The copy runs after NUM_NST_RX_GAIN_WARN_TO is loaded from memory, so
+                // NUM_RX_GAIN_WARN_TO gets the stored MFG value.
+                this.NUM_RX_GAIN_WARN_TO.Value = this.NUM_NST_RX_GAIN_WARN_TO.Value;
                 this.set_combobx_sel(this.CB_MFG_SIG_MODE, this.nst.gMfg_sig_mode);
                 this.set_combobx_sel(this.CB_MFG_NETWORT, this.nst.gMfg_network);
                 this.set_combobx_sel(this.CB_MFG_SF, this.nst.gMfg_sf);
