@@ -33,8 +33,8 @@ namespace PritaVel
         /// </summary>
         int read_gw_fofs_data_only(ini my_ini, RichTextBox myRTB, bool read_all = false)
         {
-            // myRTB is used only to choose this text code. The listing itself is always appended
-            // to richTextBox1 at the end.
+            // myRTB chooses this text code and receives the listing, which is appended at the
+            // end.
             int sbox_text = (myRTB == RTB_TMP) ? TMP_TEXT : GW_AUTO_SBOX_TEXT;
             string[] gw_st_buf = new string[2];
             int i;
@@ -148,7 +148,7 @@ namespace PritaVel
                     }
                 }
             }
-            myAddText(richTextBox1, sbox_text, ts.ToString());
+            myAddText(myRTB, sbox_text, ts.ToString());
 
             // Set after every call, so a later call skips re-parsing PER and FOFS.
             perf.read_gwt_nrt_per_fofs_data_done = 1;
@@ -522,7 +522,7 @@ namespace PritaVel
 
                 int elap_t = get_gwnr_item_test_time(test_ini);
                 // The elapsed-time label is refreshed only while the gateway auto-test sub-tab is
-                // showing. The condition block below prints the label's current text either way.
+                // showing. The condition block below prints this file's elapsed time either way.
                 if ((TAB_MAIN_MENU.SelectedTab == TAB_PERF) && (TAB_PERF_SUB.SelectedTab == TAB_PERF_GW_AUTO_TEST))
                 {
                     LB_ELAPSED_TIME_CURR_ITEM.Text = time_to_string(elap_t);
@@ -546,13 +546,13 @@ namespace PritaVel
                 myAddText(RTB_TMP, TMP_TEXT, "\t" + "FREQUENCY OFFSET STOP" + "       \t:\t" + "+40" + "\t" + "ppm" + "\n");
                 myAddText(RTB_TMP, TMP_TEXT, "\t" + "FREQUENCY OFFSET STEP" + "       \t:\t" + "+1.0" + "\t" + "ppm" + "\n");
                 myAddText(RTB_TMP, TMP_TEXT, "\t" + "NUMBER OF PACKETS" + "           \t:\t" + perf.gGwFofsTestedPkt.ToString() + "\n");
-                myAddText(RTB_TMP, TMP_TEXT, "\t" + "ELAPSED TIME" + "                \t:\t" + LB_ELAPSED_TIME_CURR_ITEM.Text + "\n");
+                myAddText(RTB_TMP, TMP_TEXT, "\t" + "ELAPSED TIME" + "                \t:\t" + time_to_string(elap_t) + "\n");
                 myAddText(RTB_TMP, TMP_TEXT, RESULT_SUMMARY_BOX_LINE);
 
                 copy_rtf_to_rtf(RTB_TMP, RTB_GW_TESTING_LOG);
 
-                // This call's text goes to richTextBox1 under the code chosen for a box other than
-                // RTB_TMP.
+                // This call's text goes to the gateway log under the code chosen for a box other
+                // than RTB_TMP.
                 read_number_tested = read_gw_fofs_data_only(test_ini, RTB_GW_TESTING_LOG);
                 RTB_GW_TESTING_LOG.SelectionLength = 0;
 
