@@ -183,7 +183,7 @@ public partial class Form1 : Form
         CefSettings cefSettings = new CefSettings();
 
         // dir_locales was created above before it is handed to LocalesDirPath. Any exception in
-        // this block is swallowed, and that also skips RptChrome.CreateControl.
+        // this block is shown in a message box, and that also skips RptChrome.CreateControl.
         try
         {
             //no gpu : pause error
@@ -202,8 +202,9 @@ public partial class Form1 : Form
             //cef 초기화
             RptChrome.CreateControl();
         }
-        catch
+        catch (Exception ex)
         {
+            MessageBox.Show("Report browser initialization failed: " + ex.Message);
         }
         //=================================================================
         //프로그램 공통 설정 init
