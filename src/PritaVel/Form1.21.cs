@@ -636,7 +636,6 @@ namespace PritaVel
             }
             gLB_CLICKED_TARGET_MASK.Text = "(0x" + maskVal.ToString("X") + ")";
             perf.gTargetMask_ck_en = prevCkEn;
-            perf.gTargetMask_ck_en = 1;
         }
 
         /// <summary>
