@@ -560,15 +560,14 @@ namespace PritaVel
                     perf.gPER_TESTING_TARGET_DL_FREQ_LIST[i] = (float)(923.3 + (double)(0.6 * i));
                 }
 
-                // The channel numbers shift with the group (8*g + i), but the frequency comes only
-                // from AU_DEFAULT_FREQ[i]. The same frequencies are therefore printed for every
-                // group.
+                // The channel numbers shift with the group (8*g + i), and the frequency is
+                // AU_DEFAULT_FREQ[i] shifted by 1.6*g MHz, so each group prints its own frequencies.
                 for (int i = 0; i < gBASE_CH_NUM; i++)
-                    RTB_UL_CH_LISTUP.AppendText("UL_CH_" + (i + 8 * CB_RF_CHGRP.SelectedIndex).ToString("D2") + "  " + (perf.AU_DEFAULT_FREQ[i]).ToString("F4").Replace(gSepChar, ".") + "\n");
+                    RTB_UL_CH_LISTUP.AppendText("UL_CH_" + (i + 8 * CB_RF_CHGRP.SelectedIndex).ToString("D2") + "  " + (perf.AU_DEFAULT_FREQ[i] + (double)(1.6 * CB_RF_CHGRP.SelectedIndex)).ToString("F4").Replace(gSepChar, ".") + "\n");
 
                 // The wide channel's frequency is read from AU_DEFAULT_FREQ[8], so that table
                 // needs at least nine entries.
-                RTB_UL_CH_LISTUP.AppendText("UL_CH_" + (64 + CB_RF_CHGRP.SelectedIndex).ToString("D2") + "  " + (perf.AU_DEFAULT_FREQ[8]).ToString("F4").Replace(gSepChar, ".") + "\n");
+                RTB_UL_CH_LISTUP.AppendText("UL_CH_" + (64 + CB_RF_CHGRP.SelectedIndex).ToString("D2") + "  " + (perf.AU_DEFAULT_FREQ[8] + (double)(1.6 * CB_RF_CHGRP.SelectedIndex)).ToString("F4").Replace(gSepChar, ".") + "\n");
             }
             else if (GetText(LB_CFG_DUT_TYPE).Contains("GATEWAY"))
             {
