@@ -377,12 +377,16 @@ namespace PritaVel
             }
         }
         /// <summary>
-        /// Loads all six CN gateway masks from perf into the fields and shows every field. Fields 4
-        /// and 5 are raised to 65535 first, so that a stored 16-bit value is not rejected by a
+        /// Loads all six CN gateway masks from perf into the fields and shows every field. All six
+        /// fields are raised to 65535 first, so that a stored 16-bit value is not rejected by a
         /// lower limit left over from 8-channel mode.
         /// </summary>
         private void set_gw_ch_mask_val_cn()
         {
+            NUM_RF_CH_MASK_0.Maximum = 65535;
+            NUM_RF_CH_MASK_1.Maximum = 65535;
+            NUM_RF_CH_MASK_2.Maximum = 65535;
+            NUM_RF_CH_MASK_3.Maximum = 65535;
             NUM_RF_CH_MASK_4.Maximum = 65535;
             NUM_RF_CH_MASK_5.Maximum = 65535;
 
