@@ -403,9 +403,9 @@ namespace PritaVel
 								}
 							}
 
-							// Downlink entries 0 to 31 run from 483.9 to 490.1 MHz and appear only
-							// under the 64-channel option.
-							for (i = 0; i < 32; i++)
+							// Downlink entries 0 to 31 run from 483.9 to 490.1 MHz and appear under
+							// the 64-channel option; entries 32 to 63 appear under the second-half option.
+							for (i = 0; i < 64; i++)
 							{
 								f = 483.9 + i * 0.2;
 								if (CK_ED_64CH.Checked && i < 32)
@@ -522,9 +522,9 @@ namespace PritaVel
 							for (int i = 0; i < gBASE_CH_NUM; i++)
 							{
 								RTB_UL_CH_LISTUP.AppendText("UL_CH_" + (i + gBASE_CH_NUM * ch_order).ToString("D2") + "  " + ((base_cf + 0.2 * (i + gBASE_CH_NUM * (ch_order % 4)))).ToString("F4").Replace(gSepChar, ".") + "\n");
-								// The target table uses 470.3 MHz plus 8 channels per group for
-								// every ch_order, whatever base_cf is.
-								perf.gPER_TESTING_TARGET_DL_FREQ_LIST[i] = (float)(470.3 + 0.2 * (i + 8 * ch_order));
+								// The target table uses base_cf plus 8 channels per group within
+								// the half.
+								perf.gPER_TESTING_TARGET_DL_FREQ_LIST[i] = (float)(base_cf + 0.2 * (i + 8 * (ch_order % 4)));
 							}
 							for (int i = 0; i < gBASE_CH_NUM; i++)
 							{
@@ -551,7 +551,7 @@ namespace PritaVel
 							for (int i = 0; i < gBASE_CH_NUM; i++)
 							{
 								RTB_UL_CH_LISTUP.AppendText("UL_CH_" + (i + gBASE_CH_NUM * ch_order).ToString("D2") + "  " + ((base_cf + 0.2 * (i + gBASE_CH_NUM * (ch_order % 4)))).ToString("F4").Replace(gSepChar, ".") + "\n");
-								perf.gPER_TESTING_TARGET_DL_FREQ_LIST[i] = (float)(476.9 + 0.2 * (i + 8 * ch_order));
+								perf.gPER_TESTING_TARGET_DL_FREQ_LIST[i] = (float)(base_cf + 0.2 * (i + 8 * (ch_order % 4)));
 							}
 							for (int i = 0; i < gBASE_CH_NUM; i++)
 							{
@@ -819,8 +819,8 @@ namespace PritaVel
 				else if (GetText(LB_CFG_LORA_VER).Contains("1.0.4") || GetText(LB_CFG_LORA_VER).Contains("1.1"))
 				{
 					// On newer versions, gateway lists are gated by masks 0 to 3, with bit b of
-					// mask k enabling channel 16k + b. Each frequency formula uses that full
-					// channel number.
+					// mask k enabling channel 16k + b. Each frequency formula uses that
+					// channel number, counted from 32 in an upper half.
 					if (LB_CN_AS_CH_PLAN.Text.Contains("20M_A"))
 					{
 						base_f_rx2 = 486.9;
@@ -843,16 +843,16 @@ namespace PritaVel
 						{
 							if ((((int)NUM_RF_CH_MASK_2.Value >> (i - 32)) & 0x01) == 1)
 							{
-								// For masks 2 and 3 the frequency is 503.3 + 0.2 × i with i from
-								// 32 up; bit 0 of mask 2 lists UL_CH_32 at 509.7 MHz.
-								RTB_UL_CH_LISTUP.AppendText(String.Format("UL_CH_{0:D2}  {1}\n", i, (503.3 + 0.2 * i).ToString("F4").Replace(gSepChar, ".")));
+								// For masks 2 and 3 the frequency is 503.5 + 0.2 × (i - 32) with i
+								// from 32 up; bit 0 of mask 2 lists UL_CH_32 at 503.5 MHz.
+								RTB_UL_CH_LISTUP.AppendText(String.Format("UL_CH_{0:D2}  {1}\n", i, (503.5 + 0.2 * (i - 32)).ToString("F4").Replace(gSepChar, ".")));
 							}
 						}
 						for (int i = 48; i < 64; i++)
 						{
 							if ((((int)NUM_RF_CH_MASK_3.Value >> (i - 48)) & 0x01) == 1)
 							{
-								RTB_UL_CH_LISTUP.AppendText(String.Format("UL_CH_{0:D2}  {1}\n", i, (503.3 + 0.2 * i).ToString("F4").Replace(gSepChar, ".")));
+								RTB_UL_CH_LISTUP.AppendText(String.Format("UL_CH_{0:D2}  {1}\n", i, (503.5 + 0.2 * (i - 32)).ToString("F4").Replace(gSepChar, ".")));
 							}
 						}
 
@@ -890,7 +890,7 @@ namespace PritaVel
 					else if (LB_CN_AS_CH_PLAN.Text.Contains("20M_B"))
 					{
 						// 20M_B uses one formula for both directions: 476.9 + 0.2n MHz for n below
-						// 32 and 496.9 + 0.2n MHz from 32 up. RX2 is chosen by ch_order.
+						// 32 and 496.9 + 0.2(n - 32) MHz from 32 up. RX2 is chosen by ch_order.
 						base_f_rx2 = ((ch_order < 4) ? 478.3 : 498.3);
 
 						for (int i = 0; i < 16; i++)
@@ -911,14 +911,14 @@ namespace PritaVel
 						{
 							if ((((int)NUM_RF_CH_MASK_2.Value >> (i - 32)) & 0x01) == 1)
 							{
-								RTB_UL_CH_LISTUP.AppendText(String.Format("UL_CH_{0:D2}  {1}\n", i, (496.9 + 0.2 * i).ToString("F4").Replace(gSepChar, ".")));
+								RTB_UL_CH_LISTUP.AppendText(String.Format("UL_CH_{0:D2}  {1}\n", i, (496.9 + 0.2 * (i - 32)).ToString("F4").Replace(gSepChar, ".")));
 							}
 						}
 						for (int i = 48; i < 64; i++)
 						{
 							if ((((int)NUM_RF_CH_MASK_3.Value >> (i - 48)) & 0x01) == 1)
 							{
-								RTB_UL_CH_LISTUP.AppendText(String.Format("UL_CH_{0:D2}  {1}\n", i, (496.9 + 0.2 * i).ToString("F4").Replace(gSepChar, ".")));
+								RTB_UL_CH_LISTUP.AppendText(String.Format("UL_CH_{0:D2}  {1}\n", i, (496.9 + 0.2 * (i - 32)).ToString("F4").Replace(gSepChar, ".")));
 							}
 						}
 
@@ -940,14 +940,14 @@ namespace PritaVel
 						{
 							if ((((int)NUM_RF_CH_MASK_2.Value >> (i - 32)) & 0x01) == 1)
 							{
-								RTB_DL_CH_LISTUP.AppendText(String.Format("DL_CH_{0:D2}  {1}\n", i, (496.9 + 0.2 * i).ToString("F4").Replace(gSepChar, ".")));
+								RTB_DL_CH_LISTUP.AppendText(String.Format("DL_CH_{0:D2}  {1}\n", i, (496.9 + 0.2 * (i - 32)).ToString("F4").Replace(gSepChar, ".")));
 							}
 						}
 						for (int i = 48; i < 64; i++)
 						{
 							if ((((int)NUM_RF_CH_MASK_3.Value >> (i - 48)) & 0x01) == 1)
 							{
-								RTB_DL_CH_LISTUP.AppendText(String.Format("DL_CH_{0:D2}  {1}\n", i, (496.9 + 0.2 * i).ToString("F4").Replace(gSepChar, ".")));
+								RTB_DL_CH_LISTUP.AppendText(String.Format("DL_CH_{0:D2}  {1}\n", i, (496.9 + 0.2 * (i - 32)).ToString("F4").Replace(gSepChar, ".")));
 							}
 						}
 					}
