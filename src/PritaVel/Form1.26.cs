@@ -32,7 +32,8 @@ namespace PritaVel {
             // SelectedIndex is only set when the combo box has items, because Windows Forms throws
             // for an index at or beyond Items.Count; with an empty list the text and count are
             // logged instead, and the stored entry must also be below Items.Count.
-            if (CB_CFG_RX2_DR.Items.Count > 0) {
+            if (CB_CFG_RX2_DR.Items.Count > 0
+                && perf.LORA_CFG_RX2_TESTED_DR[CB_LORA_REGION.SelectedIndex] < CB_CFG_RX2_DR.Items.Count) {
                 CB_CFG_RX2_DR.SelectedIndex = perf.LORA_CFG_RX2_TESTED_DR[CB_LORA_REGION.SelectedIndex];
             } else {
                 sTmp = "set_rx2_freq_dr_ato_region() " +
