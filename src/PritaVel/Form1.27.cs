@@ -766,14 +766,14 @@ namespace PritaVel
                 CB_MFG_SIG_MODE.Items.Add("LORA");
                 CB_MFG_SIG_MODE.Items.Add("FSK");
                 CB_MFG_SIG_MODE.Items.Add("CW");
-                CB_MFG_SIG_MODE.SelectedIndex = (backup_mode > (CB_MFG_SIG_MODE.Items.Count - 1)) ? 0 : backup_mode;
+                CB_MFG_SIG_MODE.SelectedIndex = (backup_mode < 0 || backup_mode > (CB_MFG_SIG_MODE.Items.Count - 1)) ? 0 : backup_mode;
                 CB_MFG_SIG_MODE.Text = CB_MFG_SIG_MODE.Items[CB_MFG_SIG_MODE.SelectedIndex].ToString();
             }
             else {
                 CB_MFG_SIG_MODE.Items.Clear();
                 CB_MFG_SIG_MODE.Items.Add("LORA");
                 CB_MFG_SIG_MODE.Items.Add("FSK");
-                CB_MFG_SIG_MODE.SelectedIndex = (backup_mode > (CB_MFG_SIG_MODE.Items.Count - 1)) ? 0 : backup_mode;
+                CB_MFG_SIG_MODE.SelectedIndex = (backup_mode < 0 || backup_mode > (CB_MFG_SIG_MODE.Items.Count - 1)) ? 0 : backup_mode;
                 CB_MFG_SIG_MODE.Text = CB_MFG_SIG_MODE.Items[CB_MFG_SIG_MODE.SelectedIndex].ToString();
             }
             // The SF setup and window resize run after the list is rebuilt, so they see the newly
