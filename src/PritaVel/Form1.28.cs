@@ -264,8 +264,16 @@ namespace PritaVel
             if (rwc.gGenReport == 1)
             {
                 // create report and save file to html
-                using (StreamWriter outputFile = new StreamWriter(saveFileDialog1.FileName))
-                    outputFile.WriteLine(sb.ToString());
+                try
+                {
+                    using (StreamWriter outputFile = new StreamWriter(saveFileDialog1.FileName))
+                        outputFile.WriteLine(sb.ToString());
+                }
+                catch
+                {
+                    remov_wait_win();
+                    throw;
+                }
 
                 myDebug_msg("show_fuota_rwc_result_as_html() end\n");
                 try
