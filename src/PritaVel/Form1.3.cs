@@ -391,7 +391,7 @@ namespace PritaVel
         {
             bool rftn = false;
 
-            const string pattern = @" ([1-9]|[1-9,0-9]|1[0-9,0-9]|2[0-4,0-9]|25[0-5])(.([0-9]|[1-9,0-9]|1[0-9,0-9]|2[0-4,0-9]|25[0-5])){3}$";
+            const string pattern = @"([1-9]|[1-9,0-9]|1[0-9,0-9]|2[0-4,0-9]|25[0-5])(.([0-9]|[1-9,0-9]|1[0-9,0-9]|2[0-4,0-9]|25[0-5])){3}$";
 
             Regex r = new Regex(pattern);
 
@@ -669,7 +669,7 @@ namespace PritaVel
             nst.gNst_Sa_fcnt_avg_n = (int)NUM_NST_SA_FCNT_AVG.Value;
             nst.gNst_Sa_implicit_hd = CB_NST_IMPLICIT_HD.SelectedIndex;
             nst.gNst_Sa_implicit_hd_cr = CB_NST_IMPLICIT_HD_CR.SelectedIndex;
-            nst.gNst_Sa_implicit_hd_cr = CB_NST_IMPLICIT_HD_CRC.SelectedIndex;
+            nst.gNst_Sa_implicit_hd_crc = CB_NST_IMPLICIT_HD_CRC.SelectedIndex;
             nst.gNst_Sa_implicit_hd_sz = (int)NUM_NST_IMPLICIT_HD_SZ.Value;
         }
 
