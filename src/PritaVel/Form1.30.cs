@@ -66,6 +66,8 @@ namespace PritaVel
 
                 // Matching is by substring of the label text. The end-device and gateway checks
                 // are two separate ifs, so a label containing both texts would run both blocks.
+                try
+                {
                 if (GetText(LB_CFG_DUT_TYPE).Contains("END DEVICE"))
                 {
                     // Classes are tested in the order B, C, A, and the first match wins. Class
@@ -132,8 +134,8 @@ namespace PritaVel
                         if (perf.PERF_TESTED_WAN_VER_STR.Contains("1.0.2") || perf.PERF_TESTED_WAN_VER_STR.Contains("1.0.3"))
                         {
                             // The saved index goes straight into SelectedIndex. An index outside
-                            // the item list throws, and the outer catch then skips every later
-                            // read in the try block.
+                            // the item list throws, and the catch around the end-device block then
+                            // skips the rest of that block.
                             CB_PERF_PER_SCENARIO.SelectedIndex = pf.IniReadValue("RX1_PER", "SCENARIO", CB_PERF_PER_SCENARIO.SelectedIndex);
                             CB_PERF_PER_SCENARIO.Text = CB_PERF_PER_SCENARIO.Items[CB_PERF_PER_SCENARIO.SelectedIndex].ToString();
                             perf.CB_PERF_PER_SCENARIO = CB_PERF_PER_SCENARIO.SelectedIndex;
@@ -296,6 +298,11 @@ namespace PritaVel
                         }
 
                     }
+                }
+                }
+                catch (Exception e6)
+                {
+                    myDebug_msg("reading err open_ini_perf_parm() " + e6.Message);
                 }
 
                 // Unlike the end-device block, every read here has its own empty catch. A failed
@@ -619,7 +626,7 @@ namespace PritaVel
             }
             catch (Exception e5)
             {
-                myDebug_msg("reading err open_ini_perf_parm()");
+                myDebug_msg("reading err open_ini_perf_parm() " + e5.Message);
             }
 
             // Read after the try, so the sync option is loaded even when the reads above stopped
