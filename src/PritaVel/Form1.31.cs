@@ -103,6 +103,10 @@ namespace PritaVel
             {
                 ul_dr_idx = perf.gUplinkDrIdx_RU;
             }
+            else if (GetText(LB_CFG_REGION).Contains("KZ"))
+            {
+                ul_dr_idx = perf.gUplinkDrIdx_KZ;
+            }
             return ul_dr_idx;
         }
 
@@ -150,6 +154,10 @@ namespace PritaVel
             else if (GetText(LB_CFG_REGION).Contains("RU"))
             {
                 perf.gUplinkDrIdx_RU = myCB.SelectedIndex;
+            }
+            else if (GetText(LB_CFG_REGION).Contains("KZ"))
+            {
+                perf.gUplinkDrIdx_KZ = myCB.SelectedIndex;
             }
         }
 
