@@ -60,8 +60,8 @@ namespace PritaVel
         /// in the first debug message. On a normal run rwc.gOpeningDutDataflag is 1 for almost the
         /// whole load and 0 at the end. The wait window is shown before reading starts and removed
         /// just before the final steps. Failures inside the guarded stages are logged and
-        /// swallowed. Statements outside a try, such as the CH_MULTI reads, the channel-group text
-        /// sync and the closing tab and window updates, pass any exception to the caller.
+        /// swallowed. Statements outside a try, such as the CH_MULTI reads and the closing tab
+        /// and window updates, pass any exception to the caller.
         /// </summary>
         private void open_ini_dut(int id)
         {
@@ -631,7 +631,7 @@ namespace PritaVel
                                 this.perf.gCommon_gwt_dl_abp_ch_list[ii] = (float)ini.IniReadValue("PERF_SENS_TEST_COND", "GW_DL_CHLIST_" + ii.ToString(), this.perf.gCommon_gwt_dl_abp_ch_list[ii]);
                                 if (((mask_val >> ii) & 1) == 1)
                                 {
-                                    Object[] ob = { "UL_CH_" + ii.ToString("D2"), this.perf.gCommon_gwt_dl_abp_ch_list[ii].ToString("F4").Replace(this.gSepChar, ".") };
+                                    Object[] ob = { "DL_CH_" + ii.ToString("D2"), this.perf.gCommon_gwt_dl_abp_ch_list[ii].ToString("F4").Replace(this.gSepChar, ".") };
                                     this.DGRID_GW_DL_CH_LIST.Rows.Add(ob);
                                 }
                                 this.myDebug_msg(this.perf.gCommon_gwt_dl_abp_ch_list[ii].ToString().Replace(this.gSepChar, "."));
@@ -1791,10 +1791,12 @@ namespace PritaVel
             {
                 this.myDebug_msg("fail to open_ini_dut() 9\n");
             }
-            // The channel-group combo's text is set to the item at its selected index. This
-            // statement has no try, so a combo with no selection passes its exception to the
-            // caller.
-            this.CB_RF_CHGRP.Text = this.CB_RF_CHGRP.Items[this.CB_RF_CHGRP.SelectedIndex].ToString();
+            // The channel-group combo's text is set to the item at its selected index. A combo
+            // with no selection keeps its current text.
+            if (this.CB_RF_CHGRP.SelectedIndex >= 0)
+            {
+                this.CB_RF_CHGRP.Text = this.CB_RF_CHGRP.Items[this.CB_RF_CHGRP.SelectedIndex].ToString();
+            }
             try
             {
                 this.rwc.gOpeningDutDataflag = 1;
