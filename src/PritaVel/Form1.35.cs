@@ -475,6 +475,7 @@ namespace PritaVel
             // control updates.
             if ((PrjData.PrjIniName.Length == 0) || (PrjData.PrjIniName.Equals("NONE")))
             {
+                rwc.gOpeningPrjFlag = 0;
                 return;
             }
             else
