@@ -682,6 +682,7 @@ namespace PritaVel
             if (File.Exists(full_path) == true)
             {
                 FileStream fd2stream = new FileStream(full_path, FileMode.Open, FileAccess.Read);
+                fd2stream.Close();
             }
             else
             {
@@ -893,9 +894,9 @@ namespace PritaVel
 
                     UpdateTextAfterTarget(RTB_SPY, "writing..", "writing.." + writing_size.ToString() + "/" + fcode_size.ToString());
 
-                    // A chunk is accepted only with a one-byte RSP_ACK reply while rtry_cnt is
-                    // still above 0; otherwise the method returns 1.
-                    if ((len != 1) || (rcvbuf[0] != rmt.RSP_ACK) || (rtry_cnt == 0))
+                    // A chunk is accepted only with a one-byte RSP_ACK reply; otherwise the
+                    // method returns 1.
+                    if ((len != 1) || (rcvbuf[0] != rmt.RSP_ACK))
                     {
                         myAddText(RTB_SPY, SPY_TEXT, "CMD_UPGRADE_SEND err NO ACK" + "\n");
 
