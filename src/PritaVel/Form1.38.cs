@@ -810,7 +810,7 @@ namespace PritaVel
             {
                 send_seiral_dut_cmd(dut_ctrl_cmdr, dut_ctrl_cmdr.DUT_CMD_SET_UL_CYCLE_ON, "");
             }
-            else if (sDutCertiCtrlCmd.Equals("SET_UL_CYCLE_OF"))
+            else if (sDutCertiCtrlCmd.Equals("SET_ACTIVATION"))
             {
                 send_seiral_dut_cmd(dut_ctrl_cmdr, dut_ctrl_cmdr.DUT_CMD_SET_ACTIVATION, "");
             }
