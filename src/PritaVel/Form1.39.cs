@@ -253,7 +253,7 @@ namespace PritaVel
             LB_SENDING_LINE.Text = "";
             rwc.gAtest_flag = 0;
             rwc.gProgRunningFlag = 0;
-            rwc.gRunStat = rwc.RUNNING_RMT_CMD;
+            rwc.gRunStat = rwc.IDLE;
             rwc.gTimer_stop_mon_flag = 0;
 
             enable_buttons_after_rmt();
@@ -614,7 +614,7 @@ namespace PritaVel
                 else if (test_item_idx < perf.IDX_END_OF_POW)
                     SetText(GRB_PERF_POW_TEST_PARAM, "TEST PARAMETERS(POW)");
                 else if (test_item_idx < perf.IDX_END_OF_CLK)
-                    SetText(GRB_PERF_POW_TEST_PARAM, "TEST PARAMETERS(CLK)");
+                    SetText(GRB_PERF_CLK_TEST_PARAM, "TEST PARAMETERS(CLK)");
             }
         }
         /// <summary>
