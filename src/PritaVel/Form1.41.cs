@@ -464,8 +464,14 @@ namespace PritaVel
                             // then reset to Normal so read-only or hidden flags do not block later
                             // deletes or overwrites.
                             System.IO.Stream fileStream = new System.IO.FileStream(tmp_fname, System.IO.FileMode.Open, System.IO.FileAccess.Read);
-                            PB_CAPT.Image = System.Drawing.Image.FromStream(fileStream);
-                            fileStream.Close();
+                            try
+                            {
+                                PB_CAPT.Image = System.Drawing.Image.FromStream(fileStream);
+                            }
+                            finally
+                            {
+                                fileStream.Close();
+                            }
                             System.IO.File.SetAttributes(tmp_fname, FileAttributes.Normal);
                         }
                         else
@@ -476,6 +482,7 @@ namespace PritaVel
                     }
                     catch (Exception)
                     {
+                        SetText(TB_STATUS, "Screen Capture : Failed");
                     }
 
 
