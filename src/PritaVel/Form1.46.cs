@@ -261,11 +261,14 @@ namespace PritaVel {
 
         /// <summary>
         /// Resets the shared font to 8-point regular Consolas. A monospaced font is what keeps the
-        /// space-padded columns lined up, and a new Font object is created on every call.
+        /// space-padded columns lined up, and a new Font object is created only when the shared
+        /// font is not already that one.
         /// </summary>
         private void set_linktext_regular() {
             gRtbFsize = 8f;
-            gRtbFont = new Font("Consolas", gRtbFsize, FontStyle.Regular);
+            if (gRtbFont == null || gRtbFont.Size != gRtbFsize || gRtbFont.Style != FontStyle.Regular || gRtbFont.Name != "Consolas") {
+                gRtbFont = new Font("Consolas", gRtbFsize, FontStyle.Regular);
+            }
         }
 
         /// <summary>
