@@ -142,7 +142,7 @@ namespace PritaVel
             }
             catch(Exception e)
             {
-
+                MessageBox.Show(e.Message);
             }
         }
         /// <summary>
@@ -339,10 +339,10 @@ namespace PritaVel
             }
             if(CB_NEW_DUT_REGION.Text.Contains("KR") == true)
             {
-                // The KR list is rebuilt only when it holds more than one item and the second item
-                // is not SKT. A list with a single item, like the one the CN or AS branches leave,
-                // is not changed here.
-                if( (CB_NEW_OPERATOR.Items.Count > 1) &&
+                // The KR list is rebuilt when it holds fewer than two items or the second item
+                // is not SKT, so a list with a single item, like the one the CN or AS branches
+                // leave, is replaced here.
+                if( (CB_NEW_OPERATOR.Items.Count < 2) ||
                 (CB_NEW_OPERATOR.Items[1].ToString().Contains("SKT") == false) )
                 {
                     CB_NEW_OPERATOR.Items.Clear();
