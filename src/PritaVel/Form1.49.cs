@@ -832,7 +832,7 @@ namespace PritaVel
                                 // A parse failure or an empty cell throws into the empty catch.
                                 // Rows before it keep their new values, and the rows after it are
                                 // not saved.
-                                perf.gPER_TESTING_TARGET_DL_FREQ_LIST[idx] = (float)double.Parse(DGRID_PERF_ED_PER_TARGET_CH_FREQ.Rows[i].Cells[1].Value.ToString());
+                                perf.gPER_TESTING_TARGET_DL_FREQ_LIST[idx] = (float)double.Parse(DGRID_PERF_ED_PER_TARGET_CH_FREQ.Rows[i].Cells[1].Value.ToString(), System.Globalization.CultureInfo.InvariantCulture);
                             }
                         }
                     }
