@@ -485,6 +485,8 @@ namespace PritaVel
                                     }
                                 }
                             } catch {
+                                rwc.cert_not_tested_flag = true;
+                                html += "<h4 style=\"color: gray\" > &nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;Not Tested</h4>";
                             }
                         }
                     }
