@@ -379,12 +379,14 @@ namespace PritaVel
                 nst.fuota_buf = new byte[frag_size * nb_frag * 2]; // source + redundancy
                 fs.Read(nst.fuota_buf, 0, (int)fs.Length);
                 nst.fuota_fsize = (int)fs.Length;
+                fs.Close();
                 if (nst.fuota_buf.Length == 0)
                 {
                     nst.fuota_buf = null;
 
                     LB_FUOTA_BIN_FNAME.Text = ".bin";
                     MessageBox.Show("Fail to read bin file");
+                    nst.gOpening_fuota_file_flag = 0;
                     return (nst.fuota_buf);
                 }
 
