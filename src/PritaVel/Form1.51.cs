@@ -86,11 +86,19 @@ namespace PritaVel
                 // PlainText writes only the characters of the log, without RTF formatting.
                 RTB_GW_TESTING_LOG.SaveFile(fn, RichTextBoxStreamType.PlainText);
                 // Starting a .txt path through the shell opens it in the program Windows
-                // associates with that extension.
-                System.Diagnostics.Process.Start(fn);
+                // associates with that extension; where none opens it (Mono), the saved file
+                // stays unopened and no error is shown.
+                try
+                {
+                    System.Diagnostics.Process.Start(fn);
+                }
+                catch (Exception)
+                {
+                }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
             }
         }
 
