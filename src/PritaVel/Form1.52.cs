@@ -95,8 +95,8 @@ namespace PritaVel
 
             // Stored previous point of the running curve, x in MEM_Y and y in PrevMEM_Y; the value
             // 1000 marks a break so the next point starts a fresh segment.
-            double MEM_Y = 10000;
-            double PrevMEM_Y = 10000;
+            double MEM_Y = 1000;
+            double PrevMEM_Y = 1000;
             int SS;
             int FF = 0;
             int II;
@@ -128,11 +128,11 @@ namespace PritaVel
                         {
                             max_signal_y = (float)TXPOW_TEST_RESULT[FF, SS, II, VAL];
                         }
-                        if (min_input_x > (float)TXPOW_TEST_RESULT[FF, SS, II, IN_POWER])
+                        if (TXPOW_TEST_RESULT[FF, SS, II, 0] == 1 && TXPOW_TEST_RESULT[FF, SS, II, IN_POWER] < 1000 && min_input_x > (float)TXPOW_TEST_RESULT[FF, SS, II, IN_POWER])
                         {
                             min_input_x = (float)TXPOW_TEST_RESULT[FF, SS, II, IN_POWER];
                         }
-                        if (max_input_x < (float)TXPOW_TEST_RESULT[FF, SS, II, IN_POWER])
+                        if (TXPOW_TEST_RESULT[FF, SS, II, 0] == 1 && TXPOW_TEST_RESULT[FF, SS, II, IN_POWER] < 1000 && max_input_x < (float)TXPOW_TEST_RESULT[FF, SS, II, IN_POWER])
                         {
                             max_input_x = (float)TXPOW_TEST_RESULT[FF, SS, II, IN_POWER];
                         }
@@ -157,6 +157,7 @@ namespace PritaVel
                     // Set on the shared pen, so both the dot helpers and the connecting line use
                     // this width.
                     gMyPen[SS].Width = thickness_value;
+                    MEM_Y = 1000;
                     for (II = 0; II < Xxx_div; II++)
                     {
                         // Only entries flagged 1 are plotted; any other flag leaves the stored
@@ -225,9 +226,9 @@ namespace PritaVel
 
 
                                 }
-                                // MEM_Y carries over from the previous series, so the II > 0 test
-                                // is what stops a new series from joining the last point of the
-                                // one before; the 1000 test skips the segment right after a break.
+                                // MEM_Y is cleared at the start of each series, so a new series
+                                // never joins the last point of the one before; the 1000 test
+                                // skips the segment right after a break.
                                 if (II > 0 && MEM_Y != 1000)
                                 {
                                     try
@@ -336,8 +337,8 @@ namespace PritaVel
             }
 
 
-            double MEM_Y = 10000;
-            double PrevMEM_Y = 10000;
+            double MEM_Y = 1000;
+            double PrevMEM_Y = 1000;
             int SS;
             int FF;
             int II;
@@ -375,11 +376,11 @@ namespace PritaVel
                                 {
                                     max_signal_y = TXPOW_TEST_RESULT[FF, SS, II, VAL];
                                 }
-                                if (min_power_error > power_error)
+                                if (TXPOW_TEST_RESULT[FF, SS, II, 0] == 1 && TXPOW_TEST_RESULT[FF, SS, II, IN_POWER] < 1000 && min_power_error > power_error)
                                 {
                                     min_power_error = power_error;
                                 }
-                                if (max_power_error < power_error)
+                                if (TXPOW_TEST_RESULT[FF, SS, II, 0] == 1 && TXPOW_TEST_RESULT[FF, SS, II, IN_POWER] < 1000 && max_power_error < power_error)
                                 {
                                     max_power_error = power_error;
                                 }
@@ -405,6 +406,7 @@ namespace PritaVel
                         if (sf_check[SS] == true)
                         {
                             gMyPen[SS].Width = thickness_value;
+                            MEM_Y = 1000;
                             for (II = 0; II < Xxx_div; II++)
                             {
                                 if (TXPOW_TEST_RESULT[FF, SS, II, 0] == 1)
@@ -467,8 +469,8 @@ namespace PritaVel
 
                                         }
                                         // Same joining rule as the output-power chart: the stored
-                                        // point carries across series and frequencies, and II > 0
-                                        // keeps each new series from linking to the previous one.
+                                        // point is cleared at the start of each series, so a new
+                                        // series never links to the previous one.
                                         if (II > 0 && MEM_Y != 1000)
                                         {
                                             try
@@ -617,6 +619,7 @@ namespace PritaVel
                         if (sf_check[ind_s] == true)
                         {
                             gMyPen[ind_s].Width = thickness_value;
+                            MEM_Y = 1000;
                             // INT_I is one 1 dB step from -140 dBm, so 10 divisions read 101
                             // entries covering -140 to -40.
                             for (INT_I = 0; INT_I < Xxx_div * 10f + 1f; INT_I++)
@@ -674,8 +677,8 @@ namespace PritaVel
 
 
                                         }
-                                        // The stored point carries across series; INT_I > 0 keeps
-                                        // a new series from linking to the last point of the
+                                        // The stored point is cleared at the start of each series,
+                                        // so a new series never links to the last point of the
                                         // previous one.
                                         if (INT_I > 0 && MEM_Y != 1000)
                                         {
@@ -852,6 +855,7 @@ namespace PritaVel
                         if ((sf_check[r] == true ? 1 : 0) == 1)
                         {
                             gMyPen[r].Width = thickness_value;
+                            MEM_X2 = 10000;
                             // Reads perf.NUM_ED_CLK_OFS_PPM_FIXED steps per series, each 1 ppm
                             // apart on the x axis.
                             for (c = 0; c < perf.NUM_ED_CLK_OFS_PPM_FIXED; c++)
@@ -886,8 +890,8 @@ namespace PritaVel
                                             draw_tria_dot(g, gMyPen[r], CURRENT_X, CURRENT_Y, perf.BX_SIZE);
                                         }
                                     }
-                                    // The stored point carries across series, so c > 0 is what
-                                    // keeps each new series from joining the previous one; an
+                                    // The stored point is cleared at the start of each series,
+                                    // so a new series never joins the previous one; an
                                     // untested step breaks the line.
                                     if (c > 0 && MEM_X2 != 10000)
                                     {
