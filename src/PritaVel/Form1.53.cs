@@ -147,6 +147,8 @@ namespace PritaVel
 					for (jj_from = 0; jj_from < perf.GW_AUTO_NUM_SF; jj_from++ ) {
 						if ( sf_check[jj_from] == true ) {
 							gMyPen[jj_from].Width = myPenThickness;
+							jj_last = 1000;
+							jj_last_y = 1000;
 							// Walks every 1 dB step including the end point; 3 columns give 31
 							// steps, indices 0 to 30.
 							for ( jj_to = 0; jj_to < ChartHorizTotalVal * 10 + 1; jj_to++ ) {							// -140 ~ -110
@@ -658,6 +660,8 @@ namespace PritaVel
 					for ( jj_from2 = 0; jj_from2 < perf.GW_AUTO_NUM_SF; jj_from2++ ) {
 						if ( sf_check[jj_from2] == true ) {
 							gMyPen[jj_from2].Width = myPenThickness;
+							jj_last = 10000;
+							jj_last_y = 10000;
 							for ( ji = 0; ji < NUM_ITEMS; ji ++ ) {
 								// Non-zero flag in element 0 means the point was measured; a flag
 								// of exactly 1 gets a filled marker, and any other non-zero flag
@@ -819,9 +823,9 @@ namespace PritaVel
 			disp_pos_ato_TEXT(MAC_2_ECHO_REQ_TB_PAYLOAD);
 		}
 		private void MAC_3_ECHO_LEN_ValueChanged(object sender, EventArgs e) {
-			MAC_1_ECHO_REQ_TB_PAYLOAD.MaxLength = (int)(MAC_1_ECHO_LEN.Value * 2);
-			add_zero_in_TB(MAC_1_ECHO_REQ_TB_PAYLOAD);
-			disp_pos_ato_TEXT(MAC_1_ECHO_REQ_TB_PAYLOAD);
+			MAC_3_ECHO_REQ_TB_PAYLOAD.MaxLength = (int)(MAC_3_ECHO_LEN.Value * 2);
+			add_zero_in_TB(MAC_3_ECHO_REQ_TB_PAYLOAD);
+			disp_pos_ato_TEXT(MAC_3_ECHO_REQ_TB_PAYLOAD);
 		}
 		private void TB_KEY_VALUE_MouseClick(object sender, EventArgs e) { }
 		/// <summary>
