@@ -217,13 +217,13 @@ namespace PritaVel {
             else if (myCMD.Contains("DL_CHANNEL")) {
                 rv = "DL_CHANNEL";
             }
-            else if (myCMD.Contains("ACTIVATE_TM")) {
+            else if (myCMD.Contains("ACTIVATE_TM") && !myCMD.Contains("DEACTIVATE_TM")) {
                 rv = "ACTIVATE_TM";
             }
             else if (myCMD.Contains("DEACTIVATE_TM")) {
                 rv = "DEACTIVATE_TM";
             }
-            else if (myCMD.Contains("CONFIRMED_TM")) {
+            else if (myCMD.Contains("CONFIRMED_TM") && !myCMD.Contains("UNCONFIRMED_TM")) {
                 rv = "CONFIRMED_TM";
             }
             else if (myCMD.Contains("UNCONFIRMED_TM")) {
@@ -480,9 +480,9 @@ namespace PritaVel {
                                 rmt.query_remote_cmd(scr_sock, tmp_str5);
                             }
 
-                            // User-defined commands are always queued in slot 1, whatever their
-                            // child position.
-                            rmt.query_remote_cmd(scr_sock, "CONF:LINK:INSTANT_MAC_CMD 1 USER_DEFINED");
+                            // User-defined commands are queued at their child index, like
+                            // standard commands.
+                            rmt.query_remote_cmd(scr_sock, "CONF:LINK:INSTANT_MAC_CMD " + cnt.ToString() + " USER_DEFINED");
                         }
                         else if (TREE_MAC_CMD_SCRIPT.Nodes[mac_cnt].Nodes[cnt].Text.Contains("USER_DEFINE_MAC_CMD(FOPTS)")) {
                             for (mtp_cnt = 0; mtp_cnt < TREE_MAC_CMD_SCRIPT.Nodes[mac_cnt].Nodes[cnt].Nodes.Count; mtp_cnt++) {
@@ -504,7 +504,7 @@ namespace PritaVel {
                                 rmt.query_remote_cmd(scr_sock, tmp_str5);
                             }
 
-                            rmt.query_remote_cmd(scr_sock, "CONF:LINK:INSTANT_MAC_CMD 1 USER_DEFINED");
+                            rmt.query_remote_cmd(scr_sock, "CONF:LINK:INSTANT_MAC_CMD " + cnt.ToString() + " USER_DEFINED");
                         }
                         else {
                             tmp_str7 = "";
@@ -549,6 +549,7 @@ namespace PritaVel {
                 }
                 // Polls the send status every 100 ms plus 200 ms. GOT_RSP does not end the loop;
                 // only IDLE, TIMEOUT, a skip request or a stop does.
+                bool got_rsp_read = false;
                 while (true) {
                     ck_line = ""; get_and_show_logging_msg();
                     myDebug_msg("get LM from MacScript");
@@ -559,12 +560,15 @@ namespace PritaVel {
 
                     ck_line = rmt.query_remote_cmd(scr_sock, "READ:LINK:MAC_SEND_STATUS?");
 
-                    if (ck_line.Contains("GOT_RSP"))
+                    if (ck_line.Contains("GOT_RSP") && !got_rsp_read)
                     {
-                        // Results are read for children 1 to Count − 3. With four children, for
-                        // example, that is children 1 and 2. Each result is appended to the
+                        got_rsp_read = true;
+                        // Results are read once per step for every child after the header except
+                        // SLEEP and MAC_PAYLOAD children. Each result is appended to the
                         // child's text as " : Result …".
-                        for (cm = 1; cm < TREE_MAC_CMD_SCRIPT.Nodes[mac_cnt].Nodes.Count - 2; cm++) {
+                        for (cm = 1; cm < TREE_MAC_CMD_SCRIPT.Nodes[mac_cnt].Nodes.Count; cm++) {
+                            if (TREE_MAC_CMD_SCRIPT.Nodes[mac_cnt].Nodes[cm].Text.Contains("SLEEP") || TREE_MAC_CMD_SCRIPT.Nodes[mac_cnt].Nodes[cm].Text.Contains("MAC_PAYLOAD"))
+                                continue;
                             ck_line = rmt.query_remote_cmd(scr_sock, "READ:LINK:MAC_SEND_RESULT? " + cm.ToString());
 
                             TREE_MAC_CMD_SCRIPT.Nodes[mac_cnt].Nodes[cm].Text += " : Result " + ck_line.Replace("\r", "").Replace("\n", "");
@@ -606,7 +610,8 @@ namespace PritaVel {
         // The common exit path: it cleans the text of the last step reached and resets the MAC and
         // script flags. It runs after a normal finish as well as after any stop.
         fsearch8:
-            TREE_MAC_CMD_SCRIPT.Nodes[mac_cnt_pos].Text = TREE_MAC_CMD_SCRIPT.Nodes[mac_cnt_pos].Text.Replace("Testing", "").Replace(" - ", "").Replace("  ", "").Replace(" ", "");
+            if (mac_cnt_pos < TREE_MAC_CMD_SCRIPT.Nodes.Count)
+                TREE_MAC_CMD_SCRIPT.Nodes[mac_cnt_pos].Text = TREE_MAC_CMD_SCRIPT.Nodes[mac_cnt_pos].Text.Replace("Testing", "").Replace(" - ", "").Replace("  ", "").Replace(" ", "");
             rwc.gSetMacCmd_Preparing = 0;
             set_script_cmd_flag_lo();
             rwc.gSetMacCmd_Flag = 0;
