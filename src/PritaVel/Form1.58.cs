@@ -729,8 +729,8 @@ namespace PritaVel
             else
             {
                 // all_item_pass_result is 1 only for a PASS verdict, so every other outcome,
-                // including no verdict, ends as TESTED_FAIL; save errors on this path are ignored
-                // without a message.
+                // including no verdict, ends as TESTED_FAIL; save errors on this path show a
+                // message.
                 if (all_item_pass_result == 1) { TestResult[items_idx] = TESTED_PASS; }
                 else { TestResult[items_idx] = TESTED_FAIL; }
                 get_cert_calc_tested_time();
@@ -741,6 +741,7 @@ namespace PritaVel
                 }
                 catch (Exception)
                 {
+                    MessageBox.Show("do_cert_item_test() fail to save rtf result file");
                 }
             }
 
