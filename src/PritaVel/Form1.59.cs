@@ -171,7 +171,7 @@ namespace PritaVel
 
             // The remote lock is sent to every tester whose serial lacks "RWC5020M"; testers with
             // that serial are not locked.
-            if (!LB_SERIAL.Text.Contains("RWC5020M"))
+            if (!GetText(LB_SERIAL).Contains("RWC5020M"))
                 rmt.query_remote_cmd(rmt.lora_conf_remote_lock);//cls rmt lock command
 
 
@@ -350,10 +350,12 @@ namespace PritaVel
         private byte[] get_img_from_file(string fname)
         {
 
-            System.Drawing.Image im = System.Drawing.Image.FromFile(fname);
-            MemoryStream stream = new MemoryStream();
-            im.Save(stream, ImageFormat.Bmp);
-            return stream.ToArray();
+            using (System.Drawing.Image im = System.Drawing.Image.FromFile(fname))
+            {
+                MemoryStream stream = new MemoryStream();
+                im.Save(stream, ImageFormat.Bmp);
+                return stream.ToArray();
+            }
         }
 
         private void ChromeLoadFile(string fname)
