@@ -503,6 +503,7 @@ namespace PritaVel
                     }
                 }
             }
+            label_rtb.Dispose();
             rwc.gDisp_thread_flag = 0;
             remov_wait_win();
         }
@@ -817,7 +818,7 @@ namespace PritaVel
                 richTextBox1.Clear();
                 if (GetText(LB_CFG_DUT_TYPE).Contains("END DEVICE"))
                 {
-                    if (GetText(LB_CFG_CLASS).Contains("Class B"))
+                    if (GetText(LB_CFG_CLASS).Contains("Class B") && perf_idx < perf.IDX_END_OF_RX1)
                     {
                         if (perf_idx < perf.IDX_END_OF_RX1)
                         {
@@ -826,7 +827,7 @@ namespace PritaVel
                                 flag = 0;
                         }
                     }
-                    else if (GetText(LB_CFG_CLASS).Contains("Class C"))
+                    else if (GetText(LB_CFG_CLASS).Contains("Class C") && perf_idx < perf.IDX_END_OF_RX1)
                     {
                         if (perf_idx < perf.IDX_END_OF_RX1)
                         {
@@ -835,7 +836,7 @@ namespace PritaVel
                                 flag = 0;
                         }
                     }
-                    else if (GetText(LB_CFG_CLASS).Contains("Class A"))
+                    else if (GetText(LB_CFG_CLASS).Contains("Class A") || perf_idx >= perf.IDX_END_OF_RX1)
                     {
                         fname = PrjData.DutPath + "\\" + PrjData.DutName + "_" + perf.PERF_TEST_ITEM_A[perf_idx] + ".rtf";
                         if (perf.PERF_TEST_PF_A[perf_idx] == NOT_TESTED)
