@@ -1075,12 +1075,12 @@ namespace PritaVel
             }
             try
             {
-                // A PER reply that does not parse leaves Measper at 0.
+                // A PER reply that does not parse leaves Measper at 10.
                 Measper = Double.Parse(rmt.query_remote_cmd("READ:SENSITIVITY:PER?").Replace(".",gSepChar));
             }
             catch (Exception ze)
             {
-                Measper = 0;
+                Measper = 10d;
             }
             // With more than one power step, the verdict compares sensitivity: a lower level
             // passes. For example, -128.3 against -125 passes and -121 fails. With a single step,
