@@ -30,11 +30,6 @@ namespace PritaVel
             if (gPaint_flag_PN_DRAW_PER)
                 return;
 
-            // Two small fonts are used: the 7-point font for axis numbers and legends, and the
-            // 8-point font for the mode captions in the top-left corner.
-            Font myFont = new Font("calibri", 7, FontStyle.Regular);
-            Font myFont2 = new Font("calibri", 8, FontStyle.Regular);
-
             // These returns happen before either busy flag is set, so nothing has to be cleared.
             // They skip the paint while the device list is being updated, while the project ini is
             // being opened, or while perf.gUpdataing_per_graph shows another graph update.
@@ -42,6 +37,11 @@ namespace PritaVel
                 return;
             else if (perf.gUpdataing_per_graph == 1)
                 return;
+
+            // Two small fonts are used: the 7-point font for axis numbers and legends, and the
+            // 8-point font for the mode captions in the top-left corner.
+            Font myFont = new Font("calibri", 7, FontStyle.Regular);
+            Font myFont2 = new Font("calibri", 8, FontStyle.Regular);
 
             // Both busy flags are set here. They are cleared again either in the NONE branch or at
             // the end of the method, and the outer catch falls through to that clearing code.
@@ -116,6 +116,8 @@ namespace PritaVel
 
                 perf.gUpdataing_per_graph = 0;
                 gPaint_flag_PN_DRAW_PER = false;
+                myFont.Dispose();
+                myFont2.Dispose();
                 return;
             }
 
@@ -837,6 +839,8 @@ namespace PritaVel
                         // point, but lines are drawn only when testP > 0.
                         mtmpX2 = (int)((fLeft - pow_start) * dX_unit) + (int)((testP - 1) * (pow_step * dX_unit)) + perf.PER_GRAPH_X;
                         mtmpY2 = (int)(pB - pow_before_test * 10.0 * dY_unit);
+                        mtmpLx3 = mtmpX2;
+                        mtmpLy3 = mtmpY2;
 
                         mtmpLx2 = (int)((fLeft - pow_start) * dX_unit) + (int)(testP * (pow_step * dX_unit)) + perf.PER_GRAPH_X;
                         mtmpLy2 = (int)(pB - pow_before_test2 * 10.0 * dY_unit);
@@ -1527,6 +1531,8 @@ $"draw_per() drawging lineC=({mtmpX2},{mtmpY2},{mtmpX},{mtmpY})");
             perf.gUpdataing_per_graph = 0;
             perf.gDoRefrashPer = 0;
             gPaint_flag_PN_DRAW_PER = false;
+            myFont.Dispose();
+            myFont2.Dispose();
         }
     }
 }
