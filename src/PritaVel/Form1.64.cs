@@ -579,6 +579,9 @@ namespace PritaVel
             }
             // Cleared outside the try and the DutName test, so both the skipped and the failed
             // paths release the guard.
+            myfont1.Dispose();
+            myfont2.Dispose();
+            myfont3.Dispose();
             gPaint_flag_PN_DRAW_TPOW_CHIDX = false;
         }
 
