@@ -58,6 +58,11 @@ namespace PritaVel
                 // thread.
                 MessageBox.Show("RWC2020A must be connected\nCheck it again");
                 rwc.Dlg_Enable(BT_RUN_LBT, true);
+                enable_buttons_after_lbt_test();
+                gui_enable_all_buttons();
+                rwc.Dlg_Enable(GR_LBT_COMMON_PARMS, true);
+                rwc.Dlg_Enable(PN_LBT_TEST_1, true);
+                rwc.Dlg_Enable(PN_LBT_TEST_2, true);
                 return;
             }
 
@@ -253,6 +258,10 @@ namespace PritaVel
                         if (rwc.gAtest_flag == 0)
                         {
                             break_proc_lbt_test(i);
+                            if (gUSE_HTML_WRITING)
+                            {
+                                rwc.close_html_writer();
+                            }
                             goto exit_lbt_test;
                         }
 
@@ -316,8 +325,8 @@ namespace PritaVel
                     {
                     }
 
-                    LB_LBT_CH_MODE_TITLE.ForeColor = (rwc.LORA_TEST_DONE_FLAG[PERF_LBT_CH_TEST_IDX] == TESTED) ? Color.Blue : Color.Black;
-                    LB_LBT_BURST_MODE_TITLE.ForeColor = (rwc.LORA_TEST_DONE_FLAG[PERF_LBT_BST_TEST_IDX] == TESTED) ? Color.Blue : Color.Black;
+                    rwc.Dlg_SetColor(LB_LBT_CH_MODE_TITLE, (rwc.LORA_TEST_DONE_FLAG[PERF_LBT_CH_TEST_IDX] == TESTED) ? Color.Blue : Color.Black);
+                    rwc.Dlg_SetColor(LB_LBT_BURST_MODE_TITLE, (rwc.LORA_TEST_DONE_FLAG[PERF_LBT_BST_TEST_IDX] == TESTED) ? Color.Blue : Color.Black);
                     // Both arrays receive the current item's elapsed time at this scenario's
                     // index.
                     perf.PERF_ITEM_TEST_LBT[i] = rwc.gCurrItemElpsTime;
