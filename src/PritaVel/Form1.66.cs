@@ -546,10 +546,10 @@ namespace PritaVel
                 myGwData.DnStrData.txpk.powe = pow;
                 myGwData.DnStrData.txpk.rfch = 0;
 
-                // Index 7 is sent as FSK and every other index as LoRa. This differs from the
-                // instrument-side mapping in send_remote_cmd_gw_rx_sf_bw, where index 7 is LoRa
-                // SF7 at 250 kHz and 8 is FSK.
-                if (sf_idx == 7)
+                // Outside US and AU, index 8 is sent as FSK and every other index as LoRa, matching
+                // the instrument-side mapping in send_remote_cmd_gw_rx_sf_bw, where index 7 is
+                // LoRa SF7 at 250 kHz and 8 is FSK. In US and AU, index 7 is sent as FSK.
+                if ((region.Contains("US") || region.Contains("AU")) ? (sf_idx == 7) : (sf_idx == 8))
                 {
                     myGwData.DnStrData.txpk.modu = "FSK";
                 }
@@ -946,7 +946,7 @@ namespace PritaVel
             if (dorribex.gAtest_flag == 0)
             {
                 int elapsed_time = (Environment.TickCount - tick_idx) / 1000;
-                set_gwnr_item_test_time(my_ini, i, j, elapsed_time, TESTED);
+                set_gwnr_item_test_time(my_ini, i, j, elapsed_time, 0);
                 System.Threading.Thread.Sleep(500);
                 perf.read_gwt_nrt_txtbl_data_done = 0;
             }
@@ -1034,7 +1034,7 @@ namespace PritaVel
             else if (sf_idx == 8)
             {
                 rmt.query_remote_cmd("CONF:NST:TX:MODULATION FSK");
-                rmt.query_remote_cmd("CONF:NST:RX:DATA_RATE 50");
+                rmt.query_remote_cmd("CONF:NST:TX:DATA_RATE 50");
             }
         }
 
