@@ -325,7 +325,7 @@ namespace PritaVel
                 // writes "1_2_TESTED".
                 inif.IniWriteValue("TESTED_FLAG", jj.ToString() + "_" + numd.ToString() + "_TESTED", NOT_TESTED);
                 Thread.Sleep(500);
-                set_gwnr_item_test_time(inif, jj, numd, (Environment.TickCount - test_start_time) / 1000, TESTED); //sscond
+                set_gwnr_item_test_time(inif, jj, numd, (Environment.TickCount - test_start_time) / 1000, NOT_TESTED); //sscond
                 Thread.Sleep(500);
                 perf.read_gwt_nrt_per_fofs_data_done = 0; // save done clear
             }
@@ -527,8 +527,8 @@ namespace PritaVel
                                 recv_pck_cnt = 0.0; ic = 0;
                                 if (rwc.gAtest_flag == 0)
                                 {
-                                    init_gw_auto_cw_inf_testing_mem_line(freq_idx, 0);
-                                    update_tested_result_gw_cw_inf_line_mem(freq_idx, 0);
+                                    init_gw_auto_cw_inf_testing_mem_line(freq_idx, sd_idx);
+                                    update_tested_result_gw_cw_inf_line_mem(freq_idx, sd_idx);
                                     rmt.query_remote_cmd("CONF:RWC2020:RF_OUT OFF");
                                     rmt.query_remote_cmd("EXEC:NST:TX:STOP");
                                     abort_test = true;
