@@ -33,7 +33,7 @@ namespace PritaVel
 		/// </summary>
 		private void Run_LoraGwAutoThread()
 		{
-			LB_GWT_MON_STR.Text = "...";
+			SetText(LB_GWT_MON_STR, "...");
 			dorribex.Dlg_Enable(PN_GWT_NRT_FREQS, false);
 			dorribex.Dlg_Enable(PN_GWT_NRT_RESULT_CK_BOX, false);
 			dorribex.Dlg_Enable(PN_GWT_NRT_PLOSS, false);
@@ -425,7 +425,7 @@ namespace PritaVel
 				if(CK_GW_CTRL.Checked == false)
 				{
 					rmt.myListener.Close();
-					set_listen_eth_btn_working();
+					set_listen_eth_btn_stopped();
 					dorribex.gSockLister_run_flag = 0;
 					break;
 				}
