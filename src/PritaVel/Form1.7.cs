@@ -331,11 +331,11 @@ namespace PritaVel {
                     // method carries on to reset the flag.
                     myDebug_msg("read_perf_lbt_test_result() err\n" + e1.ToString());
                 }
+                rwc.gDisp_thread_flag = _OFF;
             }// if (rwc.gDisp_thread_flag == _OFF && rwc.gAtest_flag == _OFF)
 
-            // After the project check, every path ends by setting the display flag to _OFF and
-            // re-enabling the form.
-            rwc.gDisp_thread_flag = _OFF;
+            // After the project check, every path ends by re-enabling the form; the display flag
+            // is set back to _OFF only by the path that set it.
             this.Enabled = true;
 
 
@@ -674,11 +674,13 @@ namespace PritaVel {
                     LB_CONFIG_STAT_TEXT.Text = tmp_str + " / " + CB_OPERATOR.Text + tmp_2;
                 }
                 else if (GetText(LB_CFG_REGION).Contains("AS")) {
-                    LB_CONFIG_STAT_TEXT.Text = tmp_str + " / " + CB_OPERATOR.Text+tmp_2;
+                    LB_CONFIG_STAT_TEXT.Text = tmp_str + " / " + CB_OPERATOR.Text;
                     // The extra AS fields are appended when the version label lacks "1.0.2", or
-                    // whenever it contains "1.0.3". In that case tmp_2 appears twice in the line.
+                    // whenever it contains "1.0.3". tmp_2 is appended once at the end either way.
                     if (!GetText(LB_CFG_LORA_VER).Contains("1.0.2")|| GetText(LB_CFG_LORA_VER).Contains("1.0.3"))
                         LB_CONFIG_STAT_TEXT.Text += " / CH-MODE : " + CB_AS_CH_MODE.Text + " / F-OFFSET : " + LB_CFG_AS_F_OFS.Text + tmp_2;
+                    else
+                        LB_CONFIG_STAT_TEXT.Text += tmp_2;
                 }
                 else if (GetText(LB_CFG_REGION).Contains("CN")) {
                     if (GetText(LB_CFG_LORA_OP).Contains("LoRa"))
@@ -686,6 +688,8 @@ namespace PritaVel {
                         LB_CONFIG_STAT_TEXT.Text = tmp_str + " / " + CB_OPERATOR.Text;
                         if (!GetText(LB_CFG_LORA_VER).Contains("1.0.2") || GetText(LB_CFG_LORA_VER).Contains("1.0.3"))
                             LB_CONFIG_STAT_TEXT.Text += " / CH-PLAN : " + LB_CN_AS_CH_PLAN.Text + tmp_2;
+                        else
+                            LB_CONFIG_STAT_TEXT.Text += tmp_2;
                     } else // non lora
                         LB_CONFIG_STAT_TEXT.Text = tmp_str + " / " + CB_OPERATOR.Text+" / MODE : "+CB_CLAA_MODE.Text+ tmp_2;
                 }
