@@ -40,6 +40,7 @@ namespace PritaVel
             if (dorribex.report_using_html) { tableStr = tableStr + "<h4>" + DESCRIPT + "</h4>"; }
             else
             {
+                // Doc-path callers pass the title with "[" but without "]", which is added here.
                 myAddText(RTB_TMP, TMP_TEXT, "\n" + DESCRIPT + "]\n");
                 // Moving the caret to the end after each insertion makes the next text or image
                 // land at the end of the box and not at the old selection.
@@ -281,7 +282,7 @@ namespace PritaVel
                     perf_spec_val = perf.LORA_PERF_GW_TESTED_SENS_CRITERIA[item_idx].ToString();
                     perf_step_pw_val = perf.LORA_PERF_GW_TESTED_POW_STEP[item_idx].ToString("F1").Replace(gSepChar, ".");
                     perf_num_step_val = perf.LORA_PERF_GW_TESTED_NUM_POW[item_idx].ToString();
-                    perf_tgt_per_val = perf.LORA_PERF_GW_TESTED_TARGET_PER[item_idx].ToString("F1").Replace(gSepChar, ".");
+                    perf_tgt_per_val = perf.LORA_PERF_GW_TESTED_TARGET_PER[item_idx].ToString("F3").Replace(gSepChar, ".");
                     perf_tgt_num_packet_val = perf.LORA_PERF_GW_TESTED_NUM_PACKET[item_idx].ToString("F1").Replace(gSepChar, ".");
                     perf_sf_val = (perf.LORA_PERF_GW_TESTED_POW_START[item_idx] - (perf.LORA_PERF_GW_TESTED_POW_STEP[item_idx] * (perf.LORA_PERF_GW_TESTED_NUM_POW[item_idx] - 1))).ToString("F1").Replace(gSepChar, ".");
 
