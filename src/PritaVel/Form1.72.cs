@@ -518,7 +518,7 @@ namespace PritaVel
                                     strrtf = strrtf
                                         + ((perf.PERF_GW_FREQ_PF == TESTED_FAIL) ? ("TESTED")
                                             : (perf.PERF_GW_FREQ_PF == TESTED_PASS) ? ("TESTED")
-                                            : "NOT_TESTED") + "\\intbl\\fs17 ";
+                                            : "NOT_TESTED") + "\\cell \\intbl\\fs17 ";
                                     strrtf += "\\row ";
 
                                 }
