@@ -136,8 +136,8 @@ namespace PritaVel
                     s0 = s0 + @"</table>" + nl;
                 }
 
-                // The frequency table is written only for END devices, but its data array and
-                // build call further down depend only on the TX power label.
+                // The frequency table is written only for END devices, and so is its build call
+                // further down; its data array depends only on the TX power label.
                 if ((LB_CFG_DUT_TYPE.Text.Contains("END") == true) && (LB_PERF_TX_POWER.Visible == true))
                 {
                     s0 = s0 + @"<h5>[&nbsp;FREQUENCY&nbsp;]</h5>" + nl;
@@ -228,7 +228,7 @@ namespace PritaVel
                     s0 = s0 + @"buildTable_pow(myArrayPow)" + nl;
                 }
 
-                if (LB_PERF_TX_POWER.Visible == true)
+                if ((LB_CFG_DUT_TYPE.Text.Contains("END") == true) && (LB_PERF_TX_POWER.Visible == true))
                 {
                     s0 = s0 + @"buildTable_freq(myArrayFreq)" + nl;
                 }
