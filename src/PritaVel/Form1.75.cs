@@ -313,6 +313,8 @@ namespace PritaVel
                 GR_GW_AUTO_REPORT_OPT.Visible = false;
                 PRG_CREATING_DOC.Value = 0;
                 rwc.gCreatingDocFlag = 1;
+                try
+                {
 
                 string gwt_path_str = "";
 
@@ -344,8 +346,8 @@ namespace PritaVel
                 // Create Doc	
                 ret = 0;
 
-                // This branch has no try around its building steps, so an exception before this
-                // point leaves the method and reaches the caller.
+                // This branch does not catch errors from its building steps, so an exception
+                // before this point leaves the method and reaches the caller.
                 try
                 {
                     RTB_SUMMARY.SaveFile(saveFileDialog1.FileName, RichTextBoxStreamType.RichText);
@@ -369,9 +371,16 @@ namespace PritaVel
                     MessageBox.Show("Opening file error happened");
                 }
 
-                // The flag is cleared and the form re-enabled only on this normal path.
-                rwc.gCreatingDocFlag = 0;
-                this.Enabled = true;
+                }
+                finally
+                {
+                    // Both boxes are cleared so the next report starts from empty content, and
+                    // the flag is cleared and the form re-enabled on every path.
+                    RTB_SUMMARY.Clear();
+                    RTB_TMP.Clear();
+                    rwc.gCreatingDocFlag = 0;
+                    this.Enabled = true;
+                }
             }
             else
             {
@@ -451,9 +460,9 @@ namespace PritaVel
                             }
                             catch (Exception)
                             {
-                                // An INI load failure returns from the whole method, so none of
-                                // the remaining sections, the save or the open step run.
-                                return;
+                                // An INI load failure goes to this section's handler, which logs
+                                // it so the remaining sections, the save and the open step run.
+                                throw;
                             }
                             read_gw_txpow_data_only(tmpIni, RTB_SUMMARY, false);
                         }
@@ -582,7 +591,7 @@ namespace PritaVel
                             }
                             catch (Exception)
                             {
-                                return;
+                                throw;
                             }
 
                             // The numeric data rows are added only when CK_SHOW_DW_RESULT_TEXT is
@@ -645,7 +654,7 @@ namespace PritaVel
                             }
                             catch (Exception)
                             {
-                                return;
+                                throw;
                             }
 
                             if (CK_SHOW_DW_RESULT_TEXT.Checked == true)
@@ -712,7 +721,7 @@ namespace PritaVel
                             }
                             catch (Exception)
                             {
-                                return;
+                                throw;
                             }
 
                             if (CK_SHOW_DW_RESULT_TEXT.Checked == true)
@@ -783,7 +792,7 @@ namespace PritaVel
                             }
                             catch (Exception)
                             {
-                                return;
+                                throw;
                             }
 
                             if (CK_SHOW_DW_RESULT_TEXT.Checked == true)
@@ -931,7 +940,8 @@ namespace PritaVel
                     }
                     catch (Exception)
                     {
-
+                        MessageBox.Show("Creating report error happened");
+                        this.Enabled = true;
                     }
                 }
             }
