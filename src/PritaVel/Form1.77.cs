@@ -472,7 +472,7 @@ namespace PritaVel
                     else if (TAB_MAIN_MENU.SelectedTab == TAB_UTIL && TAB_UTIL_SUB.SelectedTab == TAB_UTIL_MFG)
                     {
                         RTB_MFG.Clear();
-                        LB_LOG_LINE_NUM.Text = "LN=" + RTB_LOG.Lines.Length.ToString();
+                        LB_LOG_LINE_NUM.Text = "LN=" + RTB_MFG.Lines.Length.ToString();
                     }
                     else
                     {
