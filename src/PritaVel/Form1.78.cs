@@ -75,7 +75,8 @@ namespace PritaVel
                                 r_data.Contains("SF10BW") || r_data.Contains("SF11BW") || r_data.Contains("SF12BW")) // GW AUTO TEST 결과보고서 인지 확인하는 SF(Spreading Factor)7BW ~ 12BW Item if 문
                             {
                                 r_data_color_str = "color:black;";
-                                r_data_bg_color_str = "background-color:lightray;";
+                                r_data_bg_color_str = "background-color:lightgray;";
+                                r_data_color_str = r_data_color_str + " " + r_data_bg_color_str;
                                 sf_line = true;
                             }
                         }
@@ -539,7 +540,7 @@ namespace PritaVel
                                 // colon.
                                 if (chr_index > 0)
                                 {
-                                    msg1 = r_data.Substring(0, chr_index - 1);
+                                    msg1 = r_data.Substring(0, chr_index);
                                     // msg2 starts at the colon itself, so the value span shows ":
                                     // value" right after the key span.
                                     msg2 = r_data.Substring(chr_index, r_data.Length - chr_index);
