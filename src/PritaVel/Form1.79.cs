@@ -153,9 +153,9 @@ namespace PritaVel
 						}
 					}
 				}
-				catch
+				catch (Exception ex)
 				{
-
+					myDebug_msg("convert_pert_rtb_to_html_and_save() error" + "\n\t fname=" + fnamefull + "\n" + ex.ToString());
 				}
 			}
 			else
@@ -600,6 +600,8 @@ namespace PritaVel
 					}
 					catch (Exception e2)
                     {
+						myDebug_msg("create_html_perf_per_report_all_from_rtb error" + "\n" + e2.ToString());
+						MessageBox.Show("The report could not be created");
 					}
 				}
 			}
