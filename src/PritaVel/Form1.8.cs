@@ -417,6 +417,7 @@ namespace PritaVel
                 else
                 {
                     // Device types without "END" have their mask controls disabled here.
+                    rwc.Dlg_Enable(this.MAC_1_LINKADR_NUM_CH_MASK, false);
                     rwc.Dlg_Enable(this.MAC_1_LINKADR_NUM_MASK_CTRL, false);
                     
                     rwc.Dlg_Enable(this.MAC_2_LINKADR_NUM_CH_MASK, false);
