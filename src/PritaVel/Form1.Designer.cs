@@ -495,7 +495,7 @@ namespace PritaVel
                     {
                         if (((tmp_mask >> i) & 0x1) == 1) make_linefont_impact(RTB_DL_CH_LISTUP);
                         RTB_DL_CH_LISTUP.AppendText("DL_CH_" + i.ToString("D2") + "  " + (perf.AS_DEFAULT_8_FREQ_923[CB_AS_CH_MODE.SelectedIndex, i] + (double)NUM_AS_FREQ_OFS.Value).ToString("F4").Replace(gSepChar, ".") + "\n");
-                        perf.gPER_TESTING_TARGET_DL_FREQ_LIST[i] = perf.AS_DEFAULT_8_FREQ_923[CB_AS_CH_MODE.SelectedIndex, i];
+                        perf.gPER_TESTING_TARGET_DL_FREQ_LIST[i] = perf.AS_DEFAULT_8_FREQ_923[CB_AS_CH_MODE.SelectedIndex, i] + (double)NUM_AS_FREQ_OFS.Value;
                         make_linefont_unimpact(RTB_DL_CH_LISTUP);
                     }
                     for (i = max; i < perf.gCH_MAX; i++)
@@ -510,7 +510,7 @@ namespace PritaVel
                     {
                         if (((tmp_mask >> i) & 0x1) == 1) make_linefont_impact(RTB_UL_CH_LISTUP);
                         RTB_UL_CH_LISTUP.AppendText("UL_CH_" + i.ToString("D2") + "  " + (perf.AS_DEFAULT_8_FREQ_923[CB_AS_CH_MODE.SelectedIndex, i] + (double)NUM_AS_FREQ_OFS.Value).ToString("F4").Replace(gSepChar, ".") + "\n");
-                        perf.gPER_TESTING_TARGET_DL_FREQ_LIST[i] = perf.AS_DEFAULT_8_FREQ_923[CB_AS_CH_MODE.SelectedIndex, i];
+                        perf.gPER_TESTING_TARGET_DL_FREQ_LIST[i] = perf.AS_DEFAULT_8_FREQ_923[CB_AS_CH_MODE.SelectedIndex, i] + (double)NUM_AS_FREQ_OFS.Value;
                         make_linefont_unimpact(RTB_UL_CH_LISTUP);
                     }
                     for (i = max; i < perf.gCH_MAX; i++)
@@ -558,7 +558,7 @@ namespace PritaVel
                     {
                         RTB_DL_CH_LISTUP.AppendText("DL_CH_" + i.ToString("D2") + "  "
                             + (perf.AS_DEFAULT_FREQ_923[CB_AS_CH_MODE.SelectedIndex, 0] + rx2_ofs + (0.2 * i)).ToString("F4").Replace(gSepChar, ".") + "\n");
-                        perf.gPER_TESTING_TARGET_DL_FREQ_LIST[i] = 923.2 + (0.2 * i);
+                        perf.gPER_TESTING_TARGET_DL_FREQ_LIST[i] = perf.AS_DEFAULT_FREQ_923[CB_AS_CH_MODE.SelectedIndex, 0] + rx2_ofs + (0.2 * i);
                     }
                 }
                 else
