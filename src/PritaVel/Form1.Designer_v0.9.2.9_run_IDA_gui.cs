@@ -355,10 +355,10 @@ public partial class Form1 : Form
                     }
 
                     // Refuses the start only when all of these hold: the DR text contains neither
-                    // "FSK" nor "250", no power item in that range is ticked,
+                    // "FSK" nor "250", at least one power item in that range is ticked,
                     // gPERF_POW_ED_TARGET_MASK_VAL is 0, the scenario is not the certification CW
                     // one, and the region is not US, AU or CN.
-                    if ((!(GetText(CB_PERF_TXPOW_DR).Contains("FSK") || GetText(CB_PERF_TXPOW_DR).Contains("250"))) && (some_itm_is_checked_already == 0)
+                    if ((!(GetText(CB_PERF_TXPOW_DR).Contains("FSK") || GetText(CB_PERF_TXPOW_DR).Contains("250"))) && (some_itm_is_checked_already > 0)
                         && perf.gPERF_POW_ED_TARGET_MASK_VAL == 0 && (!GetText(CB_PERF_TXPOW_SCENARIO).Contains(perf.PERF_POW_TEST_CERTI_CW))
                         && (!(GetText(LB_CFG_REGION).Contains("US") || GetText(LB_CFG_REGION).Contains("AU") || GetText(LB_CFG_REGION).Contains("CN"))))
                     {
