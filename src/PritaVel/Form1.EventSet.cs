@@ -55,14 +55,14 @@ namespace PritaVel
                 projectListToolStripMenuItem1.DropDownItems.Clear();
 
                 string tempStr = "";
-                // i is the INI key index and advances only after an entry is added, while u caps
-                // the number of reads at rwc.NUM_SAVED_LAST_PRJ. Reading therefore stays on the
-                // first empty or .\\ key it meets.
+                // u is the INI key index and caps the number of reads at rwc.NUM_SAVED_LAST_PRJ,
+                // while i counts the entries added. Empty or .\\ keys are passed over and reading
+                // continues with the next key.
                 int i = 0;
 
                 for (int u = 0; u < rwc.NUM_SAVED_LAST_PRJ; u++)
                 {
-                    tempStr = app_util_ini.IniReadValue("LAST_PRJ", "PRJ_" + i.ToString(), "");
+                    tempStr = app_util_ini.IniReadValue("LAST_PRJ", "PRJ_" + u.ToString(), "");
 
                     try
                     {
@@ -256,7 +256,7 @@ namespace PritaVel
                 {
                     int k = 0;
 
-                    CB_DUT_RS232_COMP.SelectedIndex = 0;
+                    if (CB_DUT_RS232_COMP.Items.Count > 0) CB_DUT_RS232_COMP.SelectedIndex = 0;
                     for (k = 0; k < CB_DUT_RS232_COMP.Items.Count; k++)
                     {
                         if (CB_DUT_RS232_COMP.Items[k].ToString().Equals(port_name))
@@ -505,7 +505,7 @@ namespace PritaVel
             open_prj(PrjData.PrjIniName);      
 
 
-            if (PrjData.PrjName.Equals(".\\") == false ||
+            if (PrjData.PrjName.Equals(".\\") == false &&
                 PrjData.PrjName.Equals("NONE") == false)
             {
                 // After opening, the settings are saved again and the recent-project list is
