@@ -972,14 +972,19 @@ namespace PritaVel
             if (rwc.gIntNetIDChnaging_Flag == 0)
             {
                 rwc.gIntNetIDChnaging_Flag = 1;
-
+                try
+                {
                 tmp_id = (uint)NUM_PROT_NET_ID.Value;
                 // A base-16 parse returns a negative Int32 when the top bit is set, and the uint
                 // cast restores the same 32 bits.
                 tmp_dev_address = (uint)Convert.ToInt32("0x"+TB_KEY_VALUE_DEV_ADDR.Text, 16);
 
                 TB_KEY_VALUE_DEV_ADDR.Text = (((0x7F & tmp_id) << 25) | (0x1FFFFFF & tmp_dev_address)).ToString("X8");
+                }
+                finally
+                {
                 rwc.gIntNetIDChnaging_Flag = 0;
+                }
             }
         }
 
