@@ -63,6 +63,7 @@ namespace PritaVel
                     // renamed for the DATA block further down.
                     String panel_name1 = "panel_nrt_tx_all";
                     String item_str = " 1. TX OUT POWER MEASUREMENT";
+                    perf_html_filename = PrjData.DutPath + @"\" + PrjData.DutName + perf.GW_TXPOW_RESULT_NAME_STR;
                     // A label still black means the test never ran, and the else branch writes
                     // only a Not Tested line.
                     if (LB_GW_AUTO_TX_TABLE.ForeColor != Color.Black)
@@ -151,7 +152,7 @@ namespace PritaVel
 
 
                 }
-                catch { }
+                catch (Exception ex) { myDebug_msg("error while gen NRT pow \n" + ex.ToString()); }
             }
             // Section 2, RSSI and packet error results, with four graphs and an optional data
             // table.
@@ -275,7 +276,7 @@ namespace PritaVel
 
 
                 }
-                catch { }
+                catch (Exception ex) { myDebug_msg("error while gen NRT rssi \n" + ex.ToString()); }
             }
             // Section 3, sensitivity, with one graph and an optional data table.
             if ((nrt_idx == perf.NRT_SENS) || (nrt_idx == perf.NRT_ALL))
@@ -572,7 +573,7 @@ namespace PritaVel
 
 
                 }
-                catch { }
+                catch (Exception ex) { myDebug_msg("error while gen NRT cw \n" + ex.ToString()); }
 
 
             }            
