@@ -132,6 +132,7 @@ namespace PritaVel
                             // Sets the width on the shared pen itself, so the width applies to
                             // later drawing with that pen as well.
                             gMyPen[j].Width = (float)LT;
+                            old_x = 10000; old_y = 10000;
                             // Reads only indices 0 to X_SPAN_POINT - 1, so the point under the
                             // last X label is never plotted.
                             for (i = 0; i < X_SPAN_POINT; i++)
