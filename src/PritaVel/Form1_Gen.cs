@@ -663,12 +663,19 @@ namespace PritaVel
                             // This label differs from the one at the other start path. The stop
                             // branch matches only the substring "STOP", so either label leads to a
                             // correct stop.
-                            BT_SAVE_LOG_AS_FILE.Text = "STOP SAVIG";
-                            FileStream Fstr = File.Create(TB_LOGGING_FNAME.Text);
-                            swLaDump = new StreamWriter(Fstr);
-                            AppendLinkDumpStr(PrjData.LINK_LOG_HEAD_TEXT + rwc.LINK_MSG_DUMP_HEAD_STR);
-                            rwc.gLaDumpFlag = 1;
-                            PROG_LA_DUMP.Visible = true;
+                            try
+                            {
+                                FileStream Fstr = File.Create(TB_LOGGING_FNAME.Text);
+                                swLaDump = new StreamWriter(Fstr);
+                                BT_SAVE_LOG_AS_FILE.Text = "STOP SAVIG";
+                                AppendLinkDumpStr(PrjData.LINK_LOG_HEAD_TEXT + rwc.LINK_MSG_DUMP_HEAD_STR);
+                                rwc.gLaDumpFlag = 1;
+                                PROG_LA_DUMP.Visible = true;
+                            }
+                            catch (Exception)
+                            {
+                                MessageBox.Show("Cannot save file file");
+                            }
 
                         }
                     }
