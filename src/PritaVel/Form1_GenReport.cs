@@ -565,15 +565,20 @@ namespace PritaVel
             try
             {
                 // StreamWriter with only a path writes UTF-8, matching the meta charset, and
-                // overwrites any existing file. Write failures are swallowed, so the method still
-                // goes on to the open step.
+                // overwrites any existing file. A write failure is reported and the method stops
+                // before the open step.
                 using (StreamWriter outputFile = new StreamWriter(saveFileDialog1.FileName))
                 {
                     outputFile.WriteLine(html.ToString());                    
                 }
 
             }
-            catch { }
+            catch (Exception ex)
+            {
+                remov_wait_win();
+                MessageBox.Show(ex.Message);
+                return;
+            }
 
             try
             {
@@ -586,6 +591,7 @@ namespace PritaVel
                 }
                 else
                 {
+                    path = saveFileDialog1.FileName;
                     ChromeLoadFile(path);
                 }
             }
