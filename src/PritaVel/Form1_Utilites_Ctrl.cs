@@ -36,7 +36,14 @@ namespace PritaVel
         /// </summary>
         private void NUM_USER_PAYLOAD_SIZE_ValueChanged(object sender, EventArgs e)
         {
-            TB_USER_PAYLOAD.MaxLength = (int)(NUM_USER_PAYLOAD_SIZE.Value * 2);
+            int len = (int)(NUM_USER_PAYLOAD_SIZE.Value * 2);
+            TB_USER_PAYLOAD.ReadOnly = (len == 0);
+            TB_USER_PAYLOAD.MaxLength = (len == 0) ? 1 : len;
+            if (len == 0)
+            {
+                TB_USER_PAYLOAD.Text = "";
+                return;
+            }
             add_zero_in_TB(TB_USER_PAYLOAD);
             disp_pos_ato_TEXT(TB_USER_PAYLOAD);
         }
@@ -60,7 +67,14 @@ namespace PritaVel
         /// </summary>
         private void MAC_1_USER_NUM_PL_SIZE_ValueChanged(object sender, EventArgs e)
         {
-            MAC_1_USER_TB_PAYLOAD.MaxLength = (int)(NUM_MAC_FOPT_SIZE.Value * 2);
+            int len = (int)(NUM_MAC_FOPT_SIZE.Value * 2);
+            MAC_1_USER_TB_PAYLOAD.ReadOnly = (len == 0);
+            MAC_1_USER_TB_PAYLOAD.MaxLength = (len == 0) ? 1 : len;
+            if (len == 0)
+            {
+                MAC_1_USER_TB_PAYLOAD.Text = "";
+                return;
+            }
             add_zero_in_TB(MAC_1_USER_TB_PAYLOAD);
             disp_pos_ato_TEXT(MAC_1_USER_TB_PAYLOAD);
         }
