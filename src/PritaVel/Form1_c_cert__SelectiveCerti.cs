@@ -362,12 +362,18 @@ namespace PritaVel {
             ini myIni = new ini();
 
             try {
-                // If INIFile throws, the error is only logged, and the reads below still run
-                // against myIni.
+                // If INIFile throws, the error is logged, the wait window and flags are cleared,
+                // and no project data is read.
                 myIni.INIFile(prj_path_name);
                 myDebug_msg("open_ini_prj() INIFile() sucess");
             }
-            catch (Exception ex) { myDebug_msg("open_ini_prj() err in INIFile()\n" + ex); }
+            catch (Exception ex) {
+                myDebug_msg("open_ini_prj() err in INIFile()\n" + ex);
+                remov_wait_win();
+                rwc.gOpeningPrjIniFlag = 0;
+                rwc.gUpdating_dut_list_flag = 0;
+                return;
+            }
 
             /* read all sections and set UI */
             try {
