@@ -552,7 +552,7 @@ namespace PritaVel
         {
             certCtrl myCert = get_cur_certctrl(CERT_SELETIVE);
 
-            if (PrjData.PrjName.Equals("NONE") && PrjData.PrjName.Equals(".\\")) { }
+            if (PrjData.PrjName.Equals("NONE") || PrjData.PrjName.Equals(".\\")) { }
             else
             {
                 if (myCert != null)
