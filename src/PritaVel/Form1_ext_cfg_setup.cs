@@ -30,9 +30,9 @@ namespace PritaVel
             if (CB_GWT_UL_PERIODIC.Text.Contains("CONFIRMED")) PN_PROT_COM_UPLNK_PAYLOARD.Visible = true;
             else PN_PROT_COM_UPLNK_PAYLOARD.Visible = false;
 
-            // The payload panel's visibility at this point comes from the class B downlink period
-            // box: it is hidden when that text contains NONE and shown otherwise.
-            if(CB_CLB_PERIOD_DOWN.Text.Contains("NONE")) PN_PROT_COM_UPLNK_PAYLOARD.Visible = false;
+            // The class B downlink period box can also show the payload panel: when that text
+            // contains NONE the uplink mode decides, and otherwise the panel is shown.
+            if(CB_CLB_PERIOD_DOWN.Text.Contains("NONE")) PN_PROT_COM_UPLNK_PAYLOARD.Visible = CB_GWT_UL_PERIODIC.Text.Contains("CONFIRMED");
             else PN_PROT_COM_UPLNK_PAYLOARD.Visible = true;
 
             // The uplink interval panel is hidden only for an end node in Class A; gateways and
