@@ -611,7 +611,7 @@ check_is_conn_exit:
 						// Points in the file are replaced by gSepChar before parsing; an entry
 						// that fails to parse zeroes its table slot and adds no grid row, and an
 						// empty entry is skipped entirely.
-						try { double.Parse(freq_str.Replace(".", gSepChar)); str_valid = 1; } catch (Exception) { str_valid = 0; }
+						try { double.Parse(freq_str.Replace(".", gSepChar)); double.Parse(freq_spec_str.Replace(".", gSepChar)); str_valid = 1; } catch (Exception) { str_valid = 0; }
 						if (str_valid == 1) {
 							v_td = double.Parse(freq_str.Replace(".", gSepChar));
 							d_td = double.Parse(freq_spec_str.Replace(".", gSepChar));
