@@ -323,7 +323,8 @@ namespace PritaVel
                                     perf.GW_RSSI_TESTING_VAL[j, k, i, (int)perf.RSSI_CH_ERR_POS] = 1000.0D;
                                     perf.GW_RSSI_TESTING_VAL[j, k, i, (int)perf.RSSI_SNR_POS] = 1000.0D;
                                 }
-                                perf.GW_RSSI_TESTING_VAL[j, k, i, 3] = 10.0D * Math.Log10(perf.gRssiMaxLin);
+                                if (perf.gRxpkCnt > 0)
+                                    perf.GW_RSSI_TESTING_VAL[j, k, i, 3] = 10.0D * Math.Log10(perf.gRssiMaxLin);
 
                                 // Fields 1 to 4 and the SNR field form the log line. Any value
                                 // equal to the 1000 marker prints as NA, and the culture decimal
@@ -408,6 +409,7 @@ namespace PritaVel
             if (rwc.gAtest_flag == 0)
             {
                 per_my_ini.IniWriteValue("TESTED_FLAG", j.ToString() + "_" + k.ToString() + "_TESTED", NOT_TESTED);
+                rssi_my_ini.IniWriteValue("TESTED_FLAG", j.ToString() + "_" + k.ToString() + "_TESTED", NOT_TESTED);
                 Thread.Sleep(500);
                 set_gwnr_item_test_time(per_my_ini, j, k, (Environment.TickCount - item_start_time) / 1000, TESTED);
                 Thread.Sleep(500);
