@@ -948,10 +948,10 @@ namespace PritaVel
                                 if (perf.PERF_TEST_RESULT_PING[i] != 0) ini.IniWriteValue("TESTED_TIME_INFO_PERF", "PING_PER_DR" + i.ToString() + "_TIME", perf.PERF_ITEM_TESTED_PING_TIME_ED[i]); else ini.IniWriteValue("TESTED_TIME_INFO_PERF", "PING_PER_DR" + i.ToString() + "_TIME", 0);
 
 
-                                // Per-power PER rows are written only when the RX1 power count of
+                                // Per-power PER rows are written only when the ping power count of
                                 // item i lies between 1 and NUM_POW_ARR_VAL. The inner loop then
                                 // runs over the ping power count for the same item.
-                                if (perf.LORA_PERF_RX1_TESTED_NUM_POW[i] > 0 && perf.LORA_PERF_RX1_TESTED_NUM_POW[i] <= perf.NUM_POW_ARR_VAL)
+                                if (perf.LORA_PERF_PING_TESTED_NUM_POW[i] > 0 && perf.LORA_PERF_PING_TESTED_NUM_POW[i] <= perf.NUM_POW_ARR_VAL)
                                 {
                                     for (j = 0; j < perf.LORA_PERF_PING_TESTED_NUM_POW[i]; j++)
                                     {
@@ -992,9 +992,9 @@ namespace PritaVel
                                 if (perf.PERF_TEST_RESULT_RXC[i] != 0) ini.IniWriteValue("TESTED_TIME_INFO_PERF", "RXC_PER_DR" + i.ToString() + "_TIME", perf.PERF_ITEM_TESTED_RXC_TIME_ED[i]); else ini.IniWriteValue("TESTED_TIME_INFO_PERF", "RXC_PER_DR" + i.ToString() + "_TIME", 0);
 
 
-                                // As for Class B, the guard reads the RX1 power count while the
-                                // loop counts the RXC powers.
-                                if (perf.LORA_PERF_RX1_TESTED_NUM_POW[i] > 0 && perf.LORA_PERF_RX1_TESTED_NUM_POW[i] <= perf.NUM_POW_ARR_VAL)
+                                // As for Class B, the guard and the loop both use the RXC power
+                                // count.
+                                if (perf.LORA_PERF_RXC_TESTED_NUM_POW[i] > 0 && perf.LORA_PERF_RXC_TESTED_NUM_POW[i] <= perf.NUM_POW_ARR_VAL)
                                 {
                                     for (j = 0; j < perf.LORA_PERF_RXC_TESTED_NUM_POW[i]; j++)
                                     {
@@ -1070,10 +1070,10 @@ namespace PritaVel
                                 tmpStr2 = (perf.PERF_TEST_PF_A[idx] == TESTED_PASS) ? "PASS" : (perf.PERF_TEST_PF_A[idx] == TESTED_FAIL) ? "FAIL" : "NO";
                                 ini.IniWriteValue("TESTED_ITEM_INFO_PERF", perf.PERF_TEST_ITEM_A[idx], tmpStr2);
 
-                                // The Rx2 measured values are written with plain ToString, without
-                                // gSepChar replacement.
-                                ini.IniWriteValue("PERF_MEASURED_DATA_RX2", "PERF_SENS_VAL_" + i.ToString(), (perf.LORA_PERF_RX2_MEASURED_SENS[i]).ToString());
-                                ini.IniWriteValue("PERF_MEASURED_DATA_RX2", "PERF_PER_VAL_" + i.ToString(), (perf.LORA_PERF_RX2_MEASURED_PER[i]).ToString());
+                                // The Rx2 measured values have gSepChar replaced by '.', like the
+                                // other measured values.
+                                ini.IniWriteValue("PERF_MEASURED_DATA_RX2", "PERF_SENS_VAL_" + i.ToString(), (perf.LORA_PERF_RX2_MEASURED_SENS[i]).ToString().Replace(gSepChar, "."));
+                                ini.IniWriteValue("PERF_MEASURED_DATA_RX2", "PERF_PER_VAL_" + i.ToString(), (perf.LORA_PERF_RX2_MEASURED_PER[i]).ToString().Replace(gSepChar, "."));
                                 // The time key uses the Rx2-local index i, while the check above
                                 // uses the shared idx.
                                 if (perf.PERF_TEST_PF_A[idx] != 0) ini.IniWriteValue("TESTED_TIME_INFO_PERF", "RX2_PER_DR" + i.ToString() + "_TIME", perf.PERF_ITEM_TESTED_RX2_TIME_ED[i]); else ini.IniWriteValue("TESTED_TIME_INFO_PERF", "RX2_PER_DR" + i.ToString() + "_TIME", 0);
@@ -1240,9 +1240,9 @@ namespace PritaVel
                             test_res = "NO";
                         }
 
-                        // i still holds NUM_GW_PER_TEST_ITEM from the finished loop, so this
-                        // writes slot NUM_GW_PER_TEST_ITEM + IDX_STT_OF_POW + IDX_OF_GW_POW.
-                        perf.PERF_TEST_PF_A[i + perf.IDX_STT_OF_POW + perf.IDX_OF_GW_POW] = perf.PERF_GW_TEST_RESULT[perf.IDX_OF_GW_POW];
+                        // The power result is copied into slot IDX_STT_OF_POW + IDX_OF_GW_POW,
+                        // matching the offset used for the other gateway items.
+                        perf.PERF_TEST_PF_A[perf.IDX_STT_OF_POW + perf.IDX_OF_GW_POW] = perf.PERF_GW_TEST_RESULT[perf.IDX_OF_GW_POW];
                         ini.IniWriteValue("TESTED_ITEM_INFO_PERF_GW", perf.PERF_TEST_GW_ITEM[perf.IDX_OF_GW_POW], test_res);
                         // The gateway maximum and minimum power are single values, so their keys
                         // carry no index.
