@@ -280,9 +280,9 @@ namespace PritaVel {
 
                 if( ctrl.InvokeRequired)
                 {
-                    ctrl.Invoke(_LineNumGetter, new object[] { ctrl });
+                    int line_cnt = (int)ctrl.Invoke(_LineNumGetter, new object[] { ctrl });
 
-                    return (((RichTextBox)ctrl).Lines.Length);
+                    return line_cnt;
                 }
                 else
                 {
