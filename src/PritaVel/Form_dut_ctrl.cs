@@ -99,10 +99,9 @@ namespace PritaVel
             {
                 DateTime D_time = System.DateTime.Now;
                 DateTime UTC_D = System.DateTime.UtcNow;
-                // Only the hour fields are compared, and the result is folded into -12 to 12 when
-                // the date boundary splits them. For example, local 01:00 against UTC 16:00 gives
-                // -15, plus 24 makes 9, which is written as UTC9H.
-                int UTC_off = D_time.Hour - UTC_D.Hour;
+                // The offset is read from the local time zone in hours, including any fraction
+                // such as 5.5, and the result is folded into -12 to 12.
+                double UTC_off = TimeZoneInfo.Local.GetUtcOffset(D_time).TotalHours;
 
                 if (UTC_off < -12) UTC_off = UTC_off + 24;
                 else if (UTC_off > 12) UTC_off = UTC_off - 24;
@@ -126,6 +125,7 @@ namespace PritaVel
             }
             catch (Exception ex)
             {
+                MessageBox.Show("Saving the log failed: " + ex.Message);
             }
         }
 
