@@ -111,6 +111,7 @@ namespace PritaVel
                 // which would otherwise make DeleteFile fail.
                 SetFileAttributesA(FnameStr_rtf, 32);
                 DeleteFile(FnameStr_rtf);
+                Marshal.FreeHGlobal(strHG);
             }
             catch (Exception ex)
             {
