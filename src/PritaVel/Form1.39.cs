@@ -108,7 +108,7 @@ namespace PritaVel
         /// the last START_FOR and the last END_FOR win. The count is the last space-separated word
         /// of the START_FOR line. "START_FOR 3" gives 3, a negative count gives 1, and a trailing
         /// space gives an empty word and so 1. "START_FOR" with no count leaves gFOR_ITER at 0. A
-        /// count that is not a number makes int.Parse throw.
+        /// count that is not a number gives 1.
         /// </summary>
         void rmt_scan_cmds_for_context()
         {
@@ -131,7 +131,11 @@ namespace PritaVel
                     if (words.Length >= 2)
                     {
                         if (!words[words.Length - 1].Equals(""))
-                            rwc.gFOR_ITER = (int.Parse(words[words.Length - 1]) < 0) ? 1 : int.Parse(words[words.Length - 1]);
+                        {
+                            int for_iter_val;
+                            if (!int.TryParse(words[words.Length - 1], out for_iter_val)) for_iter_val = 1;
+                            rwc.gFOR_ITER = (for_iter_val < 0) ? 1 : for_iter_val;
+                        }
                         else
                             rwc.gFOR_ITER = 1;
                     }
