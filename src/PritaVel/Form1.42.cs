@@ -80,7 +80,8 @@ namespace PritaVel
 			// would name the same profile on disk.
 			if (TB_NEW_DUT_NAME.Text.ToUpper().Equals((CB_DUT_LIST.Text).ToUpper()))
             {
-                MessageBox.Show("Cannot create a new DUT named same to the opened DUT");
+                if (method == rwc.DUT_CTRL_METHOD_BY_REMOTE_PC) Serial_listener.Write("Cannot create a new DUT named same to the opened DUT\n");
+                else MessageBox.Show("Cannot create a new DUT named same to the opened DUT");
                 return;
             }
 
@@ -244,7 +245,10 @@ namespace PritaVel
                     // does not point at a profile that was never created.
                     PrjData.DutName = savedDutName;
                     set_dut_ini_name();
-                    MessageBox.Show("Cannot create the DUT directory.\nSame name file can be already existed");
+                    TB_DUT_NAME.Text = PrjData.DutName;
+                    remov_wait_win();
+                    if (method == rwc.DUT_CTRL_METHOD_BY_REMOTE_PC) Serial_listener.Write("Cannot create the DUT directory.\nSame name file can be already existed\n");
+                    else MessageBox.Show("Cannot create the DUT directory.\nSame name file can be already existed");
                     PN_CREATING_DUT.Visible = true;
                     return;
                 }
