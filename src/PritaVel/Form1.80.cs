@@ -363,9 +363,9 @@ namespace PritaVel
                 enable_buttons_after_dut_ctrl();
                 MessageBox.Show("Total command lines:" + total_line_num.ToString() + "\nBut, still there are some errors"
                     + "\nPlease fix commands");
-                Send_Cmd_thr.Abort();
                 rwc.gAtest_flag = 0;
                 rwc.gProgRunningFlag = 0;
+                Send_Cmd_thr.Abort();
                 return;
             }
 
@@ -898,7 +898,8 @@ namespace PritaVel
         /// <summary>
         /// Writes the manufacturing grid as RTF. Each row holds cells 0 to nst.MFG_VRD_POS, each
         /// cell preceded by a tab, and ends with a newline. Example: with MFG_VRD_POS 3, each row
-        /// gets four tab-led cells. An empty grid writes no file, and save errors are swallowed.
+        /// gets four tab-led cells. An empty grid writes no file, and save errors are shown in a
+        /// message box.
         /// </summary>
         private void BT_SAVE_MFG_DATA_Click(object sender, EventArgs e)
         {
@@ -929,8 +930,9 @@ namespace PritaVel
                     {
                         rr.SaveFile(saveFileDialog1.FileName, RichTextBoxStreamType.RichText);
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
+                        MessageBox.Show("Save failed: " + ex.Message);
                     }
                 }
             }
