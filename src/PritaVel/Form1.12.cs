@@ -448,7 +448,7 @@ namespace PritaVel
                     // mask 5 also skips this read.
                     if (CB_CFG_RX2_DR.Items.Count > 0)
                     {
-                        getVal = g_FileName.IniReadValue("PROT_PARAMS", "LINK_CFG_RX2_DR", CB_CFG_RX2_DR.SelectedIndex);
+                        getVal = g_FileName.IniReadValue("PROT_PARAMS", "RX2_DR", CB_CFG_RX2_DR.SelectedIndex);
                         set_combobx_sel(CB_CFG_RX2_DR, getVal);
                     }
                 }
