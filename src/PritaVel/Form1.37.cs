@@ -69,7 +69,7 @@ namespace PritaVel
 
             popup_wait_win();
 
-            if (!PrjData.PrjName.Equals(".\\") || !PrjData.PrjName.Equals("NONE"))
+            if (!PrjData.PrjName.Equals(".\\") && !PrjData.PrjName.Equals("NONE"))
             {
                 // Util and project ini files are written before the new project replaces PrjData.
                 save_ini_util(dir_ini + rwc.RWC5020A_UTIL_INI);
@@ -83,7 +83,7 @@ namespace PritaVel
             {
                 open_prj(bt.Text);
 
-                if (!PrjData.PrjName.Equals(".\\") || !PrjData.PrjName.Equals("NONE"))
+                if (!PrjData.PrjName.Equals(".\\") && !PrjData.PrjName.Equals("NONE"))
                 {
                     save_ini_util(dir_ini + rwc.RWC5020A_UTIL_INI);
                     update_last_prj_list(dir_ini + rwc.RWC5020A_UTIL_INI);
@@ -103,7 +103,10 @@ namespace PritaVel
                     for (int i = 0; i < projectListToolStripMenuItem1.DropDownItems.Count; i++)
                     {
                         if (projectListToolStripMenuItem1.DropDownItems[i].ToString().Equals(bt.Text))
+                        {
                             projectListToolStripMenuItem1.DropDownItems.RemoveAt(i);
+                            i--;
+                        }
                     }
                     save_ini_util(dir_ini + rwc.RWC5020A_UTIL_INI);
                 }
