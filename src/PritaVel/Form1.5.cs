@@ -601,7 +601,8 @@ namespace PritaVel
                                         myDebug_msg("disp_cert_result_open_htmls() no file rtf-> " + fname.Replace(".html", ".rtf"));
                                     }
                                 } catch {
-
+                                    html += "<h4 style=\"color: gray\" > &nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;Not Tested</h4>";
+                                    rwc.cert_not_tested_flag = true;
                                 }
                             }
                         } else {
@@ -831,6 +832,7 @@ namespace PritaVel
                         try {
                             disp_numb = read_file_copy_rtb(FnamePath + item_long_fname[item_idx] + ".rtf", TargetRtb);
                         } catch { 
+                            disp_numb = -1;
                         }
 
                         // read_file_copy_rtb reports failure with a nonzero return, which adds a
@@ -893,6 +895,7 @@ namespace PritaVel
                                     SetText(RTB_TMP, "");
                                     disp_numb = read_file_copy_rtb(fname, TargetRtb);
                                 } catch {
+                                    disp_numb = -1;
                                 }
 
                                 if (disp_numb != 0)
