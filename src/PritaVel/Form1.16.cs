@@ -81,8 +81,8 @@ namespace PritaVel
                 perf.gGwRssiTestingPlSize = 16;
                 int gwNRT_Time = get_gwnr_item_test_time(Ir);
                 // The elapsed-time label is only overwritten while the performance tab and its
-                // gateway auto-test sub-tab are showing. Otherwise the ELAPSED TIME row below
-                // repeats whatever the label already held.
+                // gateway auto-test sub-tab are showing. The ELAPSED TIME row below is built from
+                // the file's test time either way.
                 if ((TAB_MAIN_MENU.SelectedTab == TAB_PERF) && (TAB_PERF_SUB.SelectedTab == TAB_PERF_GW_AUTO_TEST))
                 {
                     LB_ELAPSED_TIME_CURR_ITEM.Text = time_to_string(gwNRT_Time);
@@ -107,7 +107,7 @@ namespace PritaVel
                 // The packet count comes from perf.gGwRssiTestedPkt as it stands; this method does
                 // not read it from the file.
                 myAddText(RTB_TMP, TMP_TEXT, "\tNUMBER OF PACKETS    \t:\t" + perf.gGwRssiTestedPkt.ToString() + "\n");
-                myAddText(RTB_TMP, TMP_TEXT, "\tELAPSED TIME         \t:\t" + GetText(LB_ELAPSED_TIME_CURR_ITEM) + "\n");
+                myAddText(RTB_TMP, TMP_TEXT, "\tELAPSED TIME         \t:\t" + time_to_string(gwNRT_Time) + "\n");
                 myAddText(RTB_TMP, TMP_TEXT, RESULT_SUMMARY_BOX_LINE);
                 copy_rtf_to_rtf(RTB_TMP, RTB_GW_TESTING_LOG);
                 RTB_TMP.Clear();
@@ -240,7 +240,7 @@ namespace PritaVel
                 myAddText(RTB_TMP, TMP_TEXT, "\tTEST EQUIPMENT         \t:\t" + rwc.gUSED_EQUIP + "\n");
                 myAddText(RTB_TMP, TMP_TEXT, "\tPATHLOSS               \t:\t" + gwtTxpowPl + "\tdB\n");
                 myAddText(RTB_TMP, TMP_TEXT, "\tNUMBER OF PACKETS      \t:\t" + gwtTxpowPkts.ToString() + "\n");
-                myAddText(RTB_TMP, TMP_TEXT, "\tELAPSED TIME           \t\t:\t" + GetText(LB_ELAPSED_TIME_CURR_ITEM) + "\n");
+                myAddText(RTB_TMP, TMP_TEXT, "\tELAPSED TIME           \t\t:\t" + time_to_string(gwNRT_Time) + "\n");
                 myAddText(RTB_TMP, TMP_TEXT, RESULT_SUMMARY_BOX_LINE);
             }
             catch (Exception e1)
