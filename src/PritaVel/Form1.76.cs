@@ -62,19 +62,19 @@ namespace PritaVel
 
             add_summary_report(RTB_SUMMARY, FUOTA_RWC_REPORT_STR());
 
-            // Gates the PDF step: the PDF is created only from an RTF file that was actually
-            // written. The open attempt below runs either way.
+            // Gates the PDF step and the open attempt below: both run only on an RTF file that was
+            // actually written.
             int SaveErr = 0;
 
             try
             {
-                // A failed save (bad path, locked file) is caught and only sets SaveErr, so no
-                // message is shown for it.
+                // A failed save (bad path, locked file) sets SaveErr and shows a message.
                 RTB_SUMMARY.SaveFile(saveFileDialog1.FileName, RichTextBoxStreamType.RichText);
             }
             catch (Exception)
             {
                 SaveErr = 1;
+                MessageBox.Show("Saving file error happened");
             }
 
             if (SaveErr == 0)
@@ -88,7 +88,7 @@ namespace PritaVel
             {
                 // Starting a document path opens it in the application the shell associates with
                 // its extension; a failure shows a message box instead.
-                Process.Start(saveFileDialog1.FileName);
+                if (SaveErr == 0) Process.Start(saveFileDialog1.FileName);
             }
             catch (Exception)
             {
@@ -245,22 +245,27 @@ namespace PritaVel
         // SPY
         private void save_spy_message()
         {
-            // Runs on thr_save_spy. Any exception, from building the name, saving or opening the
-            // file, is swallowed, so the user sees nothing when the save fails.
+            // Runs on thr_save_spy. The name and the save run on the UI thread through Invoke,
+            // which passes their exceptions back here; any failure, from building the name, saving
+            // or opening the file, is shown in a message box.
+            string spy_msg_file = null;
             try
             {
-                // Name is DutPath, then the DUT name, then "_SPY_" and the current local time
-                // passed through remove_colon, then ".txt". Colons are not allowed in Windows file
-                // names.
-                var spy_msg_file = (PrjData.DutPath + "\\" + TB_DUT_NAME.Text + "_SPY_" + remove_colon(DateTime.Now.ToString()) + ".txt");
+                this.Invoke((MethodInvoker)delegate
+                {
+                    // Name is DutPath, then the DUT name, then "_SPY_" and the current local time
+                    // passed through remove_colon, then ".txt". Colons are not allowed in Windows
+                    // file names.
+                    spy_msg_file = (PrjData.DutPath + "\\" + TB_DUT_NAME.Text + "_SPY_" + remove_colon(DateTime.Now.ToString()) + ".txt");
 
-                // PlainText drops all formatting, so the file holds only the log's characters.
-                RTB_SPY.SaveFile(spy_msg_file, RichTextBoxStreamType.PlainText);
+                    // PlainText drops all formatting, so the file holds only the log's characters.
+                    RTB_SPY.SaveFile(spy_msg_file, RichTextBoxStreamType.PlainText);
+                });
                 Process.Start(spy_msg_file);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                
+                MessageBox.Show(ex.Message);
             }
             
         }
