@@ -964,7 +964,7 @@ namespace PritaVel
                     if (rwc.report_using_html)
                         show_fuota_rwc_result_as_html();
                     else
-                        gen_fuota_rwc_doc();
+                        try { gen_fuota_rwc_doc(); } catch (Exception) { rwc.gCreatingDocFlag = 0; }
                 }
             }
         }
