@@ -293,10 +293,11 @@ namespace PritaVel
                     if (treeNode.ForeColor != Color.Gray && treeNode.ForeColor != Color.Black)
                     {
                         // A non-zero return from read_file_copy_rtb is treated as a missing or
-                        // unreadable file: RTB_TMP's content is copied over first, then a failure
-                        // note follows.
+                        // unreadable file: a title box for the node is built in RTB_TMP and copied
+                        // over first, then a failure note follows.
                         if (read_file_copy_rtb(FnamePath + tested_fname[found_idx] + ".rtf", RTB_SUMMARY) != 0)
                         {
+                            make_title_box(RTB_TMP, treeNode.Text);
                             copy_rtf_to_rtf(RTB_TMP, RTB_SUMMARY);
                             myAddText(RTB_SUMMARY, SUMMARY_TEXT, rwc.REPORT_INDENT + " : Fail to the result file\n\n\n");
                         }
@@ -517,6 +518,7 @@ namespace PritaVel
         /// </summary>
         private void Create_pdf_doc(string FnameStr, int type)
         {
+            Microsoft.Office.Interop.Word.Application word_object = null;
             try
             {
                 object input_file = FnameStr + ".rtf";
@@ -537,7 +539,7 @@ namespace PritaVel
 
                 // Creates the COM object registered under this CLSID and casts it to Word's
                 // Application interface.
-                Microsoft.Office.Interop.Word.Application word_object =
+                word_object =
                    (Microsoft.Office.Interop.Word.Application)
                    System.Activator.CreateInstance(System.Runtime.InteropServices.Marshal.GetTypeFromCLSID(
                    new Guid("000209FF-0000-0000-C000-000000000046")));
@@ -672,6 +674,7 @@ namespace PritaVel
             {
                 ;
             }
+            if (word_object != null) { object no_save = Microsoft.Office.Interop.Word.WdSaveOptions.wdDoNotSaveChanges; object m = Missing.Value; try { word_object.Quit(ref no_save, ref m, ref m); } catch (Exception) { } }
 
             try
             {

@@ -17,15 +17,21 @@ namespace Microsoft.Office.Interop.Word
     public enum WdLineWidth { wdLineWidth075pt }
     public enum WdParagraphAlignment { wdAlignParagraphCenter }
     public enum WdFieldType { wdFieldPage, wdFieldNumPages }
+    public enum WdSaveOptions { wdDoNotSaveChanges }
 
     public interface Application
     {
         Documents Documents { get; }
+        void Quit(ref object SaveChanges, ref object OriginalFormat, ref object RouteDocument);
     }
 
     public class ApplicationClass : Application
     {
         public Documents Documents { get; } = new Documents();
+
+        public void Quit(ref object SaveChanges, ref object OriginalFormat, ref object RouteDocument)
+        {
+        }
     }
 
     public class Documents
