@@ -654,9 +654,11 @@ namespace PritaVel
                 {
                     try
                     {
-                        System.IO.Stream fileStream = new System.IO.FileStream(openFileDialog1.FileName, System.IO.FileMode.Open, System.IO.FileAccess.Read);
-                        PB_CAPT.Image = System.Drawing.Image.FromStream(fileStream);
-                        fileStream.Close();
+                        using (System.IO.Stream fileStream = new System.IO.FileStream(openFileDialog1.FileName, System.IO.FileMode.Open, System.IO.FileAccess.Read))
+                        using (System.Drawing.Image img = System.Drawing.Image.FromStream(fileStream))
+                        {
+                            PB_CAPT.Image = new System.Drawing.Bitmap(img);
+                        }
                     }
                     catch (Exception)
                     {
