@@ -667,12 +667,13 @@ namespace PritaVel {
 			// The wait window is shown while the server is queried; the catch removes it before
 			// showing the failure message.
 			popup_wait_win();
+			System.Net.WebResponse Resp = null;
 			try {
 				RTB_VERSION_INFO.Clear();
 				string testfilelocation = "ftp://updates.example:30/home/RWC5020BM/version.txt";
 				System.Net.WebRequest request = System.Net.WebRequest.Create(testfilelocation);
 				request.Credentials = new NetworkCredential("<ftp-user>", "<ftp-password>");
-				System.Net.WebResponse Resp = request.GetResponse();
+				Resp = request.GetResponse();
 
 				System.IO.Stream stream = Resp.GetResponseStream();
 				System.IO.StreamReader sr = new System.IO.StreamReader(stream);
@@ -687,6 +688,7 @@ namespace PritaVel {
 				remov_wait_win();
 				System.Windows.Forms.MessageBox.Show("Fail to connect RWC server");
 			}
+			if (Resp != null) Resp.Close();
 			remov_wait_win();
 		}
 
