@@ -98,7 +98,7 @@ namespace PritaVel
             {
                 UI_this.Enabled = false;
                 rwc.gRunStat = rwc.RUNNING_UTIL_FUOTA;
-                system_change_bt_img_to(BT_RUN_FUOTA_DORRIBEX_TEST, img_btn_run);
+                system_change_bt_img_to(UI_this, img_btn_run);
                 UI_this.Text = "Waiting...";
                 rwc.gAtest_flag = 0;
 
@@ -510,9 +510,7 @@ namespace PritaVel
 
                 PN.BorderStyle = BorderStyle.None;
                 PN.Invalidate();
-                Bitmap bm = new Bitmap(PN.ClientSize.Width+2, PN.ClientSize.Height+2);
-                PN.DrawToBitmap(bm, PN.ClientRectangle);
-                bm.Save(fname);
+                using (Bitmap bm = new Bitmap(PN.ClientSize.Width+2, PN.ClientSize.Height+2)) { PN.DrawToBitmap(bm, PN.ClientRectangle); bm.Save(fname); }
                 PN.BorderStyle = BorderStyle.FixedSingle;
 
                 if (PN == PN_DRAW_TPOW_CHIDX || PN == PN_DRAW_TPOW_PIDX)
@@ -652,12 +650,14 @@ namespace PritaVel
         private void open_img_file_and_paste_to_rtb(int flag, string fname, int w, int h, string linefeed)
         {
             RichTextBox RTB = (flag == TMP_TEXT) ? RTB_TMP : (flag == SUMMARY_TEXT) ? RTB_SUMMARY : richTextBox1;
+            Bitmap bm = null;
             try
             {
                 // The image is copied out of the file at once, so the file is not left locked.
                 using (Image img = Image.FromFile(fname))
                 {
-                    System.Windows.Forms.Clipboard.SetDataObject((w > 0 && h > 0) ? new Bitmap(img, w, h) : new Bitmap(img));
+                    bm = (w > 0 && h > 0) ? new Bitmap(img, w, h) : new Bitmap(img);
+                    System.Windows.Forms.Clipboard.SetDataObject(bm);
                 }
             }
             catch (Exception)
@@ -667,6 +667,7 @@ namespace PritaVel
             cpy_clipbd_paste_to_rtb(RTB, linefeed);
             try { Clipboard.Clear(); }
             catch (Exception) { }
+            bm.Dispose();
         }
 
         /// <summary>
