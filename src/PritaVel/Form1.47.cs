@@ -799,8 +799,8 @@ namespace PritaVel
         /// <summary>
         /// The demo project cannot be deleted. For any other project, the ini file and the project
         /// folder are deleted recursively after a Yes. If the folder still exists it is deleted
-        /// once more, and errors are swallowed. The in-memory state is reset whether or not the
-        /// delete worked. The last two lines run on every path except the demo one.
+        /// once more. An error is shown and the in-memory state is left as it is; only a delete
+        /// that worked resets it. The last two lines run on every path except the demo one.
         /// </summary>
         private void delCurrentProjectToolStripMenuItem1_Click(object sender, EventArgs e)
         {
@@ -829,7 +829,7 @@ namespace PritaVel
                             System.IO.Directory.Delete(PrjData.PrjPath, true);
                         }
                     }
-                    catch (Exception) { }
+                    catch (Exception ex) { MessageBox.Show("Cannot delete project\n" + ex.Message); this.Enabled = true; rwc.gAtest_flag = 0; return; }
 
                     init_prj_name_as_NONE();
                     init_duts_all_test_result_status();
@@ -916,8 +916,8 @@ namespace PritaVel
 
         /// <summary>
         /// Deletes the DUT ini file and its folder after a Yes. The form is disabled during the
-        /// delete, with 100 ms pauses and a second recursive delete if the folder remains. Errors
-        /// are swallowed. The DUT list is then reopened in delete mode.
+        /// delete, with 100 ms pauses and a second recursive delete if the folder remains. An error
+        /// is shown in a message box. The DUT list is then reopened in delete mode.
         /// </summary>
         private void delCurrentDUTToolStripMenuItem1_Click(object sender, EventArgs e)
         {
@@ -950,8 +950,9 @@ namespace PritaVel
                             System.Threading.Thread.Sleep(100);
                         }
                     }
-                    catch
+                    catch (Exception ex)
                     {
+                        MessageBox.Show("Cannot delete DUT\n" + ex.Message);
                     }
 
                     TB_DUT_PATH.Text = "";
