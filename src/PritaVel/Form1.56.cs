@@ -294,11 +294,11 @@ namespace PritaVel {
             int lora_read_duty_cnt = 0;
 
             begin_timer_total_test_time();
-            richTextBox1.Clear();
+            SetText(richTextBox1, "");
             perf.gPerfTestingImemCnt = 0;
-            PRG_CREATING_DOC.Value = 0;
-            LB_PERF_TESTING_PROC.Text = "";
-            PRG_CREATING_DOC.Visible = true;
+            rwc.Dlg_SetPrgBar(PRG_CREATING_DOC, 0);
+            SetText(LB_PERF_TESTING_PROC, "");
+            rwc.Dlg_Visible(PRG_CREATING_DOC, true);
             string ck_line = "";
 
             // Stays raised while a step's command lines are being sent, and is cleared once the
@@ -365,10 +365,10 @@ namespace PritaVel {
                     // Reads the duty cycle only on every tenth step, at indices 0, 10, 20 and so
                     // on, so the tester is queried less often.
                     if ((lora_read_duty_cnt++ % 10) == 0) {
-                        LB_DUTY_CYCLE.Text = "DutyCycle=" + rmt.query_remote_cmd(scr_sock, "READ:LINK:DUTY_CYCLE?").Replace("\n", "") + "%";
+                        SetText(LB_DUTY_CYCLE, "DutyCycle=" + rmt.query_remote_cmd(scr_sock, "READ:LINK:DUTY_CYCLE?").Replace("\n", "") + "%");
                     }
                 }
-                LB_LOG_LINE_NUM.Text = "LN=" + RTB_LOG.Lines.Length.ToString();
+                SetText(LB_LOG_LINE_NUM, "LN=" + RTB_LOG.Lines.Length.ToString());
 
                 tmp_tree_str = TREE_MAC_CMD_SCRIPT.Nodes[mac_cnt].Text.Replace("Testing", "").Replace(" - ", "").Replace(" ", "");
                 TREE_MAC_CMD_SCRIPT.Nodes[mac_cnt].Text = tmp_tree_str + rwc.CERT_TESTING_NOW_STR;
@@ -630,7 +630,7 @@ namespace PritaVel {
 
             rwc.Dlg_Visible(PRG_CREATING_DOC, false);
             rwc.gAtest_flag = 0;
-            timer_stop_mon.Start();
+            appCtrl.OnUi(this, timer_stop_mon.Start);
         }
 
         /// <summary>
