@@ -393,7 +393,7 @@ namespace PritaVel
 				rwc.gRunStat = rwc.RUNNING_UTIL_NST_TX;
 				begin_timer_total_test_time();
 				rmt.query_remote_cmd("EXEC:NST:TX:RUN");
-				BT_RUN_UTIL_NST.Enabled = true;
+				rwc.Dlg_Enable(BT_RUN_UTIL_NST, true);
 
 				while (true)
 				{
@@ -525,9 +525,9 @@ namespace PritaVel
 
 						if (new_power_number != cur_power_number)
 						{
-							LB_NST_RX_P_MIN.Text = rmt.query_remote_cmd("READ:NST:RX:POW_MIN?");
-							LB_NST_RX_P_AVG.Text = rmt.query_remote_cmd("READ:NST:RX:POW_AVG?");
-							LB_NST_RX_P_MAX.Text = rmt.query_remote_cmd("READ:NST:RX:POW_MAX?");
+							SetText(LB_NST_RX_P_MIN, rmt.query_remote_cmd("READ:NST:RX:POW_MIN?"));
+							SetText(LB_NST_RX_P_AVG, rmt.query_remote_cmd("READ:NST:RX:POW_AVG?"));
+							SetText(LB_NST_RX_P_MAX, rmt.query_remote_cmd("READ:NST:RX:POW_MAX?"));
 
 							// Frequency statistics are read only for the listed serial models and
 							// only in CW signal mode.
@@ -535,9 +535,9 @@ namespace PritaVel
 							{
 								if (CB_MFG_SIG_MODE.Text.Equals("CW"))
 								{
-									LB_NST_RX_F_MIN.Text = rmt.query_remote_cmd("READ:RF:MEASURED_FREQ_MIN?");
-									LB_NST_RX_F_AVG.Text = rmt.query_remote_cmd("READ:RF:MEASURED_FREQ_AVG?");
-									LB_NST_RX_F_MAX.Text = rmt.query_remote_cmd("READ:RF:MEASURED_FREQ_MAX?");
+									SetText(LB_NST_RX_F_MIN, rmt.query_remote_cmd("READ:RF:MEASURED_FREQ_MIN?"));
+									SetText(LB_NST_RX_F_AVG, rmt.query_remote_cmd("READ:RF:MEASURED_FREQ_AVG?"));
+									SetText(LB_NST_RX_F_MAX, rmt.query_remote_cmd("READ:RF:MEASURED_FREQ_MAX?"));
 								}
 							}
 
@@ -1135,12 +1135,13 @@ namespace PritaVel
 
 
 		/// <summary>
-		/// Thread entry for the certification variant. It sets the run flags, syncs the parameters,
-		/// runs lora_certi_test_auto_win and clears the flags afterwards.
+		/// Thread entry for the certification variant. The RUN click has already raised
+		/// gAtest_flag, so a STOP clicked before this thread runs is kept and the run ends at its
+		/// first check. It syncs the parameters, runs lora_certi_test_auto_win and clears the flags
+		/// afterwards.
 		/// </summary>
 		private void StartLoraFuotaCertAutoThread()
 		{
-			rwc.gAtest_flag = 1;
 			rwc.gRunStat = rwc.RUNNING_UTIL_FUOTA;
 			
 			sync_param_btw_pc_2_dorribex5020();
