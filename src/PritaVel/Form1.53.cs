@@ -570,7 +570,7 @@ namespace PritaVel
 
 			g.DrawString("CW INTERFERER IMMUNITY", myChartTitleStyle, Brushes.Black, 3, 3);
 			// Approximate centring that assumes about 4 px per character.
-			g.DrawString(header_str, myChartFontStyle, Brushes.DimGray, (Xlimit - XzeroPos) / 2 - header_str.Length * 4 / 2, Ylimit + 14);
+			g.DrawString(header_str, myChartFontStyle, Brushes.DimGray, XzeroPos + (Xlimit - XzeroPos) / 2 - header_str.Length * 4 / 2, Ylimit + 14);
 			g.DrawString(title_str, myChartFontStyle, Brushes.Black, XzeroPos + perf.RSLT_PN_SCRIPT_POS_X + 150, perf.RSLT_PN_SCRIPT_POS_Y);
 
 			/* draw empty grid  */
@@ -581,7 +581,7 @@ namespace PritaVel
 				if ( ii < Total_x_offset ) {
 					g.DrawLine(Pens.LightGray, XzeroPos + ii * XZeroOne, YzeroPos, XzeroPos + ii * XZeroOne, Ylimit);
 				}
-				g.DrawString((ii - 16).ToString(), myChartFontStyle, Brushes.DimGray, XzeroPos + ii * XZeroOne + (ii >= 0 ? -7 : -10), Ylimit + 2);
+				g.DrawString((ii - 16).ToString(), myChartFontStyle, Brushes.DimGray, XzeroPos + ii * XZeroOne + (ii - 16 >= 0 ? -7 : -10), Ylimit + 2);
 			}
 			// Horizontal lines are drawn at rows 0 to 11 from the top, and label ii*10 is placed
 			// at row 12-ii, so "0" sits on the bottom edge, "110" one row below the top, and the
@@ -663,9 +663,10 @@ namespace PritaVel
 							jj_last = 10000;
 							jj_last_y = 10000;
 							for ( ji = 0; ji < NUM_ITEMS; ji ++ ) {
-								// Non-zero flag in element 0 means the point was measured; a flag
-								// of exactly 1 gets a filled marker, and any other non-zero flag
-								// gets an outline marker.
+								// Non-zero flag in element 0 means the point was measured; for F1
+								// and F2 a flag of exactly 1 gets a filled marker and any other
+								// non-zero flag an outline one. F3 and F4 always get the legend's
+								// cross and triangle.
 								if ( CW_INF_RESULT_VAL[jj_f, jj_from2, ji, 0] != 0 ) {
 									CurY_val = CW_INF_RESULT_VAL[jj_f, jj_from2, ji, 1];
 									// Only values from 0 to 110 dB, the Y range of the grid, are
@@ -681,8 +682,8 @@ namespace PritaVel
 											if ( CW_INF_RESULT_VAL[jj_f, jj_from2, ji, 0] == 1 ) {
 												if ( jj_f == 0 ) { g.FillEllipse(gMyBrush[jj_from2], (float)CurX - perf.BX_SIZE2, (float)CurY - perf.BX_SIZE2, (float)perf.BX_SIZE, (float)perf.BX_SIZE); }
 												if ( jj_f == 1 ) { g.FillRectangle(gMyBrush[jj_from2], (float)CurX - perf.BX_SIZE2, (float)CurY - perf.BX_SIZE2, (float)perf.BX_SIZE, (float)perf.BX_SIZE); }
-												if ( jj_f == 2 ) { g.FillEllipse(gMyBrush[jj_from2], (float)CurX - perf.BX_SIZE2, (float)CurY - perf.BX_SIZE2, (float)perf.BX_SIZE, (float)perf.BX_SIZE); }
-												if ( jj_f == 3 ) { g.FillRectangle(gMyBrush[jj_from2], (float)CurX - perf.BX_SIZE2, (float)CurY - perf.BX_SIZE2, (float)perf.BX_SIZE, (float)perf.BX_SIZE); }
+												if ( jj_f == 2 ) { draw_cros_dot(g, gMyPen[jj_from2], (int)CurX, (int)CurY, perf.BX_SIZE); }
+												if ( jj_f == 3 ) { draw_tria_dot(g, gMyPen[jj_from2], (int)CurX, (int)CurY, perf.BX_SIZE); }
 											} else {
 												if ( jj_f == 0 ) { draw_circ_dot(g, gMyPen[jj_from2], (int)CurX, (int)CurY, perf.BX_SIZE); }
 												if ( jj_f == 1 ) { draw_rect_dot(g, gMyPen[jj_from2], (int)CurX, (int)CurY, perf.BX_SIZE); }
