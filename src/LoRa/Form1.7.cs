@@ -687,8 +687,8 @@ namespace LoRa
                     db1.writeINI("UTIL_GW", "TEST_SCR", Module1.gGwAutoSelIndx);
 
                     // Stores the displayed name of the selected port. "NONE" is written when no
-                    // ports are listed.
-                    if(CB_DUT_RS232_COMP.Items.Count>0)
+                    // ports are listed or none is selected.
+                    if(CB_DUT_RS232_COMP.Items.Count>0 && CB_DUT_RS232_COMP.SelectedIndex>=0)
                         db1.writeINI("RS232", "COM_PORT", CB_DUT_RS232_COMP.Items[CB_DUT_RS232_COMP.SelectedIndex].ToString());
                     else
                         db1.writeINI("RS232", "COM_PORT", "NONE");
