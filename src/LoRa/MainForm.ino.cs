@@ -214,8 +214,8 @@ namespace LoRa
         }
 
         /// <summary>
-        /// gOpeningPrjFlag stays 1 while a project loads; it is cleared only on the branch that
-        /// reads an INI, so an empty or "NONE" INI name leaves it set.
+        /// gOpeningPrjFlag stays 1 while a project loads; it is cleared at the end of either
+        /// branch, including an empty or "NONE" INI name.
         /// </summary>
         private void open_project_infos()
         {
@@ -225,6 +225,7 @@ namespace LoRa
             // An empty or "NONE" INI name loads nothing and leaves the buttons as they were.
             if ((PrjData.PrjIniName.Length == 0 || PrjData.PrjIniName.Equals("NONE")))
             {
+                Module1.gOpeningPrjFlag = 0;
             }
             else
             {
