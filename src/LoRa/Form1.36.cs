@@ -84,6 +84,10 @@ namespace LoRa
             {
                 inx_my = Module1.gUplinkDrIdx_RU;
             }
+            else if (LB_CFG_REGION.Text.Contains("KZ"))
+            {
+                inx_my = Module1.gUplinkDrIdx_KZ;
+            }
             return (inx_my);
         }
 
@@ -130,6 +134,10 @@ namespace LoRa
             {
                 Module1.gUplinkDrIdx_RU = myCB.SelectedIndex;
 
+            }
+            else if (LB_CFG_REGION.Text.Contains("KZ"))
+            {
+                Module1.gUplinkDrIdx_KZ = myCB.SelectedIndex;
             }
         }
 
