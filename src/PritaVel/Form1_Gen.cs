@@ -37,7 +37,7 @@ namespace PritaVel
             int down_en = 0, up_en = 0;
            
             // With fewer than two top-level steps there is nothing to swap with.
-            if (myTREE.Nodes.Count < 2)
+            if (myTREE.Nodes.Count < 2 || myTREE.SelectedNode == null)
                 return;
 
             if (dir == 0)
@@ -635,6 +635,7 @@ namespace PritaVel
                         }
                         catch (Exception)
                         {
+                            BT_SAVE_LOG_AS_FILE.Text = "START SAVING";
                             MessageBox.Show("Cannot save file file");
                         }
                     }
