@@ -288,6 +288,7 @@ namespace PritaVel
                         if (sf_check[j] == true)
                         {
                             gMyPen[j].Width = (float)LT;
+                            old_x = 10000; old_y = 10000;
                             // Always reads 41 points per curve, indices 0 to 40, whatever the
                             // column settings are.
                             for (i = 0; i < 41; i++)
@@ -439,6 +440,7 @@ namespace PritaVel
                         if (sf_check[l] == true)
                         {
                             gMyPen[l].Width = (float)LT;
+                            old_x = 10000; old_y = 10000;
                             // Reads hor_num_of_point * 10 + 1 points, so the last column's right
                             // edge is included. For example, StopPow -40 reads indices 0 to 100,
                             // where index m is -140 + m dBm.
@@ -572,6 +574,7 @@ namespace PritaVel
                         if (sf_check[j] == true)
                         {
                             gMyPen[j].Width = (float)LT;
+                            old_x = 1000; old_y = 1000;
                             for (i = 0; i < hor_num_of_point * 10 + 1; i++)
                             {
                                 if (RSSI_TEST_RESULT[l, j, i, 0] == 1)
