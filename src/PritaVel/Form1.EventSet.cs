@@ -476,7 +476,7 @@ namespace PritaVel
 
             popup_wait_win();
 
-            if (PrjData.PrjName.Equals(".\\") == false ||
+            if (PrjData.PrjName.Equals(".\\") == false &&
                 PrjData.PrjName.Equals("NONE") == false)
             {
                 // The current project is saved only when a real DUT name is set. The utility INI
