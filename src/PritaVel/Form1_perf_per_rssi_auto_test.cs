@@ -411,7 +411,7 @@ namespace PritaVel
                 per_my_ini.IniWriteValue("TESTED_FLAG", j.ToString() + "_" + k.ToString() + "_TESTED", NOT_TESTED);
                 rssi_my_ini.IniWriteValue("TESTED_FLAG", j.ToString() + "_" + k.ToString() + "_TESTED", NOT_TESTED);
                 Thread.Sleep(500);
-                set_gwnr_item_test_time(per_my_ini, j, k, (Environment.TickCount - item_start_time) / 1000, TESTED);
+                set_gwnr_item_test_time(per_my_ini, j, k, (Environment.TickCount - item_start_time) / 1000, NOT_TESTED);
                 Thread.Sleep(500);
                 perf.read_gwt_nrt_rssi_data_done = 0;
                 perf.read_gwt_nrt_per_data_done = 0;
@@ -761,7 +761,7 @@ namespace PritaVel
             {
                 my_ini_sens.IniWriteValue("TESTED_FLAG", j.ToString() + "_" + k.ToString() + "_TESTED", NOT_TESTED);
                 Thread.Sleep(500);
-                set_gwnr_item_test_time(my_ini_sens, j, k, (Environment.TickCount - start_time) / 1000, TESTED);
+                set_gwnr_item_test_time(my_ini_sens, j, k, (Environment.TickCount - start_time) / 1000, NOT_TESTED);
                 Thread.Sleep(500);
                 perf.read_gwt_nrt_sens_data_done = 0;
             }
