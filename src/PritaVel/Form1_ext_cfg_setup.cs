@@ -229,15 +229,13 @@ namespace PritaVel
             // binds tighter than ||, so each pair is tested on its own.
             PN_CHANGE_UL_CH_FREQ.Visible = (GetText(LB_CFG_DUT_TYPE).Contains("END") && CK_ED_8CH.Checked || GetText(LB_CFG_DUT_TYPE).Contains("GATE") && (CB_OTAA_ABP.Text.Contains("ABP"))) ? true : false;
 
-            // This branch runs after the tab branch, so for an end node the ADR and downlink slot
-            // panels end up visible even on the certification tab.
             if (GetText(LB_CFG_DUT_TYPE).Contains("END"))
             {
                 GR_PROT_PARM_TIME_INFO.Visible = true;
                 PN_PROT_EDT_DL_DR.Visible = true;
                 PN_PROT_GWT_UL_DR.Visible = false;
-                PN_PROT_COM_ADR_ONOFF.Visible = true;
-                PN_EDT_DL_SLOT.Visible = true;
+                PN_PROT_COM_ADR_ONOFF.Visible = TAB_MAIN_MENU.SelectedTab != TAB_LORA_CERTI;
+                PN_EDT_DL_SLOT.Visible = TAB_MAIN_MENU.SelectedTab != TAB_LORA_CERTI;
 
                 if (CB_OTAA_ABP.Text.Contains("OTAA"))
                 {
