@@ -5,7 +5,8 @@
  * with LD_PRELOAD=<built stubs/ptyshim/shim.so>), the list of remote commands shown from Show Cmd
  * List and closed again, and lines of the other PC carried out and answered: a listed command that
  * connects the tester stand-in, one the tester answers, and a wrong one; a NEW_DUT naming a DUT of
- * the open project that is not the open one keeps that DUT's profile.
+ * the open project that is not the open one keeps that DUT's profile, and one naming the open DUT
+ * is refused on the remote port without a dialog.
  */
 using System;
 using System.Diagnostics;
@@ -88,6 +89,10 @@ namespace PritaVel.Tests
                     File.AppendAllText(d6a, "KEPT=1\n");
                     Assert.Equal("D6A is already existed. Name a different one", Say(otherPc, "NEW_DUT D6A"));
                     Assert.Contains("KEPT=1", File.ReadAllLines(d6a));
+                    // NEW_DUT naming the open D6B is refused on the remote port, with no dialog.
+                    string reply = null;
+                    Assert.Equal(0, Job3TesterConnectionTests.DialogsClosed(form, () => reply = Say(otherPc, "NEW_DUT D6B")));
+                    Assert.Equal("Cannot create a new DUT named same to the opened DUT", reply);
                     Ui.Field<SerialPort>(form, "Serial_listener").Close();
                     // socat ends at the end of its input and removes its link
                     otherPc.StandardInput.Close();
