@@ -656,8 +656,8 @@ namespace PritaVel
         /// </summary>
         private void set_listen_eth_btn_stopped()
         {
-            CK_GW_CTRL.Checked = false;
-            BT_GW_IP_CONFIG.BackColor = Color.White;
+            rwc.Dlg_SetCk(CK_GW_CTRL, false);
+            appCtrl.OnUi(BT_GW_IP_CONFIG, () => BT_GW_IP_CONFIG.BackColor = Color.White);
             rwc.gStopListenProc = 1;
             myDebug_msg("set_listen_eth_btn_stopped()");
             myDebug_msg(CK_GW_CTRL.Checked.ToString() + " " + rwc.gStopListenProc.ToString());

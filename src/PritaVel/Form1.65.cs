@@ -744,7 +744,7 @@ namespace PritaVel
         {
             rwc.Dlg_SetCk(CK_GW_CTRL, true);
             rwc.gStopListenProc = 0;
-            BT_GW_IP_CONFIG.BackColor = Color.GreenYellow;
+            appCtrl.OnUi(BT_GW_IP_CONFIG, () => BT_GW_IP_CONFIG.BackColor = Color.GreenYellow);
         }
 
         private void enable_gw_ip_port()
