@@ -1,7 +1,8 @@
 /* Job 11, gateway tests (menu PERFORMANCE > GW AUTO TEST) and the NRT mask editor: a project with a
    gateway DUT opens the gateway tab, a result item shows its graph page, the run stops at the
    performance licence lock, BIND listens for the gateway stand-in and counts its test packets at the
-   frequency under test; a TX power result saved by the sweep is read back for its view; a mask
+   frequency under test, and unticking the gateway control box stops the listener and
+   shows the button stopped; a TX power result saved by the sweep is read back for its view; a mask
    edited in the editor is saved, reset, loaded back and read by the charts. */
 using System;
 using System.Diagnostics;
@@ -95,6 +96,16 @@ namespace PritaVel.Tests
                             while (wait.ElapsedMilliseconds < 5000 && gw.Received.Split('\n').Count(l => l == "PUSH_ACK") < 3) Application.DoEvents();
                             // each packet is acked before it is counted
                             for (wait.Restart(); wait.ElapsedMilliseconds < 500;) Application.DoEvents();
+
+                            // GW IP CONFIG again, the gateway control box unticked: at the next packet the
+                            // listener stops and the button is shown white (stopped), the box stays unticked.
+                            Button config = Ui.Field<Button>(form, "BT_GW_IP_CONFIG");
+                            config.PerformClick();
+                            Ui.Field<CheckBox>(form, "CK_GW_CTRL").Checked = false;
+                            gw.Push(freq + 0.2);
+                            for (wait.Restart(); wait.ElapsedMilliseconds < 3000 && config.BackColor != Color.White;) Application.DoEvents();
+                            Assert.False(Ui.Field<CheckBox>(form, "CK_GW_CTRL").Checked);
+                            Assert.Equal(Color.White, config.BackColor);
                         }
                         Assert.Equal("RxPk Cnt=2", Ui.Field<Button>(form, "BT_RESET_RXPK_CNT").Text);
                         Label mon = Ui.Field<Label>(form, "LB_GWT_MON_STR");
