@@ -1,8 +1,8 @@
 /* Job 2, projects and DUTs (menu Project): a project made with New Project in its save dialog and
-   a DUT made with New DUT in its creation panel, the project and DUT ini files they write and the
-   DUT list shown; the project opened again with Open Project after another one, read back from its
-   ini and put in Project List; the DUT and the project deleted from the menu; the demo project
-   opened from the DEMO folder. */
+   a DUT made with New DUT in its creation panel (KR picked after CN offers LoRaWAN, SKT and AIoT
+   operators), the project and DUT ini files they write and the DUT list shown; the project opened
+   again with Open Project after another one, read back from its ini and put in Project List; the
+   DUT and the project deleted from the menu; the demo project opened from the DEMO folder. */
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -67,6 +67,12 @@ namespace PritaVel.Tests
                     Assert.True(Directory.Exists(Path.Combine(dir, "P2")));
 
                     Click(form, menu("newDUTToolStripMenuItem1"));
+                    // KR after CN offers all three KR operators, not only CN's LoRaWAN.
+                    ComboBox region = Ui.Field<ComboBox>(form, "CB_NEW_DUT_REGION");
+                    region.SelectedItem = "CN_470";
+                    region.SelectedItem = "KR_920";
+                    Assert.Equal(new object[] { "LoRaWAN", "SKT", "AIoT" }, Ui.Field<ComboBox>(form, "CB_NEW_OPERATOR").Items.Cast<object>());
+                    region.SelectedItem = "EU_868";
                     Ui.Field<TextBox>(form, "TB_NEW_DUT_NAME").Text = "DUT1";
                     Click(form, null, Ui.Field<Button>(form, "BT_CREAT_DUT"));
                     Assert.Equal(new object[] { "DUT1" }, duts.Items.Cast<object>());
