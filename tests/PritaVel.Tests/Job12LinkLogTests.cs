@@ -1,7 +1,7 @@
 /* Job 12, link log (main button LINK LOG) with the tester stand-in connected: the link log's START
    stops at the band option lock (the stand-in answers every option OFF), a MAC script step made
-   from the command editor runs on RUN and reaches the tester, the single SEND waits for the link
-   log; the spy view shows the lines. */
+   from the command editor runs on RUN and reaches the tester (DEACTIVATE_TM as DEACTIVATE_TM),
+   the single SEND waits for the link log; the spy view shows the lines. */
 using System;
 using System.IO;
 using System.Windows.Forms;
@@ -47,17 +47,21 @@ namespace PritaVel.Tests
                     Assert.False(rwc.Lora_lic_val[rwc.LIC_BAND_900]);
                     Assert.Equal("START", link.Text);
 
-                    // A script step with LINK_ADR_REQ in slot 1, run: the link log start inside
-                    // RUN meets the same lock, the step goes on.
+                    // A script step with LINK_ADR_REQ in slot 1 and DEACTIVATE_TM in slot 2, run:
+                    // the link log start inside RUN meets the same lock, the step goes on, and the
+                    // tester gets DEACTIVATE_TM, not ACTIVATE_TM, in slot 2.
                     Ui.Field<CheckBox>(form, "CK_MAC_CMD_1_SET").Checked = true;
                     ComboBox cmd = Ui.Field<ComboBox>(form, "CB_UTIL_EDT_MAC_CMD_1");
                     cmd.SelectedItem = "LINK_ADR_REQ";
+                    Ui.Field<CheckBox>(form, "CK_MAC_CMD_2_SET").Checked = true;
+                    Ui.Field<ComboBox>(form, "CB_UTIL_EDT_MAC_CMD_2").SelectedItem = "DEACTIVATE_TM";
                     Ui.Field<Button>(form, "BT_ADD_MAC_CMD").PerformClick();
                     Button run = Ui.Field<Button>(form, "BT_RUN_MAC_SCRIPT");
                     Assert.Equal(1, Job3TesterConnectionTests.DialogsClosed(form, () => run.PerformClick()));
                     for (int i = 0; i < 200 && run.Text != "RUN"; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(50); }
                     Assert.Equal("RUN", run.Text);
                     Assert.Equal("LINK_ADR", rmt.query_remote_cmd("READ:LINK:INSTANT_MAC_CMD? 1"));
+                    Assert.Equal("DEACTIVATE_TM", rmt.query_remote_cmd("READ:LINK:INSTANT_MAC_CMD? 2"));
                     Assert.Equal("CONFIRMED", rmt.query_remote_cmd("READ:LINK:MAC_TYPE?"));
                     Assert.Equal("PAYLOAD", rmt.query_remote_cmd("READ:LINK:MAC_FIELD?"));
                     RichTextBox spy = Ui.Field<RichTextBox>(form, "RTB_SPY");
