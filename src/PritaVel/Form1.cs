@@ -1,8 +1,8 @@
 /*
  * Holds the state of the main window: several hundred Windows Forms control references, references
  * to worker Thread objects, colour, font and flag fields, and ten cached delegates (their types
- * are declared in Form1.81.cs) that the helpers in Form1_utils.cs hand to Control.Invoke, so that
- * threads other than the UI thread can read and change controls.
+ * are declared in Form1.FieldsSettings.cs) that the helpers in Form1_utils.cs hand to
+ * Control.Invoke, so that threads other than the UI thread can read and change controls.
  */
 namespace PritaVel
 {
