@@ -1,4 +1,4 @@
-/* Tests of certCtrl, the certification state (job 9), on a KR item tree shaped as the view builds it. */
+/* Tests of certCtrl, the certification state, on a KR item tree shaped as the view builds it. */
 using System;
 using System.Drawing;
 using System.Threading;

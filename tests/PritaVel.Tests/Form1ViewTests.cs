@@ -1,5 +1,5 @@
 /* Tests of the view built by Form1.InitializeComponent: the main window opens with its menu and its
-   four main tabs (job 1), and its buttons and menu items reach their handlers. */
+   four main tabs, and its buttons and menu items reach their handlers. */
 using System;
 using System.Linq;
 using System.Reflection;

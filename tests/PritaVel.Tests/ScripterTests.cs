@@ -1,6 +1,6 @@
 /*
  * Tests of scripter against the DUT stand-in (stubs/dut): a socat pty pair with an AT-style
- * responder; Form1's own DUT control is tested in Job4DutControlTests. The port is opened by its
+ * responder; Form1's own DUT control is tested in DutControlTests. The port is opened by its
  * pty path, so the test host must run with LD_PRELOAD set to the built stubs/ptyshim/shim.so.
  * Without socat the tests return at once.
  */

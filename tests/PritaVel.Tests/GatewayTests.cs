@@ -1,4 +1,4 @@
-/* Job 11, gateway tests (menu PERFORMANCE > GW AUTO TEST) and the NRT mask editor: a project with a
+/* Gateway tests (menu PERFORMANCE > GW AUTO TEST) and the NRT mask editor: a project with a
    gateway DUT opens the gateway tab, a result item shows its graph page, the run stops at the
    performance licence lock, BIND listens for the gateway stand-in and counts its test packets at the
    frequency under test, and unticking the gateway control box stops the listener and
@@ -18,33 +18,33 @@ using Xunit;
 
 namespace PritaVel.Tests
 {
-    public class Job11GatewayTests
+    public class GatewayTests
     {
         private const string Gateway = "127.0.0.13";
 
-        // Project > New Project (its save dialog given prj) and New DUT of type GATEWAY, as Job 2
+        // Project > New Project (its save dialog given prj) and New DUT of type GATEWAY, as the project test
         // makes them; each message box on the way is answered Yes.
         private static void NewGatewayDut(Form1 form, string prj)
         {
-            Job2ProjectTests.Click(form, Ui.Field<ToolStripMenuItem>(form, "newProjectToolStripMenuItem1"), path: prj);
-            Job2ProjectTests.Click(form, Ui.Field<ToolStripMenuItem>(form, "newDUTToolStripMenuItem1"));
+            ProjectTests.Click(form, Ui.Field<ToolStripMenuItem>(form, "newProjectToolStripMenuItem1"), path: prj);
+            ProjectTests.Click(form, Ui.Field<ToolStripMenuItem>(form, "newDUTToolStripMenuItem1"));
             Ui.Field<TextBox>(form, "TB_NEW_DUT_NAME").Text = "GW1";
             Ui.Field<ComboBox>(form, "CB_NEW_DUT_TYPE").SelectedIndex = 1;
-            Job2ProjectTests.Click(form, null, Ui.Field<Button>(form, "BT_CREAT_DUT"));
+            ProjectTests.Click(form, null, Ui.Field<Button>(form, "BT_CREAT_DUT"));
         }
 
         [Fact]
         public void Gateway_dut_opens_the_gw_tab_shows_a_result_page_stops_at_the_performance_lock_and_counts_bound_packets()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "job11_" + Process.GetCurrentProcess().Id);
+            string dir = Path.Combine(Path.GetTempPath(), "gateway_" + Process.GetCurrentProcess().Id);
             Directory.CreateDirectory(dir);
-            using (new TesterStandIn(5001, Job3TesterConnectionTests.Tester))
+            using (new TesterStandIn(5001, TesterConnectionTests.Tester))
             {
                 try
                 {
                     Ui.OnForm(form =>
                     {
-                        Job3TesterConnectionTests.ConnectOverLan(form);
+                        TesterConnectionTests.ConnectOverLan(form);
                         NewGatewayDut(form, Path.Combine(dir, "GW.prj"));
                         Assert.Equal("GATEWAY", Ui.Field<Label>(form, "LB_CFG_DUT_TYPE").Text);
 

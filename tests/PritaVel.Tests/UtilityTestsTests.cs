@@ -1,4 +1,4 @@
-/* Job 13, utility tests (main button UTILITY): the MFG and NST sub-tabs send their changed
+/* Utility tests (main button UTILITY): the MFG and NST sub-tabs send their changed
    parameters to the tester stand-in with the sync button, and the MFG, NST, FUOTA certification
    and FUOTA-with-tester runs each stop at the band licence lock (the stand-in licenses no option). */
 using System;
@@ -9,20 +9,20 @@ using Xunit;
 
 namespace PritaVel.Tests
 {
-    public class Job13UtilityTestsTests
+    public class UtilityTestsTests
     {
         [Fact]
         public void Nst_parameters_reach_the_tester_and_every_utility_run_stops_at_the_band_lock()
         {
             string[] prj = { PrjData.PrjName, PrjData.DutName };
-            using (new TesterStandIn(5001, Job3TesterConnectionTests.Tester))
+            using (new TesterStandIn(5001, TesterConnectionTests.Tester))
             {
                 Ui.OnForm(form =>
                 {
-                    Job3TesterConnectionTests.ConnectOverLan(form);
+                    TesterConnectionTests.ConnectOverLan(form);
                     // An open project and DUT (listed while the program's opening flag holds
                     // off loading its settings).
-                    PrjData.PrjName = "JOB13"; PrjData.DutName = "DUT13";
+                    PrjData.PrjName = "PRJ13"; PrjData.DutName = "DUT13";
                     appCtrl rwc = Ui.Field<appCtrl>(form, "rwc");
                     ComboBox duts = Ui.Field<ComboBox>(form, "CB_DUT_LIST");
                     rwc.gOpeningDutDataflag = 1;
@@ -50,7 +50,7 @@ namespace PritaVel.Tests
 
                     // Each run: 900 MHz (the MFG/NST frequency, the EU_868 region) is not licensed.
                     int sent = spy.Text.Length;
-                    List<string> shown = Job8HelpTests.Messages(form, () =>
+                    List<string> shown = HelpTests.Messages(form, () =>
                     {
                         Bt("BT_UTIL_MFG").PerformClick();
                         Bt("BT_RUN_UTIL_MFG").PerformClick();

@@ -1,4 +1,4 @@
-/* Job 8, help (menu Help): About shows the program's and the connected tester's versions, License
+/* Help (menu Help): About shows the program's and the connected tester's versions, License
    lists what the tester reported, and a manual document found under .\Manual goes to the shell to
    be opened, as does the home page. */
 using System;
@@ -12,7 +12,7 @@ using Xunit;
 
 namespace PritaVel.Tests
 {
-    public class Job8HelpTests
+    public class HelpTests
     {
         // Runs act while a timer closes every message box, returning the texts they showed.
         internal static List<string> Messages(Form1 form, Action act)
@@ -44,12 +44,12 @@ namespace PritaVel.Tests
             File.WriteAllText(Path.Combine(manual, note), "");
             try
             {
-                using (TesterStandIn tester = new TesterStandIn(5001, Job3TesterConnectionTests.Tester))
+                using (TesterStandIn tester = new TesterStandIn(5001, TesterConnectionTests.Tester))
                 {
                     tester.Answer("CONF:SYSTEM:SW_VERSION 1.33.05");
                     Ui.OnForm(form =>
                     {
-                        Job3TesterConnectionTests.ConnectOverLan(form);
+                        TesterConnectionTests.ConnectOverLan(form);
 
                         Ui.Field<ToolStripMenuItem>(form, "aboutApplicationToolStripMenuItem").PerformClick();
                         Assert.True(Ui.Field<Panel>(form, "PN_FACE_IMG").Visible);

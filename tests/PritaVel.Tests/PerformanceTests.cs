@@ -1,4 +1,4 @@
-/* Job 10, performance tests PER and LBT (PERFORMANCE main button), against the tester stand-in:
+/* Performance tests PER and LBT (PERFORMANCE main button), against the tester stand-in:
    both go as far as the PERFORMANCE option, which the stand-in reports OFF, lets them. */
 using System;
 using System.Linq;
@@ -8,16 +8,16 @@ using Xunit;
 
 namespace PritaVel.Tests
 {
-    public class Job10PerformanceTests
+    public class PerformanceTests
     {
         [Fact]
         public void Per_and_lbt_tabs_work_up_to_the_start_buttons_the_performance_option_locks()
         {
-            using (TesterStandIn tester = new TesterStandIn(5001, Job3TesterConnectionTests.Tester))
+            using (TesterStandIn tester = new TesterStandIn(5001, TesterConnectionTests.Tester))
             {
                 Ui.OnForm(form =>
                 {
-                    Job3TesterConnectionTests.ConnectOverLan(form);
+                    TesterConnectionTests.ConnectOverLan(form);
                     Assert.Contains("PERFORMANCE:OFF", Ui.Field<ToolStripMenuItem>(form, "LicensetoolStripMenuItem").DropDownItems
                         .Cast<ToolStripItem>().Select(i => i.Text));
 
@@ -34,7 +34,7 @@ namespace PritaVel.Tests
                     Assert.Contains(" : Not Tested", result.Text);
                     Button per = Ui.Field<Button>(form, "BT_RUN_PERF_TEST");
                     Assert.False(per.Enabled);
-                    Assert.Equal(0, Job3TesterConnectionTests.DialogsClosed(form, () => per.PerformClick()));
+                    Assert.Equal(0, TesterConnectionTests.DialogsClosed(form, () => per.PerformClick()));
                     Assert.Equal("START TEST", per.Text);
 
                     // LBT: the generator check asks the tester and shows its answer; START TEST is
@@ -46,7 +46,7 @@ namespace PritaVel.Tests
                     Assert.Equal("RWC2020A : CONNECTED", Ui.Field<Label>(form, "LB_DORRIBEX2010A_STAT").Text);
                     Button lbt = Ui.Field<Button>(form, "BT_RUN_LBT");
                     Assert.False(lbt.Enabled);
-                    Assert.Equal(0, Job3TesterConnectionTests.DialogsClosed(form, () => lbt.PerformClick()));
+                    Assert.Equal(0, TesterConnectionTests.DialogsClosed(form, () => lbt.PerformClick()));
                     Assert.Equal("START TEST", lbt.Text);
                 }, show: true);
             }

@@ -1,4 +1,4 @@
-/* Job 3, tester connection (menu Setup > CONNECT): the address set in the IP boxes, the IP scan,
+/* Tester connection (menu Setup > CONNECT): the address set in the IP boxes, the IP scan,
    the connect button over LAN and over RS232, the identity and the options read from the tester
    stand-in, and the state shown. */
 using System;
@@ -14,7 +14,7 @@ using Xunit;
 
 namespace PritaVel.Tests
 {
-    public class Job3TesterConnectionTests
+    public class TesterConnectionTests
     {
         internal const string Tester = "127.0.0.12";
 

@@ -1,4 +1,4 @@
-/* Job 2, projects and DUTs (menu Project): a project made with New Project in its save dialog and
+/* Projects and DUTs (menu Project): a project made with New Project in its save dialog and
    a DUT made with New DUT in its creation panel (KR picked after CN offers LoRaWAN, SKT and AIoT
    operators), the project and DUT ini files they write and the DUT list shown; the project opened
    again with Open Project after another one, read back from its ini and put in Project List; the
@@ -13,7 +13,7 @@ using Xunit;
 
 namespace PritaVel.Tests
 {
-    public class Job2ProjectTests
+    public class ProjectTests
     {
         private static IEnumerable<Control> All(Control c)
         {
@@ -52,7 +52,7 @@ namespace PritaVel.Tests
         [Fact]
         public void New_project_and_dut_are_saved_listed_reopened_and_deleted_from_the_project_menu()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "job2_" + Process.GetCurrentProcess().Id);
+            string dir = Path.Combine(Path.GetTempPath(), "project_" + Process.GetCurrentProcess().Id);
             string prj = Path.Combine(dir, "P2.prj");
             Directory.CreateDirectory(dir);
             try

@@ -1,5 +1,5 @@
 /*
- * Job 4, DUT control, through the main window: the DUT port opened from its panel on the DUT
+ * DUT control, through the main window: the DUT port opened from its panel on the DUT
  * stand-in's pty (the test host runs with LD_PRELOAD=<built stubs/ptyshim/shim.so>), the user's
  * DUT command file and a DUT script loaded from their file dialogs, the script checked against the
  * command map, a line sent to the DUT and its reply shown in the popped DUT monitor window, and a
@@ -18,7 +18,7 @@ using Xunit;
 
 namespace PritaVel.Tests
 {
-    public class Job4DutControlTests
+    public class DutControlTests
     {
         [Fact]
         public void Dut_command_file_and_script_load_and_a_script_line_is_answered_in_the_dut_monitor()
@@ -82,7 +82,7 @@ namespace PritaVel.Tests
                         accept.Start();
                         Ui.Call(form, "BT_DUT_CTRL_FILE_OPEN_Click", null, EventArgs.Empty);
                         accept.Stop();
-                        PrjData.PrjName = "JOB4"; PrjData.DutName = "DUT4";
+                        PrjData.PrjName = "PRJ4"; PrjData.DutName = "DUT4";
                         Button run = Ui.Field<Button>(form, "BT_DUT_CTRL_RUN_SEND");
                         string idle = run.Text;
                         run.PerformClick();
@@ -98,9 +98,9 @@ namespace PritaVel.Tests
 
                         // A tester console RUN after it ends with the page buttons enabled again by
                         // the stop monitor, which the DUT run's end left able to tick.
-                        using (new TesterStandIn(5001, Job3TesterConnectionTests.Tester))
+                        using (new TesterStandIn(5001, TesterConnectionTests.Tester))
                         {
-                            Job3TesterConnectionTests.ConnectOverLan(form);
+                            TesterConnectionTests.ConnectOverLan(form);
                             Ui.Field<ToolStripMenuItem>(form, "dorriBex5020xControlToolStripMenuItem").PerformClick();
                             Ui.Field<RichTextBox>(form, "RTB_SEND_CMD").Text = "*IDN?\n*IDN?\n";
                             Button console = Ui.Field<Button>(form, "BT_UTIL_RMT_SEND_CMDS");

@@ -1,5 +1,5 @@
 /*
- * Job 6, remote control by another PC, through the main window: the remote port found by RESCAN
+ * Remote control by another PC, through the main window: the remote port found by RESCAN
  * and opened from the Config Remote Port panel on a pty (COM8) standing for the other PC's serial
  * line (socat carries the test's lines to it and the program's replies back; the test host runs
  * with LD_PRELOAD=<built stubs/ptyshim/shim.so>), the list of remote commands shown from Show Cmd
@@ -22,7 +22,7 @@ using Xunit;
 
 namespace PritaVel.Tests
 {
-    public class Job6RemotePcTests
+    public class RemotePcTests
     {
         // The other PC writes a line; the program's answer, or "" when none comes within 5 s.
         private static string Say(Process otherPc, string line)
@@ -39,10 +39,10 @@ namespace PritaVel.Tests
         public void Remote_port_opens_from_its_panel_and_the_command_list_shows()
         {
             if (!DutStandIn.SocatAvailable()) return;
-            string dir = Path.Combine(Path.GetTempPath(), "job6_" + Process.GetCurrentProcess().Id);
+            string dir = Path.Combine(Path.GetTempPath(), "remotepc_" + Process.GetCurrentProcess().Id);
             Directory.CreateDirectory(dir);
             string[] prj = { PrjData.PrjName, PrjData.PrjPath, PrjData.DutName, PrjData.DutPath, PrjData.DutIniName };
-            using (new TesterStandIn(5001, Job3TesterConnectionTests.Tester))
+            using (new TesterStandIn(5001, TesterConnectionTests.Tester))
             Ui.OnForm(form =>
             {
                 // RESCAN finds the pty, linked as COM8 in the working directory.
@@ -71,19 +71,19 @@ namespace PritaVel.Tests
                         .Invoke(Ui.Field<Panel>(form, "PN_CLOSE_RMT_CMD_LIST"), new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
                     Assert.False(list.Visible);
 
-                    Assert.Equal("DORRIBEX502x is connected(IP=" + Job3TesterConnectionTests.Tester + ")",
-                        Say(otherPc, "CONNECT " + Job3TesterConnectionTests.Tester));
+                    Assert.Equal("DORRIBEX502x is connected(IP=" + TesterConnectionTests.Tester + ")",
+                        Say(otherPc, "CONNECT " + TesterConnectionTests.Tester));
                     Assert.Equal("CONNECTED", Ui.Field<Button>(form, "BT_CON_STATUS_TXT").Text);
                     Assert.Contains("RWC5020B", Say(otherPc, "*IDN?"));
                     Assert.Equal("CONF:FRQ 868.3 is incorrect", Say(otherPc, "CONF:FRQ 868.3"));
 
                     // D6A exists beside the open D6B: the other PC's NEW_DUT D6A leaves its profile.
-                    Job2ProjectTests.Click(form, Ui.Field<ToolStripMenuItem>(form, "newProjectToolStripMenuItem1"), path: Path.Combine(dir, "P6.prj"));
+                    ProjectTests.Click(form, Ui.Field<ToolStripMenuItem>(form, "newProjectToolStripMenuItem1"), path: Path.Combine(dir, "P6.prj"));
                     foreach (string dut in new[] { "D6A", "D6B" })
                     {
-                        Job2ProjectTests.Click(form, Ui.Field<ToolStripMenuItem>(form, "newDUTToolStripMenuItem1"));
+                        ProjectTests.Click(form, Ui.Field<ToolStripMenuItem>(form, "newDUTToolStripMenuItem1"));
                         Ui.Field<TextBox>(form, "TB_NEW_DUT_NAME").Text = dut;
-                        Job2ProjectTests.Click(form, null, Ui.Field<Button>(form, "BT_CREAT_DUT"));
+                        ProjectTests.Click(form, null, Ui.Field<Button>(form, "BT_CREAT_DUT"));
                     }
                     string d6a = Path.Combine(dir, "P6", "D6A.ini");
                     File.AppendAllText(d6a, "KEPT=1\n");
@@ -91,7 +91,7 @@ namespace PritaVel.Tests
                     Assert.Contains("KEPT=1", File.ReadAllLines(d6a));
                     // NEW_DUT naming the open D6B is refused on the remote port, with no dialog.
                     string reply = null;
-                    Assert.Equal(0, Job3TesterConnectionTests.DialogsClosed(form, () => reply = Say(otherPc, "NEW_DUT D6B")));
+                    Assert.Equal(0, TesterConnectionTests.DialogsClosed(form, () => reply = Say(otherPc, "NEW_DUT D6B")));
                     Assert.Equal("Cannot create a new DUT named same to the opened DUT", reply);
                     Ui.Field<SerialPort>(form, "Serial_listener").Close();
                     // socat ends at the end of its input and removes its link

@@ -1,4 +1,4 @@
-/* Job 5, test configuration: the parameters the Test Config window holds reach the tester when a
+/* Test configuration: the parameters the Test Config window holds reach the tester when a
    test starts (sync_param_btw_pc_2_dorribex5020), read back from the tester stand-in; the RX2
    data rate chosen in it comes back when the project is opened again. */
 using System;
@@ -9,16 +9,16 @@ using Xunit;
 
 namespace PritaVel.Tests
 {
-    public class Job5TestConfigTests
+    public class TestConfigTests
     {
         [Fact]
         public void Parameters_of_the_config_window_are_sent_to_the_tester_at_test_start()
         {
-            using (new TesterStandIn(5001, Job3TesterConnectionTests.Tester))
+            using (new TesterStandIn(5001, TesterConnectionTests.Tester))
             {
                 Ui.OnForm(form =>
                 {
-                    Job3TesterConnectionTests.ConnectOverLan(form);
+                    TesterConnectionTests.ConnectOverLan(form);
                     Ui.Call(form, "testConfigToolStripMenuItem_Click", null, EventArgs.Empty);
                     NumericUpDown pow = Ui.Field<NumericUpDown>(form, "NUM_RF_TX_POW");
                     NumericUpDown loss = Ui.Field<NumericUpDown>(form, "NUM_RF_PATHLOSS");
@@ -42,24 +42,24 @@ namespace PritaVel.Tests
         [Fact]
         public void Rx2_data_rate_saved_from_the_config_window_comes_back_when_the_project_is_reopened()
         {
-            string prj = Path.Combine(Path.GetTempPath(), "job5_" + Guid.NewGuid().ToString("N"), "P5.prj");
+            string prj = Path.Combine(Path.GetTempPath(), "testconfig_" + Guid.NewGuid().ToString("N"), "P5.prj");
             Directory.CreateDirectory(Path.GetDirectoryName(prj));
             try
             {
-                using (new TesterStandIn(5001, Job3TesterConnectionTests.Tester))
+                using (new TesterStandIn(5001, TesterConnectionTests.Tester))
                 {
                     Ui.OnForm(form =>
                     {
-                        Job3TesterConnectionTests.ConnectOverLan(form);
-                        Job2ProjectTests.Click(form, Ui.Field<ToolStripMenuItem>(form, "newProjectToolStripMenuItem1"), path: prj);
-                        Job2ProjectTests.Click(form, Ui.Field<ToolStripMenuItem>(form, "newDUTToolStripMenuItem1"));
+                        TesterConnectionTests.ConnectOverLan(form);
+                        ProjectTests.Click(form, Ui.Field<ToolStripMenuItem>(form, "newProjectToolStripMenuItem1"), path: prj);
+                        ProjectTests.Click(form, Ui.Field<ToolStripMenuItem>(form, "newDUTToolStripMenuItem1"));
                         Ui.Field<TextBox>(form, "TB_NEW_DUT_NAME").Text = "DUT1";
-                        Job2ProjectTests.Click(form, null, Ui.Field<Button>(form, "BT_CREAT_DUT"));
+                        ProjectTests.Click(form, null, Ui.Field<Button>(form, "BT_CREAT_DUT"));
                         Ui.Call(form, "testConfigToolStripMenuItem_Click", null, EventArgs.Empty);
                         ComboBox rx2 = Ui.Field<ComboBox>(form, "CB_CFG_RX2_DR");
                         rx2.SelectedIndex = 1;
                         Ui.Call(form, "BT_SYNC_TO_RWC5020A_Click", null, EventArgs.Empty);
-                        Job2ProjectTests.Click(form, Ui.Field<ToolStripMenuItem>(form, "openProjectToolStripMenuItem1"), path: prj);
+                        ProjectTests.Click(form, Ui.Field<ToolStripMenuItem>(form, "openProjectToolStripMenuItem1"), path: prj);
                         Ui.Call(form, "testConfigToolStripMenuItem_Click", null, EventArgs.Empty);
                         Assert.Equal(1, rx2.SelectedIndex);
                     }, show: true);

@@ -1,4 +1,4 @@
-/* Job 12, link log (main button LINK LOG) with the tester stand-in connected: the link log's START
+/* Link log (main button LINK LOG) with the tester stand-in connected: the link log's START
    stops at the band option lock (the stand-in answers every option OFF), a MAC script step made
    from the command editor runs on RUN and reaches the tester (DEACTIVATE_TM as DEACTIVATE_TM),
    the single SEND waits for the link log; the spy view shows the lines. */
@@ -10,25 +10,25 @@ using Xunit;
 
 namespace PritaVel.Tests
 {
-    public class Job12LinkLogTests
+    public class LinkLogTests
     {
         [Fact]
         public void Mac_script_step_reaches_the_tester_while_the_link_log_and_single_send_stop_at_the_band_lock()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "pv_job12_" + Path.GetRandomFileName());
+            string dir = Path.Combine(Path.GetTempPath(), "pv_linklog_" + Path.GetRandomFileName());
             Directory.CreateDirectory(dir);
             string[] prj = { PrjData.PrjName, PrjData.PrjPath, PrjData.DutName, PrjData.DutPath, PrjData.DutIniName };
-            using (new TesterStandIn(5001, Job3TesterConnectionTests.Tester))
+            using (new TesterStandIn(5001, TesterConnectionTests.Tester))
             {
                 Ui.OnForm(form =>
                 {
-                    Job3TesterConnectionTests.ConnectOverLan(form);
+                    TesterConnectionTests.ConnectOverLan(form);
                     appCtrl rwc = Ui.Field<appCtrl>(form, "rwc");
                     dorribexRmt rmt = Ui.Field<dorribexRmt>(form, "rmt");
                     Assert.Equal(0, Ui.Call(form, "create_new_project", new SaveFileDialog { FileName = Path.Combine(dir, "P12.prj") }));
-                    Job2ProjectTests.Click(form, Ui.Field<ToolStripMenuItem>(form, "newDUTToolStripMenuItem1"));
+                    ProjectTests.Click(form, Ui.Field<ToolStripMenuItem>(form, "newDUTToolStripMenuItem1"));
                     Ui.Field<TextBox>(form, "TB_NEW_DUT_NAME").Text = "D12";
-                    Job2ProjectTests.Click(form, null, Ui.Field<Button>(form, "BT_CREAT_DUT"));
+                    ProjectTests.Click(form, null, Ui.Field<Button>(form, "BT_CREAT_DUT"));
                     Assert.Equal("EU_868", Ui.Field<Label>(form, "LB_CFG_REGION").Text);
 
                     Ui.Field<Button>(form, "BT_SEL_LINK_LOG_TAB").PerformClick();
@@ -43,7 +43,7 @@ namespace PritaVel.Tests
                     enlarge.PerformClick();
                     Assert.True(script.Top >= editor.Bottom);
                     Button link = Ui.Field<Button>(form, "BT_RUN_LINK");
-                    Assert.Equal(1, Job3TesterConnectionTests.DialogsClosed(form, () => link.PerformClick()));
+                    Assert.Equal(1, TesterConnectionTests.DialogsClosed(form, () => link.PerformClick()));
                     Assert.False(rwc.Lora_lic_val[rwc.LIC_BAND_900]);
                     Assert.Equal("START", link.Text);
 
@@ -57,7 +57,7 @@ namespace PritaVel.Tests
                     Ui.Field<ComboBox>(form, "CB_UTIL_EDT_MAC_CMD_2").SelectedItem = "DEACTIVATE_TM";
                     Ui.Field<Button>(form, "BT_ADD_MAC_CMD").PerformClick();
                     Button run = Ui.Field<Button>(form, "BT_RUN_MAC_SCRIPT");
-                    Assert.Equal(1, Job3TesterConnectionTests.DialogsClosed(form, () => run.PerformClick()));
+                    Assert.Equal(1, TesterConnectionTests.DialogsClosed(form, () => run.PerformClick()));
                     for (int i = 0; i < 200 && run.Text != "RUN"; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(50); }
                     Assert.Equal("RUN", run.Text);
                     Assert.Equal("LINK_ADR", rmt.query_remote_cmd("READ:LINK:INSTANT_MAC_CMD? 1"));

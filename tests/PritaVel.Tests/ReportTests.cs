@@ -1,5 +1,5 @@
 /*
- * Job 14, reports: with a project open, a DUT picked from the DUT list and the FUOTA result an
+ * Reports: with a project open, a DUT picked from the DUT list and the FUOTA result an
  * earlier run left in the DUT's folder (the run itself stops at the band option lock here),
  * Utility > FUOTA shows the result in the web tab, CREATE REPORT writes the HTML report into the
  * DUT's report folder with the RTF result converted into it, and the report list shows the file;
@@ -16,26 +16,26 @@ using Xunit;
 
 namespace PritaVel.Tests
 {
-    public class Job14ReportTests
+    public class ReportTests
     {
         [Fact]
         public void Fuota_result_shows_in_the_web_tab_and_create_report_writes_the_listed_html_report()
         {
-            string prjPath = Path.Combine(Path.GetTempPath(), "pv_job14_" + Path.GetRandomFileName());
+            string prjPath = Path.Combine(Path.GetTempPath(), "pv_report_" + Path.GetRandomFileName());
             Directory.CreateDirectory(prjPath);
             string[] prj = { PrjData.PrjName, PrjData.PrjPath, PrjData.DutName, PrjData.DutPath, PrjData.DutIniName };
-            using (new TesterStandIn(5001, Job3TesterConnectionTests.Tester))
+            using (new TesterStandIn(5001, TesterConnectionTests.Tester))
             {
                 Ui.OnForm(form =>
                 {
-                    Job3TesterConnectionTests.ConnectOverLan(form);
+                    TesterConnectionTests.ConnectOverLan(form);
                     // The project's fields as open; the DUT picked from the list is opened by the
                     // program (it has no settings file yet: that message is closed).
-                    PrjData.PrjName = "JOB14";
+                    PrjData.PrjName = "PRJ14";
                     PrjData.PrjPath = prjPath;
                     ComboBox duts = Ui.Field<ComboBox>(form, "CB_DUT_LIST");
                     duts.Items.Add("DUT14");
-                    Job3TesterConnectionTests.DialogsClosed(form, () => duts.SelectedIndex = 0);
+                    TesterConnectionTests.DialogsClosed(form, () => duts.SelectedIndex = 0);
                     using (RichTextBox result = new RichTextBox { Text = "\t\t[VERDICT]\n\t\t\tPASS\n\t\t[REASON]\n\t\t\tCRC_OK\n" })
                         result.SaveFile(Path.Combine(prjPath, "DUT14", "DUT14_FUOTA_RESULT.rtf"));
 
@@ -50,7 +50,7 @@ namespace PritaVel.Tests
                     // Named without asking. The report is then opened through the shell; where no
                     // program opens it, the message telling so is closed.
                     Ui.Field<CheckBox>(form, "CB_WITHOUT_NAME").Checked = true;
-                    Job3TesterConnectionTests.DialogsClosed(form, () =>
+                    TesterConnectionTests.DialogsClosed(form, () =>
                     {
                         Ui.Field<Button>(form, "BT_CREATE_REPORT").PerformClick();
                         Thread gen = Ui.Field<Thread>(form, "thr_gen");
@@ -69,7 +69,7 @@ namespace PritaVel.Tests
                     // A double click on the listed report hands it to the shell, which under Mono
                     // opens nothing and the program says so; the list then closes.
                     list.SelectedIndex = 0;
-                    Assert.Equal(new[] { "Cannot open file or find correct executables application" }, Job8HelpTests.Messages(form, () =>
+                    Assert.Equal(new[] { "Cannot open file or find correct executables application" }, HelpTests.Messages(form, () =>
                         typeof(Control).GetMethod("OnMouseDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
                             .Invoke(list, new object[] { new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0) })));
                     Assert.False(Ui.Field<Panel>(form, "PN_REPORT_LIST_BOX").Visible);

@@ -1,5 +1,5 @@
 /*
- * Job 15, the remote monitor window, through the main window: with the tester stand-in connected
+ * The remote monitor window, through the main window: with the tester stand-in connected
  * as Setup connects it (Form1's socket to TB_IPADR:5001 and its connected state), Start Remote
  * View on the Screen Capture panel, with the new-window option set, opens Form_rmon, which shows the tester screen that the
  * remote-view timer reads into SharedData; Stop Remote View closes it.
@@ -14,7 +14,7 @@ using Xunit;
 
 namespace PritaVel.Tests
 {
-    public class Job15RemoteMonitorTests
+    public class RemoteMonitorTests
     {
         private static void Pump(int ms)
         {

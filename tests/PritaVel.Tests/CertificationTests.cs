@@ -1,4 +1,4 @@
-/* Job 9, certification per region: the DUT chosen in the DUT list brings its region's item tree
+/* Certification per region: the DUT chosen in the DUT list brings its region's item tree
    (version, region, operator and class pick it) onto the certification tab, and a run with items
    checked stops at the licence lock: the tester stand-in reports every option OFF, so the run
    button stays disabled and its handler shows the missing option. */
@@ -12,13 +12,13 @@ using Xunit;
 
 namespace PritaVel.Tests
 {
-    public class Job9CertificationTests
+    public class CertificationTests
     {
         // A project with three DUTs, as the program stores them: KR_920 (region 5) on LoRaWAN
         // 1.0.2, US_915 (region 2) on 1.0.4 class B and EU_868 (region 0) on 1.0.4 class A.
         private static string Project()
         {
-            string root = Path.Combine(Path.GetTempPath(), "pv_job9_" + Path.GetRandomFileName());
+            string root = Path.Combine(Path.GetTempPath(), "pv_cert_" + Path.GetRandomFileName());
             Directory.CreateDirectory(Path.Combine(root, "P9"));
             File.WriteAllText(Path.Combine(root, "P9.prj"), "[PRJ_INFO]\nLAST_DUT_NAME=KR\nNUM_DUT=3\n[DUT_NAME]\nDUT_NAME_0=KR\nDUT_NAME_1=US\nDUT_NAME_2=EU\n");
             File.WriteAllText(Path.Combine(root, "P9", "KR.ini"), "[PERF_SENS_TEST_COND]\nREGION=5\nWAN_VER=1.0.2\n");
@@ -32,8 +32,8 @@ namespace PritaVel.Tests
         {
             OpenFileDialog open = Ui.Field<OpenFileDialog>(form, "openPrj");
             open.FileName = Path.Combine(root, "P9.prj");
-            Job3TesterConnectionTests.DialogsClosed(form, () => Ui.Call(form, "save_prvprj_open_newprj", open));
-            Job3TesterConnectionTests.DialogsClosed(form, () => Ui.Field<ComboBox>(form, "CB_DUT_LIST").SelectedIndex = index);
+            TesterConnectionTests.DialogsClosed(form, () => Ui.Call(form, "save_prvprj_open_newprj", open));
+            TesterConnectionTests.DialogsClosed(form, () => Ui.Field<ComboBox>(form, "CB_DUT_LIST").SelectedIndex = index);
         }
 
         // A mouse tick on the first group of a tree.
@@ -50,17 +50,17 @@ namespace PritaVel.Tests
             string root = Project();
             try
             {
-                using (new TesterStandIn(5001, Job3TesterConnectionTests.Tester))
+                using (new TesterStandIn(5001, TesterConnectionTests.Tester))
                 {
                     Ui.OnForm(form =>
                     {
-                        Job3TesterConnectionTests.ConnectOverLan(form);
+                        TesterConnectionTests.ConnectOverLan(form);
                         OpenDut(form, root, 1);
                         TabControl tabs = Ui.Field<TabControl>(form, "TAB_CERTI_SUB");
                         Assert.Same(Ui.Field<TabPage>(form, "TAB_CERTI_CLS_B"), tabs.SelectedTab);
                         Assert.Equal("Class B", Ui.Field<TreeView>(form, "TREE_CERTI_CLS_B_TC").Nodes[0].Text);
 
-                        Job3TesterConnectionTests.DialogsClosed(form, () => Ui.Field<ComboBox>(form, "CB_DUT_LIST").SelectedIndex = 0);
+                        TesterConnectionTests.DialogsClosed(form, () => Ui.Field<ComboBox>(form, "CB_DUT_LIST").SelectedIndex = 0);
                         Assert.Same(Ui.Field<TabPage>(form, "TAB_CERTI_KR"), tabs.SelectedTab);
                         Assert.Equal("KR_920", Ui.Field<Label>(form, "LB_CERT_REGION_TITLE").Text);
                         TreeView tree = Ui.Field<TreeView>(form, "TREE_CERTI_KR_TC");
@@ -72,7 +72,7 @@ namespace PritaVel.Tests
                         Button run = Ui.Field<Button>(form, "BT_RUN_KR_CERTI_TEST");
                         Assert.False(run.Enabled);
                         Assert.Equal(new[] { "No BAND Option license(900 MHz)" },
-                            Job8HelpTests.Messages(form, () => Ui.Call(form, "BT_RUN_CERTI_TEST_Click", run, EventArgs.Empty)));
+                            HelpTests.Messages(form, () => Ui.Call(form, "BT_RUN_CERTI_TEST_Click", run, EventArgs.Empty)));
                         Assert.Equal("START TEST", run.Text);
                         Assert.Equal(0, Ui.Field<appCtrl>(form, "rwc").gAtest_flag);
                     }, show: true);

@@ -1,4 +1,4 @@
-/* Job 7, tester utility (menu Utility): the command console, the screen capture and the
+/* Tester utility (menu Utility): the command console, the screen capture and the
    read/clear remote-command items, against the tester stand-in. */
 using System;
 using System.IO;
@@ -8,18 +8,18 @@ using Xunit;
 
 namespace PritaVel.Tests
 {
-    public class Job7TesterUtilityTests
+    public class TesterUtilityTests
     {
         [Fact]
         public void Console_reply_screen_capture_and_remote_command_items_reach_the_tester()
         {
-            string dut = Path.Combine(Path.GetTempPath(), "pv_job7_" + Path.GetRandomFileName());
+            string dut = Path.Combine(Path.GetTempPath(), "pv_testerutil_" + Path.GetRandomFileName());
             string[] prj = { PrjData.PrjName, PrjData.DutName, PrjData.DutPath };
-            using (new TesterStandIn(5001, Job3TesterConnectionTests.Tester))
+            using (new TesterStandIn(5001, TesterConnectionTests.Tester))
             {
                 Ui.OnForm(form =>
                 {
-                    Job3TesterConnectionTests.ConnectOverLan(form);
+                    TesterConnectionTests.ConnectOverLan(form);
                     RichTextBox spy = Ui.Field<RichTextBox>(form, "RTB_SPY");
 
                     // Console: Return in the typed script selects the line the selector shows (1 at
@@ -37,7 +37,7 @@ namespace PritaVel.Tests
                     Assert.Contains("READ:RF:FREQ?\n868.1", spy.Text);
 
                     // Screen capture into the open DUT's folder, named without asking.
-                    PrjData.PrjName = "JOB7"; PrjData.DutName = "DUT7"; PrjData.DutPath = dut;
+                    PrjData.PrjName = "PRJ7"; PrjData.DutName = "DUT7"; PrjData.DutPath = dut;
                     Ui.Field<CheckBox>(form, "CB_WITHOUT_NAME").Checked = true;
                     Ui.Field<ToolStripMenuItem>(form, "screenCaptureToolStripMenuItem").PerformClick();
                     Ui.Field<Button>(form, "BT_SCR_CAPT").PerformClick();
@@ -54,7 +54,7 @@ namespace PritaVel.Tests
                     Assert.DoesNotContain("", saved);
                     Ui.Field<ToolStripMenuItem>(form, "clearCmdsToolStripMenuItem").PerformClick();
                     Assert.Contains("EXEC:INFO:REMOTE_CLEAR\nACK", spy.Text);
-                    Assert.Equal(1, Job3TesterConnectionTests.DialogsClosed(form, () => Ui.Field<ToolStripMenuItem>(form, "readCmdsToolStripMenuItem").PerformClick()));
+                    Assert.Equal(1, TesterConnectionTests.DialogsClosed(form, () => Ui.Field<ToolStripMenuItem>(form, "readCmdsToolStripMenuItem").PerformClick()));
                 }, show: true);
             }
             PrjData.PrjName = prj[0]; PrjData.DutName = prj[1]; PrjData.DutPath = prj[2];
