@@ -31,21 +31,30 @@ namespace PritaVel
         /// <summary>
         /// Ties the character limit of TB_USER_PAYLOAD to the chosen payload size at two characters
         /// per unit, so a size of 5 allows 10 characters and 0 allows none. In WinForms, changing
-        /// MaxLength does not cut text already in the box, so the two helper calls below run on the
-        /// existing text once the new limit is in place.
+        /// MaxLength does not cut text already in the box, so set_payload_tb_limit runs its two
+        /// helper calls on the existing text once the new limit is in place.
         /// </summary>
         private void NUM_USER_PAYLOAD_SIZE_ValueChanged(object sender, EventArgs e)
         {
-            int len = (int)(NUM_USER_PAYLOAD_SIZE.Value * 2);
-            TB_USER_PAYLOAD.ReadOnly = (len == 0);
-            TB_USER_PAYLOAD.MaxLength = (len == 0) ? 1 : len;
+            set_payload_tb_limit(TB_USER_PAYLOAD, NUM_USER_PAYLOAD_SIZE.Value);
+        }
+
+        /// <summary>
+        /// A size of 0 leaves the box empty and read-only, since a MaxLength of 0 would lift the
+        /// limit instead.
+        /// </summary>
+        private void set_payload_tb_limit(TextBox tb, decimal size)
+        {
+            int len = (int)(size * 2);
+            tb.ReadOnly = (len == 0);
+            tb.MaxLength = (len == 0) ? 1 : len;
             if (len == 0)
             {
-                TB_USER_PAYLOAD.Text = "";
+                tb.Text = "";
                 return;
             }
-            add_zero_in_TB(TB_USER_PAYLOAD);
-            disp_pos_ato_TEXT(TB_USER_PAYLOAD);
+            add_zero_in_TB(tb);
+            disp_pos_ato_TEXT(tb);
         }
 
         /// <summary>
@@ -67,16 +76,7 @@ namespace PritaVel
         /// </summary>
         private void MAC_1_USER_NUM_PL_SIZE_ValueChanged(object sender, EventArgs e)
         {
-            int len = (int)(NUM_MAC_FOPT_SIZE.Value * 2);
-            MAC_1_USER_TB_PAYLOAD.ReadOnly = (len == 0);
-            MAC_1_USER_TB_PAYLOAD.MaxLength = (len == 0) ? 1 : len;
-            if (len == 0)
-            {
-                MAC_1_USER_TB_PAYLOAD.Text = "";
-                return;
-            }
-            add_zero_in_TB(MAC_1_USER_TB_PAYLOAD);
-            disp_pos_ato_TEXT(MAC_1_USER_TB_PAYLOAD);
+            set_payload_tb_limit(MAC_1_USER_TB_PAYLOAD, NUM_MAC_FOPT_SIZE.Value);
         }
 
         /// <summary>
