@@ -438,7 +438,6 @@ namespace PritaVel
 					retFlag = 1;
 					if (!CK_GW_CTRL.Checked)
 					{
-						appCtrl.OnUi(BT_GW_IP_CONFIG, () => BT_GW_IP_CONFIG.BackColor = Color.White);
 						dorribex.gSockLister_run_flag = 0;
 						dorribex.gStopListenProc = 1;
 						set_listen_eth_btn_stopped();
