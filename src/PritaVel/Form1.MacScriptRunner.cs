@@ -371,11 +371,11 @@ namespace PritaVel {
                 SetText(LB_LOG_LINE_NUM, "LN=" + RTB_LOG.Lines.Length.ToString());
 
                 tmp_tree_str = TREE_MAC_CMD_SCRIPT.Nodes[mac_cnt].Text.Replace("Testing", "").Replace(" - ", "").Replace(" ", "");
-                TREE_MAC_CMD_SCRIPT.Nodes[mac_cnt].Text = tmp_tree_str + rwc.CERT_TESTING_NOW_STR;
-                TREE_MAC_CMD_SCRIPT.Nodes[mac_cnt].ForeColor = Color.Green;
+                rwc.Dlg_SetTrNdText(TREE_MAC_CMD_SCRIPT, 0, mac_cnt, 0, tmp_tree_str + rwc.CERT_TESTING_NOW_STR);
+                appCtrl.OnUi(TREE_MAC_CMD_SCRIPT, () => TREE_MAC_CMD_SCRIPT.Nodes[mac_cnt].ForeColor = Color.Green);
                 // Child 0 is used here before the child count is checked, so every step node needs
                 // at least one child.
-                TREE_MAC_CMD_SCRIPT.Nodes[mac_cnt].Nodes[0].EnsureVisible();
+                rwc.Dlg_SetTrNdEnvis(TREE_MAC_CMD_SCRIPT, TREE_MAC_CMD_SCRIPT.Nodes[mac_cnt].Nodes[0]);
 
                 // A step with only its header child sends nothing, but the loop below still polls
                 // the send status for it.
@@ -428,7 +428,7 @@ namespace PritaVel {
                             string[] sCmdCode = tmp_str.Split(" : ".ToCharArray());
 
                             if (sCmdCode.Length > 1)
-                                TREE_MAC_CMD_SCRIPT.Nodes[mac_cnt].Nodes[cnt].Text = sCmdCode[0];
+                                rwc.Dlg_SetTrNdText(TREE_MAC_CMD_SCRIPT, 1, mac_cnt, cnt, sCmdCode[0]);
                         }
 
                         if (TREE_MAC_CMD_SCRIPT.Nodes[mac_cnt].Nodes[cnt].Text.Contains("SLEEP")) {
@@ -571,7 +571,7 @@ namespace PritaVel {
                                 continue;
                             ck_line = rmt.query_remote_cmd(scr_sock, "READ:LINK:MAC_SEND_RESULT? " + cm.ToString());
 
-                            TREE_MAC_CMD_SCRIPT.Nodes[mac_cnt].Nodes[cm].Text += " : Result " + ck_line.Replace("\r", "").Replace("\n", "");
+                            rwc.Dlg_SetTrNdText(TREE_MAC_CMD_SCRIPT, 1, mac_cnt, cm, TREE_MAC_CMD_SCRIPT.Nodes[mac_cnt].Nodes[cm].Text + " : Result " + ck_line.Replace("\r", "").Replace("\n", ""));
                         }
                     }
                     else if (ck_line.Contains("IDLE") || ck_line.Contains("TIMEOUT")) {
@@ -602,16 +602,16 @@ namespace PritaVel {
 
                 // Restores the saved step name, which removes the "Testing" marker, and colours
                 // the step as done.
-                TREE_MAC_CMD_SCRIPT.Nodes[mac_cnt].Text = tmp_tree_str;
-                TREE_MAC_CMD_SCRIPT.Nodes[mac_cnt].Text = TREE_MAC_CMD_SCRIPT.Nodes[mac_cnt].Text.Replace("Testing", "").Replace(" - ", "").Replace("  ", "").Replace("  ", "");
+                rwc.Dlg_SetTrNdText(TREE_MAC_CMD_SCRIPT, 0, mac_cnt, 0, tmp_tree_str);
+                rwc.Dlg_SetTrNdText(TREE_MAC_CMD_SCRIPT, 0, mac_cnt, 0, TREE_MAC_CMD_SCRIPT.Nodes[mac_cnt].Text.Replace("Testing", "").Replace(" - ", "").Replace("  ", "").Replace("  ", ""));
 
-                TREE_MAC_CMD_SCRIPT.Nodes[mac_cnt].ForeColor = Color.DarkSlateBlue;
+                appCtrl.OnUi(TREE_MAC_CMD_SCRIPT, () => TREE_MAC_CMD_SCRIPT.Nodes[mac_cnt].ForeColor = Color.DarkSlateBlue);
             }
         // The common exit path: it cleans the text of the last step reached and resets the MAC and
         // script flags. It runs after a normal finish as well as after any stop.
         fsearch8:
             if (mac_cnt_pos < TREE_MAC_CMD_SCRIPT.Nodes.Count)
-                TREE_MAC_CMD_SCRIPT.Nodes[mac_cnt_pos].Text = TREE_MAC_CMD_SCRIPT.Nodes[mac_cnt_pos].Text.Replace("Testing", "").Replace(" - ", "").Replace("  ", "").Replace(" ", "");
+                rwc.Dlg_SetTrNdText(TREE_MAC_CMD_SCRIPT, 0, mac_cnt_pos, 0, TREE_MAC_CMD_SCRIPT.Nodes[mac_cnt_pos].Text.Replace("Testing", "").Replace(" - ", "").Replace("  ", "").Replace(" ", ""));
             rwc.gSetMacCmd_Preparing = 0;
             set_script_cmd_flag_lo();
             rwc.gSetMacCmd_Flag = 0;

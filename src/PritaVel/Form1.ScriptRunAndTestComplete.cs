@@ -527,7 +527,7 @@ namespace PritaVel
                 {
                     try { rwc.Dlg_SetTrNdText(TREE_MAC_CMD_SCRIPT, 0, i, 0, rwc.Dlg_GetTrNdText(TREE_MAC_CMD_SCRIPT, 0, i, 0).Replace(perf.PERF_TESTING_NOW_STR, "")); }
                     catch { }
-                    try { TREE_MAC_CMD_SCRIPT.Nodes[i].ForeColor = Color.DarkSlateBlue; }
+                    try { appCtrl.OnUi(TREE_MAC_CMD_SCRIPT, () => TREE_MAC_CMD_SCRIPT.Nodes[i].ForeColor = Color.DarkSlateBlue); }
                     catch { }
                 }
             }

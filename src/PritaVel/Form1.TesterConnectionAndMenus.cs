@@ -265,7 +265,7 @@ namespace PritaVel
         {
             try
             {
-                BT.Image = IMG;
+                appCtrl.OnUi(BT, () => BT.Image = IMG);
             }
             catch
             {
