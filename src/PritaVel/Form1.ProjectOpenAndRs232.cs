@@ -446,7 +446,7 @@ namespace PritaVel
                 try
                 {
                     // The list is cleared so only ports that open during this scan remain.
-                    CB_COMP.Items.Clear();
+                    appCtrl.OnUi(CB_COMP, CB_COMP.Items.Clear);
                 }
                 catch (Exception)
                 {

@@ -216,7 +216,7 @@ namespace PritaVel
 					if (rwc.gAtest_flag == 0 || rwc.gRunStopFlag == 1) break; // stop script
 					// Shows the 0-based index of the line, which is one less than the numbering
 					// used in the error list.
-					LB_SENDING_LINE.Text = "Sending:" + ((i)).ToString();
+					SetText(LB_SENDING_LINE, "Sending:" + ((i)).ToString());
 
 					// A line with "#" anywhere in it is treated as a comment and skipped, as is a
 					// line equal to "\n".
@@ -254,7 +254,7 @@ namespace PritaVel
 			}
             // Runs on every exit path, so the flags are clear and the buttons restored even when
             // the script was rejected.
-            LB_SENDING_LINE.Text = "";
+            SetText(LB_SENDING_LINE, "");
             rwc.gAtest_flag = 0;
             rwc.gProgRunningFlag = 0;
             rwc.gRunStat = rwc.IDLE;

@@ -248,7 +248,7 @@ namespace PritaVel {
 			// whole seconds.
 			int st_time = Environment.TickCount;
 
-			PRG_SCAN_IP.Value = 0;
+			rwc.Dlg_SetPrgBar(PRG_SCAN_IP, 0);
 			int range_idx = 1;
 			try {
 				if (rmt.LocalAddress == null) {
@@ -301,7 +301,7 @@ namespace PritaVel {
 					// so after the fourth host the bar shows 4*100/10 = 40; the clamp keeps the
 					// value at or below 100.
 					int percent = (int)(((float)range_idx++ * 100 / range));
-					PRG_SCAN_IP.Value = percent >= 100 ? 100 : percent;
+					rwc.Dlg_SetPrgBar(PRG_SCAN_IP, percent >= 100 ? 100 : percent);
 				}
 			}
 			catch (Exception ex) {
@@ -317,8 +317,8 @@ namespace PritaVel {
 			// hides the bar, restores the button text, enables again the connect button and the
 			// link choice that BT_SCAN_IP_Click disabled, and clears the alive flag.
 			myAddText(RTB_SPY, SPY_TEXT, "Elapsed time=" + time_to_string((Environment.TickCount - st_time) / 1000) + "\n");
-			PRG_SCAN_IP.Visible = false;
-			BT_SCAN_IP.Text = "SCAN";
+			rwc.Dlg_Visible(PRG_SCAN_IP, false);
+			SetText(BT_SCAN_IP, "SCAN");
 			rwc.Dlg_Enable(BT_CON_STATUS_TXT, true);
 			rwc.Dlg_Enable(CK_CTRL_DORRIBEX_VIA_LAN, true);
 			rwc.Dlg_Enable(CK_CTRL_DORRIBEX_VIA_RS232, true);
@@ -466,9 +466,9 @@ namespace PritaVel {
 			// available.
 			rwc.Dlg_FronBack(BT_OPENN_DORRIBEX_COMP, true);
 			init_rs232_port_list(rwc.RS232_RWC5020, serialPort_dorribex, BT_SCAN_DORRIBEX_COMP, CB_DORRIBEX_COMP, CB_DORRIBEX_COMP_BAUD);
-			PN_CTRL_DORRIBEX_VIA_RS232.Enabled = serialPort_dorribex.IsOpen ? true : false;
-			PN_CTRL_DORRIBEX_VIA_RS232.BackColor = serialPort_dorribex.IsOpen ? Color.Ivory : Color.Gainsboro;
-			CB_DORRIBEX_COMP.Enabled = !serialPort_dorribex.IsOpen;
+			rwc.Dlg_Enable(PN_CTRL_DORRIBEX_VIA_RS232, serialPort_dorribex.IsOpen ? true : false);
+			appCtrl.OnUi(PN_CTRL_DORRIBEX_VIA_RS232, () => PN_CTRL_DORRIBEX_VIA_RS232.BackColor = serialPort_dorribex.IsOpen ? Color.Ivory : Color.Gainsboro);
+			rwc.Dlg_Enable(CB_DORRIBEX_COMP, !serialPort_dorribex.IsOpen);
 			SetText(BT_OPENN_DORRIBEX_COMP, serialPort_dorribex.IsOpen ? "CLOSE" : "OPEN");
 			rwc.Dlg_Enable(BT_SCAN_DORRIBEX_COMP, !serialPort_dorribex.IsOpen);
 			// Clears the alive flag when done, so the next click starts a new scan instead of
