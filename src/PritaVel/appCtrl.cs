@@ -572,11 +572,14 @@ namespace PritaVel
         #region Dialog helpers
         // Runs act on ctrl's thread: directly when already there, through Invoke otherwise. Any
         // exception is dropped, so a closed form or a bad index leaves the control unchanged.
+        // Under Mono a control with no handle yet never asks for Invoke, and a handle made on a
+        // worker binds the control to that thread, so the nearest parent with a handle decides.
         internal static void OnUi(Control ctrl, Action act)
         {
             try
             {
-                if (ctrl.InvokeRequired) ctrl.Invoke(act);
+                Control owner = HandleOwner(ctrl);
+                if (owner.InvokeRequired) owner.Invoke(act);
                 else act();
             }
             catch
@@ -589,13 +592,20 @@ namespace PritaVel
         {
             try
             {
-                if (ctrl.InvokeRequired) return (T)ctrl.Invoke(get);
+                Control owner = HandleOwner(ctrl);
+                if (owner.InvokeRequired) return (T)owner.Invoke(get);
                 return get();
             }
             catch
             {
                 return default(T);
             }
+        }
+
+        private static Control HandleOwner(Control ctrl)
+        {
+            while (!ctrl.IsHandleCreated && ctrl.Parent != null) ctrl = ctrl.Parent;
+            return ctrl;
         }
 
         public void Dlg_Visible(Control ctrl, bool visible) { OnUi(ctrl, () => ctrl.Visible = visible); }

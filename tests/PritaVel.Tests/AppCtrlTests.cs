@@ -29,6 +29,17 @@ namespace PritaVel.Tests
 
                     Assert.True(ck.Checked);
                     Assert.Equal(Thread.CurrentThread.ManagedThreadId, setOnThread);
+
+                    // A hidden control has no handle yet; shown from a worker, its handle is
+                    // still made on the form's thread, so a later worker call can reach it.
+                    ProgressBar bar = new ProgressBar { Visible = false };
+                    form.Controls.Add(bar);
+                    Assert.False(bar.IsHandleCreated);
+                    worker = new Thread(() => rwc.Dlg_Visible(bar, true));
+                    worker.Start();
+                    while (worker.IsAlive) Application.DoEvents();
+                    Assert.True(bar.Visible);
+                    Assert.False(bar.InvokeRequired);
                 }
             });
         }
