@@ -602,8 +602,7 @@ namespace PritaVel {
 
                 // Restores the saved step name, which removes the "Testing" marker, and colours
                 // the step as done.
-                rwc.Dlg_SetTrNdText(TREE_MAC_CMD_SCRIPT, 0, mac_cnt, 0, tmp_tree_str);
-                rwc.Dlg_SetTrNdText(TREE_MAC_CMD_SCRIPT, 0, mac_cnt, 0, TREE_MAC_CMD_SCRIPT.Nodes[mac_cnt].Text.Replace("Testing", "").Replace(" - ", "").Replace("  ", "").Replace("  ", ""));
+                rwc.Dlg_SetTrNdText(TREE_MAC_CMD_SCRIPT, 0, mac_cnt, 0, tmp_tree_str.Replace("Testing", "").Replace(" - ", "").Replace("  ", "").Replace("  ", ""));
 
                 appCtrl.OnUi(TREE_MAC_CMD_SCRIPT, () => TREE_MAC_CMD_SCRIPT.Nodes[mac_cnt].ForeColor = Color.DarkSlateBlue);
             }
