@@ -280,7 +280,7 @@ namespace PritaVel
                         query_temp = rmt.lora_conf_link_ping_freq + " " + index + " " + GetText(MAC_2_PING_FREQ_NUM);
                         rmt.query_remote_cmd(query_temp);
                         temp = temp + query_temp + "\n";
-                        query_temp = rmt.lora_conf_link_inst_mac_cmd + " " + index + " " + GetText(MAC_2_PING_DR_CB);
+                        query_temp = rmt.lora_conf_link_ping_dr + " " + index + " " + GetText(MAC_2_PING_DR_CB);
                         rmt.query_remote_cmd(query_temp);
                         temp = temp + query_temp + "\n";
                     }

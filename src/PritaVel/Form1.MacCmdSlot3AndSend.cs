@@ -326,7 +326,7 @@ namespace PritaVel
                         rmt.query_remote_cmd(str_test);
                         str_rtn += str_test + "\n";
 
-                        str_test = rmt.lora_conf_link_inst_mac_cmd + " " + index.ToString() + " " + GetText(MAC_3_PING_DR_CB);
+                        str_test = rmt.lora_conf_link_ping_dr + " " + index.ToString() + " " + GetText(MAC_3_PING_DR_CB);
                         rmt.query_remote_cmd(str_test);
                         str_rtn += str_test + "\n";
 
