@@ -472,11 +472,12 @@ namespace LoRa
                     else if (sdata_cmd[i].Contains("SLEEP"))
                     {
                         sdata_recv_str = sdata_cmd[i].Split(Module1.myStr2CharArr(" "));
-                        if ((sdata_recv_str.Length >= 2) && (Module1.gAtest_flag != 0))
+                        if ((sdata_recv_str.Length >= 2) && (Module1.gAtest_flag != 0) && int.TryParse(sdata_recv_str[sdata_recv_str.Length - 1], out int sleep_ms))
                         {
-                            // The pause is in milliseconds and uses the last space-separated word.
-                            // A negative value wraps to a very large uint when cast.
-                            Module1.Sleep((uint)int.Parse(sdata_recv_str[sdata_recv_str.Length - 1]));
+                            // The pause is in milliseconds and uses the last space-separated word;
+                            // a word that is not a number gives no pause. A negative value wraps to
+                            // a very large uint when cast.
+                            Module1.Sleep((uint)sleep_ms);
                         }
                     }
                     else if (sdata_cmd[i].Contains("START_FOR"))
@@ -670,10 +671,10 @@ namespace LoRa
                 }
                 else if (sdata_cmd[i].Contains("SLEEP"))
                 {
-                    sdata_recv_str = sdata_cmd[i].Split(Module1.myStr2CharArr(" "));
-                    if ((sdata_recv_str.Length >= 2) && (Module1.gAtest_flag != 0))
+                    sdata_recv_str = sdata_cmd[i].Trim().Split(Module1.myStr2CharArr(" "));
+                    if ((sdata_recv_str.Length >= 2) && (Module1.gAtest_flag != 0) && int.TryParse(sdata_recv_str[sdata_recv_str.Length - 1], out int sleep_ms))
                     {
-                        Module1.Sleep((uint)int.Parse(sdata_recv_str[sdata_recv_str.Length - 1]));
+                        Module1.Sleep((uint)sleep_ms);
                     }
                 }
                 else if (sdata_cmd[i].Contains("START_FOR") || sdata_cmd[i].Contains("END_FOR")) /* START_FOR or END_FOR*/

@@ -385,17 +385,18 @@ namespace PritaVel
                 if (cmds[i].Contains("#") == false && cmds[i].Equals("\n") == false)
                 {
                     // "SLEEP n" blocks this worker thread for n milliseconds, with n taken as the
-                    // last token. The UI thread keeps running.
+                    // last token after trailing spaces are trimmed; a value that is not a number
+                    // gives no wait. The UI thread keeps running.
                     if (cmds[i].Contains("SLEEP"))
                     {
                         string[] sleep_cmds;
-                        sleep_cmds = cmds[i].Split(" ".ToCharArray());
+                        sleep_cmds = cmds[i].Trim().Split(" ".ToCharArray());
                         if (sleep_cmds.Length >= 2)
                         {
                             if (rwc.gAtest_flag != 0)
                             {
                                 int sleep_val;
-                                sleep_val = int.Parse(sleep_cmds[sleep_cmds.Length - 1]);
+                                int.TryParse(sleep_cmds[sleep_cmds.Length - 1], out sleep_val);
                                 Thread.Sleep(sleep_val);
                             }
                         }

@@ -223,12 +223,13 @@ namespace PritaVel
 					if (!(lines[i].Contains("#") || lines[i].Equals("\n")))
 					{
 						// "SLEEP 500" blocks this worker thread for 500 ms, since the last word
-						// goes to Thread.Sleep as milliseconds. The UI thread does not wait.
+						// goes to Thread.Sleep as milliseconds; a last word that is not a number
+						// gives no wait. The UI thread does not wait.
 						if (lines[i].Contains("SLEEP"))
 						{
 							string[] words = lines[i].Split(" ".ToCharArray());
-							if ((words.Length >= 2) && rwc.gAtest_flag != 0)
-								Thread.Sleep(int.Parse(words[words.Length - 1]));
+							if ((words.Length >= 2) && rwc.gAtest_flag != 0 && int.TryParse(words[words.Length - 1], out int sleep_ms))
+								Thread.Sleep(sleep_ms);
 						}
 						else if (lines[i].Contains("START_FOR")) // for loop
 						{
