@@ -456,7 +456,7 @@ namespace LoRa
                     }
 
                     mytemp_cur_line = i;
-                    LB_SENDING_LINE.Text = "Sending:" + mytemp_cur_line.ToString();
+                    this.Invoke((MethodInvoker)delegate { LB_SENDING_LINE.Text = "Sending:" + mytemp_cur_line.ToString(); });
 
                     // Any line that contains '#' anywhere is skipped whole, not just the text
                     // after it.
@@ -517,9 +517,9 @@ namespace LoRa
                     }
                 }
             }
-            // This runs on the worker thread and touches controls directly. The flags are reset in
-            // this order so the stop monitor and the RUN button see an idle state.
-            LB_SENDING_LINE.Text = "";
+            // This runs on the worker thread, so the label is cleared on the UI thread. The flags
+            // are reset in this order so the stop monitor and the RUN button see an idle state.
+            this.Invoke((MethodInvoker)delegate { LB_SENDING_LINE.Text = ""; });
             Module1.gAtest_flag = 0;
             Module1.gProgRunningFlag = 0;
             Module1.gRunStat = _run_mode_t.RMT_RUN;
