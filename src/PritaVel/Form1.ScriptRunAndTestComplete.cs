@@ -695,7 +695,7 @@ namespace PritaVel
         /// Refreshes the performance editors for one test item. The matching category label is
         /// highlighted, the box title and item label are set, and the saved values are loaded by
         /// index range and DUT type. End devices have RX1, RX2, power and clock ranges; gateways
-        /// use indices below NUM_GW_PER_TEST_ITEM.
+        /// have PER items below NUM_GW_PER_TEST_ITEM and the power item at that index.
         /// </summary>
         void perf_renew_test_params(Int32 items)
         {
@@ -756,7 +756,7 @@ namespace PritaVel
                     check_invalid_sens_cri_range_all();
                     change_per_start_stop_pow();
                 }
-                else if (idx < perf.NUM_GW_PER_TEST_ITEM)
+                else if (idx < perf.NUM_GW_PER_TEST_ITEM + 1)
                 {
                     rwc.Dlg_SetNumVal(NUM_PERF_POW_CRI_MAX_00, (decimal)perf.LORA_PERF_GW_TESTING_POW_CRI_MAX);
                     rwc.Dlg_SetNumVal(NUM_PERF_POW_CRI_MIN_00, (decimal)perf.LORA_PERF_GW_TESTING_POW_CRI_MIN);
