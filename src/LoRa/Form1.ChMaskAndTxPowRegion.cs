@@ -279,10 +279,10 @@ namespace LoRa
 			{
 				if (CB_OTAA_ABP.Text.Contains("ABP") == true)
 				{
-					NUM_PERF_CH_MASK.Value = Module1.gPERF_PER_GW_TARGET_MASK_VAL;
 					NUM_PERF_CH_MASK.Enabled = true;
 					NUM_PERF_CH_MASK.Maximum = max;
 					NUM_PERF_CH_MASK.Minimum = min;
+					NUM_PERF_CH_MASK.Value = Module1.gPERF_PER_GW_TARGET_MASK_VAL;
 				}
 				else
 				{
