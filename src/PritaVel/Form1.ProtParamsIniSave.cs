@@ -650,14 +650,14 @@ namespace PritaVel
         }
 
         /// <summary>
-        /// Pulls the current value into [min, max] and then applies the new bounds. For example,
+        /// Applies the new bounds and then pulls the current value into [min, max]. For example,
         /// with min 0 and max 15 a value of 20 becomes 15, and a value of -3 becomes 0.
         /// </summary>
         private void check_numeric_min_max(NumericUpDown num, decimal min, decimal max)
         {
-            num.Value = (num.Value < min) ? min : (num.Value > max) ? max : num.Value;
             num.Minimum = min;
             num.Maximum = max;
+            num.Value = (num.Value < min) ? min : (num.Value > max) ? max : num.Value;
         }
 
         /// <summary>
