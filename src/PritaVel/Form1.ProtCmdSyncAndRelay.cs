@@ -410,7 +410,7 @@ namespace PritaVel
         {
             if (dorribex.gAtest_flag == 0)
             {
-                int dr_nums = 0;
+                int dr_nums = DR_STR.Length;
 
                 // Existing items are cleared before any region block adds entries.
                 if (myCB.Items.Count > 0)
