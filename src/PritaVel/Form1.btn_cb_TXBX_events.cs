@@ -1038,9 +1038,9 @@ namespace PritaVel
                 ml[i] = 0;
             }
 
-            // `x` is 1 only when M equals 2 raised to the floor of Math.Log(M). It widens the
-            // modulus below to M + 1.
-            if (M == (uint)Math.Pow(2, Math.Floor(Math.Log(M))))
+            // `x` is 1 only when M equals 2 raised to the floor of log2(M), i.e. M is a power of
+            // two. It widens the modulus below to M + 1.
+            if (M == (uint)Math.Pow(2, Math.Floor(Math.Log(M, 2))))
             {
                 x = 1;
             }
