@@ -630,10 +630,10 @@ namespace PritaVel
                     string text = num4 < RTB_UL_CH_LISTUP.Lines.Length ? RTB_UL_CH_LISTUP.Lines[num4] : "";
                     try
                     {
-                        // double.Parse uses the current culture; a line that fails to parse leaves
-                        // the previous table entry in place, and its raw text is still shown in
-                        // the grid.
-                        perf.gCommon_gwt_ul_abp_ch_list[num4] = double.Parse(text);
+                        // The line's "." is turned into the culture's separator before the parse, as
+                        // the grid shows it with "."; a line that still fails to parse leaves the
+                        // previous table entry in place, and its raw text is still shown in the grid.
+                        perf.gCommon_gwt_ul_abp_ch_list[num4] = double.Parse(text.Replace(".", gSepChar));
                     }
                     catch
                     {
@@ -648,7 +648,7 @@ namespace PritaVel
                     string text2 = num5 < RTB_DL_CH_LISTUP.Lines.Length ? RTB_DL_CH_LISTUP.Lines[num5] : "";
                     try
                     {
-                        perf.gCommon_gwt_dl_abp_ch_list[num5] = double.Parse(text2);
+                        perf.gCommon_gwt_dl_abp_ch_list[num5] = double.Parse(text2.Replace(".", gSepChar));
                     }
                     catch
                     {
