@@ -298,11 +298,13 @@ namespace PritaVel
 
 				popup_wait_win();
 
-				// An empty reply to the identity query marks the instrument as unconnected. Only a
-				// non-empty reply sends the run command.
+				// An empty reply to the identity query marks the instrument as unconnected and
+				// abandons the run. Only a non-empty reply sends the run command.
 				if (rmt.query_idn("*IDN?").Length == 0)
 				{
 					system_setup_dorribex5020_stat_uncon();
+					remov_wait_win();
+					return;
 				}
 				else
 				{				
