@@ -199,11 +199,11 @@ namespace PritaVel
                         rwc.gGwtNrtGenDocGraphIdx = 0;
                         PN_GWT_NRT_GRAPH_TEMP.Invalidate();
                         item_div += insert_pbutton_for_data(item_n, panel_name2, "GRAPH");
-                        item_div += redraw_save_gwt_nrt_result_img_wrt_freq_sf_for_gendoc(PN_GWT_NRT_GRAPH_TEMP, "\t\t[SNR vs. POWER]", FREQ);
+                        item_div += redraw_save_gwt_nrt_result_img_wrt_freq_sf_for_gendoc(PN_GWT_NRT_GRAPH_TEMP, "\t\t[PER vs. POWER]", FREQ);
                         
                         rwc.gGwtNrtGenDocGraphIdx = 1;
                         PN_GWT_NRT_GRAPH_TEMP.Invalidate();
-                        item_div += redraw_save_gwt_nrt_result_img_wrt_freq_sf_for_gendoc(PN_GWT_NRT_GRAPH_TEMP, "\t\t[PER vs. POWER]", FREQ);
+                        item_div += redraw_save_gwt_nrt_result_img_wrt_freq_sf_for_gendoc(PN_GWT_NRT_GRAPH_TEMP, "\t\t[SNR vs. POWER]", FREQ);
 
                         rwc.gGwtNrtGenDocGraphIdx = 2;
                         PN_GWT_NRT_GRAPH_TEMP.Invalidate();

@@ -743,23 +743,23 @@ namespace PritaVel
             string graphTitle = "";
             if (rwc.gGwtNrtGenDocGraphIdx == 0)
             {
-                imgPath = Path.Combine(gDutReportImgPath, RESULT_BMP_FNAME_NRT_SNR_VS_POW.Replace(".bmp", "") + idx.ToString() + ".bmp");
-                graphTitle = RESULT_BMP_FNAME_NRT_SNR_VS_POW.Replace(".bmp", "");
-            }
-            else if (rwc.gGwtNrtGenDocGraphIdx == 1)
-            {
                 imgPath = Path.Combine(gDutReportImgPath, RESULT_BMP_FNAME_NRT_PER_VS_POW.Replace(".bmp", "") + idx.ToString() + ".bmp");
                 graphTitle = RESULT_BMP_FNAME_NRT_PER_VS_POW.Replace(".bmp", "");
             }
-            else if (rwc.gGwtNrtGenDocGraphIdx == 2)
+            else if (rwc.gGwtNrtGenDocGraphIdx == 1)
             {
-                imgPath = Path.Combine(gDutReportImgPath, RESULT_BMP_FNAME_NRT_RSSI_CH_ERR.Replace(".bmp", "") + idx.ToString() + ".bmp");
-                graphTitle = RESULT_BMP_FNAME_NRT_RSSI_CH_ERR.Replace(".bmp", "");
+                imgPath = Path.Combine(gDutReportImgPath, RESULT_BMP_FNAME_NRT_SNR_VS_POW.Replace(".bmp", "") + idx.ToString() + ".bmp");
+                graphTitle = RESULT_BMP_FNAME_NRT_SNR_VS_POW.Replace(".bmp", "");
             }
-            else if (rwc.gGwtNrtGenDocGraphIdx == 3)
+            else if (rwc.gGwtNrtGenDocGraphIdx == 2)
             {
                 imgPath = Path.Combine(gDutReportImgPath, RESULT_BMP_FNAME_NRT_RSSI_CH_MEAN.Replace(".bmp", "") + idx.ToString() + ".bmp");
                 graphTitle = RESULT_BMP_FNAME_NRT_RSSI_CH_MEAN.Replace(".bmp", "");
+            }
+            else if (rwc.gGwtNrtGenDocGraphIdx == 3)
+            {
+                imgPath = Path.Combine(gDutReportImgPath, RESULT_BMP_FNAME_NRT_RSSI_CH_ERR.Replace(".bmp", "") + idx.ToString() + ".bmp");
+                graphTitle = RESULT_BMP_FNAME_NRT_RSSI_CH_ERR.Replace(".bmp", "");
             }
             else if (rwc.gGwtNrtGenDocGraphIdx == 4)
             {
