@@ -58,8 +58,8 @@ namespace LoRa
         }
 
         /// <summary>
-        /// Builds the FUOTA RWC report in RTB_SUMMARY, saves it to saveFileDialog1.FileName as rich
-        /// text, converts it to PDF and opens the file. The form is disabled for the whole run and
+        /// Builds the FUOTA RWC report in RTB_SUMMARY, saves it to saveFileDialog1.FileName plus .rtf
+        /// as rich text, converts it to PDF and opens the file. The form is disabled for the whole run and
         /// gCreatingDocFlag is 1 until the end.
         /// </summary>
         private void gen_fuota_rwc_doc()
@@ -99,7 +99,7 @@ namespace LoRa
             i = 0;
             try
             {
-                RTB_SUMMARY.SaveFile(saveFileDialog1.FileName, RichTextBoxStreamType.RichText);
+                RTB_SUMMARY.SaveFile(saveFileDialog1.FileName + ".rtf", RichTextBoxStreamType.RichText);
             }
             catch (Exception)
             {

@@ -266,7 +266,7 @@ namespace PritaVel
                 // everything; whatever was appended up to the failure is saved.
                 try
                 {
-                    RTB_SUMMARY.SaveFile(saveFileDialog1.FileName, RichTextBoxStreamType.RichText);
+                    RTB_SUMMARY.SaveFile(saveFileDialog1.FileName + ".rtf", RichTextBoxStreamType.RichText);
                 }
                 catch (Exception)
                 {
@@ -350,7 +350,7 @@ namespace PritaVel
                 // before this point leaves the method and reaches the caller.
                 try
                 {
-                    RTB_SUMMARY.SaveFile(saveFileDialog1.FileName, RichTextBoxStreamType.RichText);
+                    RTB_SUMMARY.SaveFile(saveFileDialog1.FileName + ".rtf", RichTextBoxStreamType.RichText);
                 }
                 catch (Exception)
                 {
@@ -823,7 +823,7 @@ namespace PritaVel
                     // idx is reused as the save flag here: 0 means saved, 1 means the save threw.
                     try
                     {
-                        RTB_SUMMARY.SaveFile(saveFileDialog1.FileName, RichTextBoxStreamType.RichText);
+                        RTB_SUMMARY.SaveFile(saveFileDialog1.FileName + ".rtf", RichTextBoxStreamType.RichText);
                     }
                     catch (Exception)
                     {

@@ -69,7 +69,7 @@ namespace PritaVel
             try
             {
                 // A failed save (bad path, locked file) sets SaveErr and shows a message.
-                RTB_SUMMARY.SaveFile(saveFileDialog1.FileName, RichTextBoxStreamType.RichText);
+                RTB_SUMMARY.SaveFile(saveFileDialog1.FileName + ".rtf", RichTextBoxStreamType.RichText);
             }
             catch (Exception)
             {

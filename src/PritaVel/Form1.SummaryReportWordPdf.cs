@@ -400,9 +400,10 @@ namespace PritaVel
         /// <summary>
         /// Assembles the Word report for the certification given by Sel_Certi: header image, logo,
         /// cover summary, summary table, a heading with the DUT name, then every tree item's
-        /// result. The box is then saved as rich text, converted to a Word document and opened with
-        /// the shell, and the scratch boxes are cleared. The form is disabled for the whole run and
-        /// re-enabled at the end. A build error shows one message box, and the save and conversion
+        /// result. The box is then saved as rich text under the name picked in the save dialog plus
+        /// .rtf, converted to a Word document under that name and opened with the shell, and the
+        /// scratch boxes are cleared. The form is disabled for the whole run and re-enabled at the
+        /// end. A build error shows one message box, and the save and conversion
         /// steps still run.
         /// </summary>
         void gen_certi_result_table_doc_file_from_rtf(int Sel_Certi)
@@ -417,6 +418,8 @@ namespace PritaVel
 
             RichTextBox RTB_SUMMARY_TEMP = new RichTextBox();
             SaveFileDialog sfd1 = new SaveFileDialog();
+            sfd1.Filter = "Word Document|*.doc";
+            sfd1.ShowDialog();
 
             try
             {      
@@ -471,7 +474,7 @@ namespace PritaVel
             {
                 // A failed save sets result1, which skips the Word conversion; the open and
                 // cleanup steps below run either way.
-                RTB_SUMMARY.SaveFile(sfd1.FileName, RichTextBoxStreamType.RichText);
+                RTB_SUMMARY.SaveFile(sfd1.FileName + ".rtf", RichTextBoxStreamType.RichText);
             }
             catch (Exception e)
             {
