@@ -1069,8 +1069,9 @@ internal partial class Module1
 
     /// <summary>
     /// Opens FnameStr.rtf in Word and writes a bold, centred Calibri 10 pt footer with a banner and
-    /// page numbering. It then saves as chosen by type and deletes the .rtf. Exceptions are kept in
-    /// locals and never rethrown, so the caller gets no sign of failure.
+    /// page numbering. It then saves as chosen by type and deletes the .rtf, which is kept when
+    /// opening or saving failed. Exceptions are kept in locals and never rethrown, so the caller
+    /// gets no sign of failure.
     /// </summary>
     internal static unsafe void Create_pdf_doc(string FnameStr, int type)
     {
@@ -1085,7 +1086,7 @@ internal partial class Module1
         Object pEndOfDoc;
         Microsoft.Office.Interop.Word.Application oWordApplication = null;
         Microsoft.Office.Interop.Word.Document oWordDocument = null;
-        Exception ex;
+        Exception ex = null;
         Exception ex1, ex2, ex3, ex4;
 
         try
@@ -1329,14 +1330,15 @@ internal partial class Module1
         {
             Object doNotSave = WdSaveOptions.wdDoNotSaveChanges;
             Object noArg = Type.Missing;
-            try { ((_Application)oWordApplication).Quit(ref doNotSave, ref noArg, ref noArg); } catch (Exception qe) { ex = qe; }
+            try { ((_Application)oWordApplication).Quit(ref doNotSave, ref noArg, ref noArg); } catch (Exception qe) { ex4 = qe; }
         }
         oWordApplication = null;
+        if (ex == null)
         try
         {
             // StringToHGlobalAnsi yields a null-terminated ANSI copy, the form the A-suffixed
-            // Win32 calls expect. This block runs even when every Word step above failed, so the
-            // .rtf is removed whether or not a .doc or .pdf was written.
+            // Win32 calls expect. This block runs only when opening and saving above did not
+            // throw, so the .rtf is kept as the only copy when no .doc or .pdf was written.
             IntPtr name_ptr = Marshal.StringToHGlobalAnsi(FnameStr + ".rtf");
             sbyte* file_name = (sbyte*)name_ptr.ToPointer();
             // 0x20 is the Win32 archive attribute. Setting it alone replaces every other

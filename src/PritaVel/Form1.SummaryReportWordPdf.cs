@@ -515,13 +515,14 @@ namespace PritaVel
         /// <summary>
         /// Opens FnameStr.rtf in Word through COM and adds a centred page footer. It then saves the
         /// result under FnameStr as a Word document, a PDF or both, depending on type, closes the
-        /// window and deletes the .rtf file. Each stage catches its own errors and shows them only
-        /// when DOC_DEBUG_MESSAGE_ON is 1, so a failing stage does not stop the later ones. If Open
+        /// window and deletes the .rtf file, which is kept when opening or saving failed. Each stage
+        /// catches its own errors and shows them only when DOC_DEBUG_MESSAGE_ON is 1, so a failing stage does not stop the later ones. If Open
         /// fails, doc_object stays null and every later call on it throws into its catch.
         /// </summary>
         private void Create_pdf_doc(string FnameStr, int type)
         {
             Microsoft.Office.Interop.Word.Application word_object = null;
+            bool doc_saved = false;
             try
             {
                 object input_file = FnameStr + ".rtf";
@@ -672,6 +673,7 @@ namespace PritaVel
                 Microsoft.Office.Interop.Word.Window window_object = doc_object.ActiveWindow;
 
                 window_object.Close(ref missing, ref missing);
+                doc_saved = true;
             }
             catch (Exception ex)
             {
@@ -682,10 +684,14 @@ namespace PritaVel
             try
             {
                 // Setting the attributes to Archive alone clears flags such as read-only before
-                // the intermediate .rtf is deleted; a failure here is ignored.
+                // the intermediate .rtf is deleted; a failure here is ignored. The .rtf stays when
+                // no document was saved from it.
                 string myFname = FnameStr + ".rtf";
-                System.IO.File.SetAttributes(myFname, System.IO.FileAttributes.Archive);
-                System.IO.File.Delete(myFname);
+                if (doc_saved)
+                {
+                    System.IO.File.SetAttributes(myFname, System.IO.FileAttributes.Archive);
+                    System.IO.File.Delete(myFname);
+                }
             }
             catch (Exception e)
             {
