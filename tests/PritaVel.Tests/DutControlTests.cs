@@ -3,8 +3,8 @@
  * stand-in's pty (the test host runs with LD_PRELOAD=<built stubs/ptyshim/shim.so>), the user's
  * DUT command file and a DUT script loaded from their file dialogs, the script checked against the
  * command map, a line sent to the DUT and its reply shown in the popped DUT monitor window, and a
- * script RUN to its end with its replies in the response box and the monitor, after which a tester
- * console RUN ends with the page buttons enabled again.
+ * script RUN to its end (past a SLEEP whose value is not a number) with its replies in the response
+ * box and the monitor, after which a tester console RUN ends with the page buttons enabled again.
  */
 using System;
 using System.Diagnostics;
@@ -76,8 +76,9 @@ namespace PritaVel.Tests
 
                         // RUN plays a checked script on its own thread to its end; the replies reach the
                         // response box (enough of them to scroll it) and the monitor, and the button
-                        // reads RUN again. A loop repeats its body only, not the line before it.
-                        File.WriteAllText(script, "AT+CLASS=C\r\nSLEEP 300\r\nSTART_FOR 4\r\nAT+DR=0\r\nAT+DR=0\r\nEND_FOR\r\n");
+                        // reads RUN again. A loop repeats its body only, not the line before it. A SLEEP
+                        // whose value is not a number passes the check and gives no wait.
+                        File.WriteAllText(script, "AT+CLASS=C\r\nSLEEP 300\r\nSLEEP x\r\nSTART_FOR 4\r\nAT+DR=0\r\nAT+DR=0\r\nEND_FOR\r\n");
                         string dr = string.Concat(Enumerable.Repeat("AT+DR=0\nOK\r\n", 8));
                         accept.Start();
                         Ui.Call(form, "BT_DUT_CTRL_FILE_OPEN_Click", null, EventArgs.Empty);

@@ -1,6 +1,7 @@
-/* Tester utility (menu Utility): the command console, the screen capture and the
-   read/clear remote-command items, against the tester stand-in. */
+/* Tester utility (menu Utility): the command console and its script RUN, the screen capture and
+   the read/clear remote-command items, against the tester stand-in. */
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
 using Stubs.Tester;
@@ -45,12 +46,24 @@ namespace PritaVel.Tests
                     Assert.Single(Directory.GetFiles(dut, "*.bmp"));
                     Assert.Single(Ui.Field<ListBox>(form, "LST_CAPT_BMP").Items);
 
+                    // Console RUN plays the script on its own thread to its end: a SLEEP whose value
+                    // is not a number gives no wait, and the line after it goes out.
+                    Ui.Field<ToolStripMenuItem>(form, "dorriBex5020xControlToolStripMenuItem").PerformClick();
+                    script.Text = "SLEEP x\nCONF:RF:FREQ 869.5\n";
+                    Button run = Ui.Field<Button>(form, "BT_UTIL_RMT_SEND_CMDS");
+                    string idle = run.Text;
+                    run.PerformClick();
+                    Stopwatch wait = Stopwatch.StartNew();
+                    while (wait.ElapsedMilliseconds < 5000 && run.Text != idle) Application.DoEvents();
+                    Assert.Equal(idle, run.Text);
+
                     // Read Cmds saves the commands the tester has gathered, one a line, into the DUT's
                     // folder; after Clear Cmds there are none (its message box, closed here).
                     Ui.Field<ToolStripMenuItem>(form, "readCmdsToolStripMenuItem").PerformClick();
                     string[] saved = File.ReadAllLines(Assert.Single(Directory.GetFiles(dut, "*_RmtCmds_*.txt")));
                     Assert.Contains("CONF:RF:FREQ 868.1", saved);
                     Assert.Contains("READ:RF:FREQ?", saved);
+                    Assert.Contains("CONF:RF:FREQ 869.5", saved);
                     Assert.DoesNotContain("", saved);
                     Ui.Field<ToolStripMenuItem>(form, "clearCmdsToolStripMenuItem").PerformClick();
                     Assert.Contains("EXEC:INFO:REMOTE_CLEAR\nACK", spy.Text);
