@@ -1,14 +1,19 @@
 /* Gateway tests (menu PERFORMANCE > GW AUTO TEST) and the NRT mask editor: a project with a
-   gateway DUT opens the gateway tab, a result item shows its graph page, the run stops at the
+   gateway DUT shows its stored power limits and packet count when its GW POWER item is picked in
+   the PER tab, opens the gateway tab, a result item shows its graph page, the run stops at the
    performance licence lock, BIND listens for the gateway stand-in and counts its test packets at the
    frequency under test, and unticking the gateway control box stops the listener and
-   shows the button stopped; a TX power result saved by the sweep is read back for its view; a mask
-   edited in the editor is saved, reset, loaded back and read by the charts. */
+   shows the button stopped; with a PER/RSSI result in the DUT's folder, CREATE REPORT writes the
+   NRT report with each graph caption over the images painted for it; a TX power result saved by the
+   sweep is read back for its view; a mask edited in the editor is saved, reset, loaded back and read
+   by the charts. */
 using System;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
+using System.Threading;
 using System.Windows.Forms;
 using myini;
 using nrtMaskHandler;
@@ -49,6 +54,20 @@ namespace PritaVel.Tests
                         Assert.Equal("GATEWAY", Ui.Field<Label>(form, "LB_CFG_DUT_TYPE").Text);
 
                         Ui.Field<TabControl>(form, "TAB_MAIN_MENU").SelectedTab = Ui.Field<TabPage>(form, "TAB_PERF");
+
+                        // PER tab, the GW POWER item (after the 8 PER items): its editors show the stored
+                        // gateway power limits and packet count, here other than the ones shown before.
+                        Ui.Field<Button>(form, "BT_PERF_PER_TAB").PerformClick();
+                        perfCtrl perf = Ui.Field<perfCtrl>(form, "perf");
+                        perf.LORA_PERF_GW_TESTING_POW_CRI_MAX = 22;
+                        perf.LORA_PERF_GW_TESTING_POW_CRI_MIN = 17;
+                        perf.LORA_PERF_GW_TESTING_NUM_POW_PKT = 45;
+                        Label gwPow = Ui.Field<Label>(form, "LB_PERF_TPOW_00");
+                        Assert.Equal("GW POWER", gwPow.Text);
+                        Ui.Call(form, "LB_PERF_TPOW_00_Click", gwPow, EventArgs.Empty);
+                        Assert.Equal(new[] { 22m, 17m, 45m }, new[] { "NUM_PERF_POW_CRI_MAX_00", "NUM_PERF_POW_CRI_MIN_00", "NUM_PERF_TXPOW_PKT" }
+                            .Select(n => Ui.Field<NumericUpDown>(form, n).Value).ToArray());
+
                         Ui.Field<Button>(form, "BT_PERF_GW_AUTO_TEST").PerformClick();
                         Assert.Same(Ui.Field<TabPage>(form, "TAB_PERF_GW_AUTO_TEST"), Ui.Field<TabControl>(form, "TAB_PERF_SUB").SelectedTab);
 
@@ -112,6 +131,24 @@ namespace PritaVel.Tests
                         Assert.Equal("V1:#2-RSSI=-85.0,SNR=6.0", mon.Text);
                         Assert.True(page.GetChildAtPoint(page.PointToClient(mon.PointToScreen(new Point(mon.Width / 2, mon.Height / 2)))).Contains(mon));
                         Assert.False(mon.Bounds.IntersectsWith(Ui.Field<CheckBox>(form, "CK_SHOW_GW_PKTS").Bounds));
+
+                        // A PER/RSSI/SNR result (F1, one power point) left in the DUT's folder, the RSSI item
+                        // clicked, the report drawn per frequency, CREATE REPORT: the four graphs come in the
+                        // order they are painted (PER, SNR, RSSI mean, RSSI error), each caption over its images.
+                        foreach (string result in new[] { "GW1_GWT_RSSI.ini", "GW1_GWT_PER.ini" })
+                            File.WriteAllText(Path.Combine(PrjData.DutPath, result), "[0_1_40]\nTESTED=1\nCH_AVG=-100.5\nSNR=6.0\nPER=0.5\nPOW=-100\n");
+                        Ui.Call(form, "LB_GW_AUTO_RSSI_Click", null, EventArgs.Empty);
+                        Assert.Equal(Color.Blue, Ui.Field<Label>(form, "LB_GW_AUTO_RSSI").ForeColor);
+                        Ui.Field<RadioButton>(form, "RB_GW_AUTO_WRT_FREQ").Checked = true;
+                        Ui.Field<CheckBox>(form, "CB_WITHOUT_NAME").Checked = true;
+                        TesterConnectionTests.DialogsClosed(form, () =>
+                        {
+                            Ui.Field<Button>(form, "BT_CREATE_REPORT").PerformClick();
+                            for (Thread gen = Ui.Field<Thread>(form, "thr_gen"); gen.IsAlive;) Application.DoEvents();
+                        });
+                        string report = File.ReadAllText(Path.Combine(PrjData.DutPath, "report", "GW1_perf_nrt_report.html"));
+                        Assert.Equal(new[] { "[PER vs. POWER] nrt_per_vs_pow0", "[SNR vs. POWER] nrt_snr_vs_pow0", "[RSSI MEAN vs. POWER] nrt_rssi_vs_mean0", "[RSSI ERR vs. POWER] nrt_rssi_vs_err0" },
+                            Regex.Matches(report, @"<h4>\s*(\[[^]]+\])</h4>.*?img.(\w+)\.bmp").Cast<Match>().Select(m => m.Groups[1].Value + " " + m.Groups[2].Value));
                     }, show: true);
                 }
                 finally
