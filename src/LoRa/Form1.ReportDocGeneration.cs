@@ -59,8 +59,8 @@ namespace LoRa
 
         /// <summary>
         /// Builds the FUOTA RWC report in RTB_SUMMARY, saves it to saveFileDialog1.FileName plus .rtf
-        /// as rich text, converts it to PDF and opens the file. The form is disabled for the whole run and
-        /// gCreatingDocFlag is 1 until the end.
+        /// as rich text, converts it to PDF and opens the file. The form is disabled for the whole
+        /// run and gCreatingDocFlag is 1 until the end.
         /// </summary>
         private void gen_fuota_rwc_doc()
         {

@@ -403,8 +403,7 @@ namespace PritaVel
         /// result. The box is then saved as rich text under the name picked in the save dialog plus
         /// .rtf, converted to a Word document under that name and opened with the shell, and the
         /// scratch boxes are cleared. The form is disabled for the whole run and re-enabled at the
-        /// end. A build error shows one message box, and the save and conversion
-        /// steps still run.
+        /// end. A build error shows one message box, and the save and conversion steps still run.
         /// </summary>
         void gen_certi_result_table_doc_file_from_rtf(int Sel_Certi)
         {
@@ -516,8 +515,9 @@ namespace PritaVel
         /// Opens FnameStr.rtf in Word through COM and adds a centred page footer. It then saves the
         /// result under FnameStr as a Word document, a PDF or both, depending on type, closes the
         /// window and deletes the .rtf file, which is kept when opening or saving failed. Each stage
-        /// catches its own errors and shows them only when DOC_DEBUG_MESSAGE_ON is 1, so a failing stage does not stop the later ones. If Open
-        /// fails, doc_object stays null and every later call on it throws into its catch.
+        /// catches its own errors and shows them only when DOC_DEBUG_MESSAGE_ON is 1, so a failing
+        /// stage does not stop the later ones. If Open fails, doc_object stays null and every later
+        /// call on it throws into its catch.
         /// </summary>
         private void Create_pdf_doc(string FnameStr, int type)
         {
